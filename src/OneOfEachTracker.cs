@@ -1,0 +1,10 @@
+using System;
+
+[Serializable]
+public class OneOfEachTracker
+{
+    public int chunkOOE;
+    public string sceneOOE;
+    public string ObjectName;
+    public int startingChunk;
+}
