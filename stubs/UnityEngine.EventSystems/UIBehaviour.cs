@@ -1,0 +1,27 @@
+// Stand-in for Unity's UnityEngine.EventSystems.UIBehaviour: the base of the UI components, with overridable messages.
+namespace UnityEngine.EventSystems
+{
+	public abstract partial class UIBehaviour : MonoBehaviour
+	{
+		protected virtual void Awake()
+		{
+		}
+
+		protected virtual void OnEnable()
+		{
+		}
+
+		protected virtual void Start()
+		{
+		}
+
+		protected virtual void OnDisable()
+		{
+		}
+
+		public virtual bool IsActive()
+		{
+			return isActiveAndEnabled;
+		}
+	}
+}
