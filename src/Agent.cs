@@ -95,8 +95,7 @@ public partial class Agent : PlayfieldObject
 			this.agentSpriteAnimator = this.agentSpriteTransform.GetComponent<Animator>();
 			base.StartCoroutine(this.TurnOffAnimatorLate());
 			this.agentMouseBoxNormalRb = this.agentMouseBoxNormal.GetComponent<Rigidbody2D>();
-			// Both dead and normal rigidbody fields are read from agentMouseBoxNormal.
-			this.agentMouseBoxDeadRb = this.agentMouseBoxNormal.GetComponent<Rigidbody2D>();
+			this.agentMouseBoxDeadRb = this.agentMouseBoxDead.GetComponent<Rigidbody2D>();
 			this.simpleSmoothModifier = base.GetComponent<SimpleSmoothModifier>();
 		}
 		this.playfieldObjectType = "Agent";

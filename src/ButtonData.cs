@@ -45,7 +45,7 @@ public class ButtonData : IComparable<ButtonData>
 	/// </summary>
 	public bool isActive = true;
 	public bool interactable = true;
-	public int canvasGroupAlpha = 1;
+	public float canvasGroupAlpha = 1;
 	public SaveCharacterData saveCharacterData;
 	public ChunkData chunkData;
 	public LevelData levelData;

@@ -571,7 +571,6 @@ public partial class CharacterCreation : MonoBehaviour
 			foreach (Unlock unlock in unlockedList) listUnlocksItems.Add(unlock);
 			foreach (Unlock unlock in availableList) listUnlocksItems.Add(unlock);
 			foreach (Unlock unlock in lockedList) listUnlocksItems.Add(unlock);
-			foreach (Unlock unlock in myUnlockList) listUnlocksItems.Add(unlock);
 			// The clear option is inserted at index 0 after everything else is added, so it always
 			// sits first in the list.
 			Unlock clearUnlock = new Unlock("ClearAllItems", "Item", true);
@@ -583,7 +582,6 @@ public partial class CharacterCreation : MonoBehaviour
 			foreach (Unlock unlock in unlockedList) listUnlocksTraits.Add(unlock);
 			foreach (Unlock unlock in availableList) listUnlocksTraits.Add(unlock);
 			foreach (Unlock unlock in lockedList) listUnlocksTraits.Add(unlock);
-			foreach (Unlock unlock in myUnlockList) listUnlocksTraits.Add(unlock);
 			Unlock clearUnlock = new Unlock("ClearAllTraits", "Trait", true);
 			//add in a clear unlock option.
 			listUnlocksTraits.Insert(0, clearUnlock);
@@ -593,7 +591,6 @@ public partial class CharacterCreation : MonoBehaviour
 			foreach (Unlock unlock in unlockedList) listUnlocksAbilities.Add(unlock);
 			foreach (Unlock unlock in availableList) listUnlocksAbilities.Add(unlock);
 			foreach (Unlock unlock in lockedList) listUnlocksAbilities.Add(unlock);
-			foreach (Unlock unlock in myUnlockList) listUnlocksAbilities.Add(unlock);
 		}
 		//agents
 		else if (unlockType == "Agent")
@@ -602,7 +599,6 @@ public partial class CharacterCreation : MonoBehaviour
 			foreach (Unlock unlock in unlockedList) listUnlocksBigQuests.Add(unlock);
 			foreach (Unlock unlock in availableList) listUnlocksBigQuests.Add(unlock);
 			foreach (Unlock unlock in lockedList) listUnlocksBigQuests.Add(unlock);
-			foreach (Unlock unlock in myUnlockList) listUnlocksBigQuests.Add(unlock);
 		}
 		//quests
 		else if (unlockType == "BigQuest")
@@ -610,7 +606,6 @@ public partial class CharacterCreation : MonoBehaviour
 			foreach (Unlock unlock in unlockedList) listUnlocksBigQuests.Add(unlock);
 			foreach (Unlock unlock in availableList) listUnlocksBigQuests.Add(unlock);
 			foreach (Unlock unlock in lockedList) listUnlocksBigQuests.Add(unlock);
-			foreach (Unlock unlock in myUnlockList) listUnlocksBigQuests.Add(unlock);
 		}
 	}
 

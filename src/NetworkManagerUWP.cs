@@ -89,6 +89,10 @@ public class NetworkManagerUWP : NetworkManager
             else
             {
                 Debug.Log("Steam Initialized");
+                Callback_lobbyCreated = Callback<LobbyCreated_t>.Create(OnLobbyCreated);
+                Callback_lobbyList = Callback<LobbyMatchList_t>.Create(OnGetLobbiesList);
+                Callback_lobbyEnter = Callback<LobbyEnter_t>.Create(OnLobbyEntered);
+                Callback_lobbyInfo = Callback<LobbyDataUpdate_t>.Create(OnGetLobbyInfo);
             }
         }
 

@@ -108,7 +108,7 @@ public partial class ObjectMult : ObjectMultPlayfield
 					causingAgent = gameObject2.GetComponent<Agent>();
 				}
 			}
-			this.agent.statusEffects.AddStatusEffectSpecial(statusEffectName, null, causingAgent, useShader: false);
+			this.agent.statusEffects.AddStatusEffectSpecial(statusEffectName, null, causingAgent);
 		}
 	}
 

@@ -421,9 +421,7 @@ public partial class Relationships : MonoBehaviour
 				foreach (Relationship rel2 in rel.agent.relationships.RelList)
 				{
 					rel2.relHate = newHate;
-					// This re-evaluates rel toward rel.agent, not the rel2 entries whose hate was
-					// just changed.
-					DetermineRel(rel.agent, rel);
+					rel.agent.relationships.DetermineRel(rel2.agent, rel2);
 				}
 			}
 		}

@@ -706,7 +706,7 @@ public partial class StatusEffects : MonoBehaviour
 	{
 		if (agent.statusEffects.hasTrait("Rechargeable") || agent.statusEffects.hasTrait("Rechargeable2"))
 		{
-			agent.statusEffects.AddStatusEffect("ChargeLevel4", display: true, showParticles: true);
+			agent.statusEffects.AddStatusEffect("ChargeLevel4", true);
 		}
 		if (!agent.electronic)
 		{
@@ -875,7 +875,7 @@ public partial class StatusEffects : MonoBehaviour
 	{
 		if (agent.localPlayer || agent.isPlayer == 0)
 		{
-			AddStatusEffect("InvisibleLimited", display: true, showParticles: true);
+			AddStatusEffect("InvisibleLimited", true);
 			// Sets the special ability's count to 15 for the limited invisibility.
 			agent.inventory.equippedSpecialAbility.invItemCount = 15;
 			if (agent.localPlayer)

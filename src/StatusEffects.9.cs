@@ -270,7 +270,7 @@ public partial class StatusEffects : MonoBehaviour
 				}
 				else
 				{
-					myBitingAgent.objectMult.CallRpcCantPressGameplayButtons(active: true, "Bite");
+					myBitingAgent.objectMult.CallRpcCantPressGameplayButtons(cantPress: true, "Bite");
 				}
 			}
 			if (myBitingAgent.isPlayer == 0)

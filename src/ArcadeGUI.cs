@@ -1,0 +1,92 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// One player's arcade layer: the "press start" prompt for a player slot that has not joined,
+/// the character pick from the character list, and the end of the game when everyone is out.
+/// </summary>
+public class ArcadeGUI : MonoBehaviour
+{
+	public GameController gc;
+
+	public MainGUI mainGUI;
+
+	public Transform pressStartHolder;
+
+	private void Awake()
+	{
+		this.gc = GameController.gameController;
+		if (this.mainGUI == null)
+		{
+			this.mainGUI = base.GetComponentInParent<MainGUI>();
+		}
+	}
+
+	/// <summary>
+	/// The player picked characterName in the character list: it is the character that player
+	/// plays from the next floor on. The host then starts the floor picked at the elevator.
+	/// </summary>
+	public void SelectedCharacter(string characterName)
+	{
+		Agent myAgent = this.mainGUI != null && this.mainGUI.agent != null ? this.mainGUI.agent : this.gc.playerAgent;
+		int playerNum = Math.Max(1, myAgent.isPlayer);
+		if (this.gc.networkManagerB != null)
+		{
+			while (this.gc.networkManagerB.nextCharacter.Count < playerNum)
+			{
+				this.gc.networkManagerB.nextCharacter.Add("");
+			}
+			this.gc.networkManagerB.nextCharacter[playerNum - 1] = characterName;
+		}
+		this.gc.sessionDataBig.mustSelectCharacter = false;
+		this.gc.audioHandler.PlayMust(myAgent, "SelectItem");
+		if (this.mainGUI != null)
+		{
+			this.mainGUI.HideScrollingMenu();
+			this.mainGUI.doingInitialCharacterSelect = false;
+		}
+		if (this.gc.serverPlayer)
+		{
+			// The home base elevator: the run starts on the floor picked before.
+			this.gc.sessionDataBig.curLevel = this.gc.sessionDataBig.elevatorLevel;
+			this.gc.sessionDataBig.curLevelEndless = this.gc.sessionDataBig.elevatorLevel;
+			this.gc.sessionDataBig.curLevelActual = this.gc.sessionDataBig.elevatorLevel;
+			this.gc.sessionDataBig.startedGame = true;
+			this.gc.levelType = "Normal";
+			this.gc.menuGUI.titleScreen = false;
+			this.gc.levelTransition.ChangeLevel();
+		}
+	}
+
+	/// <summary>
+	/// The arcade game is over for everyone: back to the title menu.
+	/// </summary>
+	public void EndGame()
+	{
+		if (this.gc.serverPlayer || !this.gc.multiplayerMode)
+		{
+			this.gc.loadLevel.QuitToMainMenu("ArcadeEnded");
+		}
+	}
+
+	/// <summary>
+	/// In four-player games the camera of a player who is out goes to another local player who is
+	/// still in; null when there is none.
+	/// </summary>
+	public Agent CanGiveCamera()
+	{
+		Agent myAgent = this.mainGUI != null ? this.mainGUI.agent : null;
+		for (int i = 0; i < this.gc.playerAgentList.Count; i++)
+		{
+			Agent playerAgent = this.gc.playerAgentList[i];
+			if (playerAgent != null && playerAgent != myAgent && playerAgent.localPlayer && !playerAgent.dead && !playerAgent.ghost)
+			{
+				return playerAgent;
+			}
+		}
+		return null;
+	}
+}

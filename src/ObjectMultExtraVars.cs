@@ -1,0 +1,9 @@
+using UnityEngine.Networking;
+
+/// <summary>
+/// A further network record of a player's agent, fetched by the host when it seats a player; it carries nothing the
+/// game reads.
+/// </summary>
+public partial class ObjectMultExtraVars : NetworkBehaviour
+{
+}

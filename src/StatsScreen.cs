@@ -1,0 +1,91 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Text;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The end-of-floor (and end-of-run) stats of one player. After the game is over, a press on it
+/// leaves for the title menu.
+/// </summary>
+public class StatsScreen : MonoBehaviour
+{
+	public GameController gc;
+
+	public Text statsTitle;
+
+	public Text statsText;
+
+	public Agent agent;
+
+	// Set when the floor was left in a way that earns no end-of-floor bonuses.
+	public bool dontGiveBonuses;
+
+	private bool leaving;
+
+	private void Awake()
+	{
+		this.gc = GameController.gameController;
+	}
+
+	/// <summary>
+	/// Fills the screen with the player's numbers for this floor.
+	/// </summary>
+	public void ShowStats(Agent myAgent)
+	{
+		this.agent = myAgent;
+		this.leaving = false;
+		int num = myAgent != null ? myAgent.isPlayer : 1;
+		Stats stats = this.gc.stats;
+		StringBuilder text = new StringBuilder();
+		if (stats != null && stats.killed != null && num < stats.killed.Length)
+		{
+			text.AppendLine(this.gc.nameDB.GetName("Killed", "Interface") + ": " + stats.killed[num]);
+			text.AppendLine(this.gc.nameDB.GetName("KnockedOut", "Interface") + ": " + stats.knockedOut[num]);
+			text.AppendLine(this.gc.nameDB.GetName("InnocentsKilled", "Interface") + ": " + stats.innocentsKilled[num]);
+			text.AppendLine(this.gc.nameDB.GetName("DamageTaken", "Interface") + ": " + stats.damageTaken[num]);
+			text.AppendLine(this.gc.nameDB.GetName("Destruction", "Interface") + ": " + stats.destruction[num]);
+		}
+		if (this.statsTitle != null)
+		{
+			this.statsTitle.text = this.gc.nameDB.GetName(this.gc.mainGUI.questNotification != null && this.gc.mainGUI.questNotification.gameIsOver ? "GameOver" : "FloorComplete", "Interface");
+		}
+		if (this.statsText != null)
+		{
+			this.statsText.text = text.ToString();
+		}
+	}
+
+	/// <summary>
+	/// Back to the values a new floor starts with.
+	/// </summary>
+	public void RevertValues()
+	{
+		this.dontGiveBonuses = false;
+		this.leaving = false;
+		if (this.statsText != null)
+		{
+			this.statsText.text = "";
+		}
+	}
+
+	private void Update()
+	{
+		// After game over, the first submit (or a click) takes the players back to the title menu.
+		if (this.leaving || this.gc == null || this.gc.mainGUI.questNotification == null || !this.gc.mainGUI.questNotification.deathAnimationComplete)
+		{
+			return;
+		}
+		bool pressed = Input.GetMouseButtonDown(0) || Input.GetKeyDown(KeyCode.Space);
+		if (this.gc.playerControl != null && this.gc.playerControl.rewiredPlayer != null && this.gc.playerControl.rewiredPlayer.Length > 0 && this.gc.playerControl.rewiredPlayer[0] != null && this.gc.playerControl.rewiredPlayer[0].GetButtonDown("UISubmit"))
+		{
+			pressed = true;
+		}
+		if (pressed && (this.gc.serverPlayer || !this.gc.multiplayerMode))
+		{
+			this.leaving = true;
+			this.gc.loadLevel.QuitToMainMenu("GameOver");
+		}
+	}
+}

@@ -1,0 +1,75 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The tutorial floor's steps: buy an item from the shopkeeper, use the special ability, then
+/// deal with the resistance leader. Each step shows its instruction until it is done.
+/// </summary>
+public class Tutorial : MonoBehaviour
+{
+	public GameController gc;
+
+	public static readonly string[] tutorialParts = new string[] { "PurchaseItem", "UseSpecialAbility", "TranquilizeResistanceLeader", "Finished" };
+
+	public string tutorialPart = "";
+
+	public Text instructionText;
+
+	private void Awake()
+	{
+		gc = GameController.gameController;
+	}
+
+	private void Update()
+	{
+		if (gc.levelType != "Tutorial" || !gc.loadComplete || gc.playerAgent == null)
+		{
+			return;
+		}
+		if (tutorialPart == "")
+		{
+			SetPart(tutorialParts[0]);
+		}
+		else if (tutorialPart == "PurchaseItem" && gc.playerAgent.inventory.FindItem("HackingTool") != null)
+		{
+			NextPart();
+		}
+	}
+
+	private void SetPart(string part)
+	{
+		tutorialPart = part;
+		if (instructionText != null)
+		{
+			instructionText.text = part == "Finished" ? "" : gc.nameDB.GetName("Tut_" + part, "Interface");
+		}
+	}
+
+	private void NextPart()
+	{
+		int index = System.Array.IndexOf(tutorialParts, tutorialPart);
+		if (index >= 0 && index < tutorialParts.Length - 1)
+		{
+			SetPart(tutorialParts[index + 1]);
+		}
+	}
+
+	public void UsedSpecialAbility()
+	{
+		if (tutorialPart == "UseSpecialAbility")
+		{
+			NextPart();
+		}
+	}
+
+	/// <summary>
+	/// The resistance leader shrugged off a status effect (the tranquilizer) in the tutorial.
+	/// </summary>
+	public void TranquilizedResistanceLeader(Agent agent)
+	{
+		if (agent != null && agent.agentName == "ResistanceLeader" && tutorialPart == "TranquilizeResistanceLeader")
+		{
+			NextPart();
+		}
+	}
+}

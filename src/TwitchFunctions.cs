@@ -1,0 +1,122 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Twitch voting: viewers vote with "#n" in chat while a choice menu is open; the menu picks the
+/// row with most votes. Messages for the chat are queued in sentMessages for the chat connection.
+/// </summary>
+public class TwitchFunctions : MonoBehaviour
+{
+	public GameController gc;
+
+	// Votes per vote number (index = number - 1). Player blocks of five for trait votes.
+	public int[] voteCount = new int[20];
+
+	public Text twitchVoteText;
+
+	public GameObject twitchVote;
+
+	public bool justStartedNewVote;
+
+	public int numVoteOptions;
+
+	public List<string> votedUsers = new List<string>();
+
+	public List<string> sentMessages = new List<string>();
+
+	private void Awake()
+	{
+		gc = GameController.gameController;
+	}
+
+	public void NewVote(float numButtons)
+	{
+		voteCount = new int[20];
+		votedUsers.Clear();
+		numVoteOptions = (int)numButtons;
+		if (twitchVote != null)
+		{
+			twitchVote.SetActive(true);
+		}
+		justStartedNewVote = true;
+		StartCoroutine(NewVote2());
+	}
+
+	private IEnumerator NewVote2()
+	{
+		yield return null;
+		justStartedNewVote = false;
+	}
+
+	/// <summary>
+	/// Announces the choices in chat.
+	/// </summary>
+	public void CreateVoteText(string myText)
+	{
+		PostMessage(myText);
+	}
+
+	public void PostMessage(string myMessage)
+	{
+		sentMessages.Add(myMessage);
+		Debug.Log("Twitch: " + myMessage);
+	}
+
+	/// <summary>
+	/// A chat message from a viewer: "#3" or "3" is one vote for choice 3, once per viewer.
+	/// </summary>
+	public void ChatMessageReceived(string userName, string message)
+	{
+		if (twitchVote == null || !twitchVote.activeSelf || votedUsers.Contains(userName))
+		{
+			return;
+		}
+		string text = message.Trim().TrimStart('#');
+		int voteNum;
+		if (int.TryParse(text, out voteNum) && voteNum >= 1 && voteNum <= voteCount.Length)
+		{
+			voteCount[voteNum - 1]++;
+			votedUsers.Add(userName);
+		}
+	}
+
+	/// <summary>
+	/// The row with most votes for the player's block (ties go to the first), or -1 with no votes.
+	/// </summary>
+	public int TallyVote(int isPlayer)
+	{
+		int offset = 0;
+		int count = numVoteOptions;
+		if (isPlayer > 1)
+		{
+			offset = (isPlayer - 1) * 5;
+			count = 5;
+		}
+		int best = -1;
+		int bestVotes = 0;
+		for (int i = 0; i < count && offset + i < voteCount.Length; i++)
+		{
+			if (voteCount[offset + i] > bestVotes)
+			{
+				bestVotes = voteCount[offset + i];
+				best = i;
+			}
+		}
+		return best;
+	}
+
+	/// <summary>
+	/// Shows and announces the chosen entry.
+	/// </summary>
+	public void ShowWinner(string winnerName, string nameType, int isPlayer)
+	{
+		string shownName = gc.nameDB.GetName(winnerName, nameType);
+		if (twitchVoteText != null)
+		{
+			twitchVoteText.text = gc.nameDB.GetName("Winner", "Interface") + "\n<color=yellow>" + shownName + "</color>";
+		}
+		PostMessage("/me *** " + gc.nameDB.GetName("TwitchWinnerChat", "Interface") + ":  " + shownName + " ***");
+	}
+}

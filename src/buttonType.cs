@@ -1,0 +1,10 @@
+/// <summary>
+/// Gameplay buttons PlayerControl.keyCheck can test.
+/// </summary>
+public enum buttonType
+{
+	Attack,
+	SpecialAbility,
+	Cancel,
+	Interact
+}
