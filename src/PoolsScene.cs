@@ -76,9 +76,15 @@ public class PoolsScene : MonoBehaviour
 		Agent agent = agentObject.GetComponent<Agent>();
 		if (agent != null)
 		{
-			if (!handedOut.Add(agentObject))
+			// One made ahead for the pool woke (and was listed) before the level's lists were
+			// cleared, so it is listed again like a recycled one; its Start is still to come.
+			bool handedOutBefore = !handedOut.Add(agentObject);
+			if (handedOutBefore || !gc.agentList.Contains(agent))
 			{
 				agent.RecycleAwake();
+			}
+			if (handedOutBefore)
+			{
 				agent.RecycleStart();
 			}
 			if (!spawnedAgents.Contains(agent))

@@ -1,0 +1,183 @@
+using Google2u;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+/// <summary>
+/// The "MainGame" scene: the GameController with the sub-systems it reaches (on scriptObject or
+/// set in the scene), the cameras, the nests spawned objects go under, the name tables and the
+/// interface (the menu and each player's GUIs). Everything is built inactive and woken with the
+/// controller first, as the other scripts take GameController.gameController in their Awake.
+/// </summary>
+public static class MainGameScene
+{
+	public static void Create()
+	{
+		GameObject gcObject = Build.Obj("GameController", null, false);
+		GameController gc = gcObject.AddComponent<GameController>();
+		gc.version = "1.0";
+		// NPCs come from the agent pool (SpawnerMain.SpawnAgent takes the players' slots otherwise).
+		gc.agentPools = true;
+
+		// The level scripts found on scriptObject, and the other sub-systems, one object each.
+		GameObject scriptObject = Build.Obj("ScriptObject", null, false);
+		gc.scriptObject = scriptObject;
+		scriptObject.AddComponent<LoadLevel>();
+		scriptObject.AddComponent<TileInfo>();
+		scriptObject.AddComponent<RandomSelection>();
+		Transform scripts = scriptObject.transform;
+		foreach (string field in new string[]
+		{
+			"nameDB", "levelTransition", "spawnerMain", "quests", "unlocks", "stats", "saveLoad", "saveGame",
+			"saveConfigs", "saveLoadStreaming", "steamGog", "multFailSafes", "levelEditor", "poolsScene", "readChunks",
+			"objectVars", "basicSpawn", "streamingWorldController", "streamingGen", "buildMode", "alienFX", "playerControl",
+			"cinematics", "levelFeelingsScript", "tutorial", "ending", "mouseCursorSet", "fpsCounter", "twitchFunctions",
+			"gdkFunctions"
+		})
+		{
+			Build.Make(gc, field, scripts);
+		}
+		gc.levelEditor.gameObject.SetActive(false);
+		gc.levelFeelingsScript.floorCover = Build.Child<SpriteRenderer>(gc.levelFeelingsScript.transform, "FloorCover");
+		// The frame driver of agents, objects, items and the interface.
+		Build.Child<Updater>(scripts, "Updater");
+		LevelPrefabs.Link(gc);
+
+		// Session data lives on its own object, kept across scene loads by SessionData.
+		GameObject sessionObject = Build.Obj("SessionData", null, false);
+		gc.sessionData = sessionObject.AddComponent<SessionData>();
+		gc.sessionDataBig = Build.Child<SessionDataBig>(scripts, "SessionDataBig");
+
+		// The network manager (UNET with the game's own layer on the same object).
+		GameObject network = Build.Obj("NetworkManager", null, false);
+		gc.networkManagerB = network.AddComponent<NetworkManagerB>();
+		gc.networkManagerUWP = network.AddComponent<NetworkManagerUWP>();
+		network.AddComponent<UnityEngine.Networking.NetworkManagerHUD>();
+
+		// The localisation tables.
+		GameObject tables = Build.Obj("NameTables", null, false);
+		gc.AgentNames = tables.AddComponent<AgentNameDB>();
+		gc.ItemNames = tables.AddComponent<ItemNameDB>();
+		gc.ObjectNames = tables.AddComponent<ObjectNameDB>();
+		gc.StatusEffectNames = tables.AddComponent<StatusEffectNameDB>();
+		gc.InterfaceNames = tables.AddComponent<InterfaceNameDB>();
+		gc.DialogueNames = tables.AddComponent<DialogueNameDB>();
+		gc.DescriptionNames = tables.AddComponent<DescriptionNameDB>();
+		gc.UnlockNames = tables.AddComponent<UnlockNameDB>();
+
+		// Pathfinding, the music player and the UI event system.
+		GameObject pathfinding = Build.Obj("Pathfinding", null, false);
+		pathfinding.AddComponent<AstarPath>();
+		GameObject music = Build.Obj("MusicPlayer", null, false);
+		gc.musicPlayer = music.AddComponent<AudioSource>();
+		GameObject eventSystem = Build.Obj("EventSystem", null, false);
+		eventSystem.AddComponent<EventSystem>();
+
+		GameObject cameras = Cameras(gc);
+		GameObject nests = Nests(gc);
+		GameObject tileMaps = LevelPrefabs.TileMaps(gc);
+		GameObject gui = Interface(gc);
+
+		// Wake the controller first, then the rest in scene order.
+		GameObject[] roots = new GameObject[] { gcObject, scriptObject, sessionObject, network, tables, pathfinding, music, eventSystem, cameras, nests, tileMaps, gui };
+		foreach (GameObject root in roots)
+		{
+			Build.Deserialize(root);
+		}
+		foreach (GameObject root in roots)
+		{
+			root.SetActive(true);
+		}
+	}
+
+	/// <summary>
+	/// The main camera and the four split-screen cameras (off until split screen is used).
+	/// </summary>
+	private static GameObject Cameras(GameController gc)
+	{
+		GameObject cameras = Build.Obj("Cameras", null, false);
+		string[] suffixes = new string[] { "", "S1", "S2", "S3", "S4" };
+		foreach (string suffix in suffixes)
+		{
+			GameObject container = Build.Obj("CameraContainer" + suffix, cameras.transform, suffix == "");
+			GameObject cameraObject = Build.Obj("Camera" + suffix, container.transform);
+			Camera camera = cameraObject.AddComponent<Camera>();
+			CameraScript cameraScript = cameraObject.AddComponent<CameraScript>();
+			cameraScript.myCamera = camera;
+			cameraScript.tr = cameraObject.transform;
+			Build.Set(gc, "cameraContainer" + suffix, container);
+			Build.Set(gc, "cameraScript" + suffix, cameraScript);
+		}
+		return cameras;
+	}
+
+	/// <summary>
+	/// The empty objects spawned things are parented to.
+	/// </summary>
+	private static GameObject Nests(GameController gc)
+	{
+		GameObject nests = Build.Obj("Nests", null, false);
+		foreach (string field in new string[]
+		{
+			"chunksNest", "dangersNest", "floorPenaltiesNest", "holesNest", "itemsNest", "lightsNest", "objectInfoNestP1",
+			"objectInfoNestP2", "objectInfoNestP3", "objectInfoNestP4", "operatingBarNest", "particleEffectsNest",
+			"playerIndicatorNest", "soundHelpersNest"
+		})
+		{
+			Build.Make(gc, field, nests.transform);
+		}
+		gc.dangersNest.name = "Dangers";
+		return nests;
+	}
+
+	/// <summary>
+	/// The canvas: the menu, the corner texts, the per-level displays and each player's GUIs.
+	/// </summary>
+	private static GameObject Interface(GameController gc)
+	{
+		GameObject canvasObject = Build.Obj("Canvas", null, false);
+		canvasObject.AddComponent<Canvas>();
+		Transform canvas = canvasObject.transform;
+		gc.menuGUI = MenuBuilder.Create(canvas);
+		gc.versionText = Build.Label(canvas, "VersionText");
+		gc.dailyRunText = Build.Label(canvas, "DailyRunText");
+		gc.timer = Build.Child<Timer>(canvas, "Timer");
+		gc.timer.myText = Build.Label(gc.timer.transform, "TimerText");
+		gc.clock = Build.Child<Clock>(canvas, "Clock");
+		gc.clock.clockText = Build.Label(gc.clock.transform, "ClockText");
+		gc.chatLog = Build.Child<ChatLog>(canvas, "ChatLog");
+		gc.minimap = Minimap(canvas, "Minimap");
+		gc.minimapBig = Minimap(canvas, "MinimapBig");
+		gc.proTip = Build.Child<ProTip>(canvas, "ProTip");
+		gc.proTip.loadBar = Build.Child<Image>(gc.proTip.transform, "LoadBar");
+		gc.proTip.tipText = Build.Label(gc.proTip.transform, "TipText");
+		gc.nuggetDisplay = Build.Child<NuggetDisplay>(canvas, "NuggetDisplay");
+		Transform inFront = Build.Obj("QuestNotificationInFrontHolder", canvas).transform;
+		gc.questNotification = Build.Child<QuestNotification>(inFront, "QuestNotification");
+		gc.questNotification.notificationText = Build.Label(gc.questNotification.transform, "NotificationText");
+		gc.questNotification.notificationText2 = Build.Label(gc.questNotification.transform, "NotificationText2");
+		string[] suffixes = new string[] { "", "2", "3", "4" };
+		for (int i = 0; i < 4; i++)
+		{
+			PlayerInterface.Create(gc, canvas, i + 1, suffixes[i]);
+		}
+		return canvasObject;
+	}
+
+	/// <summary>
+	/// A minimap with the start and end chunk marks and the four player markers.
+	/// </summary>
+	private static Minimap Minimap(Transform canvas, string name)
+	{
+		Minimap minimap = Build.Child<Minimap>(canvas, name);
+		Transform tr = minimap.transform;
+		minimap.go = minimap.gameObject;
+		minimap.startingChunk = Build.Child<Image>(tr, "StartingChunk");
+		minimap.endingChunk = Build.Child<Image>(tr, "EndingChunk");
+		minimap.playerMarker = Build.Child<Image>(tr, "PlayerMarker");
+		minimap.playerMarker2 = Build.Child<Image>(tr, "PlayerMarker2");
+		minimap.playerMarker3 = Build.Child<Image>(tr, "PlayerMarker3");
+		minimap.playerMarker4 = Build.Child<Image>(tr, "PlayerMarker4");
+		return minimap;
+	}
+}

@@ -1,0 +1,173 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using Light2D;
+using UnityEngine;
+using UnityEngine.Networking;
+using UnityEngine.UI;
+
+/// <summary>
+/// The prefabs SpawnerMain spawns from its prefab fields, one per field: the field's script with
+/// the parts that script takes from its object and children (colliders, sprite, light, text).
+/// GameObject fields get the script their name names (lightRealPrefab: LightReal), particle
+/// prefabs a ParticleEffect with its ParticleSystem.
+/// </summary>
+public static class SpawnerPrefabs
+{
+	private static readonly Dictionary<string, GameObject> made = new Dictionary<string, GameObject>();
+
+	public static void Create()
+	{
+		made.Clear();
+		foreach (FieldInfo field in typeof(SpawnerMain).GetFields(BindingFlags.Instance | BindingFlags.Public))
+		{
+			// The agents, their bars and the sound helper are made with the other prefabs.
+			if (!field.Name.Contains("Prefab") || field.Name.StartsWith("agent") || field.Name == "objectAgentPrefab" || field.Name == "operatingBarPrefab" || field.Name == "playerIndicatorPrefab" || field.Name == "soundHelperPrefab")
+			{
+				continue;
+			}
+			made[field.Name] = Make(field.Name, field.FieldType);
+		}
+	}
+
+	/// <summary>
+	/// Sets every prefab field of the spawner that is still empty.
+	/// </summary>
+	public static void Link(SpawnerMain spawnerMain)
+	{
+		foreach (KeyValuePair<string, GameObject> entry in made)
+		{
+			FieldInfo field = typeof(SpawnerMain).GetField(entry.Key);
+			if (field.GetValue(spawnerMain) == null)
+			{
+				field.SetValue(spawnerMain, field.FieldType == typeof(GameObject) ? entry.Value : (object)entry.Value.GetComponent(field.FieldType));
+			}
+		}
+	}
+
+	public static GameObject Get(string fieldName)
+	{
+		return made[fieldName];
+	}
+
+	private static GameObject Make(string fieldName, Type fieldType)
+	{
+		string name = char.ToUpperInvariant(fieldName[0]) + fieldName.Substring(1).Replace("Prefab", "");
+		GameObject prefab = EngineHost.CreatePrefab(name);
+		Type script = fieldType;
+		if (fieldType == typeof(GameObject))
+		{
+			script = fieldName.StartsWith("particle") ? typeof(ParticleEffect) : typeof(GameController).Assembly.GetType(name.TrimEnd('2', '_'));
+		}
+		if (script != null)
+		{
+			Parts(prefab, script);
+			prefab.AddComponent(script);
+		}
+		else if (fieldName == "ownerPropertyColliderPrefab")
+		{
+			// The area a floor's owner claims, sized by the floor marker.
+			prefab.AddComponent<BoxCollider2D>().isTrigger = true;
+		}
+		else if (fieldName.StartsWith("dizzy"))
+		{
+			// The stars circle the head in two halves, moved apart by the state indicator.
+			Build.Obj("Stars1", prefab.transform);
+			Build.Obj("Stars2", prefab.transform);
+		}
+		Build.Deserialize(prefab);
+		return prefab;
+	}
+
+	/// <summary>
+	/// What each script takes from its own object and children when it wakes.
+	/// </summary>
+	private static void Parts(GameObject prefab, Type script)
+	{
+		Transform tr = prefab.transform;
+		if (script == typeof(ParticleEffect))
+		{
+			prefab.AddComponent<ParticleSystem>();
+		}
+		else if (script == typeof(Item))
+		{
+			prefab.tag = "Item";
+			Build.Obj("ItemSprite", tr).AddComponent<ObjectSprite>();
+			prefab.AddComponent<CircleCollider2D>().isTrigger = true;
+			prefab.AddComponent<Rigidbody2D>();
+			prefab.AddComponent<Animator>();
+			prefab.AddComponent<NetworkIdentity>();
+		}
+		else if (script == typeof(Bullet))
+		{
+			prefab.AddComponent<Rigidbody2D>();
+			GameObject hitbox = Build.Obj("BulletHitbox", tr);
+			hitbox.AddComponent<CircleCollider2D>().isTrigger = true;
+			hitbox.AddComponent<BulletHitbox>();
+			Build.Obj("BulletSprite", tr).AddComponent<ObjectSprite>();
+		}
+		else if (script == typeof(Explosion))
+		{
+			Build.Obj("ExplosionCollider", tr).AddComponent<CircleCollider2D>().isTrigger = true;
+		}
+		else if (script == typeof(Fire))
+		{
+			prefab.AddComponent<CircleCollider2D>().isTrigger = true;
+			prefab.AddComponent<NetworkIdentity>();
+			Build.Obj("PathingHelper", tr);
+			Build.Obj("FireSprite", tr).AddComponent<ObjectSprite>();
+		}
+		else if (script == typeof(Danger))
+		{
+			prefab.AddComponent<Rigidbody2D>().isKinematic = true;
+			if (prefab.name.Contains("Box"))
+			{
+				prefab.AddComponent<BoxCollider2D>().isTrigger = true;
+			}
+			else
+			{
+				prefab.AddComponent<CircleCollider2D>().isTrigger = true;
+			}
+		}
+		else if (script == typeof(Noise))
+		{
+			prefab.AddComponent<CircleCollider2D>().isTrigger = true;
+		}
+		else if (script == typeof(LightTemp) || script == typeof(LightReal))
+		{
+			prefab.AddComponent<Light>();
+			prefab.AddComponent<MeshRenderer>();
+			prefab.AddComponent<Animator>();
+			GameObject glow = Build.Obj("LightSprite", tr);
+			glow.AddComponent<LightSprite>();
+			glow.AddComponent<Light>();
+		}
+		else if (script == typeof(StatusText) || script == typeof(TalkText))
+		{
+			prefab.AddComponent<Canvas>();
+			prefab.AddComponent<Animator>();
+			Build.Label(tr, "Text");
+		}
+		else if (script == typeof(ObjectInfo))
+		{
+			prefab.AddComponent<Canvas>();
+		}
+		else if (script == typeof(StateIndicator))
+		{
+			prefab.AddComponent<Animator>();
+			prefab.AddComponent<CanvasGroup>();
+			prefab.AddComponent<Image>();
+			Build.Child<Image>(tr, "Image1");
+			Build.Child<Image>(tr, "Image2");
+		}
+		else if (script == typeof(UIAnim))
+		{
+			prefab.AddComponent<Animator>();
+			Build.Child<Image>(tr, "Image");
+		}
+		else if (script == typeof(Hole))
+		{
+			prefab.AddComponent<BoxCollider2D>().isTrigger = true;
+		}
+	}
+}
