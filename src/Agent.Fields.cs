@@ -54,7 +54,9 @@ public partial class Agent
 	public bool dirtyObject;
 	public bool agentActive;
 	public string personalObjectButtonsType = "";
-	public SaveCharacterData customCharacterData;
+	// Every agent has one (its look: the eye colour comes back from it when mind control ends);
+	// a custom character's is its saved data.
+	public SaveCharacterData customCharacterData = new SaveCharacterData();
 	public bool canHaveSuperSpecialAbility;
 	public int clientTeamSize;
 	public int clientOtherTeamSize;

@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using Rewired;
 using UnityEngine;
 using UnityEngine.Networking;
 
@@ -7,7 +8,8 @@ public partial class Agent : PlayfieldObject
 {
 	/// <summary>
 	/// Physics step for agents whose brain is on (and the recently dead): the position used by
-	/// everyone else follows the body, and a dead body slides to a stop.
+	/// everyone else follows the body, a dead body slides to a stop, and a living local player
+	/// walks where its move input points.
 	/// </summary>
 	public void AgentFixedUpdate()
 	{
@@ -20,6 +22,40 @@ public partial class Agent : PlayfieldObject
 				this.rb.velocity = Vector2.zero;
 			}
 		}
+		if (this.isPlayer > 0 && this.localPlayer && !this.dead)
+		{
+			this.PlayerMoveInput();
+		}
+	}
+
+	/// <summary>
+	/// The local player's move axes (Rewired "MoveHorizontal"/"MoveVertical") set the body's
+	/// velocity at its current speed, as PathfindingAI does for NPCs. While the player may not
+	/// move (frozen, enraged, in a hole, rooted by a swing, gameplay buttons blocked, a menu up)
+	/// it stands still; a charge, a knockback or a mind controller moves the body instead.
+	/// </summary>
+	private void PlayerMoveInput()
+	{
+		PlayerControl playerControl = this.gc.playerControl;
+		int slot = this.isPlayer - 1;
+		if (this.rb == null || playerControl == null || slot > 3 || this.chargingForward || this.recentlyKnockedBack > 0f || this.oma.mindControlled)
+		{
+			return;
+		}
+		Vector2 move = Vector2.zero;
+		Player player = playerControl.rewiredPlayer[slot];
+		bool cantMove = this.frozen || this.outOfControl || this.FellInHole() || !this.melee.canMove || playerControl.cantPressButtons || playerControl.cantPressGameplayButtonsP[slot] > 0 || playerControl.cantPressGameplayButtonsPB[slot] > 0 || (this.gc.menuGUI != null && this.gc.menuGUI.onMenu);
+		if (player != null && !cantMove)
+		{
+			move = new Vector2(player.GetAxis("MoveHorizontal"), player.GetAxis("MoveVertical"));
+			if (move.magnitude > 1f)
+			{
+				move.Normalize();
+			}
+		}
+		float speed = this.GetCurSpeed() * 0.1f;
+		this.rb.velocity = move * speed;
+		this.walking = this.rb.velocity != Vector2.zero;
 	}
 
 	/// <summary>

@@ -1517,7 +1517,7 @@ public class AudioHandler : MonoBehaviour
     public void Stop(PlayfieldObject playfieldObject, string clipName)
     {
         List<SoundHelper> soundHelperList = gc.soundHelperList;
-        for (int i = 0; i < soundHelperList.Count; i++)
+        for (int i = soundHelperList.Count - 1; i >= 0; i--)
         {
             SoundHelper soundHelper = soundHelperList[i];
             if (soundHelper.clipName != clipName || soundHelper.playfieldObject != playfieldObject)
@@ -1553,7 +1553,7 @@ public class AudioHandler : MonoBehaviour
     public void StopObjectSounds(PlayfieldObject playfieldObject)
     {
         List<SoundHelper> soundHelperList = gc.soundHelperList;
-        for (int i = 0; i < soundHelperList.Count; i++)
+        for (int i = soundHelperList.Count - 1; i >= 0; i--)
         {
             SoundHelper soundHelper = soundHelperList[i];
             if (soundHelper.playfieldObject != playfieldObject)
@@ -1688,7 +1688,7 @@ public class AudioHandler : MonoBehaviour
     public void StopSoundsOnDeath(PlayfieldObject myObject)
     {
         List<SoundHelper> soundHelperList = gc.soundHelperList;
-        for (int i = 0; i < soundHelperList.Count; i++)
+        for (int i = soundHelperList.Count - 1; i >= 0; i--)
         {
             SoundHelper soundHelper = soundHelperList[i];
             // Only sounds flagged stopOnDeath in Play are cut when their object dies. Ambience and

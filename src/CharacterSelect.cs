@@ -36,6 +36,10 @@ public class CharacterSelect : MonoBehaviour
 	/// </summary>
 	public void RefreshSuperSpecials()
 	{
+		if (this.gc == null)
+		{
+			this.gc = GameController.gameController;
+		}
 		this.slotAgentTypes.Clear();
 		for (int i = 0; i < this.gc.sessionDataBig.agentUnlocks.Count; i++)
 		{

@@ -270,6 +270,8 @@ public partial class GameController : MonoBehaviour
 		{
 			networkManagerUWP.RealAwake();
 		}
+		// Every object of the scene has woken by now (LevelTransition may reset their interfaces).
+		awakenedObjects = true;
 		SetVersionText();
 		SetDailyRunText();
 		bool inRun = (sessionData != null && sessionData.gotData) || (sessionDataBig != null && sessionDataBig.startedGame) || levelEditing;
@@ -346,6 +348,11 @@ public partial class GameController : MonoBehaviour
 		// The menus read the local player (its controller type, its sounds), so the title menu
 		// runs over an empty floor with player 1 on it, set up as a run's floor is.
 		CreateMainPlayerAgent();
+		if (menuGUI != null)
+		{
+			// The control hints at the bottom follow player 1's controller.
+			menuGUI.SetInstructionText();
+		}
 		StartCoroutine(WaitForRealStart());
 		if (audioHandler != null && musicPlayer != null)
 		{

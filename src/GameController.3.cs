@@ -37,13 +37,49 @@ public partial class GameController : MonoBehaviour
 				SetUpLocalPlayer(player, playerNum);
 				if (sessionData.gotData)
 				{
-					sessionData.RetrieveStats(playerNum, null);
-					sessionData.RetrieveInventory(playerNum, null);
-					sessionData.RetrieveStatusEffects(playerNum, null);
+					StartCoroutine(RetrieveCarriedOver(player, playerNum));
 				}
 			}
 		}
 		if (serverPlayer && !loadLevel.startedLoadStuff2)
+		{
+			if (multiplayerMode)
+			{
+				StartCoroutine(LoadStuff2WhenHostPlayerAdded());
+			}
+			else
+			{
+				loadLevel.StartCoroutine(loadLevel.loadStuff2());
+			}
+		}
+	}
+
+	/// <summary>
+	/// What the player carried from the last floor goes on once its own start has set up its
+	/// stats (Agent.StartReal3), which would otherwise reset them.
+	/// </summary>
+	private IEnumerator RetrieveCarriedOver(Agent player, int playerNum)
+	{
+		while (player != null && !player.setupStats)
+		{
+			yield return null;
+		}
+		sessionData.RetrieveStats(playerNum, null);
+		sessionData.RetrieveInventory(playerNum, null);
+		sessionData.RetrieveStatusEffects(playerNum, null);
+	}
+
+	/// <summary>
+	/// A host builds the floor once the network layer has added its own player (the level code
+	/// reads gc.playerAgent from the start).
+	/// </summary>
+	private IEnumerator LoadStuff2WhenHostPlayerAdded()
+	{
+		while (playerAgent == null)
+		{
+			yield return null;
+		}
+		if (!loadLevel.startedLoadStuff2)
 		{
 			loadLevel.StartCoroutine(loadLevel.loadStuff2());
 		}
@@ -179,6 +215,11 @@ public partial class GameController : MonoBehaviour
 	/// </summary>
 	public IEnumerator WaitForRealStart()
 	{
+		if (menuGUI != null && !menuGUI.titleScreen && audioHandler != null && musicPlayer != null)
+		{
+			audioHandler.MusicLoad();
+			StartCoroutine(PlayFloorMusic());
+		}
 		while (!loadComplete)
 		{
 			yield return null;
@@ -205,6 +246,20 @@ public partial class GameController : MonoBehaviour
 		yield return null;
 		loadCompleteReally = true;
 		didWaitForRealStart = true;
+	}
+
+	/// <summary>
+	/// Each floor's track is chosen 0.1 s after MusicLoad; it plays once the floor is built.
+	/// </summary>
+	private IEnumerator PlayFloorMusic()
+	{
+		yield return new WaitForSeconds(0.1f);
+		yield return null;
+		while (!loadComplete)
+		{
+			yield return null;
+		}
+		audioHandler.MusicPlay();
 	}
 
 	/// <summary>

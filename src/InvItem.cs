@@ -109,6 +109,13 @@ public class InvItem
 			this.sectors = new List<int>();
 		}
 		this.itemFunctions = ItemFunctions.itemFunctions;
+		// The lists that show a made item (rewards, shops) read its shown name and description.
+		GameController gameController = GameController.gameController;
+		if (gameController != null && gameController.nameDB != null && this.invItemName != null)
+		{
+			this.invItemRealName = gameController.nameDB.GetName(this.invItemName, "Item");
+			this.invItemDescription = gameController.nameDB.GetName(this.invItemName, "Description");
+		}
 		if (this.invItemName == null)
 		{
 			return;

@@ -399,6 +399,10 @@ public partial class LevelEditor
 					drawnTile.tileMap = this.GetLayerTileMap(layerName);
 					drawnTile.spriteCollectionData = this.GetLayerSpriteCollection(layerName);
 					this.FillTile(drawnTile, spawner);
+					// The level's layers hold what its chunks put there (CanSaveLevel looks for the
+					// start elevator among the objects), marked with the chunk they came from.
+					drawnTile.chunkID = chunkTile.chunkID;
+					this.GetLayerTiles(layerName).Add(drawnTile);
 				}
 			}
 		}
@@ -990,6 +994,7 @@ public partial class LevelEditor
 	{
 		this.ClearSelections(false);
 		this.ClearTileMaps();
+		this.RemoveDrawnTiles(null);
 		foreach (LevelEditorTile chunkTile in this.chunkTiles)
 		{
 			if (chunkTile.tileFilled && chunkTile.chunkMainTile)

@@ -388,8 +388,11 @@ public partial class LevelEditor
 			return null;
 		}
 		float cellSize = this.GetCellSize(layerName);
-		int x = (int)Math.Floor((worldPos.x + cellSize / 2f) / cellSize);
-		int y = (int)Math.Floor((worldPos.y + cellSize / 2f) / cellSize);
+		// A cell is centred on its position; a level slot starts half a wall tile before the
+		// centre of its first wall tile.
+		float cellStart = layerName == "Level" ? 0.32f : cellSize / 2f;
+		int x = (int)Math.Floor((worldPos.x + cellStart) / cellSize);
+		int y = (int)Math.Floor((worldPos.y + cellStart) / cellSize);
 		LevelEditorTile lastTile = tileList[tileList.Count - 1];
 		int width = (int)lastTile.posX + 1;
 		int height = (int)lastTile.posY + 1;
@@ -849,7 +852,18 @@ public partial class LevelEditor
 		{
 			this.chunkDataLevelList.RemoveAll((ChunkData chunkData) => chunkData.chunkName == removedChunkName);
 		}
+		this.RemoveDrawnTiles(chunkID);
 		this.BuildTileMaps();
+	}
+
+	// In a level, the layers' tiles are the placed chunks' contents: those of one chunk, or all
+	// (null), leave.
+	private void RemoveDrawnTiles(int? chunkID)
+	{
+		foreach (string layerName in new string[] { "Walls", "Floors", "Floors2", "Floors3", "Objects", "Agents", "Lights", "PatrolPoints", "Items" })
+		{
+			this.GetLayerTiles(layerName).RemoveAll((LevelEditorTile drawnTile) => chunkID == null || drawnTile.chunkID == chunkID);
+		}
 	}
 
 	// Clears the picture of one level slot on every layer's map.

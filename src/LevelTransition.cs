@@ -556,10 +556,8 @@ public class LevelTransition : MonoBehaviour {
             } catch {
             }
         }
-        // This always reads element 0 and never removes it from the list, so every pass calls
-        // DestroyMe on the same entry.
-        for (int i = 0; i < gc.statusTextList.Count; i++) {
-            StatusText statusText = gc.statusTextList[0];
+        for (int i = gc.statusTextList.Count - 1; i >= 0; i--) {
+            StatusText statusText = gc.statusTextList[i];
             try {
                 statusText.DestroyMe();
             } catch {

@@ -303,9 +303,8 @@ public partial class MenuGUI : MonoBehaviour
 		case "StartingHeadPiece":
 			gc.mainGUI.characterCreationScript.IncreaseAppearance("StartingHeadPiece");
 			break;
-		// Randomize goes through IncreaseAppearance like the other appearance options.
 		case "Randomize":
-			gc.mainGUI.characterCreationScript.IncreaseAppearance("Randomize");
+			gc.mainGUI.characterCreationScript.RandomizeAppearance();
 			break;
 		// Stats pass their GameObject name to IncreaseStat, so the control name and the stat name
 		// must stay the same.

@@ -376,9 +376,8 @@ public partial class MenuGUI : MonoBehaviour
                 gc.mainGUI.characterCreationScript.DecreaseAppearance("StartingHeadPiece");
                 break;
 
-            // Randomize also goes through DecreaseAppearance, with its own key.
             case "Randomize":
-                gc.mainGUI.characterCreationScript.DecreaseAppearance("Randomize");
+                gc.mainGUI.characterCreationScript.RandomizeAppearance();
                 break;
 
             // Stats go through DecreaseStat, again keyed by the same name as the case label.

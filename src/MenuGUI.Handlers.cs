@@ -728,6 +728,7 @@ public partial class MenuGUI : MonoBehaviour
 			if (this.gc.playerAgent != null && this.gc.playerAgent.localPlayer)
 			{
 				this.gc.playerAgent.controllerType = this.player1Controller;
+				this.SetInstructionText();
 			}
 		}
 		else

@@ -55,6 +55,13 @@ public partial class MenuGUI : MonoBehaviour
 	{
 		this.OpenPanel(this.multiplayerJoin, this.multiplayerJoinContent, "ClientPlayerNameButton");
 		this.matchRegion = this.gc.sessionDataBig.regionSetting;
+		// Steam's lobby search has its own regions (distances): a region of the other searches
+		// (the default "ClosestRegion") starts at the first of them, as the arrows know no other.
+		if (!this.gc.freeVersion && !this.gc.usingUWP && !this.gc.usingGDK && !this.gc.usingUNetMatchmaking && this.matchRegion != "Close" && this.matchRegion != "Far" && this.matchRegion != "Worldwide")
+		{
+			this.matchRegion = "Close";
+			this.gc.sessionDataBig.regionSetting = this.matchRegion;
+		}
 		this.multFilter = this.gc.sessionDataBig.multFilter;
 		this.prevMultFilter = this.multFilter;
 		this.SetRegionText();
@@ -255,7 +262,35 @@ public partial class MenuGUI : MonoBehaviour
 		gc.audioHandler.PlayMust(gc.playerAgent, "MenuMove");
 		this.ClearMatchListings();
 		this.gameBrowserMessage.text = this.gc.nameDB.GetName("SearchingForGames", "Interface");
+		this.SetMatchRegionHost();
 		this.gc.networkManagerB.ListMatches();
+	}
+
+	/// <summary>
+	/// Where the UNet matchmaker is asked (builds without Steam lobbies): the chosen region's
+	/// service, as CreateMatch picks one per attempt. Setting it also adds the NetworkMatch that
+	/// ListMatches asks.
+	/// </summary>
+	private void SetMatchRegionHost()
+	{
+		if (this.gc.consoleVersion || (this.gc.sessionDataBig.usingSteam && !this.gc.usingUWP && !this.gc.usingGDK && !this.gc.usingUNetMatchmaking))
+		{
+			return;
+		}
+		string matchHost = "mm.unet.unity3d.com";
+		if (this.matchRegion == "US")
+		{
+			matchHost = "us1-mm.unet.unity3d.com";
+		}
+		else if (this.matchRegion == "EU")
+		{
+			matchHost = "eu1-mm.unet.unity3d.com";
+		}
+		else if (this.matchRegion == "AP")
+		{
+			matchHost = "ap1-mm.unet.unity3d.com";
+		}
+		this.gc.networkManagerB.SetMatchHost(matchHost, this.gc.networkManagerUWP.matchPort, true);
 	}
 
 	private MenuButtonHelper MakeMatchListing(string text)
@@ -435,6 +470,16 @@ public partial class MenuGUI : MonoBehaviour
 		{
 			this.gc.networkManagerB.JoinMatch(menuButtonHelper.match, password);
 		}
+		// Through NAT traversal the network manager's base join starts the client without a
+		// watch (the direct UNet join starts its own): the connect gives up after connectTimeout.
+		if (this.gc.networkManagerB.usingNATTraversal)
+		{
+			if (this.checkForInternetConnectCoroutine != null)
+			{
+				base.StopCoroutine(this.checkForInternetConnectCoroutine);
+			}
+			this.checkForInternetConnectCoroutine = base.StartCoroutine(this.CheckForInternetConnect());
+		}
 	}
 
 	/// <summary>
@@ -487,6 +532,11 @@ public partial class MenuGUI : MonoBehaviour
 	public void JoinMatchFailed(string extendedInfo)
 	{
 		Debug.LogError("Join match failed: " + extendedInfo);
+		if (this.checkForInternetConnectCoroutine != null)
+		{
+			base.StopCoroutine(this.checkForInternetConnectCoroutine);
+			this.checkForInternetConnectCoroutine = null;
+		}
 		this.HideConnecting();
 		this.gc.multiplayerMode = false;
 		this.gc.serverPlayer = true;

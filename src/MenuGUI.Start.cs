@@ -52,6 +52,8 @@ public partial class MenuGUI : MonoBehaviour
 	private void SetupNewRun(int level)
 	{
 		this.gc.sessionData.ClearData();
+		// No seed chosen yet: the first floor takes the daily run's, the player's or a new one.
+		this.gc.loadLevel.randomSeedNum = 0;
 		this.gc.sessionDataBig.curLevel = level;
 		this.gc.sessionDataBig.curLevelEndless = level;
 		this.gc.sessionDataBig.curLevelActual = level;

@@ -643,7 +643,8 @@ public class Movement : MonoBehaviour
 			return;
 		}
 		Vector2 velocity = this.rb.velocity;
-		if (velocity == Vector2.zero)
+		// An item a belt is carrying (overHole, as in Item.UpdateItem) slides without friction.
+		if (velocity == Vector2.zero || (this.playfieldObject != null && this.playfieldObject.isItem && ((Item)this.playfieldObject).overHole))
 		{
 			return;
 		}

@@ -314,7 +314,8 @@ public partial class ObjectReal : PlayfieldObject
 
 	/// <summary>
 	/// Opens the chest: the interacting agent takes everything inside, and an emptied chest can no
-	/// longer be used.
+	/// longer be used. The contents go over at the end of the frame, so the opener still finds
+	/// the chest open and full (a crate's treasure bonus is counted right after this).
 	/// </summary>
 	public void ShowChest()
 	{
@@ -325,6 +326,12 @@ public partial class ObjectReal : PlayfieldObject
 			return;
 		}
 		this.gc.audioHandler.Play(this, "ChestOpen");
+		base.StartCoroutine(this.TakeChestContents(agent));
+	}
+
+	private IEnumerator TakeChestContents(Agent agent)
+	{
+		yield return new WaitForEndOfFrame();
 		List<InvItem> contents = new List<InvItem>(this.objectInvDatabase.InvItemList);
 		for (int i = 0; i < contents.Count; i++)
 		{

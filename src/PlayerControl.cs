@@ -106,6 +106,40 @@ public class PlayerControl : MonoBehaviour
 		}
 	}
 
+	// Whether the menu was open at the end of the last frame.
+	private bool menuWasOpen;
+
+	// The pause press is read after every Update, so that on the frame the menu opens the same
+	// press (the gamepad's menu button also submits in the menu) does not pick its first button,
+	// and a press that closed the menu this frame does not open it again.
+	private void LateUpdate()
+	{
+		if (gc.menuGUI == null)
+		{
+			return;
+		}
+		bool justClosed = menuWasOpen;
+		menuWasOpen = gc.menuGUI.onMenu;
+		if (justClosed || gc.menuGUI.onMenu || gc.menuGUI.titleScreen || !gc.loadComplete || gc.levelEditing)
+		{
+			return;
+		}
+		// Escape on the keyboard (the level editor reads its own), the menu button on a gamepad.
+		bool pressedMenu = Input.GetKeyDown(KeyCode.Escape);
+		for (int i = 0; i < 4; i++)
+		{
+			if (rewiredPlayer[i] != null && rewiredPlayer[i].GetButtonDown("MenuJJ"))
+			{
+				pressedMenu = true;
+			}
+		}
+		if (pressedMenu)
+		{
+			gc.mainGUI.ShowMainMenu();
+			menuWasOpen = true;
+		}
+	}
+
 	private string ReadNEWS(int slot)
 	{
 		Player player = rewiredPlayer[slot];

@@ -136,6 +136,13 @@ public class PoolsScene : MonoBehaviour
 		spawnedAgents.Remove(agent);
 		if (agent != null)
 		{
+			// A networked player's agent stays registered with the server: it waits, inactive, for
+			// the network manager to seat it again on the next floor (NetworkManagerUWP.OnServerAddPlayer3).
+			if (gc.multiplayerMode && gc.networkManagerB != null && gc.networkManagerB.agentListSolid.Contains(agent))
+			{
+				agent.gameObject.SetActive(false);
+				return;
+			}
 			agent.gameObject.Recycle();
 		}
 	}

@@ -55,11 +55,13 @@ public partial class Relationships : MonoBehaviour
 
 	/// <summary>
 	/// Makes sure there is one entry for every agent in the level (itself included), Neutral
-	/// until SetupRelationshipOriginal sets the real attitude.
+	/// until SetupRelationshipOriginal sets the real attitude. Entries for agents no longer in
+	/// the level (a pooled agent's earlier use) are dropped.
 	/// </summary>
 	public void SetupRelationshipList()
 	{
 		List<Agent> agentList = this.gc.agentList;
+		this.RelList.RemoveAll((Relationship rel) => rel.agent == null || !agentList.Contains(rel.agent));
 		for (int i = 0; i < agentList.Count; i++)
 		{
 			this.FindOrAddRelationship(agentList[i]);

@@ -103,8 +103,8 @@ public class SaveConfigs : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The names of the elements active now in the open kind: the items or traits in the pool, or
-	/// the mutators on.
+	/// The names of the elements active now in the open kind: the items or traits taken out of the
+	/// pool (the list's details show them under "Remove"), or the mutators on ("Add").
 	/// </summary>
 	private List<string> GetActiveElements()
 	{
@@ -117,7 +117,7 @@ public class SaveConfigs : MonoBehaviour
 		List<Unlock> unlockList = this.configType == "TraitConfigs" ? this.gc.sessionDataBig.traitUnlocks : this.gc.sessionDataBig.itemUnlocks;
 		for (int i = 0; i < unlockList.Count; i++)
 		{
-			if (unlockList[i].unlocked && !unlockList[i].notActive)
+			if (unlockList[i].unlocked && unlockList[i].notActive)
 			{
 				activeElements.Add(unlockList[i].unlockName);
 			}
@@ -126,7 +126,7 @@ public class SaveConfigs : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Makes exactly the given elements active in the open kind.
+	/// Makes exactly the given elements active in the open kind (out of the pool, or on).
 	/// </summary>
 	public void LoadElements(List<string> activeElements)
 	{
@@ -146,7 +146,7 @@ public class SaveConfigs : MonoBehaviour
 		{
 			if (unlockList[j].unlocked)
 			{
-				unlockList[j].notActive = !activeElements.Contains(unlockList[j].unlockName);
+				unlockList[j].notActive = activeElements.Contains(unlockList[j].unlockName);
 			}
 		}
 		this.gc.unlocks.SaveUnlockData(true);

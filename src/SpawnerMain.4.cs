@@ -197,7 +197,7 @@ public partial class SpawnerMain : MonoBehaviour
         if (fires.tr.position == burningObject.transform.position)
           blocked = true;
       }
-      else if (fires.tr.position == firePos)
+      else if ((Vector2)fires.tr.position == (Vector2)firePos)
         blocked = true;
     }
     // A single burning object never gets a second fire.

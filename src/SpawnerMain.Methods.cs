@@ -385,7 +385,11 @@ public partial class SpawnerMain : MonoBehaviour
 		piece.spriteName = wreckageItem.spriteName;
 		Vector2 offset = new Vector2(Random.Range(-0.32f, 0.32f), Random.Range(-0.32f, 0.32f));
 		Item item = SpawnItem(new Vector3(wreckagePos.x + offset.x, wreckagePos.y + offset.y, 0f), piece, false, null, streamingSave);
-		gc.wreckageList.Add(item);
+		// Item.FakeStart (run by SpawnItem) has already listed it as wreckage.
+		if (!gc.wreckageList.Contains(item))
+		{
+			gc.wreckageList.Add(item);
+		}
 		return item;
 	}
 

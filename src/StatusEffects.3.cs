@@ -599,8 +599,6 @@ public partial class StatusEffects : MonoBehaviour
 
 	public string GiveRandomStatusEffect(Agent otherAgent, Agent causingAgent)
 	{
-		// The effect is applied twice here: once inside the no-argument overload and again through
-		// AddStatusEffect with causingAgent.
 		string text = this.GiveRandomStatusEffect();
 		if (this.agent != otherAgent && otherAgent != null)
 		{
@@ -622,7 +620,6 @@ public partial class StatusEffects : MonoBehaviour
 			"RegenerateHealth",
 			"Confused"
 		});
-		this.AddStatusEffect(text);
 		return text;
 	}
 

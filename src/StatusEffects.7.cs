@@ -10,9 +10,7 @@ public partial class StatusEffects : MonoBehaviour
 	/// </summary>
 	public void RemoveTrait(string traitName, bool onlyLocal)
 	{
-		// The flag starts true and is cleared only when TraitList is null, so a name absent from a
-		// non-null list still reaches the reversal switch below.
-		bool flag = true;
+		bool flag = false;
 		if (this.TraitList == null)
 		{
 			flag = false;

@@ -181,12 +181,27 @@ public partial class StatusEffects : MonoBehaviour
 	/// <summary>
 	/// Adds healthNum (negative hurts) to the agent's health. Healing stops at healthMax (twice
 	/// that with SuperchargeHealth). Reaching 0 starts the death (a knockout when knockedOut was
-	/// set first).
+	/// set first); damage to a dead body gibs it.
 	/// </summary>
 	public void ChangeHealth(float healthNum)
 	{
 		if (this.agent.dead && healthNum <= 0f)
 		{
+			// Damage to a dead body bursts it (a frozen one shatters); a knocked-out body stays
+			// whole. Cannibalizing ends this way, with dontDoBloodExplosion set first.
+			if (healthNum < 0f && !this.agent.KnockedOut() && !this.agent.gibbed && !this.agent.ghost)
+			{
+				int gibType = this.agent.frozen ? 1 : 0;
+				if (gibType == 1)
+				{
+					this.IceGib();
+				}
+				else
+				{
+					this.NormalGib();
+				}
+				this.agent.objectMult.Gib(gibType);
+			}
 			return;
 		}
 		float healthBefore = this.agent.health;
@@ -208,8 +223,31 @@ public partial class StatusEffects : MonoBehaviour
 			this.agent.health = 0f;
 			if (!this.agent.dead && !this.agent.ghost)
 			{
+				// A real death (not a knockout) with a revive effect, or after a zombie's bite,
+				// comes back: SetupDeath then keeps the gear and starts ResurrectSequence.
+				if (!this.agent.KnockedOut())
+				{
+					if (this.hasStatusEffect("Resurrection") || this.hasStatusEffect("ExtraLife"))
+					{
+						this.agent.resurrect = true;
+					}
+					else if (this.agent.zombieWhenDead)
+					{
+						this.agent.resurrect = true;
+						this.agent.zombified = true;
+					}
+				}
 				this.SetupDeath(this.agent.lastHitByAgent, false, false);
+				// The killer's rewards: KillProfiter items pay for an NPC's death, Bloodlust heals.
+				this.ActivateKillProfiter();
+				this.BloodlustCheck();
 			}
+		}
+		else if (healthNum < 0f)
+		{
+			// A player hurt down to 15 health or less uses the QuickEscapeTeleporter at the end of
+			// the frame (Updater.LateUpdateAgents).
+			this.UseQuickEscapeTeleporter(false);
 		}
 		if (this.agent.isPlayer > 0 && this.agent.localPlayer)
 		{
@@ -221,6 +259,32 @@ public partial class StatusEffects : MonoBehaviour
 		else if (this.agent.agentHealthBar != null)
 		{
 			this.agent.agentHealthBar.ChangeHealth();
+		}
+	}
+
+	/// <summary>
+	/// A killer with Bloodlust regains health for a real kill: 10, or 15 with Bloodlust2. The
+	/// killer's own machine does it (ObjectMult's "Bloodlust" ability for a remote player).
+	/// </summary>
+	private void BloodlustCheck()
+	{
+		Agent killer = this.agent.lastHitByAgent;
+		if (killer == null || killer == this.agent || this.agent.KnockedOut() || this.agent.resurrect)
+		{
+			return;
+		}
+		string bloodlust = killer.statusEffects.hasTrait("Bloodlust2") ? "Bloodlust2" : (killer.statusEffects.hasTrait("Bloodlust") ? "Bloodlust" : "");
+		if (bloodlust == "")
+		{
+			return;
+		}
+		if (killer.localPlayer || (killer.isPlayer == 0 && this.gc.serverPlayer))
+		{
+			killer.statusEffects.ActivateBloodlust(bloodlust == "Bloodlust2" ? 15 : 10);
+		}
+		else if (this.gc.multiplayerMode)
+		{
+			killer.objectMult.SpecialAbility(bloodlust, null);
 		}
 	}
 

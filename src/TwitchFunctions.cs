@@ -31,6 +31,23 @@ public class TwitchFunctions : MonoBehaviour
 		gc = GameController.gameController;
 	}
 
+	/// <summary>
+	/// A vote ends when the open list's countdown reaches the vote duration: the list presses the
+	/// winning row.
+	/// </summary>
+	private void Update()
+	{
+		MainGUI[] mainGUIs = new MainGUI[] { gc.mainGUI, gc.mainGUI2, gc.mainGUI3, gc.mainGUI4 };
+		for (int i = 0; i < mainGUIs.Length; i++)
+		{
+			ScrollingMenu menu = mainGUIs[i] != null ? mainGUIs[i].scrollingMenuScript : null;
+			if (menu != null && menu.twitchCountdownOn && menu.twitchCountdown >= menu.twitchCountdownLimit)
+			{
+				menu.CountdownFinished();
+			}
+		}
+	}
+
 	public void NewVote(float numButtons)
 	{
 		voteCount = new int[20];

@@ -127,6 +127,12 @@ public class Unlocks : MonoBehaviour
 		this.gc = GameController.gameController;
 	}
 
+	// The menus read the session's unlock lists directly, so the table is built at the start.
+	private void Start()
+	{
+		this.LoadInitialUnlocks();
+	}
+
 	/// <summary>
 	/// Builds the unlock table once, then applies the saved progress.
 	/// </summary>

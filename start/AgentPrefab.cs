@@ -27,6 +27,8 @@ public static class AgentPrefab
 		Transform sprites = Build.Obj("AgentSprites", tr).transform;
 		GameObject hitbox = Build.Obj("AgentSprite", sprites);
 		hitbox.tag = "AgentSprite";
+		// The sprite's trigger box: interaction helpers, bullets and danger zones find the agent by it.
+		hitbox.AddComponent<BoxCollider2D>().isTrigger = true;
 		AgentHitbox agentHitbox = hitbox.AddComponent<AgentHitbox>();
 		hitbox.AddComponent<Animator>();
 		agentHitbox.headAnim = Part(hitbox.transform, "Head").AddComponent<Animator>();
@@ -56,11 +58,19 @@ public static class AgentPrefab
 		Part(sprites, "PlayerIdentifier").SetActive(false);
 		// The weapons turn with the agent inside the sprite container.
 		GameObject melee = Build.Obj("MeleeContainer", sprites);
-		Build.Obj("MeleeContainer2", melee.transform);
-		melee.AddComponent<Melee>();
+		Transform melee2 = Build.Obj("MeleeContainer2", melee.transform).transform;
+		Melee meleeScript = melee.AddComponent<Melee>();
 		GameObject gun = Build.Obj("GunContainer", sprites);
-		Part(Build.Obj("GunContainer2", gun.transform).transform, "Gun").AddComponent<MeshRenderer>();
-		gun.AddComponent<Gun>();
+		Transform gun2 = Build.Obj("GunContainer2", gun.transform).transform;
+		Part(gun2, "Gun").AddComponent<MeshRenderer>();
+		Gun gunScript = gun.AddComponent<Gun>();
+		// The arm and weapon sprites (a size change or a death moves them to other layers).
+		meleeScript.meleeSprite = Part(melee2, "MeleeSprite").GetComponent<tk2dSprite>();
+		meleeScript.arm1Sprite = Part(melee2, "Arm1").GetComponent<tk2dSprite>();
+		meleeScript.arm2Sprite = Part(melee2, "Arm2").GetComponent<tk2dSprite>();
+		meleeScript.realArm2 = meleeScript.arm2Sprite;
+		gunScript.arm1Sprite = Part(gun2, "Arm1").GetComponent<tk2dSprite>();
+		gunScript.arm2Sprite = Part(gun2, "Arm2").GetComponent<tk2dSprite>();
 
 		// Child 1: what the agent can interact with; child 2: what picks up items.
 		GameObject interaction = Build.Obj("InteractionHelper", tr);
@@ -87,7 +97,11 @@ public static class AgentPrefab
 		agentObject.AddComponent<ObjectMultExtra>();
 		agentObject.AddComponent<ObjectMultExtraVars>();
 		agentObject.AddComponent<NetworkVisibility2>();
-		agentObject.AddComponent<Agent>();
+		Agent agent = agentObject.AddComponent<Agent>();
+		// The pop-up over the target of the agent's special ability: its icon is child 0.
+		agent.specialAbilityIndicator = Build.Child<SpecialAbilityIndicator>(tr, "SpecialAbilityIndicator");
+		agent.specialAbilityIndicator.gameObject.AddComponent<Animator>();
+		Build.Child<UnityEngine.UI.Image>(agent.specialAbilityIndicator.transform, "Icon");
 		agentObject.AddComponent<StatusEffects>();
 		agentObject.AddComponent<Relationships>();
 		agentObject.AddComponent<InvDatabase>();

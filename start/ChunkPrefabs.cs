@@ -13,11 +13,17 @@ public static class ChunkPrefabs
 
 	public static void Fill(ChunkLoad chunkLoad)
 	{
-		chunkLoad.chunkList.Add(Room("Room", "Normal", "Normal"));
+		GameObject room = Room("Room", "Normal", "Normal");
+		// A lamp in the middle of the room.
+		Build.Obj("WhiteLight", room.transform).AddComponent<SpawnerLight>().lightSize = 3;
+		chunkLoad.chunkList.Add(room);
 		GameObject yard = Room("Yard", "DirtFloor", null);
-		// Someone lives in the yard.
+		// Someone lives in the yard, and left a snack in a corner of it.
 		GameObject dweller = Build.Obj("SlumDweller", yard.transform);
 		dweller.AddComponent<Spawner>().spawnerType = "Agent";
+		GameObject snack = Build.Obj("Banana", yard.transform);
+		snack.transform.localPosition = new Vector3(4f * Tile, 4f * Tile, 0f);
+		snack.AddComponent<SpawnerItem>().itemCount = 2;
 		chunkLoad.chunkList.Add(yard);
 		chunkLoad.homeBase = Block("HomeBase", 4);
 		chunkLoad.tutorialLevel = Block("Tutorial", 1);

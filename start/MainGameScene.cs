@@ -18,6 +18,8 @@ public static class MainGameScene
 		gc.version = "1.0";
 		// NPCs come from the agent pool (SpawnerMain.SpawnAgent takes the players' slots otherwise).
 		gc.agentPools = true;
+		// Floors change inside this scene (LevelTransition), also in multiplayer (NetworkManagerUWP.SceneChange).
+		gc.noSceneChanges = true;
 
 		// The level scripts found on scriptObject, and the other sub-systems, one object each.
 		GameObject scriptObject = Build.Obj("ScriptObject", null, false);
@@ -38,6 +40,11 @@ public static class MainGameScene
 			Build.Make(gc, field, scripts);
 		}
 		gc.levelEditor.gameObject.SetActive(false);
+		// The spawners BasicSpawn hands chunk records to, on its own object.
+		foreach (System.Type basicSpawner in new System.Type[] { typeof(BasicWall), typeof(BasicFloor), typeof(BasicLight), typeof(BasicItem), typeof(BasicAgent) })
+		{
+			gc.basicSpawn.gameObject.AddComponent(basicSpawner);
+		}
 		gc.levelFeelingsScript.floorCover = Build.Child<SpriteRenderer>(gc.levelFeelingsScript.transform, "FloorCover");
 		// The frame driver of agents, objects, items and the interface.
 		Build.Child<Updater>(scripts, "Updater");
@@ -52,6 +59,8 @@ public static class MainGameScene
 		GameObject network = Build.Obj("NetworkManager", null, false);
 		gc.networkManagerB = network.AddComponent<NetworkManagerB>();
 		gc.networkManagerUWP = network.AddComponent<NetworkManagerUWP>();
+		// The player object UNET makes for the host's own connection (NetworkManagerUWP.OnServerAddPlayer3).
+		gc.networkManagerUWP.playerPrefab = Prefabs.agentPlayer;
 		network.AddComponent<UnityEngine.Networking.NetworkManagerHUD>();
 
 		// The localisation tables.
@@ -77,6 +86,7 @@ public static class MainGameScene
 		GameObject nests = Nests(gc);
 		GameObject tileMaps = LevelPrefabs.TileMaps(gc);
 		GameObject gui = Interface(gc);
+		LevelEditorScene.Create(gc);
 
 		// Wake the controller first, then the rest in scene order.
 		GameObject[] roots = new GameObject[] { gcObject, scriptObject, sessionObject, network, tables, pathfinding, music, eventSystem, cameras, nests, tileMaps, gui };
@@ -103,6 +113,10 @@ public static class MainGameScene
 			GameObject cameraObject = Build.Obj("Camera" + suffix, container.transform);
 			Camera camera = cameraObject.AddComponent<Camera>();
 			CameraScript cameraScript = cameraObject.AddComponent<CameraScript>();
+			if (suffix == "")
+			{
+				cameraObject.tag = "MainCamera";
+			}
 			cameraScript.myCamera = camera;
 			cameraScript.tr = cameraObject.transform;
 			Build.Set(gc, "cameraContainer" + suffix, container);
@@ -146,12 +160,16 @@ public static class MainGameScene
 		gc.clock = Build.Child<Clock>(canvas, "Clock");
 		gc.clock.clockText = Build.Label(gc.clock.transform, "ClockText");
 		gc.chatLog = Build.Child<ChatLog>(canvas, "ChatLog");
+		gc.chatLog.chatLogText = Build.Label(gc.chatLog.transform, "ChatLogText");
+		gc.chatLog.scrollBar = Build.Child<Scrollbar>(gc.chatLog.transform, "Scrollbar", false);
+		gc.chatLog.scrollBarGo = gc.chatLog.scrollBar.gameObject;
 		gc.minimap = Minimap(canvas, "Minimap");
 		gc.minimapBig = Minimap(canvas, "MinimapBig");
 		gc.proTip = Build.Child<ProTip>(canvas, "ProTip");
 		gc.proTip.loadBar = Build.Child<Image>(gc.proTip.transform, "LoadBar");
 		gc.proTip.tipText = Build.Label(gc.proTip.transform, "TipText");
 		gc.nuggetDisplay = Build.Child<NuggetDisplay>(canvas, "NuggetDisplay");
+		ScrollingLists.TwitchVote(gc, canvas);
 		Transform inFront = Build.Obj("QuestNotificationInFrontHolder", canvas).transform;
 		gc.questNotification = Build.Child<QuestNotification>(inFront, "QuestNotification");
 		gc.questNotification.notificationText = Build.Label(gc.questNotification.transform, "NotificationText");

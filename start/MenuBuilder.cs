@@ -81,7 +81,7 @@ public static class MenuBuilder
 		PlainPanel("notificationScreen", "OKButton");
 		PlainPanel("multBetaNotification", "NoThanksButton");
 		PlainPanel("passwordPrompt", "SubmitPasswordButton", "CancelConnectingButton");
-		Build.Child<InputField>(menu.passwordPrompt.transform, "PasswordEntryField");
+		TypedField(Build.Child<InputField>(menu.passwordPrompt.transform, "PasswordEntryField"));
 		Build.Label(menu.yesNoScreen.transform, "Text");
 		Build.Label(menu.notificationScreen.transform, "Text");
 		Build.Label(menu.readThis.transform, "Text");
@@ -92,19 +92,21 @@ public static class MenuBuilder
 		TextPanel("firstLanguageSelect", "Text1");
 		TextPanel("screenBlocker", "Text");
 		TextPanel("feedbackFormGo", "Text");
-		menu.soundtrackButton = Build.Button(tr, "SoundtrackButton").gameObject;
-		menu.latestDevlogButton = Build.Button(tr, "LatestDevlogButton").gameObject;
+		menu.soundtrackButton = Link(Build.Button(tr, "SoundtrackButton"), () => menu.PressedGetSoundtrackButton()).gameObject;
+		menu.latestDevlogButton = Link(Build.Button(tr, "LatestDevlogButton"), () => menu.PressedDevlogButton()).gameObject;
 		menu.latestDevlogButton.SetActive(false);
 		menu.pressInteractConsole = Build.Obj("PressInteractConsole", tr, false);
 		Build.Label(menu.pressInteractConsole.transform, "PressInteractConsoleText");
 		menu.websiteCTA = Build.Obj("WebsiteCTA", tr, false);
 		Build.Label(menu.websiteCTA.transform, "CTAtext");
-		Build.Button(menu.websiteCTA.transform, "DownloadButton");
+		Link(Build.Button(menu.websiteCTA.transform, "DownloadButton"), () => menu.PressedDownloadButton());
 		menu.websiteCTABeta = Build.Obj("WebsiteCTABeta", tr, false);
 		Build.Label(menu.websiteCTABeta.transform, "CTAtext");
-		Build.Button(menu.websiteCTABeta.transform, "DownloadBetaButton");
+		Link(Build.Button(menu.websiteCTABeta.transform, "DownloadBetaButton"), () => menu.PressedGetBetaButton());
 		Transform follow = Build.Obj("FollowButtons", tr).transform;
-		Buttons(follow, "SequelBannerButton", "SurveyButton", "NewsletterButton");
+		Link(Build.Button(follow, "SequelBannerButton"), () => menu.PressedSequelBannerButton());
+		Link(Build.Button(follow, "SurveyButton"), () => menu.PressedSurveyButton());
+		Link(Build.Button(follow, "NewsletterButton"), () => menu.PressedNewsletterButton());
 		Build.Label(Build.Obj("MusicSetting", tr, false).transform, "Text");
 		for (int i = 2; i <= 6; i++)
 		{
@@ -194,7 +196,7 @@ public static class MenuBuilder
 			button.transform.localPosition = new Vector3(0f, -RowHeight * i, 0f);
 			if (fieldRows.Contains(names[i]))
 			{
-				Build.Child<InputField>(button.transform, names[i].Replace("Button", "Field"));
+				TypedField(Build.Child<InputField>(button.transform, names[i].Replace("Button", "Field")));
 			}
 			MenuGUI owner = menu;
 			if (valueRows.Contains(names[i]))
@@ -208,6 +210,44 @@ public static class MenuBuilder
 				owner.curSelected = button;
 				owner.SelectButton();
 			});
+		}
+	}
+
+	/// <summary>
+	/// A button that opens a page: its click runs its own handler (the dispatcher has no case for it).
+	/// </summary>
+	private static Button Link(Button button, UnityEngine.Events.UnityAction pressed)
+	{
+		button.onClick.AddListener(pressed);
+		return button;
+	}
+
+	/// <summary>
+	/// A typed name or password is cleaned as it changes (the field's onValueChanged handler).
+	/// </summary>
+	private static void TypedField(InputField field)
+	{
+		MenuGUI owner = menu;
+		switch (field.name)
+		{
+			case "HostNameField":
+				field.onValueChanged.AddListener(text => owner.TextChangedHostName());
+				break;
+			case "HostPlayerNameField":
+				field.onValueChanged.AddListener(text => owner.TextChangedHostPlayerName());
+				break;
+			case "HostPasswordField":
+				field.onValueChanged.AddListener(text => owner.TextChangedHostPassword());
+				break;
+			case "LANPlayerNameField":
+				field.onValueChanged.AddListener(text => owner.TextChangedLANPlayerName());
+				break;
+			case "ClientPlayerNameField":
+				field.onValueChanged.AddListener(text => owner.TextChangedClientName());
+				break;
+			case "PasswordEntryField":
+				field.onValueChanged.AddListener(text => owner.TextChangedPasswordEntry());
+				break;
 		}
 	}
 
@@ -228,8 +268,21 @@ public static class MenuBuilder
 	private static GameObject ListingPrefab(string name)
 	{
 		GameObject prefab = EngineHost.CreatePrefab(name);
-		prefab.AddComponent<Button>();
-		prefab.AddComponent<MenuButtonHelper>();
+		Button button = prefab.AddComponent<Button>();
+		MenuButtonHelper helper = prefab.AddComponent<MenuButtonHelper>();
+		// A click joins the match, loads the campaign or the chunk pack of the row (each copy calls its own helper).
+		if (name == "GameListing")
+		{
+			button.onClick.AddListener(helper.PressedJoinMatch);
+		}
+		else if (name == "CampaignListing")
+		{
+			button.onClick.AddListener(helper.PressedLoadCampaign);
+		}
+		else
+		{
+			button.onClick.AddListener(helper.PressedLoadChunkPack);
+		}
 		Build.Label(prefab.transform, "Text");
 		return prefab;
 	}

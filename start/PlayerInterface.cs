@@ -54,7 +54,15 @@ public static class PlayerInterface
 		mainGUI.scrollingMenuScript = ScrollingMenu(tr, "ScrollingMenu", false);
 		mainGUI.scrollingMenuPersonalScript = ScrollingMenu(tr, "ScrollingMenuPersonal", true);
 		mainGUI.characterSelectScript = Build.Child<CharacterSelect>(tr, "CharacterSelect", false);
+		if (playerNum == 1)
+		{
+			mainGUI.characterCreationScript = CharacterCreationBuilder.Create(tr, gc.menuGUI);
+		}
 		mainGUI.setSeedScript = Build.Child<SetSeed>(tr, "SetSeed", false);
+		// The seed entry's field: leaving it stores the typed seed.
+		SetSeed setSeed = mainGUI.setSeedScript;
+		setSeed.setSeedInputField = Build.Child<InputField>(setSeed.transform, "SetSeedInputField");
+		setSeed.setSeedInputField.onEndEdit.AddListener(text => setSeed.SeedEntered());
 		Build.Set(gc, "mainGUI" + suffix, mainGUI);
 
 		WorldSpaceGUI worldSpaceGUI = Build.Child<WorldSpaceGUI>(canvas, "WorldSpaceGUI" + suffix);
@@ -135,6 +143,8 @@ public static class PlayerInterface
 		MoneySlot moneySlot = Build.Child<MoneySlot>(tr, "MoneySlot");
 		moneySlot.moneyText = Build.Label(moneySlot.transform, "MoneyText");
 		Build.Child<ScrollerController>(tr, "ScrollerController");
-		return menu.AddComponent<ScrollingMenu>();
+		ScrollingMenu scrollingMenu = menu.AddComponent<ScrollingMenu>();
+		ScrollingLists.Complete(scrollingMenu, personal);
+		return scrollingMenu;
 	}
 }

@@ -31,6 +31,7 @@ public static class Prefabs
 	public static void Create()
 	{
 		gameResources = EngineHost.CreatePrefab("GameResources").AddComponent<GameResources>();
+		ObjectPrefabs.Create(gameResources);
 		chunkLoad = EngineHost.CreatePrefab("ChunkLoad").AddComponent<ChunkLoad>();
 		ChunkPrefabs.Fill(chunkLoad);
 		emptyChunk = ChunkPrefabs.Empty();

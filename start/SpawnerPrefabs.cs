@@ -63,6 +63,13 @@ public static class SpawnerPrefabs
 		{
 			Parts(prefab, script);
 			prefab.AddComponent(script);
+			if (script == typeof(LightTemp))
+			{
+				// The light sprite's material and its spare copy, swapped while the light starts.
+				LightTemp lightTemp = prefab.GetComponent<LightTemp>();
+				lightTemp.light60Points = new Material(Shader.Find("Light2D/Light60Points"));
+				lightTemp.light60PointsDupe = new Material(lightTemp.light60Points);
+			}
 		}
 		else if (fieldName == "ownerPropertyColliderPrefab")
 		{
@@ -71,7 +78,9 @@ public static class SpawnerPrefabs
 		}
 		else if (fieldName.StartsWith("dizzy"))
 		{
-			// The stars circle the head in two halves, moved apart by the state indicator.
+			// The stars circle the head in two halves, moved apart by the state indicator, which
+			// also starts their spin.
+			prefab.AddComponent<Animator>();
 			Build.Obj("Stars1", prefab.transform);
 			Build.Obj("Stars2", prefab.transform);
 		}
@@ -92,11 +101,17 @@ public static class SpawnerPrefabs
 		else if (script == typeof(Item))
 		{
 			prefab.tag = "Item";
-			Build.Obj("ItemSprite", tr).AddComponent<ObjectSprite>();
+			GameObject itemSprite = Build.Obj("ItemSprite", tr);
+			itemSprite.AddComponent<ObjectSprite>();
+			itemSprite.AddComponent<CircleCollider2D>().isTrigger = true;
+			// SpawnItem draws the item with the sprite one level under ItemSprite.
+			Build.Obj("Sprite", itemSprite.transform).AddComponent<tk2dSprite>();
 			prefab.AddComponent<CircleCollider2D>().isTrigger = true;
 			prefab.AddComponent<Rigidbody2D>();
 			prefab.AddComponent<Animator>();
 			prefab.AddComponent<NetworkIdentity>();
+			// Items slide and fall: Updater moves them every frame.
+			prefab.AddComponent<Movement>();
 		}
 		else if (script == typeof(Bullet))
 		{
@@ -120,6 +135,8 @@ public static class SpawnerPrefabs
 		else if (script == typeof(Danger))
 		{
 			prefab.AddComponent<Rigidbody2D>().isKinematic = true;
+			// The pathing penalty the danger lays on the graph under it.
+			prefab.AddComponent<Pathfinding.GraphUpdateScene>();
 			if (prefab.name.Contains("Box"))
 			{
 				prefab.AddComponent<BoxCollider2D>().isTrigger = true;
@@ -128,6 +145,13 @@ public static class SpawnerPrefabs
 			{
 				prefab.AddComponent<CircleCollider2D>().isTrigger = true;
 			}
+		}
+		else if (script == typeof(ConveyorBelt))
+		{
+			// The belt's area pushes what stands in it; its on/off state is networked.
+			prefab.AddComponent<BoxCollider2D>().isTrigger = true;
+			prefab.AddComponent<Rigidbody2D>().isKinematic = true;
+			prefab.AddComponent<ObjectMultGeneric>();
 		}
 		else if (script == typeof(Noise))
 		{
@@ -139,6 +163,7 @@ public static class SpawnerPrefabs
 			prefab.AddComponent<MeshRenderer>();
 			prefab.AddComponent<Animator>();
 			GameObject glow = Build.Obj("LightSprite", tr);
+			glow.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("Light2D/Light60Points"));
 			glow.AddComponent<LightSprite>();
 			glow.AddComponent<Light>();
 		}
@@ -146,7 +171,8 @@ public static class SpawnerPrefabs
 		{
 			prefab.AddComponent<Canvas>();
 			prefab.AddComponent<Animator>();
-			Build.Label(tr, "Text");
+			// The Canvas made the object's transform a RectTransform: the text goes under that one.
+			Build.Label(prefab.transform, "Text");
 		}
 		else if (script == typeof(ObjectInfo))
 		{
@@ -157,8 +183,9 @@ public static class SpawnerPrefabs
 			prefab.AddComponent<Animator>();
 			prefab.AddComponent<CanvasGroup>();
 			prefab.AddComponent<Image>();
-			Build.Child<Image>(tr, "Image1");
-			Build.Child<Image>(tr, "Image2");
+			// The Image made the object's transform a RectTransform: the icons go under that one.
+			Build.Child<Image>(prefab.transform, "Image1");
+			Build.Child<Image>(prefab.transform, "Image2");
 		}
 		else if (script == typeof(UIAnim))
 		{

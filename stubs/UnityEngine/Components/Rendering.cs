@@ -97,7 +97,7 @@ namespace UnityEngine
 		/// <summary>The local extent used for bounds; sprite renderers take it from their sprite.</summary>
 		internal virtual Bounds ExtentInOwnSpace() => localBounds;
 
-		/// <summary>World-space box: the local extent moved to the transform's position and scaled by its scale.</summary>
+		/// <summary>World-space box: the box around the local extent's corners moved, turned and scaled by the transform.</summary>
 		public Bounds bounds
 		{
 			get
@@ -108,10 +108,15 @@ namespace UnityEngine
 				{
 					return local;
 				}
-				Vector3 scale = t.lossyScale;
-				Vector3 center = t.position + new Vector3(local.center.x * scale.x, local.center.y * scale.y, local.center.z * scale.z);
-				Vector3 size = new Vector3(Mathf.Abs(local.size.x * scale.x), Mathf.Abs(local.size.y * scale.y), Mathf.Abs(local.size.z * scale.z));
-				return new Bounds(center, size);
+				Vector3 min = t.TransformPoint(local.min);
+				Vector3 max = min;
+				for (int i = 1; i < 8; i++)
+				{
+					Vector3 corner = t.TransformPoint(new Vector3((i & 1) == 0 ? local.min.x : local.max.x, (i & 2) == 0 ? local.min.y : local.max.y, (i & 4) == 0 ? local.min.z : local.max.z));
+					min = new Vector3(Mathf.Min(min.x, corner.x), Mathf.Min(min.y, corner.y), Mathf.Min(min.z, corner.z));
+					max = new Vector3(Mathf.Max(max.x, corner.x), Mathf.Max(max.y, corner.y), Mathf.Max(max.z, corner.z));
+				}
+				return new Bounds((min + max) * 0.5f, max - min);
 			}
 		}
 

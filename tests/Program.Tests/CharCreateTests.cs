@@ -1,0 +1,773 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The list chooser (ScrollingMenu: shops, pools, level-up and reward picks, the floor and
+/// character lists, presets) and the custom character editor (CharacterCreation), reached from the
+/// title menu: a game is started (home base or quick start), then the menu is opened through the
+/// player's interface and its rows are pressed as a click does.
+/// </summary>
+public class CharCreateTests : GameTest, IDisposable
+{
+	private readonly List<string> errors = new List<string>();
+
+	public CharCreateTests()
+	{
+		Application.logMessageReceived += this.OnLog;
+	}
+
+	void IDisposable.Dispose()
+	{
+		Application.logMessageReceived -= this.OnLog;
+		this.Dispose();
+	}
+
+	private void OnLog(string text, string stack, LogType type)
+	{
+		if (type == LogType.Error || type == LogType.Exception)
+		{
+			this.errors.Add(text);
+		}
+	}
+
+	private void StartHomeBase()
+	{
+		Steps("click StartNewGame", "frames 1", "click HomeBaseButton", "frames 1", "click StartButtonGameType2", "frames 1", "click StartButton", "frames 5");
+		Assert.Equal("HomeBase", this.gc.levelType);
+	}
+
+	private void StartQuickGame()
+	{
+		Steps("click StartNewGame", "frames 1", "click QuickStartButton", "frames 1", "click StartButton", "frames 5");
+		Assert.Equal(1, this.gc.sessionDataBig.curLevel);
+	}
+
+	// The lists' entry point, the player interface's ShowScrollingMenu (what opens it in a level, the
+	// elevator, the home base computers, the end of a floor, is not in the source).
+	private ScrollingMenu Open(string menuType)
+	{
+		this.gc.mainGUI.ShowScrollingMenu(menuType, null, this.gc.playerAgent);
+		Steps("frames 2");
+		return this.gc.mainGUI.scrollingMenuScript;
+	}
+
+	private static ButtonHelper Row(ScrollerController controller, int dataIndex)
+	{
+		return (ButtonHelper)controller.myScroller.GetCellViewAtDataIndex(dataIndex);
+	}
+
+	private static ButtonHelper Row(ScrollerController controller, string type)
+	{
+		for (int i = 0; controller.myScroller.GetCellViewAtDataIndex(i) != null; i++)
+		{
+			ButtonHelper row = Row(controller, i);
+			if (row.scrollingButtonType == type)
+			{
+				return row;
+			}
+		}
+		throw new InvalidOperationException("no row " + type);
+	}
+
+	// A click on the row.
+	private static void Press(ButtonHelper row)
+	{
+		row.button.onClick.Invoke();
+	}
+
+	// ---- The list chooser ----
+
+	[Fact]
+	public void Floors_PickFloor_SetsElevatorLevelAndOpensCharacterList_LockedFloorRefused()
+	{
+		this.StartHomeBase();
+		ScrollingMenu menu = this.Open("Floors");
+		Assert.Equal(5, menu.buttonsData.Count);
+
+		Press(Row(menu.scrollerController, "Floor2"));
+		Assert.Equal("Floors", menu.menuType);
+
+		Press(Row(menu.scrollerController, "Floor1"));
+		Assert.Equal(1, this.gc.sessionDataBig.elevatorLevel);
+		Assert.Equal("CharacterSelect", menu.menuType);
+		Assert.True(this.gc.mainGUI.openedScrollingMenu);
+		Assert.Equal(this.gc.mainGUI.characterSelectScript.slotAgentTypes.Count, menu.buttonsData.Count);
+		Assert.Contains("Soldier", this.gc.mainGUI.characterSelectScript.slotAgentTypes);
+		Assert.DoesNotContain("RobotPlayer", this.gc.mainGUI.characterSelectScript.slotAgentTypes);
+		Assert.Empty(this.errors);
+	}
+
+	[Fact]
+	public void CharacterSelect_PickCharacter_StartsTheRunAsThatCharacter()
+	{
+		this.StartHomeBase();
+		ScrollingMenu menu = this.Open("Floors");
+		Press(Row(menu.scrollerController, "Floor1"));
+		ButtonHelper soldier = Row(menu.scrollerController, "Soldier");
+		soldier.ShowDetails();
+		Assert.Contains("Stats", menu.detailsText.text);
+
+		Press(soldier);
+		Assert.False(this.gc.mainGUI.openedScrollingMenu);
+		Steps("frames 5");
+		Assert.Equal("Normal", this.gc.levelType);
+		Assert.Equal(1, this.gc.sessionDataBig.curLevel);
+		Assert.Equal("Soldier", this.gc.playerAgent.agentName);
+		Assert.Empty(this.errors);
+	}
+
+	[Fact]
+	public void Challenges_PressTogglesMutator_ClearAllRemovesEveryOne()
+	{
+		this.StartHomeBase();
+		ScrollingMenu menu = this.Open("Challenges");
+		Assert.Equal("ClearAll", Row(menu.scrollerController, 0).scrollingButtonType);
+
+		Press(Row(menu.scrollerController, "NoGuns"));
+		Press(Row(menu.scrollerController, "HalfHealth"));
+		Assert.Contains("NoGuns", this.gc.challenges);
+		Assert.Contains("HalfHealth", this.gc.originalChallenges);
+		Assert.Same(this.gc.challenges, this.gc.sessionDataBig.challenges);
+
+		Press(Row(menu.scrollerController, "NoGuns"));
+		Assert.DoesNotContain("NoGuns", this.gc.challenges);
+
+		Press(Row(menu.scrollerController, "ClearAll"));
+		Assert.DoesNotContain("HalfHealth", this.gc.challenges);
+		Assert.Empty(this.errors);
+	}
+
+	[Fact]
+	public void ItemUnlocks_PressOwnedItem_TogglesItOutOfThePool_NotBelowTheMinimum()
+	{
+		this.StartHomeBase();
+		ScrollingMenu menu = this.Open("Items");
+		int owned = this.gc.sessionDataBig.itemUnlocks.Count(u => u.unlocked);
+		int minimum = (owned - 19) / 3 + 19;
+
+		ButtonHelper first = Row(menu.scrollerController, 0);
+		Press(first);
+		Assert.True(first.scrollingButtonUnlock.notActive);
+		Press(first);
+		Assert.False(first.scrollingButtonUnlock.notActive);
+
+		for (int i = 0; i < owned; i++)
+		{
+			Press(Row(menu.scrollerController, i));
+		}
+		Assert.Equal(minimum, this.gc.sessionDataBig.itemUnlocks.Count(u => u.unlocked && !u.notActive));
+		Assert.Contains("\tItem\t" + first.scrollingButtonType + "\t1\t1", File.ReadAllText(Path.Combine(Application.persistentDataPath, "UnlockData.txt")));
+		Assert.Empty(this.errors);
+	}
+
+	[Fact]
+	public void TraitUnlocks_PressOwnedTrait_TogglesItOutOfThePool_NotBelowTheMinimum()
+	{
+		this.StartHomeBase();
+		ScrollingMenu menu = this.Open("TraitUnlocks");
+		int owned = this.gc.sessionDataBig.traitUnlocks.Count(u => u.unlocked);
+		int minimum = (owned - 12) / 3 + 12;
+
+		for (int i = 0; i < owned; i++)
+		{
+			Press(Row(menu.scrollerController, i));
+		}
+		Assert.Equal(minimum, this.gc.sessionDataBig.traitUnlocks.Count(u => u.unlocked && !u.notActive));
+		Assert.Empty(this.errors);
+	}
+
+	[Fact]
+	public void FreeItems_PressPutsTheItemInTheInventory_BombMakerBringsItsTrigger()
+	{
+		this.StartHomeBase();
+		ScrollingMenu menu = this.Open("FreeItems");
+		Agent player = this.gc.playerAgent;
+
+		Press(Row(menu.scrollerController, "Wrench"));
+		Press(Row(menu.scrollerController, "BombMaker"));
+		Assert.True(player.inventory.HasItem("Wrench"));
+		Assert.True(player.inventory.HasItem("BombMaker"));
+		Assert.True(player.inventory.HasItem("BombTrigger"));
+		Assert.Empty(this.errors);
+	}
+
+	[Fact]
+	public void Loadouts_BuySwitchAndRefund_ReRollCostsFive()
+	{
+		this.StartHomeBase();
+		this.gc.unlocks.AddNuggets(40);
+		ScrollingMenu menu = this.Open("Loadouts");
+		Assert.Equal(6, menu.buttonsData.Count);
+		List<ButtonHelper> loadouts = Enumerable.Range(0, 6).Select(i => Row(menu.scrollerController, i)).Where(r => r.scrollingButtonType != "ReRollLoadouts").ToList();
+		ButtonHelper a = loadouts[0];
+		ButtonHelper b = loadouts[1];
+
+		Press(a);
+		Assert.Equal(new List<string> { a.scrollingButtonType }, this.gc.sessionDataBig.loadouts1);
+		Assert.Equal(40 - a.scrollingButtonUnlock.cost2, this.gc.sessionDataBig.nuggets);
+
+		Press(b);
+		Assert.Equal(new List<string> { b.scrollingButtonType }, this.gc.sessionDataBig.loadouts1);
+		Assert.Equal(40 - b.scrollingButtonUnlock.cost2, this.gc.sessionDataBig.nuggets);
+
+		Press(Row(menu.scrollerController, "ReRollLoadouts"));
+		Assert.Empty(this.gc.sessionDataBig.loadouts1);
+		Assert.Equal(35, this.gc.sessionDataBig.nuggets);
+		Assert.Empty(this.errors);
+	}
+
+	[Fact]
+	public void Traits_LevelUpPick_AddsTheTraitThenGoesToTheNextFloor()
+	{
+		this.StartQuickGame();
+		Agent player = this.gc.playerAgent;
+		// 20 kills of 50 points reach the first level (1000), each award lands 0.3 s later.
+		for (int i = 0; i < 20; i++)
+		{
+			player.skillPoints.AddPoints("KillPoints");
+		}
+		Steps("frames 20");
+		Assert.Equal(1, player.skillPoints.levelsGained);
+		ScrollingMenu menu = this.Open("Traits");
+		Assert.InRange(menu.buttonsData.Count, 1, 3);
+
+		ButtonHelper pick = Row(menu.scrollerController, 0);
+		Press(pick);
+		Assert.True(player.statusEffects.hasTrait(pick.scrollingButtonType) || pick.scrollingButtonType.EndsWith("Trait"));
+		Assert.Equal(0, player.skillPoints.levelsGained);
+		Steps("frames 70");
+		Assert.Equal(2, this.gc.sessionDataBig.curLevel);
+		Assert.Empty(this.errors);
+	}
+
+	[Fact]
+	public void Rewards_PickAddsTheItemAfterASecond()
+	{
+		this.StartQuickGame();
+		ScrollingMenu menu = this.Open("Rewards");
+		Assert.Equal(4, menu.buttonsData.Count);
+		ButtonHelper pick = Row(menu.scrollerController, 0);
+		string item = pick.scrollingButtonItem.invItemName;
+		Assert.Equal(this.gc.nameDB.GetName(item, "Item"), pick.myText.text);
+		pick.ShowDetails();
+		Assert.Equal(this.gc.nameDB.GetName(item, "Item"), menu.detailsTitle.text);
+		Assert.Equal(this.gc.nameDB.GetName(item, "Description"), menu.detailsText.text);
+
+		Press(pick);
+		Assert.False(this.gc.playerAgent.inventory.HasItem(item));
+		Steps("frames 65");
+		Assert.True(this.gc.playerAgent.inventory.HasItem(item));
+		Assert.False(this.gc.mainGUI.openedScrollingMenu);
+		Assert.Empty(this.errors);
+	}
+
+	[Fact]
+	public void LevelFeelings_PickSetsNextFloorsDisaster()
+	{
+		this.StartQuickGame();
+		ScrollingMenu menu = this.Open("LevelFeelings");
+		ButtonHelper pick = Row(menu.scrollerController, 0);
+
+		Press(pick);
+		Assert.Equal(pick.scrollingButtonType, this.gc.sessionData.nextLevelFeeling);
+		Steps("frames 70");
+		Assert.Equal(2, this.gc.sessionDataBig.curLevel);
+		Assert.Empty(this.errors);
+	}
+
+	[Fact]
+	public void TraitConfigs_SaveLoadAndDeleteANamedPool()
+	{
+		this.StartHomeBase();
+		ScrollingMenu menu = this.Open("TraitUnlocks");
+		Unlock trait = Row(menu.scrollerController, 0).scrollingButtonUnlock;
+		Press(Row(menu.scrollerController, 0));
+		Assert.True(trait.notActive);
+		this.gc.mainGUI.HideScrollingMenu();
+
+		menu = this.Open("TraitConfigs");
+		Assert.Equal("Empty", Row(menu.scrollerController, 0).scrollingButtonConfigName);
+		Steps("click SaveConfigButton");
+		Assert.True(this.gc.mainGUI.openedScrollingMenu);
+		menu.configInputField.text = "NoFirst";
+		Steps("click SaveConfigButton");
+		Assert.False(this.gc.mainGUI.openedScrollingMenu);
+
+		trait.notActive = false;
+		menu = this.Open("TraitConfigs");
+		ButtonHelper saved = Row(menu.scrollerController, "NoFirst");
+		saved.ShowDetails();
+		Assert.Contains(this.gc.nameDB.GetName(trait.unlockName, "StatusEffect"), menu.detailsText.text);
+		Assert.DoesNotContain(this.gc.nameDB.GetName("Likeable", "StatusEffect"), menu.detailsText.text);
+		Press(saved);
+		Assert.Equal("NoFirst", menu.configInputField.text);
+		Steps("click LoadConfigButton");
+		Assert.True(trait.notActive);
+
+		menu = this.Open("TraitConfigs");
+		Press(Row(menu.scrollerController, "NoFirst"));
+		Steps("click DeleteConfigButton", "click ReallyDeleteConfigButton", "frames 1");
+		Assert.Equal(1, menu.buttonsData.Count);
+		Assert.Empty(this.errors);
+	}
+
+	[Fact]
+	public void ShowDetails_LockedFloorListsWhatOpensIt_TraitShowsItsDescription()
+	{
+		this.StartHomeBase();
+		ScrollingMenu menu = this.Open("Floors");
+		Row(menu.scrollerController, "Floor2").ShowDetails();
+		Assert.Contains("Prerequisites", menu.detailsText.text);
+		Row(menu.scrollerController, "Floor1").ShowDetails();
+		Assert.Equal("", menu.detailsText.text);
+		this.gc.mainGUI.HideScrollingMenu();
+
+		menu = this.Open("TraitUnlocks");
+		Row(menu.scrollerController, "Likeable").ShowDetails();
+		Assert.Equal(this.gc.nameDB.GetName("Likeable", "StatusEffect"), menu.detailsTitle.text);
+		Assert.False(menu.detailsImage.gameObject.activeSelf);
+		Assert.Empty(this.errors);
+	}
+
+	[Theory]
+	[InlineData("Items", false)]
+	[InlineData("Rewards", true)]
+	public void CancelKey_ClosesTheMenu_ButNotARewardPick(string menuType, bool staysOpen)
+	{
+		this.StartQuickGame();
+		this.Open(menuType);
+		Assert.Equal(menuType != "Items", this.gc.nuggetDisplay.gameObject.activeSelf);
+		Steps("action 0 UICancel down", "frames 1", "action 0 UICancel up", "frames 1");
+		Assert.Equal(staysOpen, this.gc.mainGUI.openedScrollingMenu);
+		Assert.Equal(!staysOpen || menuType != "Items", this.gc.nuggetDisplay.gameObject.activeSelf);
+		Assert.Empty(this.errors);
+	}
+
+	[Fact]
+	public void Achievements_ListsEveryAchievement_PressChangesNothing()
+	{
+		this.StartHomeBase();
+		ScrollingMenu menu = this.Open("Achievements");
+		Assert.Equal(Unlock.achievementCount, menu.buttonsData.Count);
+		Press(Row(menu.scrollerController, 0));
+		Assert.True(this.gc.mainGUI.openedScrollingMenu);
+		Assert.Empty(this.errors);
+	}
+
+	[Fact]
+	public void TwitchVote_CountdownEndPressesARowForTheAudience()
+	{
+		this.StartQuickGame();
+		this.gc.sessionDataBig.twitchOn = true;
+		this.gc.sessionDataBig.twitchLevelFeelings = true;
+		this.gc.sessionDataBig.twitchVoteDuration = 1;
+		ScrollingMenu menu = this.Open("LevelFeelings");
+		Assert.True(menu.twitchCountdownOn);
+		Assert.True(this.gc.twitchFunctions.twitchVote.activeSelf);
+		Press(Row(menu.scrollerController, 0));
+		Assert.Equal("", this.gc.sessionData.nextLevelFeeling ?? "");
+
+		Steps("frames 70");
+		Assert.False(menu.twitchCountdownOn);
+		Assert.Contains(this.gc.sessionData.nextLevelFeeling, menu.buttonsData.Select(b => b.scrollingButtonType));
+		Assert.Empty(this.errors);
+	}
+
+	[Fact]
+	public void CoopPersonalMenus_EachPlayerHasOne_APoolChangeShowsInTheOther()
+	{
+		Steps("click StartNewGame", "frames 1", "click HomeBaseButton", "frames 1", "click StartButtonGameType2", "frames 1", "click StartButton2", "frames 5");
+		Assert.True(this.gc.coopMode);
+		Agent player1 = this.gc.playerAgentList[0];
+		Agent player2 = this.gc.playerAgentList[1];
+		player1.mainGUI.ShowScrollingMenu("Items", null, player1);
+		player2.mainGUI.ShowScrollingMenu("Items", null, player2);
+		Steps("frames 2");
+		ScrollingMenu menu1 = player1.mainGUI.scrollingMenuPersonalScript;
+		ScrollingMenu menu2 = player2.mainGUI.scrollingMenuPersonalScript;
+		Assert.True(player2.mainGUI.openedScrollingMenuPersonal);
+		Assert.NotSame(menu1, menu2);
+		Assert.Equal(new Vector3(428f, 240f, 0f), menu2.transform.localPosition);
+
+		ButtonHelper row = Row(menu1.scrollerController, 0);
+		Assert.False(menu2.buttonsData[0].scrollingHighlighted4);
+		Press(row);
+		Assert.True(row.scrollingButtonUnlock.notActive);
+		Assert.True(menu2.buttonsData[0].scrollingHighlighted4);
+		Assert.Empty(this.errors);
+	}
+
+	// The augmentation booth's lists (its object is not in the source): they charge the object the
+	// player is using, here a machine the player walked up to and used with the interact key.
+	[Theory]
+	[InlineData("RemoveTrait", "Addict", 1000, "", 400)]
+	[InlineData("RemoveTrait", "Addict", 500, "Addict", 500)]
+	[InlineData("UpgradeTrait", "Likeable", 1000, "Likeable2", 400)]
+	[InlineData("ChangeTraitRandom", "Likeable", 1000, "*", 860)]
+	public void AugmentationMenus_PayTheObjectInUseThenChangeTheTrait(string menuType, string trait, int money, string traitAfter, int moneyAfter)
+	{
+		this.StartQuickGame();
+		Agent player = this.gc.playerAgent;
+		player.statusEffects.AddTrait(trait);
+		player.inventory.AddItem("Money", money);
+		int traitCount = player.statusEffects.TraitList.Count;
+		ObjectReal machine = this.gc.spawnerMain.spawnObjectReal(player.tr.position + new Vector3(0.32f, 0f, 0f), null, "Transmogrifier");
+		Steps("frames 2", "action 0 InteractK down", "frames 1", "action 0 InteractK up", "frames 1");
+		Assert.Same(machine, player.interactionHelper.interactionObjectReal);
+
+		UnityEngine.Random.InitState(5);
+		ScrollingMenu menu = this.Open(menuType);
+		Press(Row(menu.scrollerController, trait));
+		Assert.Equal(moneyAfter, player.inventory.FindItem("Money").invItemCount);
+		Assert.Equal(traitAfter == trait, player.statusEffects.hasTrait(trait));
+		if (traitAfter == "*")
+		{
+			Assert.Equal(traitCount, player.statusEffects.TraitList.Count);
+		}
+		else if (traitAfter != "")
+		{
+			Assert.True(player.statusEffects.hasTrait(traitAfter));
+		}
+		Assert.Empty(this.errors);
+	}
+
+	// ---- The custom character editor ----
+
+	// The editor's entry point, OpenCharacterCreation() (nothing in the source calls it yet).
+	private CharacterCreation OpenEditor()
+	{
+		this.StartHomeBase();
+		CharacterCreation cc = this.gc.mainGUI.characterCreationScript;
+		cc.OpenCharacterCreation();
+		Steps("frames 1");
+		return cc;
+	}
+
+	private static void ToPage(CharacterCreation cc, string page)
+	{
+		for (int i = 0; i < 7 && cc.selectedSpace != page; i++)
+		{
+			Steps("click NextPageButton");
+		}
+		Assert.Equal(page, cc.selectedSpace);
+	}
+
+	[Fact]
+	public void OpenEditor_ShowsTheFirstPageWithAnEmptyBuildAndEachListOnce()
+	{
+		CharacterCreation cc = this.OpenEditor();
+		Assert.True(this.gc.mainGUI.openedCharacterCreation);
+		Assert.True(cc.basicDetails.activeSelf);
+		Assert.False(cc.traitsMenu.activeSelf);
+		Assert.Contains("TotalPoints: 0 / 30", cc.pointTallyText.text);
+		Assert.Contains("(" + this.gc.nameDB.GetName("Unnamed", "Interface") + ")", cc.pointTallyText.text);
+
+		Assert.Equal("ClearAllTraits", cc.buttonsDataTraits[0].scrollingButtonType);
+		Assert.Equal("ClearAllItems", cc.buttonsDataItems[0].scrollingButtonType);
+		Assert.Equal(this.gc.sessionDataBig.traitUnlocksCharacterCreation.Count + 1, cc.buttonsDataTraits.Count);
+		Assert.Equal(cc.buttonsDataTraits.Count, cc.buttonsDataTraits.Select(b => b.scrollingButtonType).Distinct().Count());
+		Assert.Equal(this.gc.sessionDataBig.abilityUnlocks.Count, cc.buttonsDataAbilities.Count);
+		Assert.All(cc.buttonsDataBigQuests, b => Assert.True(this.gc.unlocks.HasUnlock(b.scrollingButtonType + "_BQ", "BigQuest")));
+		Assert.Empty(this.errors);
+	}
+
+	[Fact]
+	public void PageArrows_CycleTheSevenPagesBothWays()
+	{
+		CharacterCreation cc = this.OpenEditor();
+		List<string> pages = new List<string>();
+		for (int i = 0; i < 7; i++)
+		{
+			Steps("click NextPageButton");
+			pages.Add(cc.selectedSpace);
+		}
+		Assert.Equal(new List<string> { "Appearance", "Attributes", "Abilities", "Traits", "Items", "BigQuest", "BasicDetails" }, pages);
+		Assert.True(cc.basicDetails.activeSelf);
+		Assert.False(cc.sortByButton.gameObject.activeSelf);
+
+		Steps("click PreviousPageButton");
+		Assert.Equal("BigQuest", cc.selectedSpace);
+		Assert.True(cc.bigQuestsMenu.activeSelf);
+		Assert.False(cc.basicDetails.activeSelf);
+		Assert.True(cc.sortByButton.gameObject.activeSelf);
+		Steps("click PreviousPageButton");
+		Assert.Equal("Items", cc.selectedSpace);
+		Assert.Empty(this.errors);
+	}
+
+	[Fact]
+	public void AttributeArrows_StepStatsFrom1To4_TwoPointsALevel_RechargeableMakesThemFree()
+	{
+		CharacterCreation cc = this.OpenEditor();
+		ToPage(cc, "Attributes");
+		for (int i = 0; i < 5; i++)
+		{
+			Steps("click Strength/Increase");
+		}
+		Steps("click Speed/Increase", "click Endurance/Decrease");
+		Assert.Equal(3, cc.strength);
+		Assert.Equal("4", cc.strengthTextAmount.text);
+		Assert.Equal(0, cc.endurance);
+		Assert.Equal("1", cc.enduranceTextAmount.text);
+		Assert.Equal(8, cc.usedPoints);
+
+		ToPage(cc, "Traits");
+		Press(Row(cc.scrollerControllerTraits, "Rechargeable"));
+		Assert.Equal(cc.traitsChosen[0].cost3, cc.usedPoints);
+		Assert.Empty(this.errors);
+	}
+
+	[Fact]
+	public void AppearanceArrows_WrapAround_RobotHeadBlocksFacialHairAndHeadpiece_RandomizePicksFromEachList()
+	{
+		CharacterCreation cc = this.OpenEditor();
+		ToPage(cc, "Appearance");
+		Assert.Equal(cc.hairTypes[0], cc.hairType);
+		Steps("click HairType/Decrease");
+		Assert.Equal(cc.hairTypes[cc.hairTypes.Count - 1], cc.hairType);
+		Assert.Equal(cc.hairType, cc.hairTypeText.text);
+		Steps("click HairType/Increase");
+		Assert.Equal(cc.hairTypes[0], cc.hairType);
+
+		Steps("click FacialHair/Increase");
+		Assert.Equal(cc.facialHairTypes[1], cc.facialHair);
+		while (cc.hairType != "RobotPlayerHead")
+		{
+			Steps("click HairType/Increase");
+		}
+		Steps("click FacialHair/Increase", "click StartingHeadPiece/Increase");
+		Assert.Equal(cc.facialHairTypes[1], cc.facialHair);
+		Assert.Equal(cc.startingHeadPieces[0], cc.startingHeadPiece);
+		Assert.Equal("None", cc.slotAgent.agentHitboxScript.facialHairType);
+
+		UnityEngine.Random.InitState(3);
+		Steps("click Randomize");
+		Assert.Contains(cc.bodyColor, cc.bodyColors);
+		Assert.Equal(cc.eyesColor, cc.eyesColorText.text);
+		Assert.Equal("Custom", cc.slotAgent.agentName);
+		Assert.Equal(cc.hairType, cc.slotAgent.agentHitboxScript.hairType);
+		Assert.Empty(this.errors);
+	}
+
+	[Fact]
+	public void PickRows_TraitsAndItemsToggle_ClearRowEmpties_TallyWarnsOverLimits()
+	{
+		CharacterCreation cc = this.OpenEditor();
+		ToPage(cc, "Traits");
+		string[] traits = { "Likeable", "Attractive", "Bodyguard", "FasterCharge", "Mugger" };
+		foreach (string trait in traits)
+		{
+			Press(Row(cc.scrollerControllerTraits, trait));
+		}
+		Assert.Equal(5, cc.traitCount);
+		Assert.True(Row(cc.scrollerControllerTraits, "Likeable").scrollingHighlighted);
+		Assert.Contains("<color=red>" + this.gc.nameDB.GetName("TraitUnlocks", "Interface") + ": 5 / 4</color>", cc.pointTallyText.text);
+		Press(Row(cc.scrollerControllerTraits, "Likeable"));
+		Assert.False(cc.HasUnlock("Traits", "Likeable"));
+		Assert.DoesNotContain("<color=red>", cc.pointTallyText.text);
+
+		ToPage(cc, "Items");
+		Press(Row(cc.scrollerControllerItems, "Wrench"));
+		Assert.True(cc.HasUnlock("Items", "Wrench"));
+		ToPage(cc, "Abilities");
+		Press(Row(cc.scrollerControllerAbilities, "Bite"));
+		Press(Row(cc.scrollerControllerAbilities, "Charge"));
+		Assert.Equal("Charge", cc.abilityChosen);
+		Assert.Equal(4 * 4 + 4, cc.usedPoints);
+
+		ToPage(cc, "Traits");
+		Press(Row(cc.scrollerControllerTraits, "ClearAllTraits"));
+		Assert.Empty(cc.traitsChosen);
+		Assert.Empty(this.errors);
+	}
+
+	[Fact]
+	public void PickRow_DropsTheTraitItemAndAbilityItCancels()
+	{
+		this.StartHomeBase();
+		Unlock zombify = this.gc.unlocks.GetUnlock("Zombify", "Trait");
+		zombify.cancellations.AddRange(new string[] { "Likeable", "Wrench", "Bite" });
+		CharacterCreation cc = this.gc.mainGUI.characterCreationScript;
+		cc.OpenCharacterCreation();
+		ToPage(cc, "Abilities");
+		Press(Row(cc.scrollerControllerAbilities, "Bite"));
+		ToPage(cc, "Traits");
+		Press(Row(cc.scrollerControllerTraits, "Likeable"));
+		Press(Row(cc.scrollerControllerTraits, "Attractive"));
+		ToPage(cc, "Items");
+		Press(Row(cc.scrollerControllerItems, "Wrench"));
+		ToPage(cc, "Traits");
+
+		ButtonHelper zombifyRow = Row(cc.scrollerControllerTraits, "Zombify");
+		zombifyRow.ShowDetails();
+		Assert.Contains(this.gc.nameDB.GetName("Cancels", "Interface"), cc.detailsTextTraits.text);
+		Assert.Contains(this.gc.nameDB.GetName("Likeable", "StatusEffect"), cc.detailsTextTraits.text);
+		Press(zombifyRow);
+		Assert.Equal(new string[] { "Attractive", "Zombify" }, cc.traitsChosen.Select(u => u.unlockName).ToArray());
+		Assert.Empty(cc.itemsChosen);
+		Assert.Equal("", cc.abilityChosen);
+		Assert.False(Row(cc.scrollerControllerTraits, "Likeable").scrollingHighlighted);
+		Assert.Empty(this.errors);
+	}
+
+	[Fact]
+	public void Lists_EntryWithUnlockedAgentPrerequisitesUnlocks_LockedOneIsHiddenAndRefused()
+	{
+		this.StartHomeBase();
+		Unlock open = this.gc.unlocks.GetUnlock("Zombify", "Trait");
+		Unlock locked = this.gc.unlocks.GetUnlock("ZombieArmy", "Trait");
+		foreach (Unlock unlock in new Unlock[] { open, locked })
+		{
+			unlock.unlocked = false;
+			unlock.nowAvailable = false;
+		}
+		open.prerequisites.Add("Soldier");
+		locked.prerequisites.Add("RobotPlayer");
+		CharacterCreation cc = this.gc.mainGUI.characterCreationScript;
+		cc.OpenCharacterCreation();
+		ToPage(cc, "Traits");
+
+		Assert.True(open.unlocked);
+		Assert.False(locked.unlocked);
+		ButtonHelper lockedRow = Row(cc.scrollerControllerTraits, "ZombieArmy");
+		Assert.Equal("?????", lockedRow.myText.text);
+		Assert.Equal("ZombieArmy", cc.buttonsDataTraits.Last().scrollingButtonType);
+		lockedRow.ShowDetails();
+		Assert.Equal("?????", cc.detailsTitleTraits.text);
+		Assert.Contains("RobotPlayer", cc.detailsTextTraits.text);
+		Press(lockedRow);
+		Assert.Empty(cc.traitsChosen);
+		Assert.Empty(this.errors);
+	}
+
+	[Fact]
+	public void NameField_LeavingItKeepsOnlyLettersDigitsAndSpaces()
+	{
+		CharacterCreation cc = this.OpenEditor();
+		cc.characterNameField.ActivateInputField();
+		cc.characterNameField.text = "Dr. <Bob>! 2";
+		cc.characterNameField.DeactivateInputField();
+		Assert.Equal("Dr Bob 2", cc.nameChosen);
+		Assert.Equal("Dr Bob 2", cc.characterNameField.text);
+		Assert.Contains("<color=yellow>Dr Bob 2</color>", cc.pointTallyText.text);
+		Assert.Empty(this.errors);
+	}
+
+	private static void TypeName(CharacterCreation cc, string name)
+	{
+		cc.characterNameField.ActivateInputField();
+		cc.characterNameField.text = name;
+		cc.characterNameField.DeactivateInputField();
+	}
+
+	[Fact]
+	public void SaveClearAndLoad_BringsTheCharacterBack_AndPutsItOnTheCharacterList()
+	{
+		CharacterCreation cc = this.OpenEditor();
+		TypeName(cc, "Boris");
+		ToPage(cc, "Attributes");
+		Steps("click Accuracy/Increase");
+		ToPage(cc, "Traits");
+		Press(Row(cc.scrollerControllerTraits, "Likeable"));
+
+		Steps("click SaveCharacterButton");
+		Assert.True(cc.savePrompt.gameObject.activeSelf);
+		Steps("click SavePrompt/YesButton");
+		Assert.False(cc.savePrompt.gameObject.activeSelf);
+		Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "CloudData/Characters/Boris/Boris.dat")));
+		Assert.Contains("Custom" + cc.slotNumber, this.gc.mainGUI.characterSelectScript.slotAgentTypes);
+
+		Steps("click ClearCharacterButton", "click ClearCharacterPrompt/YesButton");
+		Assert.Equal("", cc.nameChosen);
+		Assert.Empty(cc.traitsChosen);
+		Assert.Equal(0, cc.accuracy);
+
+		Steps("click LoadCharacterButton");
+		Assert.True(cc.loadMenu.activeSelf);
+		ButtonHelper row = Row(cc.scrollerControllerLoad, "Boris");
+		row.ShowDetails();
+		Assert.Contains("<color=yellow>Boris</color>", cc.detailsTextLoad.text);
+		Assert.Contains(this.gc.nameDB.GetName("Likeable", "StatusEffect"), cc.detailsTextLoad.text);
+		Press(row);
+		Assert.False(cc.loadMenu.activeSelf);
+		Assert.Equal("Boris", cc.nameChosen);
+		Assert.Equal("Boris", cc.characterNameField.text);
+		Assert.Equal(1, cc.accuracy);
+		Assert.Equal("Likeable", cc.traitsChosen.Single().unlockName);
+		Assert.Empty(this.errors);
+	}
+
+	[Fact]
+	public void Save_WithoutANameShowsANotice_NoClosesThePrompt()
+	{
+		CharacterCreation cc = this.OpenEditor();
+		Steps("click SaveCharacterButton");
+		Assert.False(cc.savePrompt.gameObject.activeSelf);
+		Assert.True(cc.notification.activeSelf);
+		Assert.Equal(this.gc.nameDB.GetName("NeedFileName", "Interface"), cc.notificationText.text);
+		Steps("click Notification/OKButton");
+		Assert.False(cc.notification.activeSelf);
+
+		TypeName(cc, "Anna");
+		Steps("click SaveCharacterButton", "click SavePrompt/NoButton");
+		Assert.False(cc.savePrompt.gameObject.activeSelf);
+		Assert.False(Directory.Exists(Path.Combine(Application.persistentDataPath, "CloudData/Characters/Anna")));
+		Assert.Empty(this.errors);
+	}
+
+	[Fact]
+	public void LoadList_DeleteRemovesTheSavedCharacter_DlcEntriesAreMarked()
+	{
+		CharacterCreation cc = this.OpenEditor();
+		TypeName(cc, "Vera");
+		ToPage(cc, "Traits");
+		Press(Row(cc.scrollerControllerTraits, "Mugger"));
+		Steps("click SaveCharacterButton", "click SavePrompt/YesButton");
+		this.gc.unlocks.GetUnlock("Mugger", "Trait").dcUnlock = true;
+		this.gc.dcContentReady = true;
+
+		Steps("click LoadCharacterButton");
+		ButtonHelper row = Row(cc.scrollerControllerLoad, "Vera");
+		row.ShowDetails();
+		Assert.Contains("(" + this.gc.nameDB.GetName("RequiresCharacterDLC", "Interface") + ")", cc.detailsTextLoad.text);
+		Steps("click DeleteCharacterButton", "click DeletePrompt/YesButton");
+		Assert.Empty(cc.buttonsDataLoad);
+		Assert.False(Directory.Exists(Path.Combine(Application.persistentDataPath, "CloudData/Characters/Vera")));
+		Assert.DoesNotContain("Custom" + cc.slotNumber, this.gc.mainGUI.characterSelectScript.slotAgentTypes);
+		Assert.Empty(this.errors);
+	}
+
+	[Fact]
+	public void Cancel_AskedFirst_YesClosesTheEditor()
+	{
+		CharacterCreation cc = this.OpenEditor();
+		Steps("click CancelCharacterButton", "click CancelPrompt/NoButton");
+		Assert.True(this.gc.mainGUI.openedCharacterCreation);
+		Steps("click CancelCharacterButton", "click CancelPrompt/YesButton");
+		Assert.False(this.gc.mainGUI.openedCharacterCreation);
+		Assert.False(cc.gameObject.activeSelf);
+		Assert.Empty(this.errors);
+	}
+
+	[Fact]
+	public void WorkshopSubmit_AskedFirst_SavesAndPublishesTheCharacter()
+	{
+		CharacterCreation cc = this.OpenEditor();
+		Steps("click WorkshopSubmitButton");
+		Assert.Equal(this.gc.nameDB.GetName("NeedWorkshopContentName", "Interface"), cc.notificationText.text);
+		Steps("click Notification/OKButton");
+
+		TypeName(cc, "Wes");
+		Steps("click WorkshopSubmitButton");
+		Assert.True(cc.workshopSubmitPrompt.gameObject.activeSelf);
+		Steps("click WorkshopSubmitPrompt/YesButton", "frames 30");
+		Assert.False(cc.workshopSubmitPrompt.gameObject.activeSelf);
+		Assert.False(cc.submittingWorkshopContent);
+		Assert.Equal(this.gc.nameDB.GetName("WorkshopSucceed", "Interface"), cc.notificationText.text);
+		Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "CloudData/Characters/Wes/Wes.dat")));
+	}
+}

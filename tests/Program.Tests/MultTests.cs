@@ -1,0 +1,274 @@
+using System.Linq;
+using Steamworks;
+using UnityEngine;
+using UnityEngine.Networking;
+using UnityEngine.Networking.Match;
+using Xunit;
+
+/// <summary>
+/// Multiplayer as a host alone can run it: hosting from the Multiplayer menu (LAN, and over the
+/// matchmaker with a Steam or GOG Galaxy lobby), the next floor of a hosted run, the match browser
+/// and a join that finds no host, and the chat: the host's announcements go through the UNET
+/// stand-in (the Call* sender writes the RPC, the Invoke* handler reads it back and runs it).
+/// </summary>
+public class MultTests : GameTest
+{
+	/// <summary>Title menu -> New Game -> Multiplayer -> LAN -> Start LAN host, then frames until the floor is up.</summary>
+	private void HostLan(int frames = 10)
+	{
+		Steps("click StartNewGame", "frames 1", "click MultiplayerMenuButton", "frames 1", "click MultiplayerLANButton", "frames 1",
+			"click StartLANHostButton", "frames " + frames);
+	}
+
+	private NetworkManagerB nmB => this.gc.networkManagerB;
+
+	[Fact]
+	public void LanHost_SeatsHostPlayerAndBuildsFloor()
+	{
+		HostLan(60);
+
+		Assert.True(NetworkServer.active);
+		Assert.True(this.gc.multiplayerMode);
+		Assert.True(this.gc.serverPlayer);
+		Assert.Equal("LAN", this.gc.sessionDataBig.multGameType);
+		Agent host = this.gc.playerAgent;
+		Assert.NotNull(host);
+		Assert.True(host.objectMultAgent.hostPlayer);
+		Assert.True(host.localPlayer);
+		Assert.Equal(1, host.playerColor);
+		Assert.Same(host, this.nmB.agentListSolid[0]);
+		Assert.NotNull(this.nmB.networkConnectionList[0]);
+		Assert.False(this.nmB.colorsAvailable[0]);
+		Assert.True(this.nmB.colorsAvailable.Skip(1).All(free => free));
+		Assert.True(this.gc.loadComplete);
+		Assert.False(this.gc.menuGUI.titleScreen);
+		// The host's agent announced itself through the RPC (written, read back and run locally).
+		Assert.Contains(this.gc.chatLog.chatLines, line => line.Contains(this.gc.nameDB.GetName("MultMsg_JoinedGame", "Interface")));
+	}
+
+	/// <summary>What a player types into the text field of a menu row (e.g. "HostNameButton").</summary>
+	private static void Type(string rowName, string text)
+	{
+		UnityEngine.UI.InputField field = Object.FindObjectsOfType<UnityEngine.UI.InputField>()
+			.First(f => f.gameObject.activeInHierarchy && f.transform.parent.name == rowName);
+		field.text = text;
+	}
+
+	[Fact]
+	public void InternetHost_CreatesMatchAndPublishesSteamLobby()
+	{
+		Steps("click StartNewGame", "frames 1", "click MultiplayerMenuButton", "frames 1", "click MultiplayerHostButton", "frames 1");
+		Type("HostNameButton", "Night ^Run");
+		Type("HostPlayerNameButton", "Ann");
+		Steps("click StartHostMatchButton", "frames 10");
+
+		Assert.True(NetworkServer.active);
+		Assert.Equal("Internet", this.gc.sessionDataBig.multGameType);
+		Assert.NotNull(this.gc.playerAgent);
+		Assert.NotNull(this.gc.networkManagerUWP.currentCreatedMatchInfo);
+		Assert.True(this.nmB.matchCreated);
+		CSteamID lobby = new CSteamID(this.nmB.myLobby);
+		Assert.Equal("Night Run^Ann^" + this.gc.version, SteamMatchmaking.GetLobbyData(lobby, "name"));
+		Assert.Equal("Ann", SteamMatchmaking.GetLobbyData(lobby, "hostName"));
+		Assert.Equal("1", SteamMatchmaking.GetLobbyData(lobby, "curPlayers"));
+		Assert.Equal(this.gc.menuGUI.playerLimitSetting.ToString(), SteamMatchmaking.GetLobbyData(lobby, "maxPlayers"));
+		Assert.Equal("", SteamMatchmaking.GetLobbyData(lobby, "password"));
+		Assert.Equal(this.gc.floorNameNum, SteamMatchmaking.GetLobbyData(lobby, "levelName"));
+		Assert.Equal(this.gc.networkManagerUWP.currentCreatedMatchInfo.networkId + "", SteamMatchmaking.GetLobbyData(lobby, "matchID"));
+	}
+
+	/// <summary>Matches other hosts made (the matchmaker stand-in keeps them in memory); the answer comes a frame later.</summary>
+	private static void OtherHostsMatches(params string[] names)
+	{
+		NetworkMatch matchMaker = new GameObject("OtherHost").AddComponent<NetworkMatch>();
+		foreach (string name in names)
+		{
+			matchMaker.CreateMatch(name, 4, true, name.Contains("Locked") ? "pw" : "", "", "", 0, 0, (success, info, match) => { });
+		}
+		Steps("frames 1");
+	}
+
+	[Fact]
+	public void JoinMenu_ListsMatchmakerMatchesWithHostAndVersion()
+	{
+		this.gc.usingUNetMatchmaking = true;
+		OtherHostsMatches("Bank Job^Bob^1.0", "Locked Vault^Cy^1.0", "test match without host");
+		Steps("click StartNewGame", "frames 1", "click MultiplayerMenuButton", "frames 1", "click MultiplayerJoinButton", "frames 2");
+
+		Assert.Equal(new[] { "Bank Job", "Locked Vault" }, this.gc.menuGUI.matchHelpers.Select(row => row.matchName).OrderBy(name => name));
+		MenuButtonHelper locked = this.gc.menuGUI.matchHelpers.Single(row => row.matchName == "Locked Vault");
+		Assert.False(locked.isSteamMatch);
+		Assert.Equal("Cy", locked.hostName);
+		Assert.Equal("1.0", locked.versionNum);
+		Assert.True(locked.hasPassword);
+		Assert.Contains(Host.ScreenLines(), line => line.EndsWith("Text: Bank Job  (Bob)  1/4"));
+	}
+
+	[Fact]
+	public void HostTogglesPvp_AnnouncedInChatThroughRpc()
+	{
+		HostLan(60);
+		bool pvpBefore = this.gc.pvp;
+		this.gc.chatLog.chatLines.Clear();
+
+		Steps("key down Escape", "frames 1", "key up Escape", "frames 1", "click SettingsButton", "frames 1", "click GameplayButton", "frames 1",
+			"click PvpButton/Increase", "frames 1");
+
+		Assert.NotEqual(pvpBefore, this.gc.pvp);
+		string label = this.gc.nameDB.GetName(this.gc.pvp ? "On" : "Off", "Interface");
+		string line = Assert.Single(this.gc.chatLog.chatLines);
+		Assert.Equal("<color=yellow>* " + this.gc.nameDB.GetName("MultMsg_ChangedPVPMode", "Interface") + ": " + this.gc.nameDB.GetName(label, "Interface") + "</color>", line);
+	}
+
+	[Fact]
+	public void HostChatMessage_ShownInOwnChatLogWithoutTags()
+	{
+		HostLan();
+		Agent host = this.gc.playerAgent;
+		this.gc.chatLog.chatLines.Clear();
+
+		host.objectMult.SendChatMessage("hi <b>all</b>");
+
+		Assert.Equal("<color=cyan>" + host.playerUniqueID + "</color> hi ball/b", Assert.Single(this.gc.chatLog.chatLines));
+	}
+
+	[Theory]
+	[InlineData("/help", "Chat_HelpKick")]
+	[InlineData("/kick", "NoPlayersToKick")]
+	[InlineData("/ban", "NoPlayersToBan")]
+	public void ChatCommand_AnswersOnlyInOwnChatLog(string command, string expectedKey)
+	{
+		HostLan();
+		this.gc.chatLog.chatLines.Clear();
+
+		this.gc.playerAgent.objectMult.SendChatMessage(command);
+
+		Assert.Contains(this.gc.nameDB.GetName(expectedKey, "Interface"), Assert.Single(this.gc.chatLog.chatLines));
+	}
+
+	[Fact]
+	public void ChatCommandWho_ListsPlayersInTheirColour()
+	{
+		HostLan();
+		Agent host = this.gc.playerAgent;
+		this.gc.chatLog.chatLines.Clear();
+
+		host.objectMult.SendChatMessage("/who");
+
+		// No character was chosen for the host, so no character name follows its own.
+		Assert.Equal("<color=cyan>" + host.playerUniqueID + "</color>", Assert.Single(this.gc.chatLog.chatLines));
+	}
+
+	[Fact]
+	public void HostNextFloor_ReseatsSameHostAgentWithoutSceneReload()
+	{
+		HostLan(60);
+		Agent host = this.gc.playerAgent;
+		NetworkConnection hostConnection = this.nmB.networkConnectionList[0];
+
+		// The host reached the exit and closed the end-of-floor menu (what ScrollingMenu.NextLevelDelay
+		// starts on a host); with no client to wait for, the network manager's exit wait ends after 10 s.
+		host.objectMult.FinishLevel();
+		this.gc.loadLevel.StartCoroutine(this.gc.loadLevel.WaitForEveryoneToFinishLevel());
+		Steps("frames 660");
+
+		Assert.Equal(2, this.gc.sessionDataBig.curLevel);
+		Assert.True(this.gc.loadComplete);
+		Assert.Same(host, this.gc.playerAgent);
+		Assert.True(host.gameObject.activeSelf);
+		Assert.True(host.objectMultAgent.hostPlayer);
+		Assert.Same(host, this.nmB.agentListSolid[0]);
+		Assert.Same(hostConnection, this.nmB.networkConnectionList[0]);
+		Assert.True(NetworkServer.active);
+	}
+
+	[Fact]
+	public void InternetHostOnGalaxy_PublishesGalaxyLobbyAndKeepsSteamAsPlatform()
+	{
+		// A build whose lobbies go through GOG Galaxy has the GalaxyManager in its scene; Steam runs
+		// too, so the sign-in moves the platform back to Steam (usingGog off) and keeps Galaxy lobbies.
+		this.gc.usingGalaxy = true;
+		this.gc.usingGog = true;
+		new GameObject("GalaxyManager").AddComponent<GalaxyManager>();
+		Steps("frames 3");
+		Assert.False(this.gc.usingGog);
+		Assert.True(this.gc.steamGog.Initialized());
+
+		Steps("click StartNewGame", "frames 1", "click MultiplayerMenuButton", "frames 1", "click MultiplayerHostButton", "frames 1");
+		Type("HostNameButton", "Night Run");
+		Type("HostPlayerNameButton", "Ann");
+		Type("HostPasswordButton", "secret");
+		Steps("click StartHostMatchButton", "frames 10");
+
+		Assert.True(NetworkServer.active);
+		Assert.NotEqual(0UL, this.nmB.myLobby);
+		Galaxy.Api.GalaxyID lobby = Galaxy.Api.GalaxyID.FromRealID(Galaxy.Api.GalaxyID.IDType.ID_TYPE_LOBBY, this.nmB.myLobby);
+		Assert.Equal("Night Run^Ann^" + this.gc.version, Galaxy.Api.GalaxyInstance.Matchmaking().GetLobbyData(lobby, "name"));
+		Assert.Equal("x", Galaxy.Api.GalaxyInstance.Matchmaking().GetLobbyData(lobby, "password"));
+		Assert.Equal(this.gc.networkManagerUWP.currentCreatedMatchInfo.networkId + "", Galaxy.Api.GalaxyInstance.Matchmaking().GetLobbyData(lobby, "matchID"));
+		Assert.Equal("", SteamMatchmaking.GetLobbyData(new CSteamID(this.nmB.myLobby), "name"));
+	}
+
+	[Fact]
+	public void LanHostAtHomeBase_StartsOnTheHomeBase()
+	{
+		// On a fresh profile floor 2 is locked, so the next level setting after "NewGame" is the home base.
+		Steps("click StartNewGame", "frames 1", "click MultiplayerMenuButton", "frames 1", "click MultiplayerLANButton", "frames 1",
+			"click LevelLANButton/Increase", "frames 1");
+		Assert.Equal("HomeBase", this.gc.menuGUI.levelSettingLAN);
+
+		Steps("click StartLANHostButton", "frames 60");
+
+		Assert.Equal(0, this.gc.sessionDataBig.curLevel);
+		Assert.Equal("HomeBase", this.gc.levelType);
+		Assert.True(this.gc.loadComplete);
+		Assert.True(this.gc.playerAgent.objectMultAgent.hostPlayer);
+	}
+
+	[Fact]
+	public void JoinLockedMatch_AsksPasswordThenGivesUpWithoutReachableHost()
+	{
+		this.gc.usingUNetMatchmaking = true;
+		OtherHostsMatches("Locked Vault^Cy^1.0");
+		Steps("click StartNewGame", "frames 1", "click MultiplayerMenuButton", "frames 1", "click MultiplayerJoinButton", "frames 2",
+			"click GameListing0", "frames 1");
+		Assert.True(this.gc.menuGUI.passwordPrompt.activeSelf);
+
+		Object.FindObjectsOfType<UnityEngine.UI.InputField>().First(f => f.name == "PasswordEntryField").text = "pw";
+		Steps("click SubmitPasswordButton", "frames 5");
+		Assert.True(this.gc.menuGUI.screenBlocker.activeSelf);
+		Assert.True(this.gc.multiplayerMode);
+		Assert.False(this.gc.serverPlayer);
+		Assert.True(NetworkClient.active);
+
+		// The match's host is in no process here: the connect gives up after connectTimeout (10 s).
+		Steps("frames 600");
+		Assert.False(this.gc.menuGUI.screenBlocker.activeSelf);
+		Assert.True(this.gc.menuGUI.notificationScreen.activeSelf);
+		Assert.Equal("JoinMatchFailed", this.gc.menuGUI.notificationType);
+		Assert.False(this.gc.multiplayerMode);
+		Assert.True(this.gc.serverPlayer);
+		Assert.True(this.gc.menuGUI.titleScreen);
+		Assert.False(NetworkClient.active);
+	}
+
+	[Fact]
+	public void JoinLockedMatch_WrongPasswordFailsAtOnce()
+	{
+		this.gc.usingUNetMatchmaking = true;
+		OtherHostsMatches("Locked Vault^Cy^1.0");
+		Steps("click StartNewGame", "frames 1", "click MultiplayerMenuButton", "frames 1", "click MultiplayerJoinButton", "frames 2",
+			"click GameListing0", "frames 1");
+		Object.FindObjectsOfType<UnityEngine.UI.InputField>().First(f => f.name == "PasswordEntryField").text = "guess";
+
+		Steps("click SubmitPasswordButton", "frames 2");
+		Assert.True(this.gc.menuGUI.notificationScreen.activeSelf);
+		Assert.Equal("JoinMatchFailed", this.gc.menuGUI.notificationType);
+		Assert.False(this.gc.multiplayerMode);
+		Assert.False(NetworkClient.active);
+
+		// The notification is dismissed and nothing else comes up later.
+		Steps("click OKButton", "frames 620");
+		Assert.False(this.gc.menuGUI.notificationScreen.activeSelf);
+	}
+}
