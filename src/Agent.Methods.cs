@@ -102,6 +102,7 @@ public partial class Agent : PlayfieldObject
 		int enduranceNum = 1;
 		int accuracyNum = 1;
 		int speedNum = 1;
+		this.FindCustomCharacterData();
 		if (this.agentName == "Custom" && this.customCharacterData != null)
 		{
 			strengthNum = this.customCharacterData.strength;
@@ -163,12 +164,109 @@ public partial class Agent : PlayfieldObject
 		this.SetAccuracy(accuracyNum);
 		this.SetSpeed(speedNum);
 		this.health = System.Math.Max(1f, Mathf.Round(this.healthMax * healthShare));
+		if (this.agentName == "Custom" && this.customCharacterData != null && transformationType == "")
+		{
+			this.SetupCustomCharacter();
+		}
 		if (this.agentHealthBar != null)
 		{
 			this.agentHealthBar.ChangeHealth();
 		}
+		this.SetupSpecialInvDatabase();
 		this.setupStats = true;
 		this.currentlySettingUpStats = false;
+	}
+
+	/// <summary>
+	/// Which saved custom character this agent is: an entry of the character list ("Custom" + the
+	/// character's slot, as the list's details show it) becomes "Custom" with that character; a local
+	/// player playing "Custom" takes the character its player picked (sessionDataBig.customData1-4).
+	/// </summary>
+	private void FindCustomCharacterData()
+	{
+		if (this.agentName != "Custom" && this.agentName.StartsWith("Custom") && this.gc.mainGUI != null)
+		{
+			SaveCharacterData slotData = this.gc.mainGUI.characterSelectScript.GetCustomCharacter(this.agentName);
+			if (slotData != null)
+			{
+				this.agentName = "Custom";
+				this.customCharacterData = slotData;
+			}
+		}
+		else if (this.agentName == "Custom" && this.isPlayer != 0 && this.localPlayer)
+		{
+			SaveCharacterData playerData = null;
+			switch (this.isPlayer)
+			{
+				case 1:
+					playerData = this.gc.sessionDataBig.customData1;
+					break;
+				case 2:
+					playerData = this.gc.sessionDataBig.customData2;
+					break;
+				case 3:
+					playerData = this.gc.sessionDataBig.customData3;
+					break;
+				case 4:
+					playerData = this.gc.sessionDataBig.customData4;
+					break;
+			}
+			if (playerData != null)
+			{
+				this.customCharacterData = playerData;
+			}
+		}
+	}
+
+	/// <summary>
+	/// A custom character starts with what was made for it in character creation: its name, big
+	/// quest, special ability, traits, items and look.
+	/// </summary>
+	private void SetupCustomCharacter()
+	{
+		SaveCharacterData data = this.customCharacterData;
+		if (data.characterName != null && data.characterName != "")
+		{
+			this.agentRealName = data.characterName;
+		}
+		this.bigQuest = data.bigQuest;
+		if (data.specialAbility != null && data.specialAbility != "" && this.mainGUI != null)
+		{
+			this.statusEffects.GiveSpecialAbility(data.specialAbility);
+		}
+		foreach (string traitName in data.traits)
+		{
+			if (!this.statusEffects.hasTrait(traitName))
+			{
+				this.statusEffects.AddTrait(traitName, true);
+			}
+		}
+		this.inventory.DontPlayPickupSounds(true);
+		foreach (string itemName in data.items)
+		{
+			if (this.inventory.FindItem(itemName) == null)
+			{
+				InvItem invItem = new InvItem();
+				invItem.invItemName = itemName;
+				invItem.ItemSetup(true);
+				invItem.invItemCount = invItem.initCount;
+				this.inventory.AddItem(invItem);
+			}
+		}
+		this.inventory.DontPlayPickupSounds(false);
+		AgentHitbox agentHitbox = this.agentHitboxScript;
+		agentHitbox.hairType = data.hairType;
+		agentHitbox.facialHairType = data.facialHairType;
+		agentHitbox.canHaveFacialHair = data.facialHairType != "" && data.facialHairType != "None";
+		agentHitbox.headPieceType = data.startingHeadPiece == "None" ? "" : data.startingHeadPiece;
+		this.inventory.startingHeadPiece = agentHitbox.headPieceType;
+		agentHitbox.GetColorFromString(data.hairColorName, "Hair");
+		agentHitbox.GetColorFromString(data.hairColorName, "FacialHair");
+		agentHitbox.GetColorFromString(data.skinColorName, "Skin");
+		agentHitbox.GetColorFromString(data.bodyColorName, "Body");
+		agentHitbox.GetColorFromString(data.legsColorName, "Legs");
+		agentHitbox.GetColorFromString(data.eyesColorName, "Eyes");
+		agentHitbox.SetupBodyStrings();
 	}
 
 	/// <summary>

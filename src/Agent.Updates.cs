@@ -29,10 +29,10 @@ public partial class Agent : PlayfieldObject
 	}
 
 	/// <summary>
-	/// The local player's move axes (Rewired "MoveHorizontal"/"MoveVertical") set the body's
-	/// velocity at its current speed, as PathfindingAI does for NPCs. While the player may not
+	/// The local player's move axes (Rewired "MoveHorizontal"/"MoveVertical") walk the body at its
+	/// current speed (Movement.Walk), as PathfindingAI does for NPCs. While the player may not
 	/// move (frozen, enraged, in a hole, rooted by a swing, gameplay buttons blocked, a menu up)
-	/// it stands still; a charge, a knockback or a mind controller moves the body instead.
+	/// it slows to a stop; a charge, a knockback or a mind controller moves the body instead.
 	/// </summary>
 	private void PlayerMoveInput()
 	{
@@ -54,8 +54,8 @@ public partial class Agent : PlayfieldObject
 			}
 		}
 		float speed = this.GetCurSpeed() * 0.1f;
-		this.rb.velocity = move * speed;
-		this.walking = this.rb.velocity != Vector2.zero;
+		this.movement.Walk(move * speed);
+		this.walking = move != Vector2.zero && speed > 0f;
 	}
 
 	/// <summary>

@@ -17,4 +17,7 @@ public partial class AgentInteractions : MonoBehaviour
 
 	// Set while a button has opened a second choice (for example picking a target).
 	public bool secondSelect;
+
+	// Which button opened it ("Attack", "AllAttack", "HackSomething", "LockpickDoor", "CauseRuckus").
+	public string secondSelectType = "";
 }

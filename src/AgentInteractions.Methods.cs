@@ -126,11 +126,26 @@ public partial class AgentInteractions : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Called when the agent finished being operated on (a hack): the interacting player's menu is
-	/// shown again, now with the result buttons.
+	/// Called when the agent finished being operated on. An arrest or an enslaving is completed, a
+	/// slave helmet taken off; after a hack the interacting player's menu is shown again, now
+	/// with the result buttons.
 	/// </summary>
 	public void FinishedOperating(Agent agent)
 	{
+		string barType = agent.operatingBarType;
+		agent.operatingBarType = "";
+		switch (barType)
+		{
+			case "Arresting":
+				this.FinishArrest(agent, agent.operatingAgent);
+				return;
+			case "Enslaving":
+				this.FinishEnslave(agent, agent.operatingAgent);
+				return;
+			case "RemovingHelmet":
+				this.FinishRemovingHelmet(agent, agent.operatingAgent, agent.operatingItem);
+				return;
+		}
 		if (agent.interactingAgent == null)
 		{
 			return;

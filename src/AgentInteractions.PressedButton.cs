@@ -99,6 +99,7 @@ public partial class AgentInteractions : MonoBehaviour
 			case "AllAttack":
 				// The target is picked next; the menu hands the choice to Attack.
 				this.secondSelect = true;
+				this.secondSelectType = buttonText;
 				this.mostRecentAgent = agent;
 				this.mostRecentInteractingAgent = interactingAgent;
 				break;
@@ -137,6 +138,12 @@ public partial class AgentInteractions : MonoBehaviour
 			case "TalkAgent":
 				agent.Say(agent.extraVarString4);
 				agent.gc.audioHandler.Play(agent, "AgentTalk");
+				break;
+			default:
+				if (!this.PressedButton2(agent, interactingAgent, buttonText, buttonPrice))
+				{
+					return;
+				}
 				break;
 		}
 		agent.StopInteraction();

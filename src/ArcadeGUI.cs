@@ -33,6 +33,19 @@ public class ArcadeGUI : MonoBehaviour
 	{
 		Agent myAgent = this.mainGUI != null && this.mainGUI.agent != null ? this.mainGUI.agent : this.gc.playerAgent;
 		int playerNum = Math.Max(1, myAgent.isPlayer);
+		if (characterName == "Custom")
+		{
+			this.OpenCharacterCreation(myAgent);
+			return;
+		}
+		// A saved custom character ("Custom" + its slot) is played as "Custom" with its saved data,
+		// which the player's agent takes when it is set up (Agent.SetupAgentStats).
+		SaveCharacterData customData = this.gc.mainGUI.characterSelectScript.GetCustomCharacter(characterName);
+		if (customData != null)
+		{
+			characterName = "Custom";
+		}
+		this.SetCustomData(playerNum, customData);
 		if (this.gc.networkManagerB != null)
 		{
 			while (this.gc.networkManagerB.nextCharacter.Count < playerNum)
@@ -58,6 +71,42 @@ public class ArcadeGUI : MonoBehaviour
 			this.gc.levelType = "Normal";
 			this.gc.menuGUI.titleScreen = false;
 			this.gc.levelTransition.ChangeLevel();
+		}
+	}
+
+	/// <summary>
+	/// The list's custom character entry: the player makes a character in character creation (or
+	/// loads a saved one there to change it); closing it brings the list back.
+	/// </summary>
+	private void OpenCharacterCreation(Agent myAgent)
+	{
+		CharacterCreation characterCreation = this.gc.mainGUI.characterCreationScript;
+		if (this.mainGUI != null)
+		{
+			this.mainGUI.HideScrollingMenu();
+		}
+		this.gc.audioHandler.PlayMust(myAgent, "SelectItem");
+		characterCreation.agent = myAgent;
+		characterCreation.openedFromCharacterSelect = true;
+		characterCreation.OpenCharacterCreation();
+	}
+
+	private void SetCustomData(int playerNum, SaveCharacterData customData)
+	{
+		switch (playerNum)
+		{
+			case 1:
+				this.gc.sessionDataBig.customData1 = customData;
+				break;
+			case 2:
+				this.gc.sessionDataBig.customData2 = customData;
+				break;
+			case 3:
+				this.gc.sessionDataBig.customData3 = customData;
+				break;
+			default:
+				this.gc.sessionDataBig.customData4 = customData;
+				break;
 		}
 	}
 

@@ -17,6 +17,9 @@ public partial class CharacterCreation
 	// The player making the character (controller type and menu focus come from it).
 	public Agent agent;
 
+	// Opened from the character list's custom character entry: closing goes back to the list.
+	public bool openedFromCharacterSelect;
+
 	// The preview of the character on the Appearance page.
 	public Agent slotAgent;
 

@@ -68,13 +68,19 @@ public partial class CharacterCreation
 	}
 
 	/// <summary>
-	/// Leaves character creation.
+	/// Leaves character creation, back to the character list when it was opened from there.
 	/// </summary>
 	public void CloseCharacterCreation()
 	{
 		this.loadMenu.SetActive(false);
 		this.gc.mainGUI.openedCharacterCreation = false;
 		base.gameObject.SetActive(false);
+		if (this.openedFromCharacterSelect)
+		{
+			this.openedFromCharacterSelect = false;
+			MainGUI agentGUI = this.agent.mainGUI != null ? this.agent.mainGUI : this.gc.mainGUI;
+			agentGUI.ShowCharacterSelect();
+		}
 	}
 
 	/// <summary>
@@ -537,6 +543,11 @@ public partial class CharacterCreation
 	/// </summary>
 	public string GetCharactersFolder()
 	{
+		// Also read while character creation is still closed (the character list's saved characters).
+		if (this.gc == null)
+		{
+			this.gc = GameController.gameController;
+		}
 		string folderPath = Application.persistentDataPath;
 		if (this.gc.usingMyDocuments && !this.gc.macVersion && !this.gc.linuxVersion && !this.gc.usingUWP)
 		{

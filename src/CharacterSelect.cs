@@ -16,6 +16,9 @@ public class CharacterSelect : MonoBehaviour
 	// The character-creation save slots whose characters are on the list.
 	public List<int> customCharacterSlots = new List<int>();
 
+	// The saved characters on the list, as read from their files.
+	public List<SaveCharacterData> customCharacters = new List<SaveCharacterData>();
+
 	private void Awake()
 	{
 		this.gc = GameController.gameController;
@@ -49,10 +52,76 @@ public class CharacterSelect : MonoBehaviour
 				this.slotAgentTypes.Add(unlock.unlockName);
 			}
 		}
+		this.LoadCustomCharacters();
 		for (int j = 0; j < this.customCharacterSlots.Count; j++)
 		{
 			this.slotAgentTypes.Add("Custom" + this.customCharacterSlots[j]);
 		}
+	}
+
+	/// <summary>
+	/// The characters saved in character creation, this session or before, join the list. One that
+	/// uses a character DLC's unlocks is left out while the DLC is not owned.
+	/// </summary>
+	private void LoadCustomCharacters()
+	{
+		CharacterCreation characterCreation = this.gc.mainGUI != null ? this.gc.mainGUI.characterCreationScript : null;
+		if (characterCreation == null)
+		{
+			return;
+		}
+		this.customCharacters.Clear();
+		this.customCharacterSlots.Clear();
+		foreach (SaveCharacterData saveCharacterData in characterCreation.LoadSavedCharacters())
+		{
+			if (!this.NeedsMissingDLC(saveCharacterData) && !this.customCharacterSlots.Contains(saveCharacterData.slotNumber))
+			{
+				this.customCharacters.Add(saveCharacterData);
+				this.customCharacterSlots.Add(saveCharacterData.slotNumber);
+			}
+		}
+	}
+
+	private bool NeedsMissingDLC(SaveCharacterData saveCharacterData)
+	{
+		if (this.gc.dcContent)
+		{
+			return false;
+		}
+		List<Unlock> unlocks = new List<Unlock>();
+		unlocks.Add(this.gc.unlocks.GetUnlock(saveCharacterData.specialAbility, "Ability"));
+		unlocks.Add(this.gc.unlocks.GetUnlock(saveCharacterData.bigQuest + "_BQ", "BigQuest"));
+		foreach (string traitName in saveCharacterData.traits)
+		{
+			unlocks.Add(this.gc.unlocks.GetUnlock(traitName, "Trait"));
+		}
+		foreach (string itemName in saveCharacterData.items)
+		{
+			unlocks.Add(this.gc.unlocks.GetUnlock(itemName, "Item"));
+		}
+		foreach (Unlock unlock in unlocks)
+		{
+			if (unlock != null && unlock.dcUnlock)
+			{
+				return true;
+			}
+		}
+		return false;
+	}
+
+	/// <summary>
+	/// The saved character a "Custom" + slot entry of the list stands for; null for any other entry.
+	/// </summary>
+	public SaveCharacterData GetCustomCharacter(string slotAgentType)
+	{
+		for (int i = 0; i < this.customCharacters.Count; i++)
+		{
+			if ("Custom" + this.customCharacters[i].slotNumber == slotAgentType)
+			{
+				return this.customCharacters[i];
+			}
+		}
+		return null;
 	}
 
 	/// <summary>

@@ -102,6 +102,10 @@ public class Combat : MonoBehaviour
 			this.specialAttackTime = 0f;
 			this.specialAttackTime2 = 0f;
 		}
+		if (this.agent.isPlayer > 0 && this.agent.localPlayer)
+		{
+			this.PlayerSpecialAbilityInput();
+		}
 		if (!this.gc.serverPlayer || (this.agent.isPlayer != 0 && !this.agent.oma.mindControlled))
 		{
 			return;
@@ -112,6 +116,41 @@ public class Combat : MonoBehaviour
 			return;
 		}
 		this.NPCBattle(opponent);
+	}
+
+	/// <summary>
+	/// The local player's special-ability button. A press uses the ability
+	/// (StatusEffects.PressedSpecialAbility); one that has to be held (Charge, Lunge, ZombieSpit,
+	/// the shell) starts specialAttackTime, so AgentUpdate calls HeldSpecialAbility each frame
+	/// until it fires on the held time PlayerControl counts, and letting go first drops it
+	/// (ReleasedSpecialAbility).
+	/// </summary>
+	private void PlayerSpecialAbilityInput()
+	{
+		PlayerControl playerControl = this.gc.playerControl;
+		int slot = this.agent.isPlayer - 1;
+		if (playerControl == null || slot > 3)
+		{
+			return;
+		}
+		bool pressed = playerControl.keyCheck(buttonType.SpecialAbility, this.agent);
+		bool holding = this.agent.objectMult.chargingSpecialCharge || this.agent.objectMult.chargingSpecialLunge;
+		if (holding && !pressed && playerControl.pressedSpecialAbilityTime[slot] == 0f)
+		{
+			this.agent.statusEffects.ReleasedSpecialAbility();
+			this.specialAttackTime = 0f;
+			this.specialAttackTime2 = 0f;
+			return;
+		}
+		if (!pressed || holding || (this.gc.menuGUI != null && this.gc.menuGUI.onMenu) || !this.agent.statusEffects.CanShowSpecialAbilityIndicator())
+		{
+			return;
+		}
+		if (this.agent.statusEffects.PressedSpecialAbility() && (this.agent.objectMult.chargingSpecialCharge || this.agent.objectMult.chargingSpecialLunge))
+		{
+			this.specialAttackTime = 0.01f;
+			this.specialAttackTime2 = 0f;
+		}
 	}
 
 	/// <summary>

@@ -175,6 +175,10 @@ public partial class GameController : MonoBehaviour
 	{
 		Agent agent = player.GetComponent<Agent>();
 		SetUpLocalPlayer(agent, playerNum);
+		if (serverPlayer)
+		{
+			SetUpHostPlayer(agent, playerNum);
+		}
 		loadLevel.creatingMultPlayerAgent = true;
 		StartCoroutine(CreateMultPlayerAgent2());
 	}

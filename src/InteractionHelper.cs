@@ -249,6 +249,17 @@ public class InteractionHelper : MonoBehaviour
 			return;
 		}
 		PlayfieldObject target = MeleeHitbox.FindPlayfieldObject(this.highlightedObject);
+		// A follower's order waiting for a target takes the highlighted thing; with a target item
+		// chosen, Interact uses it on the highlighted thing instead.
+		if (AgentInteractions.SecondSelectTarget(this.agent, target))
+		{
+			return;
+		}
+		if (this.agent.mainGUI != null && this.agent.mainGUI.invInterface != null && this.agent.mainGUI.invInterface.targetItem != null)
+		{
+			this.agent.mainGUI.invInterface.UseTargetItemOn(target);
+			return;
+		}
 		if (this.gc.multiplayerMode && !this.gc.serverPlayer)
 		{
 			this.agent.objectMult.CallCmdInteract(target.objectNetID);

@@ -328,8 +328,10 @@ public class InvDatabase : MonoBehaviour
 			{
 				this.money = result;
 			}
-			// No pickup sound: AudioHandler maps "PickUp" to PickUp1-3, which its clip table lacks
-			// (Play would throw and cut AddItem short).
+			if (!this.dontPlayPickupSounds && this.gc.audioHandler != null && this.agent.isPlayer != 0)
+			{
+				this.gc.audioHandler.Play(this.agent, "PickUp");
+			}
 			if (fromClientOrServer != 2 && this.agent.objectMult != null && this == this.agent.inventory)
 			{
 				this.agent.objectMult.AddItem(result, fromClientOrServer);

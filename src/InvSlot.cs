@@ -38,7 +38,7 @@ public class InvSlot : MonoBehaviour
 	/// </summary>
 	public InvItem GetItem()
 	{
-		if (this.database != null && this.slotType == "Player" && this.slotNumber >= 0 && this.slotNumber < this.database.InvItemList.Count)
+		if (this.database != null && (this.slotType == "Player" || this.slotType == "NPC") && this.slotNumber >= 0 && this.slotNumber < this.database.InvItemList.Count)
 		{
 			return this.database.InvItemList[this.slotNumber];
 		}

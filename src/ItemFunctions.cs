@@ -88,6 +88,14 @@ public class ItemFunctions
 			case "QuickEscapeTeleporter":
 				this.QuickEscape(agent);
 				break;
+			case "ExplosiveStimulator":
+				usedUp = this.UseExplosiveStimulator(agent);
+				break;
+			case "BombTrigger":
+				// The trigger stays; it sets off the bombs again next time.
+				usedUp = false;
+				this.UseBombTrigger(agent);
+				break;
 			case "Laptop":
 				// The laptop is a hacking tool at range; what it hacks is chosen by the player
 				// through the object's own buttons, so using it here only readies it.
@@ -102,6 +110,89 @@ public class ItemFunctions
 		{
 			agent.inventory.SubtractFromItemCount(item, 1);
 		}
+	}
+
+	/// <summary>
+	/// The gadgets that are used on someone else: picking one in the inventory makes it the
+	/// target item, and the agent then clicked or interacted with gets it (Agent.UseItemOnObject).
+	/// </summary>
+	public static bool UsedOnOthers(InvItem item)
+	{
+		switch (item.invItemName)
+		{
+			case "Hypnotizer":
+			case "Hypnotizer2":
+			case "Haterator":
+			case "BodySwapper":
+			case "WalkieTalkie":
+			case "AmmoStealer":
+				return true;
+			default:
+				return false;
+		}
+	}
+
+	/// <summary>
+	/// Sets off every machine on screen that an explosive stimulator can overload, and the
+	/// robots and helmeted slaves there, one after the other. False (and nothing used up) when
+	/// nothing on screen can be set off.
+	/// </summary>
+	private bool UseExplosiveStimulator(Agent agent)
+	{
+		GameController gc = GameController.gameController;
+		List<PlayfieldObject> explosiveStimulatorList = new List<PlayfieldObject>();
+		for (int i = 0; i < gc.objectRealList.Count; i++)
+		{
+			ObjectReal objectReal = gc.objectRealList[i];
+			if (objectReal.canExplosiveStimulate && !objectReal.destroyed && !objectReal.destroying && gc.spawnerMain.PositionOnCamera(objectReal.tr.position))
+			{
+				explosiveStimulatorList.Add(objectReal);
+			}
+		}
+		for (int i = 0; i < gc.agentList.Count; i++)
+		{
+			Agent otherAgent = gc.agentList[i];
+			if (otherAgent == agent || otherAgent.dead || !gc.spawnerMain.PositionOnCamera(otherAgent.tr.position))
+			{
+				continue;
+			}
+			bool helmetedSlave = otherAgent.agentName == "Slave" && otherAgent.inventory.equippedArmorHead != null && otherAgent.inventory.equippedArmorHead.invItemName == "SlaveHelmet";
+			if (helmetedSlave || otherAgent.copBot || otherAgent.killerRobot)
+			{
+				explosiveStimulatorList.Add(otherAgent);
+			}
+		}
+		if (explosiveStimulatorList.Count == 0 || agent.oma.explosiveStimulatorRunning)
+		{
+			gc.audioHandler.Play(agent, "CantDo");
+			return false;
+		}
+		gc.audioHandler.Play(agent, "UseExplosiveStimulator");
+		agent.StartCoroutine(agent.agentInteractions.UseExplosiveStimulator(agent, explosiveStimulatorList));
+		return true;
+	}
+
+	/// <summary>
+	/// Sets off the bombs the agent laid (the BombMaker's bombs lying on the level).
+	/// </summary>
+	private void UseBombTrigger(Agent agent)
+	{
+		GameController gc = GameController.gameController;
+		List<PlayfieldObject> explosiveStimulatorList = new List<PlayfieldObject>();
+		for (int i = 0; i < gc.itemList.Count; i++)
+		{
+			Item item = gc.itemList[i];
+			if (item.itemName == "BombMaker" && !item.destroyed && (item.owner == agent || item.owner == null))
+			{
+				explosiveStimulatorList.Add(item);
+			}
+		}
+		if (explosiveStimulatorList.Count == 0 || agent.oma.explosiveStimulatorRunning)
+		{
+			gc.audioHandler.Play(agent, "CantDo");
+			return;
+		}
+		agent.StartCoroutine(agent.agentInteractions.UseBombTrigger(agent, explosiveStimulatorList));
 	}
 
 	private void Heal(InvItem item, Agent agent, int healthNum)

@@ -920,19 +920,41 @@ public partial class LoadLevel : MonoBehaviour
 	public void QuitToMainMenu(string reason)
 	{
 		quittingToMainMenu = true;
-		if (gc.multiplayerMode && gc.networkManagerB != null)
+		bool leftGame = gc.multiplayerMode && gc.networkManagerB != null;
+		if (leftGame)
 		{
+			// The game's leave path: a host takes down its match, server and lobby; a client tells
+			// the host it left, then disconnects. Either way the network manager goes with its seats.
+			NetworkManagerB nmB = gc.networkManagerB;
 			if (gc.serverPlayer)
 			{
-				gc.networkManagerB.StopHost();
+				nmB.StopHostingExtra();
 			}
 			else
 			{
-				gc.networkManagerB.StopClient();
+				if (gc.playerAgent != null && UnityEngine.Networking.NetworkClient.active)
+				{
+					gc.playerAgent.objectMult.CallCmdQuitToMainMenu();
+				}
+				nmB.StopClientingExtra();
 			}
+			for (int i = 0; i < nmB.agentListSolid.Count; i++)
+			{
+				nmB.agentListSolid[i] = null;
+			}
+			// The run is over: the floor is torn down as a local game and the next game gets a
+			// fresh network manager.
+			gc.sessionData.ClearData();
+			gc.sessionData.gotData = false;
+			gc.multiplayerMode = false;
+			gc.serverPlayer = true;
 		}
 		gc.menuGUI.titleScreen = true;
 		gc.levelTransition.ChangeLevel();
+		if (leftGame)
+		{
+			gc.StartCoroutine(gc.RemakeNetworkManager());
+		}
 		quittingToMainMenu = false;
 		if (reason != "" && reason != null && reason != "ChangedLanguage")
 		{
@@ -1023,6 +1045,11 @@ public partial class LoadLevel : MonoBehaviour
 			if (player == null)
 			{
 				continue;
+			}
+			// A player who left by the exit only looks dead (fakeDead) and goes on alive.
+			if (player.fakeDead)
+			{
+				player.dead = false;
 			}
 			int playerNum = gc.multiplayerMode ? player.playerColor : player.isPlayer;
 			if (playerNum > 0)

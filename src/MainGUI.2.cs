@@ -113,6 +113,23 @@ public partial class MainGUI : MonoBehaviour, IPointerEnterHandler, IPointerExit
 				return;
 			}
 		}
+		// The Inventory button opens and closes the inventory screen.
+		if (this.invInterface != null && !this.menuGUI.onMenu && this.gc.playerControl.pressButtonDown(this.agent.controllerType == "Keyboard" ? "InventoryK" : "InventoryJ", this.agent))
+		{
+			this.invInterface.ToggleInterface();
+		}
+		// The Quests button opens and closes the quest sheet.
+		if (this.questSheetScript != null && !this.menuGUI.onMenu && this.gc.playerControl.pressButtonDown(this.agent.controllerType == "Keyboard" ? "QuestsK" : "QuestsJ", this.agent))
+		{
+			if (this.openedQuestSheet)
+			{
+				this.HideQuestSheet();
+			}
+			else
+			{
+				this.ShowQuestSheet();
+			}
+		}
 		if (this.agent.controllerType == "Keyboard")
 		{
 			return;
@@ -352,6 +369,25 @@ public partial class MainGUI : MonoBehaviour, IPointerEnterHandler, IPointerExit
 		this.ShowScrollingMenu("CharacterSelect", null, myAgent);
 	}
 
+	/// <summary>
+	/// Opens the player's quest sheet: the floor's missions in its slots and the big quest's
+	/// progress (QuestSheet fills it in). A client tells the host it has the sheet open.
+	/// </summary>
+	public void ShowQuestSheet()
+	{
+		Agent myAgent = this.agent != null ? this.agent : this.gc.playerAgent;
+		this.questSheetScript.openedByPlayer = myAgent;
+		this.questSheetScript.otherAgent = null;
+		this.questSheetScript.gameObject.SetActive(true);
+		this.openedQuestSheet = true;
+		this.showingInterface = true;
+		this.gc.audioHandler.Play(myAgent, "ShowInterface");
+		if (this.gc.multiplayerMode && !this.gc.serverPlayer)
+		{
+			myAgent.objectMult.CallCmdOpenQuestSheet();
+		}
+	}
+
 	public void HideQuestSheet()
 	{
 		if (this.questSheetScript != null)
@@ -362,6 +398,10 @@ public partial class MainGUI : MonoBehaviour, IPointerEnterHandler, IPointerExit
 		{
 			this.openedQuestSheet = false;
 			this.AfterMenuClosed();
+			if (this.gc.multiplayerMode && !this.gc.serverPlayer && this.agent != null)
+			{
+				this.agent.objectMult.CallCmdCloseQuestSheet();
+			}
 		}
 	}
 

@@ -581,6 +581,7 @@ public partial class MenuGUI : MonoBehaviour
 	{
 		gc.audioHandler.PlayMust(gc.playerAgent, "ClickButton");
 		this.SetLANPort(this.GetFieldText(this.multiplayerLANContent, "LANHostPortButton"));
+		this.gc.networkManagerB.savedHostPlayerName = this.gc.steamGog.RemoveBadCharactersFromName(this.GetFieldText(this.multiplayerLANContent, "LANPlayerNameButton"));
 		this.SetMultiplayerFlags(true, "LAN");
 		this.SetupRunFromLevelSetting(this.levelSettingLAN);
 		this.ShowConnecting("CreatingMatch");

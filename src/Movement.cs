@@ -104,6 +104,16 @@ public class Movement : MonoBehaviour
 	}
 
 	/// <summary>
+	/// Walks the body at velocity: a push whose top speed under the body's drag is that velocity,
+	/// so what else pushes the body (a conveyor belt, a knockback) still moves it, and on ice
+	/// (little drag) it takes a while to get going and to stop.
+	/// </summary>
+	public void Walk(Vector2 velocity)
+	{
+		this.rb.AddForce(velocity * (this.rb.drag * this.rb.mass));
+	}
+
+	/// <summary>
 	/// The angle brought into 0 to 360.
 	/// </summary>
 	private static float Wrap360(float angle)

@@ -72,8 +72,6 @@ public partial class ObjectReal : PlayfieldObject
 	public bool tempNoOperatingOn;
 	public bool shotgunHitsThisTick;
 	public bool didStart;
-	public string useOnType = "";
-	public bool showingUseOn;
 	public Agent fireAgent;
 	public Agent objectAgent;
 	public bool hasObjectAgent;
@@ -277,29 +275,10 @@ public partial class ObjectReal : PlayfieldObject
 	}
 
 	/// <summary>
-	/// Opens the player's inventory to pick an item to use on this object; the chosen item goes
-	/// to UseItemOnObject.
-	/// </summary>
-	public void ShowUseOn(string useOnType)
-	{
-		if (this.interactingAgent == null)
-		{
-			return;
-		}
-		this.useOnType = useOnType;
-		this.showingUseOn = true;
-		this.playerInvDatabase = this.interactingAgent.inventory;
-		if (this.interactingAgent.worldSpaceGUI != null && this.interactingAgent.localPlayer)
-		{
-			this.interactingAgent.worldSpaceGUI.openedObjectButtons = false;
-		}
-	}
-
-	/// <summary>
 	/// An item chosen in the use-on view. Returns whether the object accepted it; the base accepts
 	/// nothing.
 	/// </summary>
-	public virtual bool UseItemOnObject(InvItem item, int slotNum, string combineType, string useOnType)
+	public override bool UseItemOnObject(InvItem item, int slotNum, string combineType, string useOnType)
 	{
 		return false;
 	}

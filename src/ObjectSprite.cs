@@ -224,10 +224,22 @@ public partial class ObjectSprite : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A click on the agent or object shows it the same way as hovering does.
+	/// A click on the agent or object: it becomes the target of a follower's order waiting for
+	/// one, or with a target item chosen, the item is used on it; otherwise it is shown the same
+	/// way as hovering does.
 	/// </summary>
 	public void MouseDownAgent()
 	{
+		Agent player = this.gc.playerAgent;
+		if (player != null && this.playFieldObject != null && AgentInteractions.SecondSelectTarget(player, this.playFieldObject))
+		{
+			return;
+		}
+		if (player != null && player.mainGUI != null && player.mainGUI.invInterface != null && player.mainGUI.invInterface.targetItem != null && this.playFieldObject != null)
+		{
+			player.mainGUI.invInterface.UseTargetItemOn(this.playFieldObject);
+			return;
+		}
 		this.mouseOver = false;
 		this.MouseOverAgent();
 	}

@@ -116,7 +116,7 @@ public class PathfindingAI : MonoBehaviour
 		}
 		Vector2 dir = (Vector2)this.path[this.pathIndex] - (Vector2)this.agent.tr.position;
 		float speed = this.agent.GetCurSpeed() * 0.1f;
-		this.agent.rb.velocity = dir.normalized * speed;
+		this.agent.movement.Walk(dir.normalized * speed);
 		// Walking agents face where they go; in a fight they keep facing their opponent.
 		if (!this.agent.inCombat && dir != Vector2.zero)
 		{

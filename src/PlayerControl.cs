@@ -87,7 +87,7 @@ public class PlayerControl : MonoBehaviour
 				analogNEWSDir[i] = "";
 			}
 			heldNEWSDir[i] = newDir;
-			if (rewiredPlayer[i] != null && (rewiredPlayer[i].GetButton("SpecialAbility") || rewiredPlayer[i].GetButton("SpecialAbilityK")))
+			if (rewiredPlayer[i] != null && (rewiredPlayer[i].GetButton("SpecialAbility") || rewiredPlayer[i].GetButton("SpecialAbilityK") || rewiredPlayer[i].GetButton("SpecialAbilityJ")))
 			{
 				pressedSpecialAbilityTime[i] += Time.deltaTime;
 			}

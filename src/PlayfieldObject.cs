@@ -70,6 +70,10 @@ public partial class PlayfieldObject : MonoBehaviour
 	public List<string> buttons = new List<string>();
 	public List<string> buttonsExtra = new List<string>();
 	public List<int> buttonPrices = new List<int>();
+	// Set while the interacting player picks an item from the inventory to use on this object
+	// (ShowUseOn); useOnType tells UseItemOnObject what for.
+	public string useOnType = "";
+	public bool showingUseOn;
 	public Agent operatingAgent;
 	public InvItem operatingItem;
 	public string operatingBarType = "";
@@ -246,12 +250,45 @@ public partial class PlayfieldObject : MonoBehaviour
 			this.StopInteraction();
 			return;
 		}
-		// The interacting player's world-space menu reads the lists from this object while
-		// openedObjectButtons is set.
+		// The interacting player's world-space menu shows the lists as buttons and sets
+		// openedObjectButtons.
 		if (this.interactingAgent.localPlayer && this.interactingAgent.worldSpaceGUI != null)
 		{
-			this.interactingAgent.worldSpaceGUI.openedObjectButtons = true;
+			this.interactingAgent.worldSpaceGUI.ShowObjectButtons(this);
 		}
+	}
+
+	/// <summary>
+	/// Opens the interacting player's inventory to pick an item to use on this object (the buttons
+	/// close meanwhile); the chosen item goes to UseItemOnObject with useOnType.
+	/// </summary>
+	public void ShowUseOn(string useOnType)
+	{
+		if (this.interactingAgent == null)
+		{
+			return;
+		}
+		this.useOnType = useOnType;
+		this.showingUseOn = true;
+		this.playerInvDatabase = this.interactingAgent.inventory;
+		if (this.interactingAgent.worldSpaceGUI != null && this.interactingAgent.localPlayer)
+		{
+			this.interactingAgent.worldSpaceGUI.openedObjectButtons = false;
+		}
+		if (this.interactingAgent.localPlayer && this.interactingAgent.mainGUI != null && this.interactingAgent.mainGUI.invInterface != null)
+		{
+			this.interactingAgent.mainGUI.invInterface.ShowUseOn(this);
+		}
+	}
+
+	/// <summary>
+	/// An item picked for this object: in the use-on view (combineType "Combine", useOnType as
+	/// ShowUseOn set it) or as the player's target item (useOnType "Target"). Returns whether it
+	/// was taken; the kinds that take items override this.
+	/// </summary>
+	public virtual bool UseItemOnObject(InvItem item, int slotNum, string combineType, string useOnType)
+	{
+		return false;
 	}
 
 	public virtual void PressedButton(string buttonText, int buttonPrice)
@@ -285,11 +322,19 @@ public partial class PlayfieldObject : MonoBehaviour
 				agent.objectMult.CallCmdStopInteract(this.objectNetID);
 			}
 		}
+		// An inventory opened for this object (a use-on choice or its shop) closes with it.
+		InvInterface invInterface = (agent != null && agent.localPlayer && agent.mainGUI != null) ? agent.mainGUI.invInterface : null;
+		bool closeInventory = invInterface != null && ((this.showingUseOn && invInterface.useOnObject == this) || invInterface.shopAgent == this);
+		this.showingUseOn = false;
 		this.stopOperating = true;
 		this.operatingAgent = null;
 		this.operatingItem = null;
 		this.interactingAgent = null;
 		this.someoneInteracting = false;
+		if (closeInventory)
+		{
+			invInterface.HideUseOn();
+		}
 	}
 
 	/// <summary>

@@ -80,5 +80,10 @@ public class QuestMarker : MonoBehaviour
 		{
 			this.gc.questMarkerList.Remove(this);
 		}
+		// Its label goes with it.
+		if (this.questMarkerText != null)
+		{
+			UnityEngine.Object.Destroy(this.questMarkerText.gameObject);
+		}
 	}
 }

@@ -5,7 +5,7 @@ using UnityEngine;
 /// <summary>
 /// The quest sheet screen (MainGUI.questSheetScript): four quest slots, the player who opened it
 /// and, when it shows someone else's quests, that agent. Its children are the QuestSlot objects
-/// and the big-quest panel (QuestSlotBig).
+/// and the big-quest panel (QuestSlotBig), which it keeps filled in while open.
 /// </summary>
 public class QuestSheet : MonoBehaviour
 {
@@ -13,6 +13,7 @@ public class QuestSheet : MonoBehaviour
 	public QuestSlot[] questSlot = new QuestSlot[4];
 	public Agent openedByPlayer;
 	public Agent otherAgent;
+	public QuestSlotBig questSlotBig;
 
 	private void Awake()
 	{
@@ -34,6 +35,21 @@ public class QuestSheet : MonoBehaviour
 				this.questSlot[i] = slotObject.AddComponent<QuestSlot>();
 			}
 			this.questSlot[i].questSheet = this;
+		}
+		if (this.questSlotBig == null)
+		{
+			this.questSlotBig = base.GetComponentInChildren<QuestSlotBig>(true);
+		}
+	}
+
+	/// <summary>
+	/// While the sheet is open, the big-quest panel shows the progress of whoever opened it.
+	/// </summary>
+	private void Update()
+	{
+		if (this.openedByPlayer != null && this.questSlotBig != null)
+		{
+			this.questSlotBig.GetQuestInfo();
 		}
 	}
 }

@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.Networking;
 
 /// <summary>
 /// The floor's missions and the players' big quests (gc.quests): the quest lists, quest markers,
@@ -54,7 +55,32 @@ public class Quests : MonoBehaviour
 		{
 			myObject.questObjectMarker = questMarker;
 		}
+		if (myQuest != null)
+		{
+			this.CreateQuestMarkerText(questMarker);
+		}
 		return questMarker;
+	}
+
+	/// <summary>
+	/// The label that names what to do with a quest's marked object ("Kill", "Retrieve", ...),
+	/// in the world-space interface. The host spawns marker and label for the clients, which
+	/// find the marker by its id.
+	/// </summary>
+	private void CreateQuestMarkerText(QuestMarker questMarker)
+	{
+		QuestMarkerText questMarkerText = UnityEngine.Object.Instantiate<QuestMarkerText>(this.gc.spawnerMain.questMarkerTextPrefab, this.gc.worldSpaceGUI.questMarkerTextNest.transform);
+		questMarkerText.questMarker = questMarker;
+		questMarkerText.quest = questMarker.quest;
+		questMarkerText.playfieldObject = questMarker.myObject;
+		questMarker.questMarkerText = questMarkerText;
+		if (this.gc.multiplayerMode && this.gc.serverPlayer)
+		{
+			questMarker.gameObject.AddComponent<NetworkIdentity>();
+			NetworkServer.Spawn(questMarker.gameObject);
+			questMarkerText.controlledByServer = true;
+			NetworkServer.Spawn(questMarkerText.gameObject);
+		}
 	}
 
 	/// <summary>

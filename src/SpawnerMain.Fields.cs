@@ -104,6 +104,9 @@ public partial class SpawnerMain : MonoBehaviour
 
 	public TalkText talkTextPrefab;
 
+	// The label over an object a quest marks (Quests.CreateQuestMarker).
+	public QuestMarkerText questMarkerTextPrefab;
+
 	public ObjectInfo objectInfoPrefab;
 
 	public StateIndicator stateIndicatorPrefab;

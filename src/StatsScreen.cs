@@ -7,7 +7,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The end-of-floor (and end-of-run) stats of one player. After the game is over, a press on it
-/// leaves for the title menu.
+/// leaves for the title menu; after a finished floor it moves the run on.
 /// </summary>
 public class StatsScreen : MonoBehaviour
 {
@@ -72,8 +72,14 @@ public class StatsScreen : MonoBehaviour
 
 	private void Update()
 	{
-		// After game over, the first submit (or a click) takes the players back to the title menu.
-		if (this.leaving || this.gc == null || this.gc.mainGUI.questNotification == null || !this.gc.mainGUI.questNotification.deathAnimationComplete)
+		// After game over, the first submit (or a click) takes the players back to the title menu;
+		// after a finished floor, the first player's press moves the run on.
+		if (this.leaving || this.gc == null || this.gc.mainGUI.questNotification == null)
+		{
+			return;
+		}
+		bool gameOver = this.gc.mainGUI.questNotification.gameIsOver;
+		if (gameOver ? !this.gc.mainGUI.questNotification.deathAnimationComplete : (this.agent == null || !this.agent.finishedLevel || this.gc.mainGUI.statsScreenScript != this))
 		{
 			return;
 		}
@@ -82,10 +88,43 @@ public class StatsScreen : MonoBehaviour
 		{
 			pressed = true;
 		}
-		if (pressed && (this.gc.serverPlayer || !this.gc.multiplayerMode))
+		if (!pressed)
+		{
+			return;
+		}
+		if (!gameOver)
+		{
+			this.leaving = true;
+			this.NextFloor();
+		}
+		else if (this.gc.serverPlayer || !this.gc.multiplayerMode)
 		{
 			this.leaving = true;
 			this.gc.loadLevel.QuitToMainMenu("GameOver");
+		}
+	}
+
+	/// <summary>
+	/// The floor is done: the player picks a trait for each level gained on it (the Traits menu
+	/// moves the run on after the last pick), or the run moves on at once, as the menu's
+	/// NextLevelDelay does: the host builds the next floor once every player is done, a client
+	/// asks the host to.
+	/// </summary>
+	private void NextFloor()
+	{
+		MainGUI mainGUI = this.agent.mainGUI;
+		mainGUI.HideStatsScreen();
+		if (this.agent.skillPoints.levelsGained > 0)
+		{
+			mainGUI.ShowScrollingMenu("Traits", null, this.agent);
+		}
+		else if (this.gc.serverPlayer)
+		{
+			this.gc.loadLevel.StartCoroutine(this.gc.loadLevel.WaitForEveryoneToFinishLevel());
+		}
+		else
+		{
+			this.agent.objectMult.CallCmdFinishLevelRealMult();
 		}
 	}
 }

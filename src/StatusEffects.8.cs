@@ -906,6 +906,7 @@ public partial class StatusEffects : MonoBehaviour
 		{
 			agent.interactionHelper.boxCollider2D.size = new Vector2(1.7f, 1.7f);
 		}
+		chosenAgent.SetGettingArrestedByAgent(agent);
 		// An invisible arrester doesn't earn the target's hate.
 		if (!agent.invisible)
 		{
@@ -913,7 +914,6 @@ public partial class StatusEffects : MonoBehaviour
 			chosenAgent.relationships.SetRelHate(agent, 15);
 		}
 		agent.SetArrestingAgent(chosenAgent);
-		chosenAgent.SetGettingArrestedByAgent(agent);
 		agent.pathing = 0;
 		agent.movement.PathStop();
 		chosenAgent.pathing = 0;

@@ -27,6 +27,7 @@ public partial class StatusEffects : MonoBehaviour
 			// break contact.
 			agent.interactionHelper.boxCollider2D.size = new Vector2(1.7f, 1.7f);
 		}
+		chosenAgent.SetGettingArrestedByAgent(agent);
 		// An invisible enslaver is not blamed by the victim.
 		if (!agent.invisible)
 		{
@@ -34,7 +35,6 @@ public partial class StatusEffects : MonoBehaviour
 			chosenAgent.relationships.SetRelHate(agent, 15);
 		}
 		agent.SetArrestingAgent(chosenAgent);
-		chosenAgent.SetGettingArrestedByAgent(agent);
 		agent.pathing = 0;
 		agent.movement.PathStop();
 		chosenAgent.pathing = 0;

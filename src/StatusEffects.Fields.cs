@@ -171,11 +171,13 @@ public partial class StatusEffects : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Every frame, from Updater: the time since the agent was last hurt grows.
+	/// Every frame, from Updater: the time since the agent was last hurt grows, and so does a
+	/// dead body's time dead.
 	/// </summary>
 	public void StatusEffectsUpdate()
 	{
 		this.timeSinceLastDamaged += Time.deltaTime;
+		this.UpdateDeadTime();
 	}
 
 	/// <summary>
@@ -241,6 +243,7 @@ public partial class StatusEffects : MonoBehaviour
 				// The killer's rewards: KillProfiter items pay for an NPC's death, Bloodlust heals.
 				this.ActivateKillProfiter();
 				this.BloodlustCheck();
+				this.AfterDeath();
 			}
 		}
 		else if (healthNum < 0f)
@@ -327,7 +330,7 @@ public partial class StatusEffects : MonoBehaviour
 			case "Vampire":
 				return false;
 		}
-		if (arrestingAgent != null && this.agent.relationships.GetRel(arrestingAgent) == "Hostile")
+		if (arrestingAgent != null && this.agent.relationships.GetRel(arrestingAgent) == "Hateful")
 		{
 			return false;
 		}

@@ -18,7 +18,9 @@ public static class AgentPrefab
 		GameObject agentObject = EngineHost.CreatePrefab(name);
 		agentObject.tag = "Agent";
 		Transform tr = agentObject.transform;
-		agentObject.AddComponent<Rigidbody2D>();
+		// The body slows by its drag: walking (Movement.Walk) pushes it up to the walk speed, and
+		// belts and knockbacks push it on top of that.
+		agentObject.AddComponent<Rigidbody2D>().drag = 10f;
 		CircleCollider2D agentCollider = agentObject.AddComponent<CircleCollider2D>();
 		agentCollider.radius = 0.24f;
 		agentObject.AddComponent<NetworkIdentity>();
@@ -115,6 +117,8 @@ public static class AgentPrefab
 		agentObject.AddComponent<PathfindingAI>();
 		agentObject.AddComponent<Seeker>();
 		agentObject.AddComponent<SimpleSmoothModifier>();
+		// A shop's stock (Agent.specialInvDatabase), kept apart from the agent's own inventory.
+		agent.specialInvDatabase = Build.Child<InvDatabase>(tr, "SpecialInvDatabase");
 		return agentObject;
 	}
 

@@ -112,6 +112,9 @@ public static class CharacterCreationBuilder
 		GameObject dummy = (GameObject)Object.Instantiate(Prefabs.agent, mainGUI.parent);
 		dummy.name = "DummyAgent";
 		cc.slotAgent = dummy.GetComponent<Agent>();
+		// Its special ability is shown as a player's (StatusEffects.GiveSpecialAbility reads its interface).
+		cc.slotAgent.isDummy = true;
+		cc.slotAgent.mainGUI = mainGUI.GetComponent<MainGUI>();
 		return cc;
 	}
 

@@ -1,11 +1,12 @@
 using UnityEngine;
 
 /// <summary>
-/// The chunks levels are built from, as prefabs of spawner markers (chunk space is in pixels:
-/// a tile is 64, a 1x1 chunk 1024 across, and the level scales chunks by 0.01). A marker is a
-/// one-tile quad scaled to the tiles it fills; its name is the floor or wall material. Plainest
-/// working set: a walled room with a gap in each side, an open yard, the home base (a 4x4 block
-/// of cells) and the tutorial level (one room).
+/// The chunks levels are built from (chunk space is in pixels: a tile is 64, a 1x1 chunk 1024
+/// across, and the level scales chunks by 0.01). The generated floors are made of chunk records
+/// (basic spawns): a walled room with a gap in each side and an open yard, whose spawner records
+/// each cover some tiles around a spot. The home base (a 4x4 block of cells) and the tutorial level
+/// (one room) are prefabs of spawner markers: a one-tile quad scaled to the tiles it fills, named
+/// after its floor material.
 /// </summary>
 public static class ChunkPrefabs
 {
@@ -13,20 +14,26 @@ public static class ChunkPrefabs
 
 	public static void Fill(ChunkLoad chunkLoad)
 	{
-		GameObject room = Room("Room", "Normal", "Normal");
-		// A lamp in the middle of the room.
-		Build.Obj("WhiteLight", room.transform).AddComponent<SpawnerLight>().lightSize = 3;
-		chunkLoad.chunkList.Add(room);
-		GameObject yard = Room("Yard", "DirtFloor", null);
-		// Someone lives in the yard, and left a snack in a corner of it.
-		GameObject dweller = Build.Obj("SlumDweller", yard.transform);
-		dweller.AddComponent<Spawner>().spawnerType = "Agent";
-		GameObject snack = Build.Obj("Banana", yard.transform);
-		snack.transform.localPosition = new Vector3(4f * Tile, 4f * Tile, 0f);
-		snack.AddComponent<SpawnerItem>().itemCount = 2;
-		chunkLoad.chunkList.Add(yard);
 		chunkLoad.homeBase = Block("HomeBase", 4);
 		chunkLoad.tutorialLevel = Block("Tutorial", 1);
+	}
+
+	/// <summary>
+	/// The game's chunk records, held by the scene's ChunkLoadBasic.
+	/// </summary>
+	public static void FillRecords(ChunkLoadBasic chunkLoadBasic)
+	{
+		ChunkData room = Room("Room", "Normal", "Normal");
+		// A lamp in the middle of the room.
+		room.spawnerList.Add(Record("Light", "WhiteLight", 0f, 0f, 1, 1));
+		room.spawnerList[room.spawnerList.Count - 1].lightSize = 3;
+		chunkLoadBasic.chunkListBasic.Add(room);
+		ChunkData yard = Room("Yard", "DirtFloor", null);
+		// Someone lives in the yard, and left a snack in a corner of it.
+		yard.spawnerList.Add(Record("Agent", "SlumDweller", 0f, 0f, 1, 1));
+		yard.spawnerList.Add(Record("Item", "Banana", 4f * Tile, 4f * Tile, 1, 1));
+		yard.spawnerList[yard.spawnerList.Count - 1].itemCount = 2;
+		chunkLoadBasic.chunkListBasic.Add(yard);
 	}
 
 	/// <summary>
@@ -40,28 +47,34 @@ public static class ChunkPrefabs
 	}
 
 	/// <summary>
-	/// A 1x1 chunk: floor over all of it and, when wallName is set, walls along its sides with a
-	/// four-tile way through the middle of each.
+	/// A 1x1 chunk record: floor over all of it and, when wallName is set, walls along its sides
+	/// with a four-tile way through the middle of each.
 	/// </summary>
-	private static GameObject Room(string name, string floorName, string wallName)
+	private static ChunkData Room(string name, string floorName, string wallName)
 	{
-		GameObject chunk = EngineHost.CreatePrefab(name);
-		chunk.AddComponent<Chunk>().description = name;
-		Marker<SpawnerFloor>(chunk.transform, floorName, 0f, 0f, 16, 16);
+		ChunkData chunk = new ChunkData { chunkName = name, description = name };
+		chunk.spawnerList.Add(Record("Floor", floorName, 0f, 0f, 16, 16));
 		if (wallName != null)
 		{
 			float edge = 7.5f * Tile;
 			float segment = 5f * Tile;
 			foreach (float side in new float[] { -edge, edge })
 			{
-				Marker<SpawnerWall>(chunk.transform, wallName, -segment, side, 6, 1);
-				Marker<SpawnerWall>(chunk.transform, wallName, segment, side, 6, 1);
-				Marker<SpawnerWall>(chunk.transform, wallName, side, -segment, 1, 6);
-				Marker<SpawnerWall>(chunk.transform, wallName, side, segment, 1, 6);
+				chunk.spawnerList.Add(Record("Wall", wallName, -segment, side, 6, 1));
+				chunk.spawnerList.Add(Record("Wall", wallName, segment, side, 6, 1));
+				chunk.spawnerList.Add(Record("Wall", wallName, side, -segment, 1, 6));
+				chunk.spawnerList.Add(Record("Wall", wallName, side, segment, 1, 6));
 			}
 		}
-		Build.Deserialize(chunk);
 		return chunk;
+	}
+
+	/// <summary>
+	/// A spawner record covering widthTiles x heightTiles around (x, y), in chunk pixels.
+	/// </summary>
+	private static SpawnerBasic Record(string type, string name, float x, float y, int widthTiles, int heightTiles)
+	{
+		return new SpawnerBasic { spawnerType = type, spawnerName = name, myPosX = x, myPosY = y, myScaleX = widthTiles, myScaleY = heightTiles };
 	}
 
 	/// <summary>

@@ -11,7 +11,7 @@ using UnityEngine.UI;
 /// "Checkbox" toggle on the tick-box fields) whose change runs its setter; the load menu with its
 /// list rows, the dialogs and overlays with the children the editor finds by name, the editor's
 /// tile maps and sprite collections, the selection boxes, and a button for each of its handlers.
-/// Also the scene's "ChunkLoadBasic" record holder and the camera and GUI parts the editor reads.
+/// Also the camera and GUI parts the editor reads.
 /// </summary>
 public static class LevelEditorScene
 {
@@ -21,7 +21,6 @@ public static class LevelEditorScene
 	{
 		editor = gc.levelEditor;
 		Transform tr = editor.transform;
-		Build.Child<ChunkLoadBasic>(gc.scriptObject.transform, "ChunkLoadBasic");
 		Fields(Build.Obj("Fields", tr).transform);
 		LoadMenu(tr);
 		Dialogs(tr);

@@ -20,6 +20,9 @@ public static class MainGameScene
 		gc.agentPools = true;
 		// Floors change inside this scene (LevelTransition), also in multiplayer (NetworkManagerUWP.SceneChange).
 		gc.noSceneChanges = true;
+		// Generated floors (and the editor's test runs) are built from chunk records; LoadLevel
+		// turns this off for the home base and the tutorial, whose chunks are prefabs.
+		gc.basicSpawns = true;
 
 		// The level scripts found on scriptObject, and the other sub-systems, one object each.
 		GameObject scriptObject = Build.Obj("ScriptObject", null, false);
@@ -45,6 +48,8 @@ public static class MainGameScene
 		{
 			gc.basicSpawn.gameObject.AddComponent(basicSpawner);
 		}
+		// The scene's holder of the chunk records ("ChunkLoadBasic", found by name).
+		ChunkPrefabs.FillRecords(Build.Child<ChunkLoadBasic>(scripts, "ChunkLoadBasic"));
 		gc.levelFeelingsScript.floorCover = Build.Child<SpriteRenderer>(gc.levelFeelingsScript.transform, "FloorCover");
 		// The frame driver of agents, objects, items and the interface.
 		Build.Child<Updater>(scripts, "Updater");
@@ -55,13 +60,13 @@ public static class MainGameScene
 		gc.sessionData = sessionObject.AddComponent<SessionData>();
 		gc.sessionDataBig = Build.Child<SessionDataBig>(scripts, "SessionDataBig");
 
-		// The network manager (UNET with the game's own layer on the same object).
-		GameObject network = Build.Obj("NetworkManager", null, false);
-		gc.networkManagerB = network.AddComponent<NetworkManagerB>();
-		gc.networkManagerUWP = network.AddComponent<NetworkManagerUWP>();
-		// The player object UNET makes for the host's own connection (NetworkManagerUWP.OnServerAddPlayer3).
-		gc.networkManagerUWP.playerPrefab = Prefabs.agentPlayer;
-		network.AddComponent<UnityEngine.Networking.NetworkManagerHUD>();
+		// The network manager (UNET with the game's own layer on the same object), and the same as
+		// a prefab for the next game once a left one took it away (GameController.RemakeNetworkManager).
+		GameObject network = NetworkManager(Build.Obj("NetworkManager", null, false));
+		gc.networkManagerB = network.GetComponent<NetworkManagerB>();
+		gc.networkManagerUWP = network.GetComponent<NetworkManagerUWP>();
+		gc.networkManagerPrefab = NetworkManager(EngineHost.CreatePrefab("NetworkManager"));
+		Build.Deserialize(gc.networkManagerPrefab);
 
 		// The localisation tables.
 		GameObject tables = Build.Obj("NameTables", null, false);
@@ -98,6 +103,16 @@ public static class MainGameScene
 		{
 			root.SetActive(true);
 		}
+	}
+
+	private static GameObject NetworkManager(GameObject network)
+	{
+		network.AddComponent<NetworkManagerB>();
+		NetworkManagerUWP networkManagerUWP = network.AddComponent<NetworkManagerUWP>();
+		// The player object UNET makes for the host's own connection (NetworkManagerUWP.OnServerAddPlayer3).
+		networkManagerUWP.playerPrefab = Prefabs.agentPlayer;
+		network.AddComponent<UnityEngine.Networking.NetworkManagerHUD>();
+		return network;
 	}
 
 	/// <summary>

@@ -40,6 +40,15 @@ public static class PlayerInterface
 		{
 			InvSlot slot = Build.Child<InvSlot>(mainGUI.invInterface.transform, "Slot" + (i + 1));
 			slot.itemText = Build.Label(slot.transform, "ItemText");
+			slot.gameObject.AddComponent<Button>().onClick.AddListener(() => mainGUI.invInterface.PressedSlot(slot));
+		}
+		// A shop's stock, shown beside the player's slots while buying.
+		for (int i = 0; i < Consts.playerInvSlotsTotal; i++)
+		{
+			InvSlot slot = Build.Child<InvSlot>(mainGUI.invInterface.transform, "ShopSlot" + (i + 1), false);
+			slot.slotType = "NPC";
+			slot.itemText = Build.Label(slot.transform, "ItemText");
+			slot.gameObject.AddComponent<Button>().onClick.AddListener(() => mainGUI.invInterface.PressedSlot(slot));
 		}
 
 		// The quest sheet, its four slots found by name.
@@ -48,6 +57,14 @@ public static class PlayerInterface
 		{
 			Build.Child<QuestSlot>(mainGUI.questSheetScript.transform, "QuestSlot" + (i + 1));
 		}
+		// The big quest's panel, with the parts it finds by name when it starts.
+		QuestSlotBig questSlotBig = Build.Child<QuestSlotBig>(mainGUI.questSheetScript.transform, "QuestSlotBig");
+		questSlotBig.gameObject.AddComponent<CanvasGroup>();
+		Build.Child<Image>(questSlotBig.transform, "QuestBackground");
+		Build.Label(questSlotBig.transform, "QuestTitle");
+		Build.Label(questSlotBig.transform, "QuestDescription");
+		Build.Label(questSlotBig.transform, "OptionalText");
+		Build.Child<Image>(questSlotBig.transform, "QuestColorIndicator");
 		mainGUI.statsScreenScript = Build.Child<StatsScreen>(tr, "StatsScreen", false);
 		mainGUI.statsScreenScript.statsTitle = Build.Label(mainGUI.statsScreenScript.transform, "StatsTitle");
 		mainGUI.statsScreenScript.statsText = Build.Label(mainGUI.statsScreenScript.transform, "StatsText");
@@ -74,6 +91,9 @@ public static class PlayerInterface
 		worldSpaceGUI.stateIndicatorNest = Build.Obj("StateIndicatorNest", world);
 		worldSpaceGUI.objectNameDisplay = Build.Obj("ObjectNameDisplay", world, false);
 		worldSpaceGUI.objectNameDisplayText = Build.Label(worldSpaceGUI.objectNameDisplay.transform, "ObjectNameDisplayText");
+		// An object's action buttons: the nest they are shown in and the button each is copied from.
+		worldSpaceGUI.objectButtonsNest = Build.Obj("ObjectButtons", world, false);
+		worldSpaceGUI.objectButtonPrefab = Build.Button(Build.Obj("ObjectButtonPrefab", world, false).transform, "ObjectButton");
 		worldSpaceGUI.startingInfo = Build.Label(world, "StartingInfo");
 		worldSpaceGUI.startingInfo2 = Build.Label(world, "StartingInfo2");
 		Build.Set(gc, "worldSpaceGUI" + suffix, worldSpaceGUI);

@@ -12,6 +12,10 @@ public static class Prefabs
 
 	public const int MusicTrackCount = 24;
 
+	// The sound names AudioHandler.Play plays ("PickUp" as PickUp1-3, "Punch" as Punch1-3, and
+	// Whoosh1) that the index table leaves out.
+	public static readonly string[] UnboundClipNames = new string[] { "PickUp1", "PickUp2", "PickUp3", "Punch1", "Punch2", "Punch3", "Whoosh1" };
+
 	public static GameResources gameResources;
 
 	public static ChunkLoad chunkLoad;
@@ -41,6 +45,11 @@ public static class Prefabs
 		audioHandler = EngineHost.CreatePrefab("AudioHandler").AddComponent<AudioHandler>();
 		audioHandler.soundHelperPrefab = soundHelper;
 		audioHandler.audioClipRealList = Clips("Sound", SoundClipCount);
+		// The clips Play picks by a name the index table (SetupDics) does not bind.
+		foreach (string clipName in UnboundClipNames)
+		{
+			audioHandler.audioClipDic.Add(clipName, AudioClip.Create(clipName, 44100, 1, 44100, false));
+		}
 		audioHandler.musicTrackRealList = Clips("Music", MusicTrackCount);
 		agent = AgentPrefab.Create("Agent");
 		agentPlayer = AgentPrefab.Create("AgentPlayer");

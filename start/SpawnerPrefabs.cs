@@ -110,6 +110,7 @@ public static class SpawnerPrefabs
 			prefab.AddComponent<Rigidbody2D>();
 			prefab.AddComponent<Animator>();
 			prefab.AddComponent<NetworkIdentity>();
+			prefab.AddComponent<ObjectMultPlayfield>();
 			// Items slide and fall: Updater moves them every frame.
 			prefab.AddComponent<Movement>();
 		}
@@ -173,6 +174,14 @@ public static class SpawnerPrefabs
 			prefab.AddComponent<Animator>();
 			// The Canvas made the object's transform a RectTransform: the text goes under that one.
 			Build.Label(prefab.transform, "Text");
+		}
+		else if (script == typeof(QuestMarkerText))
+		{
+			// Networked so the host can hand it to clients; the label itself is a child.
+			prefab.AddComponent<NetworkIdentity>();
+			prefab.AddComponent<Canvas>();
+			Text label = Build.Label(prefab.transform, "QuestMarkerTextReal");
+			label.gameObject.AddComponent<CanvasGroup>();
 		}
 		else if (script == typeof(ObjectInfo))
 		{

@@ -30,18 +30,19 @@ public class AgentTests : GameTest
 		Agent player = StartQuickGame();
 		Vector3 start = player.tr.position;
 
-		// 0.5 s at speedMax 2000 (GetCurSpeed 20, a tenth of it per second, as PathfindingAI).
+		// 0.5 s at speedMax 2000 (GetCurSpeed 20, a tenth of it per second at full pace, as
+		// PathfindingAI), getting up to pace against the body's drag.
 		Steps("axis 0 MoveHorizontal 1", "frames 30");
 
-		Assert.Equal(1f, player.tr.position.x - start.x, 2);
+		Assert.Equal(0.8f, player.tr.position.x - start.x, 2);
 		Assert.Equal(start.y, player.tr.position.y, 3);
 		Assert.True(player.walking);
 
-		Steps("axis 0 MoveHorizontal 0", "frames 2");
+		Steps("axis 0 MoveHorizontal 0", "frames 60");
 		Vector3 stopped = player.tr.position;
 		Steps("frames 10");
 
-		Assert.Equal(stopped, player.tr.position);
+		Assert.Equal(stopped.x, player.tr.position.x, 3);
 		Assert.False(player.walking);
 	}
 
@@ -83,8 +84,8 @@ public class AgentTests : GameTest
 	}
 
 	[Theory]
-	[InlineData("Fast", 3000, 1.5f)]
-	[InlineData("Slow", 1333, 0.667f)]
+	[InlineData("Fast", 3000, 1.2f)]
+	[InlineData("Slow", 1333, 0.53f)]
 	[InlineData("Paralyzed", 0, 0f)]
 	public void FindSpeed_StatusEffectsChangeHowFarThePlayerWalks(string statusEffect, int speedMax, float metresIn30Frames)
 	{

@@ -117,13 +117,6 @@ public class EditorTests : GameTest
 		Steps("click PressedSave", "frames 1", "click YesNoSelection/YesButton", "frames 1");
 	}
 
-	// The scene's setting the test runs need: floors are built from chunk records (a chunk made in
-	// the editor has no prefab; LoadLevel.cs:522).
-	private void UseChunkRecords()
-	{
-		this.gc.basicSpawns = true;
-	}
-
 	[Theory]
 	[InlineData("Chunk1x1Button", 0, 16, 16)]
 	[InlineData("Chunk1x2Button", 5, 16, 32)]
@@ -415,7 +408,6 @@ public class EditorTests : GameTest
 		this.editor.tileNameWall.text = "Wood";
 		Drag(0, 0.64f * 2, 0.64f * 3, 0.64f * 5, 0.64f * 4);
 		SaveStartChunk("Start");
-		UseChunkRecords();
 
 		Steps("click PressedPlayButton", "frames 60");
 
@@ -457,10 +449,10 @@ public class EditorTests : GameTest
 		Assert.Equal("Saved", this.editor.chunkLoadBasic.chunkListBasic2.Single().chunkName);
 		Steps("click PressedNewButton", "frames 1", "click YesNoSelection/YesButton", "frames 1");
 		Steps("click PressedLoadPrefab", "frames 1");
-		// Built-in chunks are listed by their type and shape: "<description>_1x1_1".
-		string row = Rows().Single();
-		Assert.EndsWith("_1x1_1", row);
-		ClickRow(row);
+		// Built-in chunks are listed by their type and shape: "<description>_1x1_1" (the game's
+		// own room and yard, and the saved chunk, which has no description).
+		Assert.Equal(new[] { "E__1x1_1", "E_Room_1x1_1", "E_Yard_1x1_1" }, Rows().OrderBy(r => r).ToArray());
+		ClickRow("E__1x1_1");
 		Assert.False(this.editor.initialSelection.activeSelf);
 		Assert.Equal(new[] { "0:0", "1:0" }, this.editor.wallTiles.Where(t => t.tileFilled).Select(t => t.posX + ":" + t.posY).ToArray());
 		Assert.Equal("Glass", Tile(this.editor.wallTiles, 1, 0).tileName);
@@ -495,7 +487,6 @@ public class EditorTests : GameTest
 		Steps("click PressedLoadChunksFile", "frames 1");
 		ClickRow("Start");
 		Drag(0, 10.24f * 2 + 1f, 10.24f + 1f, 10.24f * 2 + 1f, 10.24f + 1f);
-		UseChunkRecords();
 
 		Steps("click PressedPlayButton", "frames 80");
 
@@ -567,7 +558,6 @@ public class EditorTests : GameTest
 		ClickRow("1: None");
 		ClickRow("Level1");
 		Steps("click LoadMenuCancelButton", "frames 1");
-		UseChunkRecords();
 
 		Steps("click PressedPlayButton", "frames 80");
 

@@ -27,7 +27,7 @@ public class LevelTests : GameTest
 	}
 
 	/// <summary>
-	/// New Game > Quick Start > one player: the first floor is built from the chunk prefabs.
+	/// New Game > Quick Start > one player: the first floor is built from the chunk records.
 	/// </summary>
 	private void QuickStart()
 	{
@@ -84,7 +84,7 @@ public class LevelTests : GameTest
 	// J1-J3: the generated floor, its floors and walls.
 
 	[Fact]
-	public void QuickStart_BuildsFloorFromChunkPrefabs()
+	public void QuickStart_BuildsFloorFromChunkRecords()
 	{
 		QuickStart();
 
@@ -95,8 +95,8 @@ public class LevelTests : GameTest
 		List<MapChunk> filled = loadLevel.mapChunkArray.Cast<MapChunk>().Where(m => m.filled).ToList();
 		Assert.Equal(loadLevel.levelSize, filled.Count);
 		Assert.Equal(filled.Count, loadLevel.levelChunks.Count);
-		// Every marker has run and gone.
-		Assert.Empty(loadLevel.spawners);
+		// Every spawner record has run.
+		Assert.Empty(loadLevel.spawnersBasic);
 		foreach (Chunk chunk in loadLevel.levelChunks)
 		{
 			TileData middle = ChunkTile(chunk, 7, 7);
@@ -105,7 +105,7 @@ public class LevelTests : GameTest
 			Assert.Equal(wallMaterialType.None, middle.wallMaterial);
 			if (chunk.name == "Room")
 			{
-				// SpawnerFloor laid the room's floor, SpawnerWall its sides (with a way through the
+				// BasicFloor laid the room's floor, BasicWall its sides (with a way through the
 				// middle), however the chunk was turned.
 				Assert.Equal(floorMaterialType.Normal, middle.floorMaterial);
 				Assert.Equal(wallMaterialType.Normal, side.wallMaterial);
@@ -117,7 +117,7 @@ public class LevelTests : GameTest
 				Assert.Equal(wallMaterialType.None, side.wallMaterial);
 			}
 		}
-		// The rim of the map is a drop, the yard's marker brought its dweller, and there is a way
+		// The rim of the map is a drop, the yard's record brought its dweller, and there is a way
 		// in and out.
 		Assert.True(tiles[0, 80].hole);
 		Assert.Equal(Chunks("Yard").Count, this.gc.agentList.Count(a => a.agentName == "SlumDweller"));
@@ -126,58 +126,10 @@ public class LevelTests : GameTest
 		Assert.Contains(this.gc.playerAgent, this.gc.playerAgentList);
 	}
 
-	/// <summary>
-	/// A spawner record of a chunk record: at (x, y) chunk pixels from the chunk's middle, over
-	/// width x height tiles.
-	/// </summary>
-	private static SpawnerBasic Record(string type, string name, float x, float y, float width = 1f, float height = 1f)
-	{
-		return new SpawnerBasic { spawnerType = type, spawnerName = name, myPosX = x, myPosY = y, myScaleX = width, myScaleY = height };
-	}
-
-	// J2-J5 from data: basic spawns (chunk records instead of prefabs).
+	// J4: a light record.
 
 	[Fact]
-	public void BasicSpawns_BuildFloorFromChunkRecords()
-	{
-		// The scene's chunk records: a walled room with a lamp and a snack (no way out on the
-		// east side).
-		ChunkData room = new ChunkData { chunkName = "RoomRecord", description = "RoomRecord" };
-		room.spawnerList.Add(Record("Floor", "Normal", 0f, 0f, 16f, 16f));
-		room.spawnerList.Add(Record("Wall", "Normal", -7.5f * 64f, 0f, 1f, 16f));
-		room.spawnerList.Add(Record("Light", "WhiteLight", 0f, 0f));
-		room.spawnerList[2].lightSize = 3;
-		room.spawnerList.Add(Record("Item", "Banana", 4f * 64f, 4f * 64f));
-		room.spawnerList[3].itemCount = 2;
-		GameObject.Find("ChunkLoadBasic").GetComponent<ChunkLoadBasic>().chunkListBasic.Add(room);
-		this.gc.basicSpawns = true;
-
-		QuickStart();
-
-		List<Chunk> chunks = this.gc.loadLevel.levelChunks;
-		Assert.Equal(this.gc.loadLevel.levelSize, chunks.Count);
-		Assert.All(chunks, c => Assert.Equal("RoomRecord", c.name));
-		foreach (Chunk chunk in chunks)
-		{
-			// BasicFloor and BasicWall: the floor all over, a wall along one side (which one
-			// depends on how the chunk was turned).
-			Assert.Equal(floorMaterialType.Normal, ChunkTile(chunk, 7, 7).floorMaterial);
-			int walled = new[] { ChunkTile(chunk, 0, 7), ChunkTile(chunk, 15, 7), ChunkTile(chunk, 7, 0), ChunkTile(chunk, 7, 15) }.Count(t => t.wallMaterial == wallMaterialType.Normal);
-			Assert.Equal(1, walled);
-			Assert.Equal(wallMaterialType.None, ChunkTile(chunk, 7, 7).wallMaterial);
-		}
-		// BasicLight and BasicItem: one lamp and one snack per chunk.
-		Assert.Equal(chunks.Count, this.gc.lightRealsAmbientList.Count(l => l.name.StartsWith("WhiteLight") && l.lightSize == 3));
-		List<Item> bananas = this.gc.itemList.Where(i => i.itemName == "Banana").ToList();
-		Assert.Equal(chunks.Count, bananas.Count);
-		Assert.All(bananas, b => Assert.Equal(2, b.invItem.invItemCount));
-		Assert.Equal(chunks.Select(c => c.chunkID).OrderBy(i => i), bananas.Select(b => this.gc.tileInfo.GetTileData(b.tr.position).chunkID).OrderBy(i => i));
-	}
-
-	// J4: a light marker.
-
-	[Fact]
-	public void LightMarker_PutsItsLightInTheMiddleOfEveryRoom()
+	public void LightRecord_PutsItsLightInTheMiddleOfEveryRoom()
 	{
 		QuickStart();
 
@@ -193,10 +145,10 @@ public class LevelTests : GameTest
 		}
 	}
 
-	// J5: an item marker.
+	// J5: an item record.
 
 	[Fact]
-	public void ItemMarker_PutsItsPickupInEveryYard()
+	public void ItemRecord_PutsItsPickupInEveryYard()
 	{
 		QuickStart();
 

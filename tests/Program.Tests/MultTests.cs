@@ -155,8 +155,7 @@ public class MultTests : GameTest
 
 		host.objectMult.SendChatMessage("/who");
 
-		// No character was chosen for the host, so no character name follows its own.
-		Assert.Equal("<color=cyan>" + host.playerUniqueID + "</color>", Assert.Single(this.gc.chatLog.chatLines));
+		Assert.Equal("<color=cyan>" + host.playerUniqueID + "</color> (" + host.agentRealName + ")", Assert.Single(this.gc.chatLog.chatLines));
 	}
 
 	[Fact]

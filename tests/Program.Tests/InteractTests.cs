@@ -1,0 +1,243 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// Interacting with agents and objects, reached as the player does: a quick game from the title
+/// menu, the Interact action next to an NPC or object, then the object's buttons (clicked, or
+/// picked with the gamepad), the inventory's slots and the mouse on an agent.
+/// </summary>
+public class InteractTests : GameTest
+{
+	// New Game > Quick Start > one player, then the frames the first floor needs to load.
+	private Agent StartQuickGame()
+	{
+		Steps("click StartNewGame", "frames 1", "click QuickStartButton", "frames 2", "click StartButton", "frames 120");
+		Assert.True(this.gc.loadComplete);
+		return this.gc.playerAgent;
+	}
+
+	private Agent SpawnNear(Agent player, string agentType, float dx)
+	{
+		Agent agent = this.gc.spawnerMain.SpawnAgent(player.tr.position + new Vector3(dx, 0f, 0f), null, agentType);
+		Steps("frames 3");
+		return agent;
+	}
+
+	private static void Interact()
+	{
+		Steps("action 0 InteractK down", "frames 1", "action 0 InteractK up", "frames 1");
+	}
+
+	// The names of the object buttons on screen, in their order.
+	private static List<string> ObjectButtonNames()
+	{
+		return Object.FindObjectsOfType<Button>().Where(b => b.gameObject.activeInHierarchy && b.transform.parent != null && b.transform.parent.name == "ObjectButtons").OrderByDescending(b => b.transform.localPosition.y).Select(b => b.name).ToList();
+	}
+
+	[Fact]
+	public void ObjectButtons_ClickingHealPaysTheDoctorAndClosesTheMenu()
+	{
+		Agent player = StartQuickGame();
+		Agent doctor = SpawnNear(player, "Doctor", 0.5f);
+		player.inventory.AddItem("Money", 100);
+		player.statusEffects.ChangeHealth(-30f);
+
+		Interact();
+
+		Assert.Equal(new[] { "Heal", "AdministerBloodBag", "Done" }, ObjectButtonNames());
+		int price = doctor.buttonPrices[0];
+		Assert.Equal(35, price);
+
+		Steps("click Heal", "frames 2");
+
+		Assert.Equal(player.healthMax, player.health);
+		Assert.Equal(100 - price, player.inventory.FindItem("Money").invItemCount);
+		Assert.False(player.worldSpaceGUI.openedObjectButtons);
+		Assert.Empty(ObjectButtonNames());
+		Assert.Null(doctor.interactingAgent);
+	}
+
+	[Fact]
+	public void ObjectButtons_GamepadMovesTheHighlightAndPicksDone()
+	{
+		Agent player = StartQuickGame();
+		player.controllerType = "Gamepad";
+		Agent doctor = SpawnNear(player, "Doctor", 0.5f);
+
+		Steps("action 0 InteractJ down", "frames 1", "action 0 InteractJ up", "frames 1");
+		Assert.Equal("Heal", player.mainGUI.curSelected.name);
+
+		// One push down moves one step; the held stick does not repeat.
+		Steps("axis 0 UIVertical -1", "frames 3", "axis 0 UIVertical 0", "frames 1");
+		Assert.Equal("AdministerBloodBag", player.mainGUI.curSelected.name);
+		Steps("axis 0 UIVertical -1", "frames 1", "axis 0 UIVertical 0", "frames 1");
+		Assert.Equal("Done", player.mainGUI.curSelected.name);
+
+		Steps("action 0 UISubmit down", "frames 1", "action 0 UISubmit up", "frames 1");
+
+		Assert.Null(doctor.interactingAgent);
+		Assert.False(player.worldSpaceGUI.openedObjectButtons);
+		Assert.Empty(ObjectButtonNames());
+	}
+
+	// An item put in the player's inventory, and the path of the inventory slot it is in.
+	private static string GiveItem(Agent player, string itemName, string contents = null)
+	{
+		InvItem item = new InvItem();
+		item.invItemName = itemName;
+		if (contents != null)
+		{
+			item.contents.Add(contents);
+		}
+		item.ItemSetup(true);
+		item.invItemCount = 1;
+		item = player.inventory.AddItem(item);
+		return "InvInterface/Slot" + (player.inventory.InvItemList.IndexOf(item) + 1);
+	}
+
+	[Fact]
+	public void UseOn_TransmogrifierTakesTheItemPickedInTheInventory()
+	{
+		Agent player = StartQuickGame();
+		ObjectReal machine = this.gc.spawnerMain.spawnObjectReal(player.tr.position + new Vector3(0.5f, 0f, 0f), null, "Transmogrifier");
+		Steps("frames 3");
+		string slot = GiveItem(player, "Banana");
+
+		Interact();
+		Assert.True(player.mainGUI.invInterface.gameObject.activeSelf);
+		Assert.True(machine.showingUseOn);
+
+		Steps("click " + slot, "frames 2");
+
+		Assert.False(player.inventory.HasItem("Banana"));
+		Assert.Null(machine.interactingAgent);
+		Assert.False(player.mainGUI.invInterface.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void UseOn_HypnotizerPickedInTheInventoryIsAimedAtTheNpcWithInteract()
+	{
+		Agent player = StartQuickGame();
+		Agent npc = SpawnNear(player, "SlumDweller", 0.5f);
+		npc.relationships.SetRel(player, "Annoyed");
+		string slot = GiveItem(player, "Hypnotizer");
+
+		Steps("action 0 InventoryK down", "frames 1", "action 0 InventoryK up", "frames 1", "click " + slot, "frames 1");
+		Assert.Equal("Hypnotizer", player.mainGUI.targetItem.invItemName);
+		Assert.False(player.mainGUI.invInterface.gameObject.activeSelf);
+
+		Interact();
+
+		Assert.Equal("Friendly", npc.relationships.GetRel(player));
+		Assert.False(player.inventory.HasItem("Hypnotizer"));
+		Assert.Null(player.mainGUI.targetItem);
+		// The press went to the item, not to the NPC's menu.
+		Assert.Null(npc.interactingAgent);
+	}
+
+	[Fact]
+	public void UseOn_SyringeGivenToAFollowerTakesEffectFiveSecondsLater()
+	{
+		Agent player = StartQuickGame();
+		Agent follower = SpawnNear(player, "SlumDweller", 0.5f);
+		follower.relationships.JoinParty(player);
+		string slot = GiveItem(player, "Syringe", "Fast");
+
+		Interact();
+		Assert.Contains("GiveItem", ObjectButtonNames());
+		Steps("click GiveItem", "frames 1", "click " + slot, "frames 2");
+
+		Assert.False(player.inventory.HasItem("Syringe"));
+		Assert.False(follower.statusEffects.hasStatusEffect("Fast"));
+		Steps("frames 300");
+		Assert.True(follower.statusEffects.hasStatusEffect("Fast"));
+	}
+
+	[Fact]
+	public void ExplosiveStimulator_SetsOffTheMachinesOnScreen()
+	{
+		Agent player = StartQuickGame();
+		ObjectReal machine = this.gc.spawnerMain.spawnObjectReal(player.tr.position + new Vector3(2f, 0f, 0f), null, "Transmogrifier");
+		Steps("frames 3");
+		string slot = GiveItem(player, "ExplosiveStimulator");
+
+		Steps("action 0 InventoryK down", "frames 1", "action 0 InventoryK up", "frames 1", "click " + slot, "frames 1");
+		Assert.True(player.oma.explosiveStimulatorRunning);
+		Assert.False(player.inventory.HasItem("ExplosiveStimulator"));
+		Steps("frames 150");
+
+		Assert.True(machine.destroyed);
+		Assert.False(player.oma.explosiveStimulatorRunning);
+	}
+
+	[Fact]
+	public void Buy_ShopkeeperSellsFromItsStockForItsValue()
+	{
+		Agent player = StartQuickGame();
+		Agent shopkeeper = SpawnNear(player, "Shopkeeper", 0.5f);
+		Assert.True(shopkeeper.hasSpecialInvDatabase);
+		InvItem stock = shopkeeper.specialInvDatabase.InvItemList[0];
+		Assert.NotNull(stock.invItemName);
+		string itemName = stock.invItemName;
+		player.inventory.AddItem("Money", 500);
+
+		Interact();
+		Assert.Contains("Buy", ObjectButtonNames());
+		Steps("click Buy", "frames 1", "click ShopSlot1", "frames 1");
+
+		Assert.True(player.inventory.HasItem(itemName));
+		Assert.Equal(500 - stock.itemValue, player.inventory.FindItem("Money").invItemCount);
+		Assert.Equal(stock.itemValue, shopkeeper.inventory.FindItem("Money").invItemCount);
+	}
+
+	[Fact]
+	public void ClearSeed_TheHomeBaseScientistForgetsTheChosenSeed()
+	{
+		Steps("click StartNewGame", "frames 1", "click HomeBaseButton", "frames 1", "click StartButtonGameType2", "frames 1", "click StartButton", "frames 120");
+		Assert.Equal("HomeBase", this.gc.levelType);
+		Agent player = this.gc.playerAgent;
+		this.gc.sessionDataBig.userSetSeed = "1234";
+		SpawnNear(player, "Scientist", 0.5f);
+
+		Interact();
+		Assert.Equal(new[] { "SetSeed", "ClearSeed", "Done" }, ObjectButtonNames());
+		Steps("click ClearSeed", "frames 1");
+
+		Assert.Equal("", this.gc.sessionDataBig.userSetSeed);
+		Assert.Empty(ObjectButtonNames());
+	}
+
+	[Theory]
+	[InlineData("Handcuffs")]
+	[InlineData("Enslave")]
+	public void FinishedOperating_CompletesTheArrestOrTheEnslaving(string ability)
+	{
+		Agent player = StartQuickGame();
+		Agent npc = SpawnNear(player, "SlumDweller", 0.5f);
+		player.statusEffects.GiveSpecialAbility(ability);
+		// Only a stunned agent can be enslaved.
+		npc.statusEffects.AddStatusEffect("Dizzy");
+		Steps("frames 2");
+
+		Assert.True(player.statusEffects.PressedSpecialAbility());
+		Assert.Equal(player, npc.gettingArrestedByAgent);
+		Steps("frames 180");
+
+		Assert.Null(player.arrestingAgent);
+		Assert.Null(npc.gettingArrestedByAgent);
+		if (ability == "Handcuffs")
+		{
+			Assert.True(npc.arrested);
+			Assert.True(npc.dead);
+		}
+		else
+		{
+			Assert.Contains(player, npc.slaveOwners);
+			Assert.Equal(player, npc.employer);
+			Assert.Equal("SlaveHelmet", npc.inventory.equippedArmorHead.invItemName);
+		}
+	}
+}

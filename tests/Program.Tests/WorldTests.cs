@@ -1,0 +1,103 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The world the host runs: floors built from the scene's chunk records, the sounds the game
+/// plays by name, the light flash of an explosion and conveyor belts carrying agents, reached
+/// from the title menu's quick game.
+/// </summary>
+public class WorldTests : GameTest
+{
+	// New Game > Quick Start > one player, then frames until the first floor is up.
+	private Agent StartQuickGame()
+	{
+		Steps("click StartNewGame", "frames 1", "click QuickStartButton", "frames 1", "click StartButton");
+		for (int i = 0; i < 300 && !this.gc.loadCompleteReally; i++)
+		{
+			Steps("frames 1");
+		}
+		Assert.True(this.gc.loadCompleteReally);
+		return this.gc.playerAgent;
+	}
+
+	private static System.Collections.IEnumerator InFrame(System.Action action)
+	{
+		yield return null;
+		action();
+	}
+
+	[Fact]
+	public void BasicSpawns_FloorIsBuiltFromTheScenesChunkRecords()
+	{
+		StartQuickGame();
+
+		Assert.True(this.gc.basicSpawns);
+		List<ChunkData> records = GameObject.Find("ChunkLoadBasic").GetComponent<ChunkLoadBasic>().chunkListBasic;
+		LoadLevel loadLevel = this.gc.loadLevel;
+		Assert.Equal(loadLevel.levelSize, loadLevel.levelChunks.Count);
+		// Each chunk is a record made into the empty chunk, and every record has run (the yards
+		// brought their dwellers and bananas).
+		foreach (Chunk chunk in loadLevel.levelChunks)
+		{
+			Assert.Same(records.Single(r => r.chunkName == chunk.name).spawnerList, chunk.spawnerList);
+		}
+		Assert.Empty(loadLevel.spawnersBasic);
+		int yards = loadLevel.levelChunks.Count(c => c.name == "Yard");
+		Assert.Equal(yards, this.gc.agentList.Count(a => a.agentName == "SlumDweller"));
+		Assert.Equal(yards, this.gc.itemList.Count(i => i.itemName == "Banana"));
+	}
+
+	[Fact]
+	public void PickUp_TakingAnItemPlaysOneOfThePickUpClips()
+	{
+		Agent player = StartQuickGame();
+		Item banana = this.gc.spawnerMain.SpawnItem(player.tr.position, "Banana");
+		Steps("frames 3");
+
+		Steps("action 0 InteractK down", "frames 1", "action 0 InteractK up", "frames 1");
+
+		Assert.NotNull(player.inventory.FindItem("Banana"));
+		SoundHelper helper = Assert.Single(this.gc.soundHelperList, h => h.clipName == "PickUp");
+		Assert.Contains(helper.realClipName, new[] { "PickUp1", "PickUp2", "PickUp3" });
+		Assert.Same(this.gc.audioHandler.audioClipDic[helper.realClipName], helper.audioSource.clip);
+	}
+
+	[Fact]
+	public void Explosion_FlashesALightThatWallsBlock()
+	{
+		Agent player = StartQuickGame();
+
+		// Set off inside a frame, as a bomb or a hit does.
+		Explosion explosion = null;
+		this.gc.StartCoroutine(InFrame(() => explosion = this.gc.spawnerMain.SpawnExplosion(null, player.tr.position + new Vector3(3.84f, 0f, 0f), "Normal")));
+		Steps("frames 3");
+
+		LightTemp flash = explosion.lightTemp;
+		Assert.NotNull(flash);
+		Assert.Equal("Explosion", flash.lightType);
+		Assert.Equal(500f, flash.fancyLightRenderer.sharedMaterial.GetFloat("_ObstacleMul"));
+	}
+
+	[Fact]
+	public void ConveyorBelt_CarriesThePlayerAlongAsTheyWalk()
+	{
+		Agent player = StartQuickGame();
+		Vector3 start = player.tr.position + new Vector3(0f, 1.28f, 0f);
+		this.gc.spawnerMain.SpawnConveyorBelt(null, start, new Vector3(8f, 1f, 1f), Quaternion.identity, "W", false, null);
+		player.Teleport(start);
+		Steps("frames 2");
+
+		// Standing still, the belt takes the player west.
+		Steps("frames 30");
+		Vector3 carried = player.tr.position;
+		Assert.True(carried.x < start.x - 0.1f);
+		Assert.Equal(start.y, carried.y, 2);
+
+		// Walking north across it, the player still drifts west.
+		Steps("axis 0 MoveVertical 1", "frames 10", "axis 0 MoveVertical 0");
+		Assert.True(player.tr.position.y > carried.y + 0.1f);
+		Assert.True(player.tr.position.x < carried.x - 0.02f);
+	}
+}
