@@ -31,4 +31,6 @@ public partial class EventTriggerFloor : ObjectReal
 		this.triggerAgent = null;
 		this.triggerInt = 0;
 	}
+
+	public string triggerType = "";
 }

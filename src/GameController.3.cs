@@ -561,4 +561,49 @@ public partial class GameController : MonoBehaviour
 		yield return null;
 		didSetD = false;
 	}
+
+	/// <summary>
+	/// Once the left game's network manager is gone, the scene's fresh one takes its place.
+	/// </summary>
+	public IEnumerator RemakeNetworkManager()
+	{
+		while (networkManagerB != null)
+		{
+			yield return null;
+		}
+		if (networkManagerPrefab == null)
+		{
+			yield break;
+		}
+		GameObject network = Instantiate(networkManagerPrefab);
+		network.name = "NetworkManager";
+		networkManagerB = network.GetComponent<NetworkManagerB>();
+		networkManagerUWP = network.GetComponent<NetworkManagerUWP>();
+		networkManagerUWP.RealAwake();
+	}
+
+	/// <summary>
+	/// The host's own player: its name is the one the host gave when hosting (the platform's name,
+	/// or "Player 1", when none was typed), and it starts as the character chosen for it, or as a
+	/// local player would (GetStartingCharacter).
+	/// </summary>
+	private void SetUpHostPlayer(Agent agent, int playerNum)
+	{
+		string playerName = networkManagerB.savedHostPlayerName;
+		if (playerName == "" || playerName == null)
+		{
+			playerName = steamGog.GetPersonaName();
+		}
+		if (playerName == "" || playerName == null)
+		{
+			playerName = nameDB.GetName("Player1", "Interface");
+		}
+		agent.playerUniqueID = playerName;
+		agent.playerUniqueIDLocal = playerName;
+		agent.oma.playerUniqueID = playerName;
+		if (networkManagerB.nextCharacter.Count >= playerNum && (networkManagerB.nextCharacter[playerNum - 1] == "" || networkManagerB.nextCharacter[playerNum - 1] == null))
+		{
+			networkManagerB.nextCharacter[playerNum - 1] = GetStartingCharacter(playerNum);
+		}
+	}
 }

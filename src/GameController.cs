@@ -54,6 +54,11 @@ public partial class GameController : MonoBehaviour
 
 	public NetworkManagerUWP networkManagerUWP;
 
+	// The scene's network manager: leaving a multiplayer game destroys the one in use
+	// (NetworkManagerUWP.DestroyNetworkManager) and the next game's is made from this, as the
+	// scene is not loaded again.
+	public GameObject networkManagerPrefab;
+
 	public MultFailSafes multFailSafes;
 
 	public LevelEditor levelEditor;

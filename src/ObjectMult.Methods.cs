@@ -445,4 +445,14 @@ public partial class ObjectMult : ObjectMultPlayfield
 			CallRpcCharactersExceed(charactersExceed);
 		}
 	}
+
+	public void SpawnFire(PlayfieldObject myFire, Agent fireAgent, Vector2 firePos, GameObject burningObject, bool noObject, bool oilFire, bool neverGoOut)
+	{
+		this.SpawnFire(myFire as Fire, fireAgent, firePos, burningObject, noObject, oilFire, neverGoOut);
+	}
+
+	public void SpawnGas(PlayfieldObject myGas, PlayfieldObject gasObject, Vector2 gasPos, List<string> gasContents, Agent gasAgent)
+	{
+		this.SpawnGas(myGas as Gas, gasObject, gasPos, gasContents, gasAgent);
+	}
 }

@@ -49,5 +49,16 @@ namespace UnityEngine
 		public static float Round(float f) => (float)Math.Round(f);
 
 		public static int RoundToInt(float f) => (int)Math.Round(f);
+	
+
+		public const float Deg2Rad = 0.017453292f;
+
+		public static float Cos(float f) => (float)Math.Cos(f);
+
+		public static float Max(float a, float b) => a > b ? a : b;
+
+		public static int Max(int a, int b) => a > b ? a : b;
+
+		public static float Min(float a, float b) => a < b ? a : b;
 	}
 }
