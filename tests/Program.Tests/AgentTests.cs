@@ -9,21 +9,6 @@ using Xunit;
 /// </summary>
 public class AgentTests : GameTest
 {
-	// New Game > Quick Start > one player, then the frames the first floor needs to load.
-	private Agent StartQuickGame()
-	{
-		Steps("click StartNewGame", "frames 1", "click QuickStartButton", "frames 2", "click StartButton", "frames 120");
-		Assert.True(this.gc.loadComplete);
-		return this.gc.playerAgent;
-	}
-
-	private Agent SpawnNear(Agent player, string agentType, float dx)
-	{
-		Agent agent = this.gc.spawnerMain.SpawnAgent(player.tr.position + new Vector3(dx, 0f, 0f), null, agentType);
-		Steps("frames 3");
-		return agent;
-	}
-
 	[Fact]
 	public void PlayerMoveInput_WalksThePlayerAtItsSpeedAndStopsOnRelease()
 	{
@@ -105,7 +90,7 @@ public class AgentTests : GameTest
 		Agent player = StartQuickGame();
 		int idsBefore = this.gc.agentList.Max(a => a.agentID);
 
-		Agent npc = SpawnNear(player, "SlumDweller", 2f);
+		Agent npc = SpawnNear("SlumDweller", 2f);
 
 		Assert.Contains(npc, this.gc.agentList);
 		Assert.Equal(idsBefore + 1, npc.agentID);
@@ -164,8 +149,10 @@ public class AgentTests : GameTest
 	public void AgentOnCamera_FarAgentIsCulledAndWakesWhenSeen()
 	{
 		Agent player = StartQuickGame();
-		Agent near = SpawnNear(player, "SlumDweller", 2f);
-		Agent far = SpawnNear(player, "SlumDweller", 40f);
+		// The camera eases onto the player.
+		Steps("frames 30");
+		Agent near = SpawnNear("SlumDweller", 2f);
+		Agent far = SpawnNear("SlumDweller", 40f);
 
 		Assert.True(near.onCamera);
 		Assert.False(far.onCamera);
@@ -181,24 +168,10 @@ public class AgentTests : GameTest
 	}
 
 	[Fact]
-	public void Interact_DoctorOffersItsMenuWithPrices()
-	{
-		Agent player = StartQuickGame();
-		Agent doctor = SpawnNear(player, "Doctor", 0.5f);
-
-		Steps("action 0 InteractK down", "frames 1", "action 0 InteractK up", "frames 1");
-
-		Assert.Equal(player, doctor.interactingAgent);
-		Assert.Equal(new[] { "Heal", "AdministerBloodBag" }, doctor.buttons);
-		Assert.Equal(new[] { " - $20", " - 20HP" }, doctor.buttonsExtra);
-		Assert.Equal(new[] { 20, 0 }, doctor.buttonPrices);
-	}
-
-	[Fact]
 	public void Punch_MakesTheNpcHostileAndCountsHostiledAndAngeredOnce()
 	{
 		Agent player = StartQuickGame();
-		Agent npc = SpawnNear(player, "SlumDweller", 0.5f);
+		Agent npc = SpawnNear("SlumDweller", 0.5f);
 
 		Steps("action 0 AttackK down", "frames 1", "action 0 AttackK up", "frames 20");
 
@@ -221,7 +194,7 @@ public class AgentTests : GameTest
 	public void AddStrikes_OnePerFrameTwoAnnoyThreeMakeHostile()
 	{
 		Agent player = StartQuickGame();
-		Agent npc = SpawnNear(player, "SlumDweller", 2f);
+		Agent npc = SpawnNear("SlumDweller", 2f);
 		Relationship rel = npc.relationships.GetRelationship(player);
 
 		npc.relationships.AddStrikes(player, 1);
@@ -243,7 +216,7 @@ public class AgentTests : GameTest
 	public void MindControl_ExplosionAlignsTheNpcAndReleaseMakesItHateful()
 	{
 		Agent player = StartQuickGame();
-		Agent npc = SpawnNear(player, "SlumDweller", 2f);
+		Agent npc = SpawnNear("SlumDweller", 2f);
 
 		this.gc.spawnerMain.SpawnExplosion(player, npc.tr.position, "MindControl");
 		Steps("frames 10");

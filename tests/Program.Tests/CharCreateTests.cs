@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -11,41 +10,8 @@ using Xunit;
 /// title menu: a game is started (home base or quick start), then the menu is opened through the
 /// player's interface and its rows are pressed as a click does.
 /// </summary>
-public class CharCreateTests : GameTest, IDisposable
+public class CharCreateTests : GameTest
 {
-	private readonly List<string> errors = new List<string>();
-
-	public CharCreateTests()
-	{
-		Application.logMessageReceived += this.OnLog;
-	}
-
-	void IDisposable.Dispose()
-	{
-		Application.logMessageReceived -= this.OnLog;
-		this.Dispose();
-	}
-
-	private void OnLog(string text, string stack, LogType type)
-	{
-		if (type == LogType.Error || type == LogType.Exception)
-		{
-			this.errors.Add(text);
-		}
-	}
-
-	private void StartHomeBase()
-	{
-		Steps("click StartNewGame", "frames 1", "click HomeBaseButton", "frames 1", "click StartButtonGameType2", "frames 1", "click StartButton", "frames 5");
-		Assert.Equal("HomeBase", this.gc.levelType);
-	}
-
-	private void StartQuickGame()
-	{
-		Steps("click StartNewGame", "frames 1", "click QuickStartButton", "frames 1", "click StartButton", "frames 5");
-		Assert.Equal(1, this.gc.sessionDataBig.curLevel);
-	}
-
 	// The lists' entry point, the player interface's ShowScrollingMenu (what opens it in a level, the
 	// elevator, the home base computers, the end of a floor, is not in the source).
 	private ScrollingMenu Open(string menuType)
@@ -58,25 +24,6 @@ public class CharCreateTests : GameTest, IDisposable
 	private static ButtonHelper Row(ScrollerController controller, int dataIndex)
 	{
 		return (ButtonHelper)controller.myScroller.GetCellViewAtDataIndex(dataIndex);
-	}
-
-	private static ButtonHelper Row(ScrollerController controller, string type)
-	{
-		for (int i = 0; controller.myScroller.GetCellViewAtDataIndex(i) != null; i++)
-		{
-			ButtonHelper row = Row(controller, i);
-			if (row.scrollingButtonType == type)
-			{
-				return row;
-			}
-		}
-		throw new InvalidOperationException("no row " + type);
-	}
-
-	// A click on the row.
-	private static void Press(ButtonHelper row)
-	{
-		row.button.onClick.Invoke();
 	}
 
 	// ---- The list chooser ----
@@ -98,7 +45,7 @@ public class CharCreateTests : GameTest, IDisposable
 		Assert.Equal(this.gc.mainGUI.characterSelectScript.slotAgentTypes.Count, menu.buttonsData.Count);
 		Assert.Contains("Soldier", this.gc.mainGUI.characterSelectScript.slotAgentTypes);
 		Assert.DoesNotContain("RobotPlayer", this.gc.mainGUI.characterSelectScript.slotAgentTypes);
-		Assert.Empty(this.errors);
+		this.NoErrors();
 	}
 
 	[Fact]
@@ -117,7 +64,7 @@ public class CharCreateTests : GameTest, IDisposable
 		Assert.Equal("Normal", this.gc.levelType);
 		Assert.Equal(1, this.gc.sessionDataBig.curLevel);
 		Assert.Equal("Soldier", this.gc.playerAgent.agentName);
-		Assert.Empty(this.errors);
+		this.NoErrors();
 	}
 
 	[Fact]
@@ -138,7 +85,7 @@ public class CharCreateTests : GameTest, IDisposable
 
 		Press(Row(menu.scrollerController, "ClearAll"));
 		Assert.DoesNotContain("HalfHealth", this.gc.challenges);
-		Assert.Empty(this.errors);
+		this.NoErrors();
 	}
 
 	[Fact]
@@ -161,7 +108,7 @@ public class CharCreateTests : GameTest, IDisposable
 		}
 		Assert.Equal(minimum, this.gc.sessionDataBig.itemUnlocks.Count(u => u.unlocked && !u.notActive));
 		Assert.Contains("\tItem\t" + first.scrollingButtonType + "\t1\t1", File.ReadAllText(Path.Combine(Application.persistentDataPath, "UnlockData.txt")));
-		Assert.Empty(this.errors);
+		this.NoErrors();
 	}
 
 	[Fact]
@@ -177,7 +124,7 @@ public class CharCreateTests : GameTest, IDisposable
 			Press(Row(menu.scrollerController, i));
 		}
 		Assert.Equal(minimum, this.gc.sessionDataBig.traitUnlocks.Count(u => u.unlocked && !u.notActive));
-		Assert.Empty(this.errors);
+		this.NoErrors();
 	}
 
 	[Fact]
@@ -192,7 +139,7 @@ public class CharCreateTests : GameTest, IDisposable
 		Assert.True(player.inventory.HasItem("Wrench"));
 		Assert.True(player.inventory.HasItem("BombMaker"));
 		Assert.True(player.inventory.HasItem("BombTrigger"));
-		Assert.Empty(this.errors);
+		this.NoErrors();
 	}
 
 	[Fact]
@@ -217,7 +164,7 @@ public class CharCreateTests : GameTest, IDisposable
 		Press(Row(menu.scrollerController, "ReRollLoadouts"));
 		Assert.Empty(this.gc.sessionDataBig.loadouts1);
 		Assert.Equal(35, this.gc.sessionDataBig.nuggets);
-		Assert.Empty(this.errors);
+		this.NoErrors();
 	}
 
 	[Fact]
@@ -241,7 +188,7 @@ public class CharCreateTests : GameTest, IDisposable
 		Assert.Equal(0, player.skillPoints.levelsGained);
 		Steps("frames 70");
 		Assert.Equal(2, this.gc.sessionDataBig.curLevel);
-		Assert.Empty(this.errors);
+		this.NoErrors();
 	}
 
 	[Fact]
@@ -262,7 +209,7 @@ public class CharCreateTests : GameTest, IDisposable
 		Steps("frames 65");
 		Assert.True(this.gc.playerAgent.inventory.HasItem(item));
 		Assert.False(this.gc.mainGUI.openedScrollingMenu);
-		Assert.Empty(this.errors);
+		this.NoErrors();
 	}
 
 	[Fact]
@@ -276,7 +223,7 @@ public class CharCreateTests : GameTest, IDisposable
 		Assert.Equal(pick.scrollingButtonType, this.gc.sessionData.nextLevelFeeling);
 		Steps("frames 70");
 		Assert.Equal(2, this.gc.sessionDataBig.curLevel);
-		Assert.Empty(this.errors);
+		this.NoErrors();
 	}
 
 	[Fact]
@@ -311,8 +258,8 @@ public class CharCreateTests : GameTest, IDisposable
 		menu = this.Open("TraitConfigs");
 		Press(Row(menu.scrollerController, "NoFirst"));
 		Steps("click DeleteConfigButton", "click ReallyDeleteConfigButton", "frames 1");
-		Assert.Equal(1, menu.buttonsData.Count);
-		Assert.Empty(this.errors);
+		Assert.Single(menu.buttonsData);
+		this.NoErrors();
 	}
 
 	[Fact]
@@ -330,7 +277,7 @@ public class CharCreateTests : GameTest, IDisposable
 		Row(menu.scrollerController, "Likeable").ShowDetails();
 		Assert.Equal(this.gc.nameDB.GetName("Likeable", "StatusEffect"), menu.detailsTitle.text);
 		Assert.False(menu.detailsImage.gameObject.activeSelf);
-		Assert.Empty(this.errors);
+		this.NoErrors();
 	}
 
 	[Theory]
@@ -341,10 +288,10 @@ public class CharCreateTests : GameTest, IDisposable
 		this.StartQuickGame();
 		this.Open(menuType);
 		Assert.Equal(menuType != "Items", this.gc.nuggetDisplay.gameObject.activeSelf);
-		Steps("action 0 UICancel down", "frames 1", "action 0 UICancel up", "frames 1");
+		PressAction("UICancel");
 		Assert.Equal(staysOpen, this.gc.mainGUI.openedScrollingMenu);
 		Assert.Equal(!staysOpen || menuType != "Items", this.gc.nuggetDisplay.gameObject.activeSelf);
-		Assert.Empty(this.errors);
+		this.NoErrors();
 	}
 
 	[Fact]
@@ -355,7 +302,7 @@ public class CharCreateTests : GameTest, IDisposable
 		Assert.Equal(Unlock.achievementCount, menu.buttonsData.Count);
 		Press(Row(menu.scrollerController, 0));
 		Assert.True(this.gc.mainGUI.openedScrollingMenu);
-		Assert.Empty(this.errors);
+		this.NoErrors();
 	}
 
 	[Fact]
@@ -374,13 +321,13 @@ public class CharCreateTests : GameTest, IDisposable
 		Steps("frames 70");
 		Assert.False(menu.twitchCountdownOn);
 		Assert.Contains(this.gc.sessionData.nextLevelFeeling, menu.buttonsData.Select(b => b.scrollingButtonType));
-		Assert.Empty(this.errors);
+		this.NoErrors();
 	}
 
 	[Fact]
 	public void CoopPersonalMenus_EachPlayerHasOne_APoolChangeShowsInTheOther()
 	{
-		Steps("click StartNewGame", "frames 1", "click HomeBaseButton", "frames 1", "click StartButtonGameType2", "frames 1", "click StartButton2", "frames 5");
+		this.StartHomeBase("StartButton2");
 		Assert.True(this.gc.coopMode);
 		Agent player1 = this.gc.playerAgentList[0];
 		Agent player2 = this.gc.playerAgentList[1];
@@ -398,7 +345,7 @@ public class CharCreateTests : GameTest, IDisposable
 		Press(row);
 		Assert.True(row.scrollingButtonUnlock.notActive);
 		Assert.True(menu2.buttonsData[0].scrollingHighlighted4);
-		Assert.Empty(this.errors);
+		this.NoErrors();
 	}
 
 	// The augmentation booth's lists (its object is not in the source): they charge the object the
@@ -432,7 +379,7 @@ public class CharCreateTests : GameTest, IDisposable
 		{
 			Assert.True(player.statusEffects.hasTrait(traitAfter));
 		}
-		Assert.Empty(this.errors);
+		this.NoErrors();
 	}
 
 	// ---- The custom character editor ----
@@ -445,15 +392,6 @@ public class CharCreateTests : GameTest, IDisposable
 		cc.OpenCharacterCreation();
 		Steps("frames 1");
 		return cc;
-	}
-
-	private static void ToPage(CharacterCreation cc, string page)
-	{
-		for (int i = 0; i < 7 && cc.selectedSpace != page; i++)
-		{
-			Steps("click NextPageButton");
-		}
-		Assert.Equal(page, cc.selectedSpace);
 	}
 
 	[Fact]
@@ -472,7 +410,7 @@ public class CharCreateTests : GameTest, IDisposable
 		Assert.Equal(cc.buttonsDataTraits.Count, cc.buttonsDataTraits.Select(b => b.scrollingButtonType).Distinct().Count());
 		Assert.Equal(this.gc.sessionDataBig.abilityUnlocks.Count, cc.buttonsDataAbilities.Count);
 		Assert.All(cc.buttonsDataBigQuests, b => Assert.True(this.gc.unlocks.HasUnlock(b.scrollingButtonType + "_BQ", "BigQuest")));
-		Assert.Empty(this.errors);
+		this.NoErrors();
 	}
 
 	[Fact]
@@ -496,7 +434,7 @@ public class CharCreateTests : GameTest, IDisposable
 		Assert.True(cc.sortByButton.gameObject.activeSelf);
 		Steps("click PreviousPageButton");
 		Assert.Equal("Items", cc.selectedSpace);
-		Assert.Empty(this.errors);
+		this.NoErrors();
 	}
 
 	[Fact]
@@ -518,7 +456,7 @@ public class CharCreateTests : GameTest, IDisposable
 		ToPage(cc, "Traits");
 		Press(Row(cc.scrollerControllerTraits, "Rechargeable"));
 		Assert.Equal(cc.traitsChosen[0].cost3, cc.usedPoints);
-		Assert.Empty(this.errors);
+		this.NoErrors();
 	}
 
 	[Fact]
@@ -550,7 +488,7 @@ public class CharCreateTests : GameTest, IDisposable
 		Assert.Equal(cc.eyesColor, cc.eyesColorText.text);
 		Assert.Equal("Custom", cc.slotAgent.agentName);
 		Assert.Equal(cc.hairType, cc.slotAgent.agentHitboxScript.hairType);
-		Assert.Empty(this.errors);
+		this.NoErrors();
 	}
 
 	[Fact]
@@ -582,7 +520,7 @@ public class CharCreateTests : GameTest, IDisposable
 		ToPage(cc, "Traits");
 		Press(Row(cc.scrollerControllerTraits, "ClearAllTraits"));
 		Assert.Empty(cc.traitsChosen);
-		Assert.Empty(this.errors);
+		this.NoErrors();
 	}
 
 	[Fact]
@@ -611,7 +549,7 @@ public class CharCreateTests : GameTest, IDisposable
 		Assert.Empty(cc.itemsChosen);
 		Assert.Equal("", cc.abilityChosen);
 		Assert.False(Row(cc.scrollerControllerTraits, "Likeable").scrollingHighlighted);
-		Assert.Empty(this.errors);
+		this.NoErrors();
 	}
 
 	[Fact]
@@ -641,27 +579,18 @@ public class CharCreateTests : GameTest, IDisposable
 		Assert.Contains("RobotPlayer", cc.detailsTextTraits.text);
 		Press(lockedRow);
 		Assert.Empty(cc.traitsChosen);
-		Assert.Empty(this.errors);
+		this.NoErrors();
 	}
 
 	[Fact]
 	public void NameField_LeavingItKeepsOnlyLettersDigitsAndSpaces()
 	{
 		CharacterCreation cc = this.OpenEditor();
-		cc.characterNameField.ActivateInputField();
-		cc.characterNameField.text = "Dr. <Bob>! 2";
-		cc.characterNameField.DeactivateInputField();
+		TypeName(cc, "Dr. <Bob>! 2");
 		Assert.Equal("Dr Bob 2", cc.nameChosen);
 		Assert.Equal("Dr Bob 2", cc.characterNameField.text);
 		Assert.Contains("<color=yellow>Dr Bob 2</color>", cc.pointTallyText.text);
-		Assert.Empty(this.errors);
-	}
-
-	private static void TypeName(CharacterCreation cc, string name)
-	{
-		cc.characterNameField.ActivateInputField();
-		cc.characterNameField.text = name;
-		cc.characterNameField.DeactivateInputField();
+		this.NoErrors();
 	}
 
 	[Fact]
@@ -698,7 +627,7 @@ public class CharCreateTests : GameTest, IDisposable
 		Assert.Equal("Boris", cc.characterNameField.text);
 		Assert.Equal(1, cc.accuracy);
 		Assert.Equal("Likeable", cc.traitsChosen.Single().unlockName);
-		Assert.Empty(this.errors);
+		this.NoErrors();
 	}
 
 	[Fact]
@@ -716,7 +645,7 @@ public class CharCreateTests : GameTest, IDisposable
 		Steps("click SaveCharacterButton", "click SavePrompt/NoButton");
 		Assert.False(cc.savePrompt.gameObject.activeSelf);
 		Assert.False(Directory.Exists(Path.Combine(Application.persistentDataPath, "CloudData/Characters/Anna")));
-		Assert.Empty(this.errors);
+		this.NoErrors();
 	}
 
 	[Fact]
@@ -738,7 +667,7 @@ public class CharCreateTests : GameTest, IDisposable
 		Assert.Empty(cc.buttonsDataLoad);
 		Assert.False(Directory.Exists(Path.Combine(Application.persistentDataPath, "CloudData/Characters/Vera")));
 		Assert.DoesNotContain("Custom" + cc.slotNumber, this.gc.mainGUI.characterSelectScript.slotAgentTypes);
-		Assert.Empty(this.errors);
+		this.NoErrors();
 	}
 
 	[Fact]
@@ -750,7 +679,7 @@ public class CharCreateTests : GameTest, IDisposable
 		Steps("click CancelCharacterButton", "click CancelPrompt/YesButton");
 		Assert.False(this.gc.mainGUI.openedCharacterCreation);
 		Assert.False(cc.gameObject.activeSelf);
-		Assert.Empty(this.errors);
+		this.NoErrors();
 	}
 
 	[Fact]

@@ -681,7 +681,7 @@ public class EditorTests : GameTest
 		Drag(0, 10.24f * 4 + 1f, 10.24f * 4 + 1f, 10.24f * 4 + 1f, 10.24f * 4 + 1f);
 
 		Assert.Equal(new[] { "4:4", "5:4", "4:5", "5:5" }, this.editor.chunkTiles.Where(t => t.tileFilled).Select(t => t.posX + ":" + t.posY).ToArray());
-		Assert.Single(this.editor.chunkTiles.Where(t => t.chunkMainTile));
+		Assert.Single(this.editor.chunkTiles, t => t.chunkMainTile);
 	}
 
 	[Fact]

@@ -11,26 +11,6 @@ using Xunit;
 /// </summary>
 public class InteractTests : GameTest
 {
-	// New Game > Quick Start > one player, then the frames the first floor needs to load.
-	private Agent StartQuickGame()
-	{
-		Steps("click StartNewGame", "frames 1", "click QuickStartButton", "frames 2", "click StartButton", "frames 120");
-		Assert.True(this.gc.loadComplete);
-		return this.gc.playerAgent;
-	}
-
-	private Agent SpawnNear(Agent player, string agentType, float dx)
-	{
-		Agent agent = this.gc.spawnerMain.SpawnAgent(player.tr.position + new Vector3(dx, 0f, 0f), null, agentType);
-		Steps("frames 3");
-		return agent;
-	}
-
-	private static void Interact()
-	{
-		Steps("action 0 InteractK down", "frames 1", "action 0 InteractK up", "frames 1");
-	}
-
 	// The names of the object buttons on screen, in their order.
 	private static List<string> ObjectButtonNames()
 	{
@@ -41,15 +21,17 @@ public class InteractTests : GameTest
 	public void ObjectButtons_ClickingHealPaysTheDoctorAndClosesTheMenu()
 	{
 		Agent player = StartQuickGame();
-		Agent doctor = SpawnNear(player, "Doctor", 0.5f);
+		Agent doctor = SpawnNear("Doctor", 0.5f);
 		player.inventory.AddItem("Money", 100);
 		player.statusEffects.ChangeHealth(-30f);
 
-		Interact();
+		PressAction("InteractK");
 
+		Assert.Equal(player, doctor.interactingAgent);
 		Assert.Equal(new[] { "Heal", "AdministerBloodBag", "Done" }, ObjectButtonNames());
+		Assert.Equal(new[] { 35, 0 }, doctor.buttonPrices);
+		Assert.Equal(new[] { " - $35", " - 20HP" }, doctor.buttonsExtra);
 		int price = doctor.buttonPrices[0];
-		Assert.Equal(35, price);
 
 		Steps("click Heal", "frames 2");
 
@@ -65,9 +47,9 @@ public class InteractTests : GameTest
 	{
 		Agent player = StartQuickGame();
 		player.controllerType = "Gamepad";
-		Agent doctor = SpawnNear(player, "Doctor", 0.5f);
+		Agent doctor = SpawnNear("Doctor", 0.5f);
 
-		Steps("action 0 InteractJ down", "frames 1", "action 0 InteractJ up", "frames 1");
+		PressAction("InteractJ");
 		Assert.Equal("Heal", player.mainGUI.curSelected.name);
 
 		// One push down moves one step; the held stick does not repeat.
@@ -76,7 +58,7 @@ public class InteractTests : GameTest
 		Steps("axis 0 UIVertical -1", "frames 1", "axis 0 UIVertical 0", "frames 1");
 		Assert.Equal("Done", player.mainGUI.curSelected.name);
 
-		Steps("action 0 UISubmit down", "frames 1", "action 0 UISubmit up", "frames 1");
+		PressAction("UISubmit");
 
 		Assert.Null(doctor.interactingAgent);
 		Assert.False(player.worldSpaceGUI.openedObjectButtons);
@@ -104,15 +86,21 @@ public class InteractTests : GameTest
 		Agent player = StartQuickGame();
 		ObjectReal machine = this.gc.spawnerMain.spawnObjectReal(player.tr.position + new Vector3(0.5f, 0f, 0f), null, "Transmogrifier");
 		Steps("frames 3");
+		string questSlot = GiveItem(player, "Rock");
+		player.inventory.FindItem("Rock").questItem = true;
 		string slot = GiveItem(player, "Banana");
 
-		Interact();
+		PressAction("InteractK");
 		Assert.True(player.mainGUI.invInterface.gameObject.activeSelf);
 		Assert.True(machine.showingUseOn);
 
+		// A quest item is refused; the banana is eaten.
+		Steps("click " + questSlot, "frames 2");
+		Assert.True(player.inventory.HasItem("Rock"));
 		Steps("click " + slot, "frames 2");
 
 		Assert.False(player.inventory.HasItem("Banana"));
+		Assert.Equal("Looks like the machine is broken...", player.talkText.myText.text);
 		Assert.Null(machine.interactingAgent);
 		Assert.False(player.mainGUI.invInterface.gameObject.activeSelf);
 	}
@@ -121,7 +109,7 @@ public class InteractTests : GameTest
 	public void UseOn_HypnotizerPickedInTheInventoryIsAimedAtTheNpcWithInteract()
 	{
 		Agent player = StartQuickGame();
-		Agent npc = SpawnNear(player, "SlumDweller", 0.5f);
+		Agent npc = SpawnNear("SlumDweller", 0.5f);
 		npc.relationships.SetRel(player, "Annoyed");
 		string slot = GiveItem(player, "Hypnotizer");
 
@@ -129,7 +117,7 @@ public class InteractTests : GameTest
 		Assert.Equal("Hypnotizer", player.mainGUI.targetItem.invItemName);
 		Assert.False(player.mainGUI.invInterface.gameObject.activeSelf);
 
-		Interact();
+		PressAction("InteractK");
 
 		Assert.Equal("Friendly", npc.relationships.GetRel(player));
 		Assert.False(player.inventory.HasItem("Hypnotizer"));
@@ -142,11 +130,11 @@ public class InteractTests : GameTest
 	public void UseOn_SyringeGivenToAFollowerTakesEffectFiveSecondsLater()
 	{
 		Agent player = StartQuickGame();
-		Agent follower = SpawnNear(player, "SlumDweller", 0.5f);
+		Agent follower = SpawnNear("SlumDweller", 0.5f);
 		follower.relationships.JoinParty(player);
 		string slot = GiveItem(player, "Syringe", "Fast");
 
-		Interact();
+		PressAction("InteractK");
 		Assert.Contains("GiveItem", ObjectButtonNames());
 		Steps("click GiveItem", "frames 1", "click " + slot, "frames 2");
 
@@ -160,6 +148,8 @@ public class InteractTests : GameTest
 	public void ExplosiveStimulator_SetsOffTheMachinesOnScreen()
 	{
 		Agent player = StartQuickGame();
+		// The camera eases onto the player.
+		Steps("frames 30");
 		ObjectReal machine = this.gc.spawnerMain.spawnObjectReal(player.tr.position + new Vector3(2f, 0f, 0f), null, "Transmogrifier");
 		Steps("frames 3");
 		string slot = GiveItem(player, "ExplosiveStimulator");
@@ -177,14 +167,14 @@ public class InteractTests : GameTest
 	public void Buy_ShopkeeperSellsFromItsStockForItsValue()
 	{
 		Agent player = StartQuickGame();
-		Agent shopkeeper = SpawnNear(player, "Shopkeeper", 0.5f);
+		Agent shopkeeper = SpawnNear("Shopkeeper", 0.5f);
 		Assert.True(shopkeeper.hasSpecialInvDatabase);
 		InvItem stock = shopkeeper.specialInvDatabase.InvItemList[0];
 		Assert.NotNull(stock.invItemName);
 		string itemName = stock.invItemName;
 		player.inventory.AddItem("Money", 500);
 
-		Interact();
+		PressAction("InteractK");
 		Assert.Contains("Buy", ObjectButtonNames());
 		Steps("click Buy", "frames 1", "click ShopSlot1", "frames 1");
 
@@ -196,13 +186,11 @@ public class InteractTests : GameTest
 	[Fact]
 	public void ClearSeed_TheHomeBaseScientistForgetsTheChosenSeed()
 	{
-		Steps("click StartNewGame", "frames 1", "click HomeBaseButton", "frames 1", "click StartButtonGameType2", "frames 1", "click StartButton", "frames 120");
-		Assert.Equal("HomeBase", this.gc.levelType);
-		Agent player = this.gc.playerAgent;
+		StartHomeBase();
 		this.gc.sessionDataBig.userSetSeed = "1234";
-		SpawnNear(player, "Scientist", 0.5f);
+		SpawnNear("Scientist", 0.5f);
 
-		Interact();
+		PressAction("InteractK");
 		Assert.Equal(new[] { "SetSeed", "ClearSeed", "Done" }, ObjectButtonNames());
 		Steps("click ClearSeed", "frames 1");
 
@@ -216,15 +204,18 @@ public class InteractTests : GameTest
 	public void FinishedOperating_CompletesTheArrestOrTheEnslaving(string ability)
 	{
 		Agent player = StartQuickGame();
-		Agent npc = SpawnNear(player, "SlumDweller", 0.5f);
+		Agent npc = SpawnNear("SlumDweller", 0.5f);
 		player.statusEffects.GiveSpecialAbility(ability);
 		// Only a stunned agent can be enslaved.
 		npc.statusEffects.AddStatusEffect("Dizzy");
 		Steps("frames 2");
 
 		Assert.True(player.statusEffects.PressedSpecialAbility());
+		Assert.Same(npc, player.arrestingAgent);
 		Assert.Equal(player, npc.gettingArrestedByAgent);
-		Steps("frames 180");
+		Steps("frames 2");
+		Assert.Equal("Hateful", npc.relationships.GetRel(player));
+		Steps("frames 178");
 
 		Assert.Null(player.arrestingAgent);
 		Assert.Null(npc.gettingArrestedByAgent);

@@ -11,32 +11,6 @@ using Xunit;
 public class LevelTests : GameTest
 {
 	/// <summary>
-	/// Runs frames one at a time until the level build has finished (at most max frames).
-	/// </summary>
-	private void RunUntilLoaded(int max = 60)
-	{
-		for (int i = 0; i < max; i++)
-		{
-			Steps("frames 1");
-			if (this.gc.loadComplete)
-			{
-				return;
-			}
-		}
-		throw new InvalidOperationException("the level did not finish loading in " + max + " frames");
-	}
-
-	/// <summary>
-	/// New Game > Quick Start > one player: the first floor is built from the chunk records.
-	/// </summary>
-	private void QuickStart()
-	{
-		Steps("click StartNewGame", "frames 1", "click QuickStartButton", "frames 1", "click StartButton");
-		Assert.False(this.gc.loadComplete);
-		RunUntilLoaded();
-	}
-
-	/// <summary>
 	/// The floor is done: the host moves the run on (what the end-of-floor menu starts) and the
 	/// next floor is built.
 	/// </summary>
@@ -86,7 +60,7 @@ public class LevelTests : GameTest
 	[Fact]
 	public void QuickStart_BuildsFloorFromChunkRecords()
 	{
-		QuickStart();
+		StartQuickGame();
 
 		LoadLevel loadLevel = this.gc.loadLevel;
 		TileData[,] tiles = this.gc.tileInfo.tileArray;
@@ -95,7 +69,11 @@ public class LevelTests : GameTest
 		List<MapChunk> filled = loadLevel.mapChunkArray.Cast<MapChunk>().Where(m => m.filled).ToList();
 		Assert.Equal(loadLevel.levelSize, filled.Count);
 		Assert.Equal(filled.Count, loadLevel.levelChunks.Count);
-		// Every spawner record has run.
+		// Every chunk is a record of the scene's ChunkLoadBasic made into the empty chunk, and every
+		// spawner record has run.
+		Assert.True(this.gc.basicSpawns);
+		List<ChunkData> records = GameObject.Find("ChunkLoadBasic").GetComponent<ChunkLoadBasic>().chunkListBasic;
+		Assert.All(loadLevel.levelChunks, chunk => Assert.Same(records.Single(r => r.chunkName == chunk.name).spawnerList, chunk.spawnerList));
 		Assert.Empty(loadLevel.spawnersBasic);
 		foreach (Chunk chunk in loadLevel.levelChunks)
 		{
@@ -131,7 +109,7 @@ public class LevelTests : GameTest
 	[Fact]
 	public void LightRecord_PutsItsLightInTheMiddleOfEveryRoom()
 	{
-		QuickStart();
+		StartQuickGame();
 
 		List<LightReal> lights = this.gc.lightRealsAmbientList.Where(l => l.name.StartsWith("WhiteLight")).ToList();
 		List<Chunk> rooms = Chunks("Room");
@@ -150,7 +128,7 @@ public class LevelTests : GameTest
 	[Fact]
 	public void ItemRecord_PutsItsPickupInEveryYard()
 	{
-		QuickStart();
+		StartQuickGame();
 
 		List<Item> bananas = this.gc.itemList.Where(i => i.itemName == "Banana").ToList();
 		List<Chunk> yards = Chunks("Yard");
@@ -169,7 +147,7 @@ public class LevelTests : GameTest
 	public void UserSetSeed_SeedsTheRunAndRestartRepeatsTheLayout()
 	{
 		EnterSeed("seedling");
-		QuickStart();
+		StartQuickGame();
 		Assert.Equal("seedling", this.gc.loadLevel.randomSeedLetter);
 		Assert.Equal("seedling".GetHashCode(), this.gc.loadLevel.randomSeedNum);
 		List<string> first = Layout();
@@ -221,7 +199,7 @@ public class LevelTests : GameTest
 	[Fact]
 	public void NextFloor_TearsDownTheFloorAndBuildsTheNextOnTheNextSeed()
 	{
-		QuickStart();
+		StartQuickGame();
 		int seed = this.gc.loadLevel.randomSeedNum;
 		List<Chunk> oldChunks = this.gc.loadLevel.levelChunks.ToList();
 		List<Item> oldItems = this.gc.itemList.ToList();
@@ -246,7 +224,7 @@ public class LevelTests : GameTest
 	[Fact]
 	public void LaterFloors_GrowAndChangeThemeEveryThirdFloor()
 	{
-		QuickStart();
+		StartQuickGame();
 		int seed = this.gc.loadLevel.randomSeedNum;
 		List<int> themes = new List<int> { this.gc.levelTheme };
 		List<int> sizes = new List<int> { this.gc.loadLevel.levelChunks.Count };
@@ -268,7 +246,7 @@ public class LevelTests : GameTest
 	[Fact]
 	public void SessionData_CarriesThePlayersHealthAndItemsToTheNextFloor()
 	{
-		QuickStart();
+		StartQuickGame();
 		Agent player = this.gc.playerAgent;
 		string character = player.agentName;
 		player.statusEffects.ChangeHealth(-30f);
@@ -288,7 +266,7 @@ public class LevelTests : GameTest
 	[Fact]
 	public void NextFloor_LeavesNoStatusTextOfTheFloorBefore()
 	{
-		QuickStart();
+		StartQuickGame();
 		Steps("frames 30");
 		for (int i = 0; i < 4; i++)
 		{
@@ -305,7 +283,7 @@ public class LevelTests : GameTest
 	[Fact]
 	public void SpawnAgent_PutsANewAgentOnTheFloorAndTransformAgentChangesItInPlace()
 	{
-		QuickStart();
+		StartQuickGame();
 		Agent player = this.gc.playerAgent;
 		Vector3 pos = player.tr.position + new Vector3(1.28f, 0f, 0f);
 
@@ -333,7 +311,7 @@ public class LevelTests : GameTest
 	[InlineData("MayorTrigger", "CopBot", 6)]
 	public void SpawnEnforcer_SendsTheUnitsOfItsCauseAfterTheCriminal(string spawnType, string unit, int count)
 	{
-		QuickStart();
+		StartQuickGame();
 		Agent player = this.gc.playerAgent;
 		ObjectReal source = this.gc.spawnerMain.spawnObjectReal(player.tr.position + new Vector3(0f, 1.28f, 0f), null, "Crate");
 		int before = this.gc.agentList.Count;
@@ -355,7 +333,7 @@ public class LevelTests : GameTest
 	[Fact]
 	public void SpawnItem_DropsAPickupOfTheItemOnTheFloor()
 	{
-		QuickStart();
+		StartQuickGame();
 		Vector3 pos = this.gc.playerAgent.tr.position + new Vector3(1.28f, 0f, 0f);
 
 		Item item = this.gc.spawnerMain.SpawnItem(pos, "Banana");
@@ -372,7 +350,7 @@ public class LevelTests : GameTest
 	[Fact]
 	public void SpawnObjectReal_PlacesTheNamedObject()
 	{
-		QuickStart();
+		StartQuickGame();
 		Vector3 pos = this.gc.playerAgent.tr.position + new Vector3(0f, 1.28f, 0f);
 
 		ObjectReal crate = this.gc.spawnerMain.spawnObjectReal(pos, null, "Crate");
@@ -386,9 +364,8 @@ public class LevelTests : GameTest
 	[Fact]
 	public void SpawnFire_SetsAnAgentOnFireOnce()
 	{
-		QuickStart();
-		Agent cop = this.gc.spawnerMain.SpawnAgent(this.gc.playerAgent.tr.position + new Vector3(1.28f, 0f, 0f), null, "Cop");
-		Steps("frames 1");
+		StartQuickGame();
+		Agent cop = SpawnNear("Cop");
 
 		Fire fire = this.gc.spawnerMain.SpawnFire(null, cop.go);
 
@@ -405,7 +382,7 @@ public class LevelTests : GameTest
 	[Fact]
 	public void SpawnFire_NoSecondFireOnTheSameSpot()
 	{
-		QuickStart();
+		StartQuickGame();
 		Vector3 pos = this.gc.playerAgent.tr.position + new Vector3(2.56f, 0f, 0f);
 
 		Assert.NotNull(this.gc.spawnerMain.SpawnFire(null, pos));
@@ -415,7 +392,7 @@ public class LevelTests : GameTest
 	[Fact]
 	public void SpawnExplosion_HurtsWhoIsInItsReach()
 	{
-		QuickStart();
+		StartQuickGame();
 		Vector3 pos = this.gc.playerAgent.tr.position + new Vector3(3.84f, 0f, 0f);
 		Agent near = this.gc.spawnerMain.SpawnAgent(pos + new Vector3(0.32f, 0f, 0f), null, "SlumDweller");
 		Agent far = this.gc.spawnerMain.SpawnAgent(pos + new Vector3(0f, 6.4f, 0f), null, "SlumDweller");
@@ -435,12 +412,11 @@ public class LevelTests : GameTest
 	[Fact]
 	public void SpawnStatusText_ShowsTheTextOverWhoIsOnCamera()
 	{
-		QuickStart();
+		StartQuickGame();
 		// The camera eases onto the player.
 		Steps("frames 30");
 		Agent player = this.gc.playerAgent;
-		Agent far = this.gc.spawnerMain.SpawnAgent(player.tr.position + new Vector3(40f, 0f, 0f), null, "SlumDweller");
-		Steps("frames 1");
+		Agent far = SpawnNear("SlumDweller", 40f);
 
 		StatusText text = this.gc.spawnerMain.SpawnStatusText(player, "Buff", "Feeling fine");
 

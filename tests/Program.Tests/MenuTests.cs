@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The menus from the start: the boot, the title menu's panels (with the mouse and the gamepad),
+/// The menus from the start: the title menu's panels (with the mouse and the gamepad),
 /// the settings, starting a game, and the pause menu in a floor.
 /// </summary>
 public class MenuTests : GameTest
@@ -18,19 +18,6 @@ public class MenuTests : GameTest
 	}
 
 	/// <summary>
-	/// New game, quick start, one player, and the frames until the floor is loaded.
-	/// </summary>
-	private void StartQuickGame()
-	{
-		Steps("click StartNewGame", "frames 1", "click QuickStartButton", "frames 1", "click StartButton");
-		for (int i = 0; i < 30 && !this.gc.loadComplete; i++)
-		{
-			Steps("frames 1");
-		}
-		Assert.True(this.gc.loadComplete);
-	}
-
-	/// <summary>
 	/// Player 1 switched to the gamepad in Settings > Control setup, back on the home buttons.
 	/// </summary>
 	private void UseGamepad()
@@ -40,28 +27,9 @@ public class MenuTests : GameTest
 		Assert.Equal("Gamepad", this.gc.playerAgent.controllerType);
 	}
 
-	private static void Press(string action)
-	{
-		Steps("action 0 " + action + " down", "frames 1", "action 0 " + action + " up");
-	}
-
 	private static void Stick(string axis, float value)
 	{
 		Steps("axis 0 " + axis + " " + value.ToString(System.Globalization.CultureInfo.InvariantCulture), "frames 1", "axis 0 " + axis + " 0", "frames 1");
-	}
-
-	// Boot.
-
-	[Fact]
-	public void Boot_StartScreenMakesTheSharedServicesThatLastIntoMainGame()
-	{
-		Assert.Null(GameObject.Find("StartScreen"));
-		Assert.NotNull(GameObject.Find("GameResources"));
-		Assert.NotNull(GameObject.Find("ChunkLoad"));
-		Assert.NotNull(GameObject.Find("AudioHandler"));
-		Assert.Same(GameObject.Find("GameResources").GetComponent<GameResources>(), this.gc.gameResources);
-		Assert.Same(GameObject.Find("ChunkLoad").GetComponent<ChunkLoad>(), this.gc.chunkLoad);
-		Assert.Same(GameObject.Find("AudioHandler").GetComponent<AudioHandler>(), this.gc.audioHandler);
 	}
 
 	[Fact]
@@ -128,9 +96,8 @@ public class MenuTests : GameTest
 	[Fact]
 	public void HomeBase_FullRunStartsOnTheHomeBaseFloor()
 	{
-		Steps("click StartNewGame", "frames 1", "click HomeBaseButton", "frames 1", "click StartButtonGameType2", "frames 1", "click StartButton", "frames 5");
+		StartHomeBase();
 
-		Assert.Equal("HomeBase", this.gc.levelType);
 		Assert.Equal(0, this.gc.sessionDataBig.curLevel);
 		Assert.DoesNotContain("QuickGame", this.gc.challenges);
 	}
@@ -162,8 +129,7 @@ public class MenuTests : GameTest
 		UseGamepad();
 		StartQuickGame();
 
-		Press("MenuJJ");
-		Steps("frames 1");
+		PressAction("MenuJJ");
 		Assert.True(this.gc.menuGUI.onMenu);
 		Assert.Equal("ResumeGame", this.gc.menuGUI.curSelected.name);
 
@@ -171,8 +137,7 @@ public class MenuTests : GameTest
 		// the highlighted Resume goes back to the floor, and stays there.
 		Steps("frames 60");
 		Assert.True(this.gc.menuGUI.onMenu);
-		Press("MenuJJ");
-		Steps("frames 1");
+		PressAction("MenuJJ");
 		Assert.False(this.gc.menuGUI.onMenu);
 		Assert.Equal(1f, Time.timeScale);
 	}
@@ -219,8 +184,7 @@ public class MenuTests : GameTest
 		Stick("UIVertical", 1f);
 		Assert.Equal("SettingsButton", this.gc.menuGUI.curSelected.name);
 
-		Press("UISubmit");
-		Steps("frames 1");
+		PressAction("UISubmit");
 		Assert.True(this.gc.menuGUI.settings.activeSelf);
 		Assert.Equal("GameplayButton", this.gc.menuGUI.curSelected.name);
 	}
@@ -469,33 +433,6 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void Browser_ListsTheMatchmakersMatches_AndSortsThemByTheChosenHeading()
-	{
-		// A build that finds matches through the UNET matchmaker, where three other hosts wait.
-		this.gc.usingUNetMatchmaking = true;
-		UnityEngine.Networking.Match.NetworkMatch otherHosts = new GameObject("OtherHosts").AddComponent<UnityEngine.Networking.Match.NetworkMatch>();
-		foreach (string matchName in new string[] { "Bravo^Zed^1.0", "Alpha^Yan^1.0", "Charlie^Xi^1.0" })
-		{
-			otherHosts.CreateMatch(matchName, 4, true, "", "", "", 0, 0, (success, info, data) => { });
-		}
-		Steps("frames 1", "click StartNewGame", "frames 1", "click MultiplayerMenuButton", "frames 1", "click MultiplayerJoinButton", "frames 3");
-		Assert.Equal(3, this.gc.menuGUI.matchHelpers.Count);
-		Assert.Contains("Alpha  (Yan)  1/4", Host.ScreenLines().Select(line => line.Substring(line.IndexOf(": ") + 2)));
-
-		// None, PasswordProtected, NumPlayers, then GameName and HostName.
-		Steps("click FilterButton/Increase", "click FilterButton/Increase", "click FilterButton/Increase");
-		Assert.Equal(new string[] { "Alpha", "Bravo", "Charlie" }, RowsTopDown().Select(row => row.matchName));
-		Steps("click FilterButton/Increase");
-		Assert.Equal("HostName", this.gc.sessionDataBig.multFilter);
-		Assert.Equal(new string[] { "Xi", "Yan", "Zed" }, RowsTopDown().Select(row => row.hostName));
-	}
-
-	private System.Collections.Generic.IEnumerable<MenuButtonHelper> RowsTopDown()
-	{
-		return this.gc.menuGUI.matchHelpers.OrderByDescending(row => row.transform.localPosition.y);
-	}
-
-	[Fact]
 	public void TypedNames_LoseTheCharactersNamesMayNotHave()
 	{
 		Steps("click StartNewGame", "frames 1", "click MultiplayerMenuButton", "frames 1", "click MultiplayerHostButton", "frames 1");
@@ -534,8 +471,7 @@ public class MenuTests : GameTest
 	public void StateIndicator_DizzyShowsStarsOverTheAgent_AndGoesWhenItEnds()
 	{
 		StartQuickGame();
-		Agent npc = this.gc.spawnerMain.SpawnAgent(this.gc.playerAgent.tr.position + new Vector3(1f, 0f, 0f), null, "SlumDweller");
-		Steps("frames 2");
+		Agent npc = SpawnNear("SlumDweller", 1f);
 
 		npc.statusEffects.AddStatusEffect("Dizzy");
 
@@ -550,43 +486,5 @@ public class MenuTests : GameTest
 		Steps("frames 1");
 
 		Assert.True(npc.stateIndicator == null || npc.stateIndicator.curAnim == "" || npc.stateIndicator.curAnim == "NoAnim");
-	}
-
-	[Fact]
-	public void SpecialAbilityIndicator_BiteIsOfferedOverANearbyAgentWhenHurt()
-	{
-		StartQuickGame();
-		Agent player = this.gc.playerAgent;
-		player.statusEffects.GiveSpecialAbility("Bite");
-		Agent npc = this.gc.spawnerMain.SpawnAgent(player.tr.position + new Vector3(0.4f, 0f, 0f), null, "SlumDweller");
-		Steps("frames 10");
-		Assert.False(player.specialAbilityIndicator.image.enabled);
-
-		player.health = player.healthMax - 10f;
-		Steps("frames 10");
-
-		Assert.True(player.specialAbilityIndicator.image.enabled);
-		Assert.Same(npc, player.specialAbilityIndicator.playfieldObject);
-		Assert.Same(SpecialAbilityIndicator.biteSpr, player.specialAbilityIndicator.image.sprite);
-	}
-
-	// Lists fed to the scroller.
-
-	[Fact]
-	public void ScrollerController_ShowsARowPerEntryOfTheCharacterList()
-	{
-		Steps("click StartNewGame", "frames 1", "click HomeBaseButton", "frames 1", "click StartButtonGameType2", "frames 1", "click StartButton", "frames 5");
-
-		this.gc.mainGUI.ShowCharacterSelect();
-		Steps("frames 3");
-
-		ScrollingMenu menu = this.gc.mainGUI.scrollingMenuScript;
-		ScrollerController controller = menu.GetComponentInChildren<ScrollerController>();
-		Assert.Equal("ScrollingMenu", controller.menuType);
-		Assert.True(menu.buttonsData.Count > 0);
-		EnhancedUI.EnhancedScroller.EnhancedScrollerCellView first = controller.myScroller.GetCellViewAtDataIndex(0);
-		Assert.True(first != null);
-		Assert.Same(menu.buttonsData[0], ((ButtonHelper)first).buttonData);
-		Assert.Equal(menu.buttonsData.Count, controller.myScroller.Delegate.GetNumberOfCells(controller.myScroller));
 	}
 }

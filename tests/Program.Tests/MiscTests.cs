@@ -6,20 +6,6 @@ using Xunit;
 
 public class MiscTests : GameTest
 {
-	/// <summary>
-	/// New Game, Quick Start, one player, then frames until the floor has loaded.
-	/// </summary>
-	private Agent StartQuickGame()
-	{
-		Steps("click StartNewGame", "frames 1", "click QuickStartButton", "frames 1", "click StartButton");
-		for (int i = 0; i < 300 && !this.gc.loadCompleteReally; i++)
-		{
-			Steps("frames 1");
-		}
-		Assert.True(this.gc.loadCompleteReally);
-		return this.gc.playerAgent;
-	}
-
 	private T Spawn<T>(string objectType, Vector3 pos) where T : ObjectReal
 	{
 		return (T)this.gc.spawnerMain.spawnObjectReal(pos, null, objectType);
@@ -188,14 +174,6 @@ public class MiscTests : GameTest
 
 	// ---- Level objects ----
 
-	/// <summary>
-	/// The player presses Interact with the object beside it in reach.
-	/// </summary>
-	private static void PressInteract()
-	{
-		Steps("action 0 Interact down", "frames 1", "action 0 Interact up", "frames 1");
-	}
-
 	[Fact]
 	public void Crate_CrowbarOpensLockedCrate()
 	{
@@ -204,7 +182,7 @@ public class MiscTests : GameTest
 		InvItem crowbar = player.inventory.AddItem("Crowbar", 100);
 		crate.objectInvDatabase.AddItem("Banana", 2);
 		Steps("frames 2");
-		PressInteract();
+		PressAction("Interact");
 		Assert.Same(player, crate.interactingAgent);
 		Assert.True(crate.locked);
 		Assert.Contains("UseCrowbar", crate.buttons);
@@ -226,7 +204,7 @@ public class MiscTests : GameTest
 		Crate crate = this.Spawn<Crate>("Crate", player.tr.position + new Vector3(0.64f, 0f, 0f));
 		crate.objectInvDatabase.AddItem("Banana", 1);
 		Steps("frames 2");
-		PressInteract();
+		PressAction("Interact");
 		Assert.Empty(crate.buttons);
 		Assert.Null(crate.interactingAgent);
 		Assert.Equal(this.gc.nameDB.GetName("CantOpenDoor", "Dialogue"), this.Said(player));
@@ -235,7 +213,7 @@ public class MiscTests : GameTest
 		crate.ObjectAction("Unlock", "", 0f, player, null);
 		Assert.False(crate.locked);
 		Steps("frames 10");
-		PressInteract();
+		PressAction("Interact");
 		Assert.True(player.inventory.HasItem("Banana"));
 	}
 
@@ -278,13 +256,13 @@ public class MiscTests : GameTest
 		Toilet here = this.Spawn<Toilet>("Toilet", player.tr.position + new Vector3(0.64f, 0f, 0f));
 		Toilet there = this.Spawn<Toilet>("Toilet", player.tr.position + new Vector3(6.4f, 3.2f, 0f));
 		Steps("frames 2");
-		PressInteract();
+		PressAction("Interact");
 		// Full size: nothing to do, the agent says so.
 		Assert.Empty(here.buttons);
 		Assert.Equal(this.gc.nameDB.GetName("ToiletWontGo", "Dialogue"), this.Said(player));
 		player.statusEffects.AddTrait("Diminutive");
 		Steps("frames 2");
-		PressInteract();
+		PressAction("Interact");
 		Assert.Contains("FlushYourself", here.buttons);
 		here.PressedButton("FlushYourself", 0);
 		Assert.Equal(there.tr.position.x, player.tr.position.x, 2);
@@ -301,33 +279,12 @@ public class MiscTests : GameTest
 		player.statusEffects.AddStatusEffect("ResistFire");
 		Assert.True(player.statusEffects.hasStatusEffect("Poisoned"));
 		Steps("frames 2");
-		PressInteract();
+		PressAction("Interact");
 		Assert.Contains("PurgeStatusEffects", toilet.buttons);
 		toilet.PressedButton("PurgeStatusEffects", 0);
 		Assert.False(player.statusEffects.hasStatusEffect("Poisoned"));
 		Assert.True(player.statusEffects.hasStatusEffect("ResistFire"));
 		Assert.Null(toilet.interactingAgent);
-	}
-
-	[Fact]
-	public void Transmogrifier_EatsAnItemAndSaysItIsBroken()
-	{
-		Agent player = this.StartQuickGame();
-		Transmogrifier machine = this.Spawn<Transmogrifier>("Transmogrifier", player.tr.position + new Vector3(0.64f, 0f, 0f));
-		InvItem banana = player.inventory.AddItem("Banana", 1);
-		InvItem questItem = player.inventory.AddItem("Rock", 1);
-		questItem.questItem = true;
-		Steps("frames 2");
-		PressInteract();
-		Assert.True(machine.showingUseOn);
-		Assert.Equal("TransformItem", machine.useOnType);
-		// The one chosen in the use-on view (the inventory's use-on pick has no caller yet).
-		Assert.False(machine.UseItemOnObject(questItem, 0, "Combine", "TransformItem"));
-		Assert.True(player.inventory.HasItem("Rock"));
-		Assert.True(machine.UseItemOnObject(banana, 0, "Combine", "TransformItem"));
-		Assert.False(player.inventory.HasItem("Banana"));
-		Assert.Equal("Looks like the machine is broken...", this.Said(player));
-		Assert.Null(machine.interactingAgent);
 	}
 
 	[Fact]
@@ -379,14 +336,6 @@ public class MiscTests : GameTest
 		Assert.True(banana.rb.velocity.magnitude <= velocity.magnitude + 0.001f);
 	}
 
-	[Fact]
-	public void Toilet_PurgeKeepsTheWerewolfEffect()
-	{
-		Agent player = this.StartQuickGame();
-		Toilet toilet = this.Spawn<Toilet>("Toilet", player.tr.position + new Vector3(0.64f, 0f, 0f));
-		Assert.False(toilet.isStatusEffectPurgeable("WerewolfEffect"));
-	}
-
 	// ---- Lights ----
 
 	[Fact]
@@ -428,12 +377,6 @@ public class MiscTests : GameTest
 		Assert.True(light.fancyLight.Color.a < 1f);
 		Steps("frames 20");
 		Assert.False(light.gameObject.activeSelf);
-	}
-
-	private static System.Collections.IEnumerator InFrame(Action action)
-	{
-		yield return null;
-		action();
 	}
 
 	// ---- Updater ----

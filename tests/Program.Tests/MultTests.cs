@@ -2,7 +2,6 @@ using System.Linq;
 using Steamworks;
 using UnityEngine;
 using UnityEngine.Networking;
-using UnityEngine.Networking.Match;
 using Xunit;
 
 /// <summary>
@@ -13,13 +12,6 @@ using Xunit;
 /// </summary>
 public class MultTests : GameTest
 {
-	/// <summary>Title menu -> New Game -> Multiplayer -> LAN -> Start LAN host, then frames until the floor is up.</summary>
-	private void HostLan(int frames = 10)
-	{
-		Steps("click StartNewGame", "frames 1", "click MultiplayerMenuButton", "frames 1", "click MultiplayerLANButton", "frames 1",
-			"click StartLANHostButton", "frames " + frames);
-	}
-
 	private NetworkManagerB nmB => this.gc.networkManagerB;
 
 	[Fact]
@@ -46,16 +38,8 @@ public class MultTests : GameTest
 		Assert.Contains(this.gc.chatLog.chatLines, line => line.Contains(this.gc.nameDB.GetName("MultMsg_JoinedGame", "Interface")));
 	}
 
-	/// <summary>What a player types into the text field of a menu row (e.g. "HostNameButton").</summary>
-	private static void Type(string rowName, string text)
-	{
-		UnityEngine.UI.InputField field = Object.FindObjectsOfType<UnityEngine.UI.InputField>()
-			.First(f => f.gameObject.activeInHierarchy && f.transform.parent.name == rowName);
-		field.text = text;
-	}
-
 	[Fact]
-	public void InternetHost_CreatesMatchAndPublishesSteamLobby()
+	public void InternetHost_CreatesMatchPublishesSteamLobbyAndSeatsTheNamedHost()
 	{
 		Steps("click StartNewGame", "frames 1", "click MultiplayerMenuButton", "frames 1", "click MultiplayerHostButton", "frames 1");
 		Type("HostNameButton", "Night ^Run");
@@ -75,33 +59,35 @@ public class MultTests : GameTest
 		Assert.Equal("", SteamMatchmaking.GetLobbyData(lobby, "password"));
 		Assert.Equal(this.gc.floorNameNum, SteamMatchmaking.GetLobbyData(lobby, "levelName"));
 		Assert.Equal(this.gc.networkManagerUWP.currentCreatedMatchInfo.networkId + "", SteamMatchmaking.GetLobbyData(lobby, "matchID"));
-	}
-
-	/// <summary>Matches other hosts made (the matchmaker stand-in keeps them in memory); the answer comes a frame later.</summary>
-	private static void OtherHostsMatches(params string[] names)
-	{
-		NetworkMatch matchMaker = new GameObject("OtherHost").AddComponent<NetworkMatch>();
-		foreach (string name in names)
-		{
-			matchMaker.CreateMatch(name, 4, true, name.Contains("Locked") ? "pw" : "", "", "", 0, 0, (success, info, match) => { });
-		}
-		Steps("frames 1");
+		Agent host = this.gc.playerAgent;
+		Assert.Equal("Ann", host.playerUniqueID);
+		Assert.Equal("Ann", host.playerUniqueIDLocal);
+		Assert.Equal("Soldier", this.nmB.nextCharacter[0]);
+		Assert.Equal("Soldier", host.agentName);
+		Assert.Contains(this.gc.chatLog.chatLines, line => line.Contains("Ann") && line.Contains(this.gc.nameDB.GetName("MultMsg_JoinedGame", "Interface")));
 	}
 
 	[Fact]
-	public void JoinMenu_ListsMatchmakerMatchesWithHostAndVersion()
+	public void JoinMenu_ListsMatchmakerMatchesWithHostAndVersion_SortedByTheChosenHeading()
 	{
 		this.gc.usingUNetMatchmaking = true;
-		OtherHostsMatches("Bank Job^Bob^1.0", "Locked Vault^Cy^1.0", "test match without host");
-		Steps("click StartNewGame", "frames 1", "click MultiplayerMenuButton", "frames 1", "click MultiplayerJoinButton", "frames 2");
+		OtherHostsMatches("Bravo^Zed^1.0", "Locked Alpha^Yan^1.0", "Charlie^Xi^1.0", "test match without host");
+		Steps("click StartNewGame", "frames 1", "click MultiplayerMenuButton", "frames 1", "click MultiplayerJoinButton", "frames 3");
 
-		Assert.Equal(new[] { "Bank Job", "Locked Vault" }, this.gc.menuGUI.matchHelpers.Select(row => row.matchName).OrderBy(name => name));
-		MenuButtonHelper locked = this.gc.menuGUI.matchHelpers.Single(row => row.matchName == "Locked Vault");
+		Assert.Equal(new[] { "Bravo", "Charlie", "Locked Alpha" }, this.gc.menuGUI.matchHelpers.Select(row => row.matchName).OrderBy(name => name));
+		MenuButtonHelper locked = this.gc.menuGUI.matchHelpers.Single(row => row.matchName == "Locked Alpha");
 		Assert.False(locked.isSteamMatch);
-		Assert.Equal("Cy", locked.hostName);
+		Assert.Equal("Yan", locked.hostName);
 		Assert.Equal("1.0", locked.versionNum);
 		Assert.True(locked.hasPassword);
-		Assert.Contains(Host.ScreenLines(), line => line.EndsWith("Text: Bank Job  (Bob)  1/4"));
+		Assert.Contains(Host.ScreenLines(), line => line.EndsWith("Text: Bravo  (Zed)  1/4"));
+
+		// None, PasswordProtected, NumPlayers, then GameName and HostName.
+		Steps("click FilterButton/Increase", "click FilterButton/Increase", "click FilterButton/Increase");
+		Assert.Equal(new[] { "Bravo", "Charlie", "Locked Alpha" }, this.gc.menuGUI.matchHelpers.OrderByDescending(row => row.transform.localPosition.y).Select(row => row.matchName));
+		Steps("click FilterButton/Increase");
+		Assert.Equal("HostName", this.gc.sessionDataBig.multFilter);
+		Assert.Equal(new[] { "Xi", "Yan", "Zed" }, this.gc.menuGUI.matchHelpers.OrderByDescending(row => row.transform.localPosition.y).Select(row => row.hostName));
 	}
 
 	[Fact]

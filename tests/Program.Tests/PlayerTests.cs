@@ -1,72 +1,21 @@
-using System;
-using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
 /// <summary>
 /// A player's own jobs in a started game: the special-ability button, the credit for a kill, the
 /// clock of a dead body, a co-op player's ghost, the quest sheet and the quest labels, and
 /// leaving the floor by its exit.
 /// </summary>
-public class PlayerTests : GameTest, IDisposable
+public class PlayerTests : GameTest
 {
-	private readonly ITestOutputHelper output;
-	private readonly List<string> errors = new List<string>();
-
-	public PlayerTests(ITestOutputHelper output)
+	public PlayerTests() : base(seedNum: 4242)
 	{
-		this.output = output;
-		Application.logMessageReceived += this.OnLog;
-	}
-
-	public new void Dispose()
-	{
-		Application.logMessageReceived -= this.OnLog;
-		base.Dispose();
-	}
-
-	private void OnLog(string condition, string stackTrace, LogType type)
-	{
-		if (type == LogType.Exception)
-		{
-			this.errors.Add(condition + "\n" + stackTrace);
-		}
-	}
-
-	private void NoExceptions()
-	{
-		foreach (string e in this.errors)
-		{
-			this.output.WriteLine(e);
-		}
-		Assert.Empty(this.errors);
-	}
-
-	/// <summary>
-	/// New Game, Quick Start, one player (or two on one screen): the first floor.
-	/// </summary>
-	private Agent StartGame(string startButton = "StartButton")
-	{
-		UnityEngine.Random.InitState(1);
-		this.gc.seedNum = 4242;
-		Steps("click StartNewGame", "frames 1", "click QuickStartButton", "frames 1", "click " + startButton, "frames 120");
-		Assert.True(this.gc.loadCompleteReally);
-		return this.gc.playerAgent;
-	}
-
-	private Agent SpawnNear(Agent player, string agentType, float dx)
-	{
-		Agent npc = this.gc.spawnerMain.SpawnAgent(player.tr.position + new Vector3(dx, 0f, 0f), null, agentType);
-		Steps("frames 3");
-		return npc;
 	}
 
 	[Fact]
 	public void SpecialAbilityButton_ChargeLaunchesWhenHeldAndDropsWhenLetGoEarly()
 	{
-		Agent player = this.StartGame();
+		Agent player = this.StartQuickGame();
 		player.statusEffects.GiveSpecialAbility("Charge");
 		Steps("frames 2");
 
@@ -89,8 +38,8 @@ public class PlayerTests : GameTest, IDisposable
 	[Fact]
 	public void Kill_PlayerWhoLandsTheLastPunchCountsItAndGainsExperience()
 	{
-		Agent player = this.StartGame();
-		Agent thief = this.SpawnNear(player, "Thief", 0.5f);
+		Agent player = this.StartQuickGame();
+		Agent thief = this.SpawnNear("Thief", 0.5f);
 		thief.health = 1f;
 		int points = this.gc.sessionData.skillPoints[1];
 
@@ -106,8 +55,8 @@ public class PlayerTests : GameTest, IDisposable
 	[Fact]
 	public void DeadBody_CountsItsTimeDeadAndIsDoneAfterFiveSeconds()
 	{
-		Agent player = this.StartGame();
-		Agent npc = this.SpawnNear(player, "SlumDweller", 2.56f);
+		Agent player = this.StartQuickGame();
+		Agent npc = this.SpawnNear("SlumDweller", 2.56f);
 
 		npc.statusEffects.ChangeHealth(-500f);
 		Steps("frames 120");
@@ -120,9 +69,9 @@ public class PlayerTests : GameTest, IDisposable
 	}
 
 	[Fact]
-	public void CoopDeath_PlayerReturnsAsAGhostTwoSecondsLater()
+	public void CoopDeath_PlayerHauntsAsAGhostTwoSecondsLaterAndCanReturn()
 	{
-		this.StartGame("TwoPlayerStartButton");
+		Agent player1 = this.StartQuickGame("TwoPlayerStartButton");
 		Assert.True(this.gc.coopMode);
 		Agent player2 = this.gc.playerAgent2;
 
@@ -136,13 +85,24 @@ public class PlayerTests : GameTest, IDisposable
 		Assert.False(player2.dead);
 		Assert.True(player2.statusEffects.hasStatusEffect("Ghost"));
 		Assert.Same(player2, this.gc.ghostPlayer);
+		Assert.Equal(0f, player2.health);
+		Assert.Equal(17, player2.go.layer);
+		Assert.Same(player1, this.gc.cameraScript.playerAgent);
+
+		player2.statusEffects.ReturnFromGhost(40);
+		Steps("frames 2");
+		Assert.False(player2.ghost);
+		Assert.Equal(40f, player2.health);
+		Assert.Equal(20, player2.go.layer);
+		Assert.False(player2.statusEffects.hasStatusEffect("Ghost"));
+		Assert.Null(this.gc.ghostPlayer);
 		this.NoExceptions();
 	}
 
 	[Fact]
 	public void QuestsButton_OpensTheQuestSheetWithTheBigQuestAndClosesIt()
 	{
-		Agent player = this.StartGame();
+		Agent player = this.StartQuickGame();
 		player.bigQuest = "Gangbanger";
 		QuestSheet sheet = this.gc.mainGUI.questSheetScript;
 
@@ -154,7 +114,7 @@ public class PlayerTests : GameTest, IDisposable
 		Assert.Equal(this.gc.nameDB.GetName("Gangbanger_BQ", "Unlock"), sheet.questSlotBig.questTitle.text);
 		Assert.Equal(1f, sheet.questSlotBig.canvasGroup.alpha);
 
-		Steps("action 0 QuestsK down", "frames 1", "action 0 QuestsK up", "frames 1");
+		PressAction("QuestsK");
 		Assert.False(this.gc.mainGUI.openedQuestSheet);
 		Assert.False(sheet.gameObject.activeSelf);
 		this.NoExceptions();
@@ -163,8 +123,8 @@ public class PlayerTests : GameTest, IDisposable
 	[Fact]
 	public void QuestMarker_KillTargetGetsItsLabel()
 	{
-		Agent player = this.StartGame();
-		Agent target = this.SpawnNear(player, "Thief", 2.56f);
+		Agent player = this.StartQuickGame();
+		Agent target = this.SpawnNear("Thief", 2.56f);
 		Quest quest = new Quest();
 		quest.questType = "Kill";
 		quest.questStatus = "Accepted";
@@ -184,7 +144,7 @@ public class PlayerTests : GameTest, IDisposable
 	[Fact]
 	public void Exit_PlayerSteppingOnItFinishesTheFloorAndTheStatsScreenMovesTheRunOn()
 	{
-		Agent player = this.StartGame();
+		Agent player = this.StartQuickGame();
 		Vector3 exit = this.gc.exitPoint.tr.position;
 		player.tr.position = new Vector3(exit.x, exit.y, player.tr.position.z);
 
@@ -207,12 +167,11 @@ public class PlayerTests : GameTest, IDisposable
 	[Fact]
 	public void Exit_OnlineHostRecordsItsFinishAndShowsItsStats()
 	{
-		Steps("click StartNewGame", "frames 1", "click MultiplayerMenuButton", "frames 1", "click MultiplayerLANButton", "frames 1",
-			"click StartLANHostButton", "frames 60");
+		HostLan(60);
 		Agent host = this.gc.playerAgent;
 		Assert.True(this.gc.multiplayerMode);
 		// (Hosting logs its own errors for the empty player slots; only the exit's count here.)
-		this.errors.Clear();
+		this.ClearLog();
 		Vector3 exit = this.gc.exitPoint.tr.position;
 		host.tr.position = new Vector3(exit.x, exit.y, host.tr.position.z);
 

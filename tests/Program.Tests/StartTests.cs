@@ -1,12 +1,16 @@
-using System.Linq;
+using UnityEngine;
 using Xunit;
 
 public class StartTests : GameTest
 {
 	[Fact]
-	public void Start_ReachesTitleMenuWithItsTextsFromNameDB()
+	public void Start_KeepsTheStartScreensServicesAndReachesTitleMenuWithItsTexts()
 	{
-		Assert.NotNull(this.gc);
+		// The start screen is gone; the shared services it made last into MainGame.
+		Assert.Null(GameObject.Find("StartScreen"));
+		Assert.Same(GameObject.Find("GameResources").GetComponent<GameResources>(), this.gc.gameResources);
+		Assert.Same(GameObject.Find("ChunkLoad").GetComponent<ChunkLoad>(), this.gc.chunkLoad);
+		Assert.Same(GameObject.Find("AudioHandler").GetComponent<AudioHandler>(), this.gc.audioHandler);
 		Assert.True(this.gc.menuGUI.titleScreen);
 		Assert.True(this.gc.menuGUI.onMenu);
 		Assert.Equal("StartNewGame", this.gc.menuGUI.curSelected.name);

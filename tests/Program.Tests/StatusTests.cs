@@ -1,76 +1,22 @@
-using System;
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
 /// <summary>
 /// The jobs of StatusEffects (the per-agent "what is happening to this body" component), reached
 /// from a started game: deaths, effects, traits, abilities.
 /// </summary>
-public class StatusTests : GameTest, IDisposable
+public class StatusTests : GameTest
 {
-	private readonly ITestOutputHelper output;
-	private readonly List<string> errors = new List<string>();
-
-	public StatusTests(ITestOutputHelper output)
+	public StatusTests() : base(seedNum: 4242)
 	{
-		this.output = output;
-		Application.logMessageReceived += this.OnLog;
-	}
-
-	public new void Dispose()
-	{
-		Application.logMessageReceived -= this.OnLog;
-		base.Dispose();
-	}
-
-	private void OnLog(string condition, string stackTrace, LogType type)
-	{
-		if (type == LogType.Exception)
-		{
-			this.errors.Add(condition + "\n" + stackTrace);
-		}
-	}
-
-	/// <summary>
-	/// New Game, Quick Start, one player: the first floor with player 1 on it.
-	/// </summary>
-	private Agent StartGame()
-	{
-		UnityEngine.Random.InitState(1);
-		this.gc.seedNum = 4242;
-		Steps("click StartNewGame", "frames 1", "click QuickStartButton", "frames 1", "click StartButton", "frames 120");
-		Assert.True(this.gc.loadCompleteReally);
-		return this.gc.playerAgent;
-	}
-
-	/// <summary>
-	/// An NPC of agentType spawned by the level's spawner dx to the right of the player (two tiles).
-	/// </summary>
-	private Agent Spawn(string agentType, float dx = 1.28f)
-	{
-		Agent player = this.gc.playerAgent;
-		Agent npc = this.gc.spawnerMain.SpawnAgent(player.tr.position + new Vector3(dx, 0f, 0f), null, agentType);
-		Steps("frames 2");
-		return npc;
-	}
-
-	private void NoExceptions()
-	{
-		foreach (string e in this.errors)
-		{
-			this.output.WriteLine(e);
-		}
-		Assert.Empty(this.errors);
 	}
 
 	[Fact]
 	public void SetupDeath_NpcHitToDeathByPlayerDiesAndSpillsItsItems()
 	{
-		Agent player = this.StartGame();
-		Agent npc = this.Spawn("Thief");
+		Agent player = this.StartQuickGame();
+		Agent npc = this.SpawnNear("Thief");
 		npc.inventory.AddItem("Banana", 1);
 		npc.statusEffects.AddStatusEffect("Poisoned");
 
@@ -89,7 +35,7 @@ public class StatusTests : GameTest, IDisposable
 	[Fact]
 	public void SetupDeath_PlayerDeathInSinglePlayerEndsTheRun()
 	{
-		Agent player = this.StartGame();
+		Agent player = this.StartQuickGame();
 
 		player.statusEffects.ChangeHealth(-500f);
 		Steps("frames 2");
@@ -103,8 +49,8 @@ public class StatusTests : GameTest, IDisposable
 	[Fact]
 	public void Poisoned_LosesTwoHealthEachSecondUntilItExpires()
 	{
-		Agent player = this.StartGame();
-		Agent npc = this.Spawn("Thief");
+		Agent player = this.StartQuickGame();
+		Agent npc = this.SpawnNear("Thief");
 		float before = npc.health;
 
 		npc.statusEffects.AddStatusEffect("Poisoned", true, player, npc.objectMult.IsFromClient(), false, 3);
@@ -122,7 +68,7 @@ public class StatusTests : GameTest, IDisposable
 	[Fact]
 	public void Syringe_UsedByThePlayerGivesItsEffectAndIsIdentified()
 	{
-		Agent player = this.StartGame();
+		Agent player = this.StartQuickGame();
 		InvItem syringe = player.inventory.AddItem("Syringe", 2);
 		syringe.contents.Clear();
 		syringe.contents.Add("Fast");
@@ -138,7 +84,7 @@ public class StatusTests : GameTest, IDisposable
 	[Fact]
 	public void Resurrection_DeadPlayerComesBackWithAThirdOfMaxHealth()
 	{
-		Agent player = this.StartGame();
+		Agent player = this.StartQuickGame();
 		player.statusEffects.AddStatusEffect("Resurrection");
 
 		player.statusEffects.ChangeHealth(-500f);
@@ -160,8 +106,8 @@ public class StatusTests : GameTest, IDisposable
 	[InlineData("Electrocuted", 0f)]
 	public void AddStatusEffectSpecial_DoseHurtsAndMakesTheVictimHateTheGiver(string effect, float damage)
 	{
-		Agent player = this.StartGame();
-		Agent npc = this.Spawn("Thief");
+		Agent player = this.StartQuickGame();
+		Agent npc = this.SpawnNear("Thief");
 		float before = npc.health;
 
 		string applied = npc.statusEffects.AddStatusEffectSpecial(effect, player, player);
@@ -177,8 +123,8 @@ public class StatusTests : GameTest, IDisposable
 	[Fact]
 	public void AddStatusEffectSpecial_CyanideKillsAndCreditsTheGiver()
 	{
-		Agent player = this.StartGame();
-		Agent npc = this.Spawn("Thief");
+		Agent player = this.StartQuickGame();
+		Agent npc = this.SpawnNear("Thief");
 
 		npc.statusEffects.AddStatusEffectSpecial("Cyanide", player, player);
 		Steps("frames 1");
@@ -192,8 +138,8 @@ public class StatusTests : GameTest, IDisposable
 	[Fact]
 	public void AddStatusEffectDelayed_GivenSyringeActsAfterFiveSecondsAndBefriends()
 	{
-		Agent player = this.StartGame();
-		Agent npc = this.Spawn("Thief");
+		Agent player = this.StartQuickGame();
+		Agent npc = this.SpawnNear("Thief");
 		Assert.Equal("Neutral", npc.relationships.GetRel(player));
 
 		npc.statusEffects.StartCoroutine(npc.statusEffects.AddStatusEffectDelayed("Strength", player));
@@ -210,8 +156,8 @@ public class StatusTests : GameTest, IDisposable
 	[Fact]
 	public void Traits_TheLawAlignsCopsAndRemovingItUndoesThat()
 	{
-		Agent player = this.StartGame();
-		Agent cop = this.Spawn("Cop");
+		Agent player = this.StartQuickGame();
+		Agent cop = this.SpawnNear("Cop");
 
 		player.statusEffects.AddTrait("TheLaw");
 		Assert.True(player.statusEffects.hasTrait("TheLaw"));
@@ -228,7 +174,7 @@ public class StatusTests : GameTest, IDisposable
 	[Fact]
 	public void AddTrait_UpgradeReplacesTheHeldTierAndTheBaseTierIsThenRefused()
 	{
-		Agent player = this.StartGame();
+		Agent player = this.StartQuickGame();
 		player.statusEffects.AddTrait("Likeable", true);
 
 		player.statusEffects.AddTrait("Likeable2");
@@ -243,8 +189,8 @@ public class StatusTests : GameTest, IDisposable
 	[Fact]
 	public void AddStatusEffect_RefusedWhenBlockedPreventedOrDead()
 	{
-		Agent player = this.StartGame();
-		Agent npc = this.Spawn("Thief");
+		Agent player = this.StartQuickGame();
+		Agent npc = this.SpawnNear("Thief");
 
 		npc.statusEffects.AddStatusEffect("BlockDebuffs");
 		npc.statusEffects.AddStatusEffect("Slow");
@@ -271,7 +217,7 @@ public class StatusTests : GameTest, IDisposable
 	[Fact]
 	public void AddStatusEffect_AgainOnlyResetsTheTime()
 	{
-		Agent player = this.StartGame();
+		Agent player = this.StartQuickGame();
 		player.statusEffects.AddStatusEffect("Fast", true, false, 10);
 		StatusEffect fast = player.statusEffects.StatusEffectList.Single();
 		Steps("frames 130");
@@ -287,7 +233,7 @@ public class StatusTests : GameTest, IDisposable
 	[Fact]
 	public void ChargeLevel_ExpiryStartsTheNextLowerLevel()
 	{
-		Agent player = this.StartGame();
+		Agent player = this.StartQuickGame();
 
 		player.statusEffects.AddStatusEffect("ChargeLevel4", true, true, 1);
 		Steps("frames 70");
@@ -300,8 +246,8 @@ public class StatusTests : GameTest, IDisposable
 	[Fact]
 	public void Tranquilized_KnocksOutOnceTranqTimePassesTen()
 	{
-		Agent player = this.StartGame();
-		Agent npc = this.Spawn("Thief");
+		Agent player = this.StartQuickGame();
+		Agent npc = this.SpawnNear("Thief");
 		npc.tranqer = player;
 
 		for (int i = 0; i < 4; i++)
@@ -318,21 +264,10 @@ public class StatusTests : GameTest, IDisposable
 		this.NoExceptions();
 	}
 
-	/// <summary>
-	/// New Game, Quick Start, two players on one screen (co-op).
-	/// </summary>
-	private void StartCoop()
-	{
-		UnityEngine.Random.InitState(1);
-		this.gc.seedNum = 4242;
-		Steps("click StartNewGame", "frames 1", "click QuickStartButton", "frames 1", "click TwoPlayerStartButton", "frames 120");
-		Assert.True(this.gc.coopMode);
-	}
-
 	[Fact]
 	public void SetupDeath_CoopPlayerDropsEverythingAndTheRunGoesOn()
 	{
-		this.StartCoop();
+		this.StartQuickGame("TwoPlayerStartButton");
 		Agent player2 = this.gc.playerAgent2;
 		player2.inventory.AddItem("Banana", 1);
 
@@ -349,39 +284,10 @@ public class StatusTests : GameTest, IDisposable
 	}
 
 	[Fact]
-	public void RespawnAsGhost_DeadCoopPlayerHauntsAsGhostAndReturnsFromIt()
-	{
-		this.StartCoop();
-		Agent player1 = this.gc.playerAgent;
-		Agent player2 = this.gc.playerAgent2;
-		player2.statusEffects.ChangeHealth(-500f);
-		Steps("frames 2");
-
-		player2.statusEffects.RespawnAsGhost();
-		Steps("frames 2");
-		Assert.True(player2.ghost);
-		Assert.False(player2.dead);
-		Assert.Equal(0f, player2.health);
-		Assert.Equal(17, player2.go.layer);
-		Assert.True(player2.statusEffects.hasStatusEffect("Ghost"));
-		Assert.Same(player2, this.gc.ghostPlayer);
-		Assert.Same(player1, this.gc.cameraScript.playerAgent);
-
-		player2.statusEffects.ReturnFromGhost(40);
-		Steps("frames 2");
-		Assert.False(player2.ghost);
-		Assert.Equal(40f, player2.health);
-		Assert.Equal(20, player2.go.layer);
-		Assert.False(player2.statusEffects.hasStatusEffect("Ghost"));
-		Assert.Null(this.gc.ghostPlayer);
-		this.NoExceptions();
-	}
-
-	[Fact]
 	public void NormalGib_BodyDisappearsInFiveGiblets()
 	{
-		Agent player = this.StartGame();
-		Agent npc = this.Spawn("Thief");
+		Agent player = this.StartQuickGame();
+		Agent npc = this.SpawnNear("Thief");
 		player.TickEndAftermath(npc, 500, player, null, player.tr.rotation);
 		int wreckage = this.gc.wreckageList.Count;
 
@@ -398,8 +304,8 @@ public class StatusTests : GameTest, IDisposable
 	[Fact]
 	public void ExplodeAfterDeathChecks_DeadRobotExplodesAfterASecondAndAHalf()
 	{
-		Agent player = this.StartGame();
-		Agent robot = this.Spawn("Robot", 3f);
+		Agent player = this.StartQuickGame();
+		Agent robot = this.SpawnNear("Robot", 3f);
 		Assert.True(robot.killerRobot);
 
 		player.TickEndAftermath(robot, 500, player, null, player.tr.rotation);
@@ -415,9 +321,9 @@ public class StatusTests : GameTest, IDisposable
 	[Fact]
 	public void ActivateKillProfiter_KillerHoldingItIsPaidFiveMoneyPerKill()
 	{
-		Agent player = this.StartGame();
+		Agent player = this.StartQuickGame();
 		player.inventory.AddItem("KillProfiter", 1);
-		Agent npc = this.Spawn("Thief");
+		Agent npc = this.SpawnNear("Thief");
 
 		player.TickEndAftermath(npc, 500, player, null, player.tr.rotation);
 
@@ -430,10 +336,10 @@ public class StatusTests : GameTest, IDisposable
 	[Fact]
 	public void ActivateBloodlust_KillerWithTheTraitRegainsHealth()
 	{
-		Agent player = this.StartGame();
+		Agent player = this.StartQuickGame();
 		player.statusEffects.AddTrait("Bloodlust");
 		player.statusEffects.ChangeHealth(-50f);
-		Agent npc = this.Spawn("Thief");
+		Agent npc = this.SpawnNear("Thief");
 
 		player.TickEndAftermath(npc, 500, player, null, player.tr.rotation);
 
@@ -444,7 +350,7 @@ public class StatusTests : GameTest, IDisposable
 	[Fact]
 	public void UseQuickEscapeTeleporter_PlayerHurtTo15OrLessIsTakenToTheStart()
 	{
-		Agent player = this.StartGame();
+		Agent player = this.StartQuickGame();
 		InvItem teleporter = player.inventory.AddItem("QuickEscapeTeleporter", 1);
 		player.tr.position = player.tr.position + new Vector3(5f, 0f, 0f);
 		Steps("frames 1");
@@ -464,7 +370,7 @@ public class StatusTests : GameTest, IDisposable
 	[Fact]
 	public void Giant_GiantizerGrowsThePlayerAndItShrinksBackWhenItEnds()
 	{
-		Agent player = this.StartGame();
+		Agent player = this.StartQuickGame();
 		InvItem giantizer = player.inventory.AddItem("Giantizer", 1);
 
 		giantizer.UseItem();
@@ -483,7 +389,7 @@ public class StatusTests : GameTest, IDisposable
 	[Fact]
 	public void CantDoAnything_FrozenPlayerCantPressGameplayButtonsUntilItThaws()
 	{
-		Agent player = this.StartGame();
+		Agent player = this.StartQuickGame();
 
 		player.statusEffects.AddStatusEffect("Frozen", true, false, 1);
 		Assert.True(player.frozen);
@@ -499,7 +405,9 @@ public class StatusTests : GameTest, IDisposable
 	[Fact]
 	public void CreateBuffText_EffectNameFloatsOverTheAgent()
 	{
-		Agent player = this.StartGame();
+		Agent player = this.StartQuickGame();
+		// The camera eases onto the player.
+		Steps("frames 30");
 
 		player.statusEffects.AddStatusEffect("Fast");
 		Steps("frames 1");
@@ -515,11 +423,11 @@ public class StatusTests : GameTest, IDisposable
 	/// </summary>
 	private Agent PlayerWithAbilityAndTarget(string ability, string agentType, out Agent target)
 	{
-		Agent player = this.StartGame();
+		Agent player = this.StartQuickGame();
 		player.statusEffects.GiveSpecialAbility(ability);
 		player.statusEffects.ChangeHealth(-30f);
 		// East of the player, facing east: its back is turned (a bite needs that).
-		target = this.Spawn(agentType, 0.4f);
+		target = this.SpawnNear(agentType, 0.4f);
 		Steps("frames 3");
 		return player;
 	}
@@ -565,6 +473,7 @@ public class StatusTests : GameTest, IDisposable
 		Steps("frames 8");
 		Assert.Same(npc, player.specialAbilityIndicator.playfieldObject);
 		Assert.True(player.specialAbilityIndicator.image.enabled);
+		Assert.Same(SpecialAbilityIndicator.biteSpr, player.specialAbilityIndicator.image.sprite);
 
 		player.statusEffects.ChangeHealth(100f);
 		Steps("frames 8");
@@ -592,24 +501,9 @@ public class StatusTests : GameTest, IDisposable
 	}
 
 	[Fact]
-	public void PressedSpecialAbility_HandcuffsStartTheArrest()
-	{
-		Agent npc;
-		Agent player = this.PlayerWithAbilityAndTarget("Handcuffs", "Thief", out npc);
-
-		Assert.True(player.statusEffects.PressedSpecialAbility());
-		Steps("frames 2");
-
-		Assert.Same(npc, player.arrestingAgent);
-		Assert.Same(player, npc.gettingArrestedByAgent);
-		Assert.Equal("Hateful", npc.relationships.GetRel(player));
-		this.NoExceptions();
-	}
-
-	[Fact]
 	public void StartInvisibleLimited_UnseenPlayerTurnsInvisibleForALimitedTime()
 	{
-		Agent player = this.StartGame();
+		Agent player = this.StartQuickGame();
 		player.statusEffects.GiveSpecialAbility("InvisibleLimitedItem");
 
 		Assert.True(player.statusEffects.PressedSpecialAbility());
@@ -623,9 +517,9 @@ public class StatusTests : GameTest, IDisposable
 	[Fact]
 	public void StartInvisibleLimited_AWatcherInSightStopsIt()
 	{
-		Agent player = this.StartGame();
+		Agent player = this.StartQuickGame();
 		player.statusEffects.GiveSpecialAbility("InvisibleLimitedItem");
-		Agent watcher = this.Spawn("Thief", 2f);
+		Agent watcher = this.SpawnNear("Thief", 2f);
 		watcher.movement.RotateToObject(player);
 		Steps("frames 2");
 		Assert.True(watcher.movement.HasLOSAgent(player));
@@ -640,7 +534,7 @@ public class StatusTests : GameTest, IDisposable
 	[Fact]
 	public void EnterBox_HidesUnderTheBoxAndExitingUsesItUp()
 	{
-		Agent player = this.StartGame();
+		Agent player = this.StartQuickGame();
 		player.inventory.AddItem("CardboardBox", 1);
 
 		player.statusEffects.EnterBox();
@@ -657,8 +551,8 @@ public class StatusTests : GameTest, IDisposable
 	[Fact]
 	public void Resurrect_BodyBittenByAZombieRisesAsAZombie()
 	{
-		Agent player = this.StartGame();
-		Agent npc = this.Spawn("Thief", 3f);
+		Agent player = this.StartQuickGame();
+		Agent npc = this.SpawnNear("Thief", 3f);
 		npc.zombieWhenDead = true;
 
 		player.TickEndAftermath(npc, 500, player, null, player.tr.rotation);
@@ -675,9 +569,9 @@ public class StatusTests : GameTest, IDisposable
 	[Fact]
 	public void FreeSlavesOnDeath_KillingTheOwnerFreesTheSlaveLoyalToTheKiller()
 	{
-		Agent player = this.StartGame();
-		Agent owner = this.Spawn("Slavemaster", 3f);
-		Agent slave = this.Spawn("Thief", 4f);
+		Agent player = this.StartQuickGame();
+		Agent owner = this.SpawnNear("Slavemaster", 3f);
+		Agent slave = this.SpawnNear("Thief", 4f);
 		slave.slaveOwners.Add(owner);
 		owner.slavesOwned.Add(slave);
 		slave.inventory.AddItem("SlaveHelmet", 1);
@@ -695,9 +589,9 @@ public class StatusTests : GameTest, IDisposable
 	[Fact]
 	public void StopInteractionsDead_FollowersOfTheDeadAreLetGo()
 	{
-		Agent player = this.StartGame();
-		Agent leader = this.Spawn("Gangbanger", 3f);
-		Agent follower = this.Spawn("Thief", 4f);
+		Agent player = this.StartQuickGame();
+		Agent leader = this.SpawnNear("Gangbanger", 3f);
+		Agent follower = this.SpawnNear("Thief", 4f);
 		follower.relationships.JoinParty(leader);
 		Assert.Same(leader, follower.employer);
 
@@ -710,10 +604,10 @@ public class StatusTests : GameTest, IDisposable
 	[Fact]
 	public void CheckAssassinTargets_WitnessesOfAnAssassinationBecomeTargets()
 	{
-		Agent player = this.StartGame();
-		Agent target = this.Spawn("Thief", 2f);
+		Agent player = this.StartQuickGame();
+		Agent target = this.SpawnNear("Thief", 2f);
 		target.oma.assassinTarget = true;
-		Agent witness = this.Spawn("Thief", 4f);
+		Agent witness = this.SpawnNear("Thief", 4f);
 		witness.movement.RotateToObject(player);
 		Steps("frames 2");
 
@@ -729,8 +623,8 @@ public class StatusTests : GameTest, IDisposable
 	[Fact]
 	public void RemoveAllStatusEffectsNotBetweenLevels_LeavingNpcKeepsOnlyLastingEffects()
 	{
-		Agent player = this.StartGame();
-		Agent npc = this.Spawn("Thief", 3f);
+		Agent player = this.StartQuickGame();
+		Agent npc = this.SpawnNear("Thief", 3f);
 		npc.statusEffects.AddStatusEffect("Fast");
 		npc.statusEffects.AddStatusEffect("Acid");
 
@@ -745,7 +639,7 @@ public class StatusTests : GameTest, IDisposable
 	[Fact]
 	public void UpdateTrait_RegenerateHealthWhenLowHealsAfterFourQuietSeconds()
 	{
-		Agent player = this.StartGame();
+		Agent player = this.StartQuickGame();
 		player.statusEffects.AddTrait("RegenerateHealthWhenLow");
 		player.statusEffects.ChangeHealth(-(player.health - 10f));
 

@@ -1,54 +1,12 @@
-using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The world the host runs: floors built from the scene's chunk records, the sounds the game
-/// plays by name, the light flash of an explosion and conveyor belts carrying agents, reached
+/// The world the host runs: the sounds the game plays by name, the light flash of an explosion and conveyor belts carrying agents, reached
 /// from the title menu's quick game.
 /// </summary>
 public class WorldTests : GameTest
 {
-	// New Game > Quick Start > one player, then frames until the first floor is up.
-	private Agent StartQuickGame()
-	{
-		Steps("click StartNewGame", "frames 1", "click QuickStartButton", "frames 1", "click StartButton");
-		for (int i = 0; i < 300 && !this.gc.loadCompleteReally; i++)
-		{
-			Steps("frames 1");
-		}
-		Assert.True(this.gc.loadCompleteReally);
-		return this.gc.playerAgent;
-	}
-
-	private static System.Collections.IEnumerator InFrame(System.Action action)
-	{
-		yield return null;
-		action();
-	}
-
-	[Fact]
-	public void BasicSpawns_FloorIsBuiltFromTheScenesChunkRecords()
-	{
-		StartQuickGame();
-
-		Assert.True(this.gc.basicSpawns);
-		List<ChunkData> records = GameObject.Find("ChunkLoadBasic").GetComponent<ChunkLoadBasic>().chunkListBasic;
-		LoadLevel loadLevel = this.gc.loadLevel;
-		Assert.Equal(loadLevel.levelSize, loadLevel.levelChunks.Count);
-		// Each chunk is a record made into the empty chunk, and every record has run (the yards
-		// brought their dwellers and bananas).
-		foreach (Chunk chunk in loadLevel.levelChunks)
-		{
-			Assert.Same(records.Single(r => r.chunkName == chunk.name).spawnerList, chunk.spawnerList);
-		}
-		Assert.Empty(loadLevel.spawnersBasic);
-		int yards = loadLevel.levelChunks.Count(c => c.name == "Yard");
-		Assert.Equal(yards, this.gc.agentList.Count(a => a.agentName == "SlumDweller"));
-		Assert.Equal(yards, this.gc.itemList.Count(i => i.itemName == "Banana"));
-	}
-
 	[Fact]
 	public void PickUp_TakingAnItemPlaysOneOfThePickUpClips()
 	{
@@ -56,7 +14,7 @@ public class WorldTests : GameTest
 		Item banana = this.gc.spawnerMain.SpawnItem(player.tr.position, "Banana");
 		Steps("frames 3");
 
-		Steps("action 0 InteractK down", "frames 1", "action 0 InteractK up", "frames 1");
+		PressAction("InteractK");
 
 		Assert.NotNull(player.inventory.FindItem("Banana"));
 		SoundHelper helper = Assert.Single(this.gc.soundHelperList, h => h.clipName == "PickUp");
