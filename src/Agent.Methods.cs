@@ -660,8 +660,7 @@ public partial class Agent : PlayfieldObject
 	/// </summary>
 	public void TeleportReturnEffects(Vector3 pos)
 	{
-		this.SpawnParticleEffect("Spawn", pos, false);
-		this.gc.audioHandler.Play(this, "Teleport");
+		this.TeleportEffects(pos);
 	}
 
 	/// <summary>

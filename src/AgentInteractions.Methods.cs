@@ -307,14 +307,6 @@ public partial class AgentInteractions : MonoBehaviour
 		{
 			yield break;
 		}
-		for (int i = 0; i < slave.slaveOwners.Count; i++)
-		{
-			Agent slaveOwner = slave.slaveOwners[i];
-			if (slaveOwner != null && slaveOwner != culprit && !slaveOwner.dead && slaveOwner.isPlayer == 0 && slaveOwner.movement.HasLOSAgent360(culprit))
-			{
-				slaveOwner.relationships.SetRel(culprit, "Hateful");
-				slaveOwner.relationships.SetRelHate(culprit, 5);
-			}
-		}
+		this.SlaveOwnersSeeCulprit(slave, culprit);
 	}
 }

@@ -151,7 +151,7 @@ public partial class AgentInteractions : MonoBehaviour
 					for (int j = 0; j < gc.agentList.Count; j++)
 					{
 						Agent other = gc.agentList[j];
-						if (other.employer == player && !other.dead && other.CanCommandAttack(other, player))
+						if (other.CanCommandAttack(other, player))
 						{
 							other.agentInteractions.Attack(other, player, target, true);
 						}

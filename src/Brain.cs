@@ -77,7 +77,6 @@ public class Brain : MonoBehaviour
 		}
 		if (this.Goals.Count > 0)
 		{
-			this.RemoveAllSubgoals(this.Goals[0]);
 			this.Goals[0].Terminate();
 		}
 		this.Goals.Clear();

@@ -349,25 +349,15 @@ public partial class CharacterCreation
 			switch (myButton.menuType)
 			{
 				case "Traits":
-					if (this.HasUnlock("Traits", unlockName))
-					{
-						this.RemoveFromList("Traits", unlockName);
-					}
-					else
-					{
-						this.DoCancellations(myButton);
-						this.AddToList("Traits", unlockName);
-					}
-					break;
 				case "Items":
-					if (this.HasUnlock("Items", unlockName))
+					if (this.HasUnlock(myButton.menuType, unlockName))
 					{
-						this.RemoveFromList("Items", unlockName);
+						this.RemoveFromList(myButton.menuType, unlockName);
 					}
 					else
 					{
 						this.DoCancellations(myButton);
-						this.AddToList("Items", unlockName);
+						this.AddToList(myButton.menuType, unlockName);
 					}
 					break;
 				case "Abilities":

@@ -26,10 +26,6 @@ public class CharacterSelect : MonoBehaviour
 
 	private void OnEnable()
 	{
-		if (this.gc == null)
-		{
-			this.gc = GameController.gameController;
-		}
 		this.RefreshSuperSpecials();
 	}
 

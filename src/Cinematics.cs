@@ -100,24 +100,18 @@ public class Cinematics : MonoBehaviour
 
 	private void HideInterface()
 	{
-		MainGUI[] mainGUIs = new MainGUI[] { gc.mainGUI, gc.mainGUI2, gc.mainGUI3, gc.mainGUI4 };
-		for (int i = 0; i < mainGUIs.Length; i++)
-		{
-			if (mainGUIs[i] != null)
-			{
-				CanvasGroup canvasGroup = mainGUIs[i].GetComponent<CanvasGroup>();
-				if (canvasGroup != null)
-				{
-					canvasGroup.alpha = 0f;
-				}
-			}
-		}
+		SetInterfaceAlpha(0f);
 	}
 
 	/// <summary>
 	/// Shows the player interfaces again.
 	/// </summary>
 	public void ShowInterface()
+	{
+		SetInterfaceAlpha(1f);
+	}
+
+	private void SetInterfaceAlpha(float alpha)
 	{
 		MainGUI[] mainGUIs = new MainGUI[] { gc.mainGUI, gc.mainGUI2, gc.mainGUI3, gc.mainGUI4 };
 		for (int i = 0; i < mainGUIs.Length; i++)
@@ -127,7 +121,7 @@ public class Cinematics : MonoBehaviour
 				CanvasGroup canvasGroup = mainGUIs[i].GetComponent<CanvasGroup>();
 				if (canvasGroup != null)
 				{
-					canvasGroup.alpha = 1f;
+					canvasGroup.alpha = alpha;
 				}
 			}
 		}

@@ -10,8 +10,6 @@ public class ExitPoint : MonoBehaviour
 
 	public Transform tr;
 
-	public float exitTime = 0.5f;
-
 	private void Awake()
 	{
 		gc = GameController.gameController;

@@ -220,38 +220,10 @@ public partial class Explosion : PlayfieldObject
 		}
 		Vector2 center = this.tr.position;
 		List<GameObject> targets = new List<GameObject>();
-		for (int i = 0; i < this.gc.agentList.Count; i++)
-		{
-			Agent other = this.gc.agentList[i];
-			if (Vector2.Distance(other.tr.position, center) <= this.radius)
-			{
-				targets.Add(other.go);
-			}
-		}
-		for (int i = 0; i < this.gc.objectRealList.Count; i++)
-		{
-			ObjectReal other = this.gc.objectRealList[i];
-			if (Vector2.Distance(other.tr.position, center) <= this.radius)
-			{
-				targets.Add(other.go);
-			}
-		}
-		for (int i = 0; i < this.gc.itemList.Count; i++)
-		{
-			Item other = this.gc.itemList[i];
-			if (Vector2.Distance(other.tr.position, center) <= this.radius)
-			{
-				targets.Add(other.go);
-			}
-		}
-		for (int i = 0; i < this.gc.firesList.Count; i++)
-		{
-			Fire other = this.gc.firesList[i];
-			if (Vector2.Distance(other.tr.position, center) <= this.radius)
-			{
-				targets.Add(other.go);
-			}
-		}
+		this.AddWithinRadius(this.gc.agentList, center, targets);
+		this.AddWithinRadius(this.gc.objectRealList, center, targets);
+		this.AddWithinRadius(this.gc.itemList, center, targets);
+		this.AddWithinRadius(this.gc.firesList, center, targets);
 		for (int i = 0; i < targets.Count; i++)
 		{
 			this.ExplosionHit(targets[i], false);
@@ -259,6 +231,17 @@ public partial class Explosion : PlayfieldObject
 		if (this.destroysWalls && this.gc.serverPlayer)
 		{
 			this.HitWalls(center);
+		}
+	}
+
+	private void AddWithinRadius<T>(List<T> objects, Vector2 center, List<GameObject> targets) where T : PlayfieldObject
+	{
+		for (int i = 0; i < objects.Count; i++)
+		{
+			if (Vector2.Distance(objects[i].tr.position, center) <= this.radius)
+			{
+				targets.Add(objects[i].go);
+			}
 		}
 	}
 

@@ -73,12 +73,6 @@ public class InvItem
 	public void ItemSetup(bool makeNew)
 	{
 		this.SetupDetails(makeNew);
-		GameController gc = GameController.gameController;
-		if (gc != null && gc.nameDB != null && this.invItemName != null)
-		{
-			this.invItemRealName = gc.nameDB.GetName(this.invItemName, "Item");
-			this.invItemDescription = gc.nameDB.GetName(this.invItemName, "Description");
-		}
 	}
 
 	/// <summary>

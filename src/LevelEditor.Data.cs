@@ -903,17 +903,12 @@ public partial class LevelEditor
 	/// </summary>
 	public void RefreshChunksInCampaigns()
 	{
-		int count = 0;
-		this.ForEachSavedCampaign(delegate (CampaignData campaignData)
+		int count = this.ForEachSavedCampaign(delegate (CampaignData campaignData)
 		{
 			int replaced = 0;
 			foreach (LevelData levelData in campaignData.levelList)
 			{
 				replaced += this.ReplaceChunksFromFiles(levelData.chunkList);
-			}
-			if (replaced > 0)
-			{
-				count++;
 			}
 			return replaced > 0;
 		});
@@ -925,16 +920,7 @@ public partial class LevelEditor
 	/// </summary>
 	public void RefreshLevelsInCampaigns()
 	{
-		int count = 0;
-		this.ForEachSavedCampaign(delegate (CampaignData campaignData)
-		{
-			bool changed = this.ReplaceLevelsFromFiles(campaignData.levelList) > 0;
-			if (changed)
-			{
-				count++;
-			}
-			return changed;
-		});
+		int count = this.ForEachSavedCampaign((CampaignData campaignData) => this.ReplaceLevelsFromFiles(campaignData.levelList) > 0);
 		this.OpenNotification("RefreshedLevelsInCampaigns", " " + count.ToString());
 	}
 
@@ -943,16 +929,7 @@ public partial class LevelEditor
 	/// </summary>
 	public void RefreshChunkPacksInCampaigns()
 	{
-		int count = 0;
-		this.ForEachSavedCampaign(delegate (CampaignData campaignData)
-		{
-			bool changed = this.ReplaceChunkPacksFromFiles(campaignData.chunkPackToCampaignList) > 0;
-			if (changed)
-			{
-				count++;
-			}
-			return changed;
-		});
+		int count = this.ForEachSavedCampaign((CampaignData campaignData) => this.ReplaceChunkPacksFromFiles(campaignData.chunkPackToCampaignList) > 0);
 		this.OpenNotification("RefreshedChunkPacksInCampaigns", " " + count.ToString());
 	}
 
@@ -975,9 +952,10 @@ public partial class LevelEditor
 		this.OpenNotification("RefreshedChunksInChunkPacks", " " + count.ToString());
 	}
 
-	// Runs an update on every saved campaign and saves the ones it changed.
-	private void ForEachSavedCampaign(Func<CampaignData, bool> update)
+	// Runs an update on every saved campaign and saves the ones it changed; gives how many it saved.
+	private int ForEachSavedCampaign(Func<CampaignData, bool> update)
 	{
+		int count = 0;
 		string folderPath = this.GetBasePath() + "/Campaigns/";
 		foreach (string name in this.GetContentFolderNames(folderPath))
 		{
@@ -985,8 +963,10 @@ public partial class LevelEditor
 			if (campaignData != null && update(campaignData))
 			{
 				this.WriteDataFile(folderPath + name + "/", name, campaignData);
+				count++;
 			}
 		}
+		return count;
 	}
 
 	// Draws every placed chunk of the level again.

@@ -365,7 +365,7 @@ public partial class LevelEditor
 		{
 			return 10.24f;
 		}
-		if (layerName == "Walls" || layerName == "Floors" || layerName == "Floors2" || layerName == "Floors3")
+		if (this.IsWallOrFloorLayer(layerName))
 		{
 			return 0.64f;
 		}

@@ -135,15 +135,14 @@ public partial class LoadLevel : MonoBehaviour
 	/// </summary>
 	private IEnumerator CycleAIOffsetGroups()
 	{
-		List<Agent> grouped = new List<Agent>();
+		HashSet<Agent> grouped = new HashSet<Agent>();
 		while (true)
 		{
 			for (int i = 0; i < gc.agentList.Count; i++)
 			{
 				Agent agent = gc.agentList[i];
-				if (agent != null && !grouped.Contains(agent))
+				if (agent != null && grouped.Add(agent))
 				{
-					grouped.Add(agent);
 					AIOffsetGroups[curAIOffsetGroup].Add(agent);
 				}
 			}

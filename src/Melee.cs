@@ -370,7 +370,7 @@ public class Melee : PlayfieldObject
 		{
 			return;
 		}
-		bool owner = this.gc.serverPlayer || (this.agent.localPlayer && this.agent.isPlayer > 0);
+		bool owner = this.gc.serverPlayer || this.IsLocalPlayer();
 		if (!owner)
 		{
 			return;

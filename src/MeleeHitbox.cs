@@ -285,11 +285,7 @@ public class MeleeHitbox : MonoBehaviour
 		{
 			return;
 		}
-		Vector2 dir = (Vector2)otherHitbox.agent.tr.position - (Vector2)this.agent.tr.position;
-		if (dir.magnitude < 0.01f)
-		{
-			dir = this.melee.tr.right;
-		}
+		Vector2 dir = this.HitDirection(otherHitbox.agent.tr.position);
 		otherHitbox.agent.movement.KnockbackSpecificVelocity(dir, 150f, this.agent);
 		this.agent.movement.KnockbackSpecificVelocity(-dir, 150f, otherHitbox.agent);
 	}

@@ -312,12 +312,7 @@ public partial class ObjectMult : ObjectMultPlayfield
 				agent.inventory.AddItem(invItemArray[k], 1);
 			}
 		}
-		int slot = agent.playerColor - 1;
-		if (slot >= 0 && slot < gc.networkManagerB.nextCharacter.Count)
-		{
-			gc.networkManagerB.nextCharacter[slot] = characterName;
-			gc.networkManagerB.nextCharacterSuperSpecial[slot] = superSpecial;
-		}
+		SetNextCharacter(characterName, superSpecial);
 	}
 
 	/// <summary>The character a client picked for the next level, recorded in its slot.</summary>

@@ -87,7 +87,10 @@ public partial class ObjectMult : ObjectMultPlayfield
 		this.FindAgentParts();
 	}
 
-	/// <summary>Links this relay and the agent's other network parts both ways.</summary>
+	/// <summary>
+	/// Finds the agent and its other network parts on this object (the agent finds this relay and its record itself,
+	/// through its objectMult and oma getters).
+	/// </summary>
 	private void FindAgentParts()
 	{
 		if (this.agent == null)
@@ -101,12 +104,6 @@ public partial class ObjectMult : ObjectMultPlayfield
 		if (this.agent == null)
 		{
 			return;
-		}
-		this.agent.objectMult = this;
-		if (this.oma != null)
-		{
-			this.agent.oma = this.oma;
-			this.agent.objectMultAgent = this.oma;
 		}
 		if (this.agent.networkTransform == null)
 		{

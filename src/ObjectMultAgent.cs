@@ -125,11 +125,6 @@ public partial class ObjectMultAgent : NetworkBehaviour
 		{
 			this.agent = base.GetComponent<Agent>();
 		}
-		if (this.agent != null)
-		{
-			this.agent.oma = this;
-			this.agent.objectMultAgent = this;
-		}
 	}
 
 	public bool secretWerewolf

@@ -114,7 +114,6 @@ public partial class ObjectReal : PlayfieldObject
 		{
 			this.objectCollider = colliderChild.GetComponent<BoxCollider2D>();
 		}
-		this.objectSprite = base.GetComponentInChildren<ObjectSprite>(true);
 		if (this.objectSprite != null)
 		{
 			this.objectSprite.objectReal = this;

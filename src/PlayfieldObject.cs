@@ -382,23 +382,21 @@ public partial class PlayfieldObject : MonoBehaviour
 			timer += Time.deltaTime;
 			if (this.stopOperating || myAgent == null || myAgent.dead || this.destroyed || Vector2.Distance(startPos, myAgent.tr.position) > 0.32f)
 			{
-				if (playSound)
-				{
-					this.gc.audioHandler.Stop(this, "Operating");
-				}
-				if (myAgent != null)
-				{
-					myAgent.isOperating = false;
-					if (myAgent.operatingBar != null)
-					{
-						myAgent.operatingBar.gameObject.SetActive(false);
-					}
-				}
+				this.EndOperating(myAgent, playSound);
 				this.operatingAgent = null;
 				this.operatingItem = null;
 				yield break;
 			}
 		}
+		this.EndOperating(myAgent, playSound);
+		this.FinishedOperating();
+	}
+
+	/// <summary>
+	/// The operating bar is done, finished or cancelled: its sound stops and the bar goes.
+	/// </summary>
+	private void EndOperating(Agent myAgent, bool playSound)
+	{
 		if (playSound)
 		{
 			this.gc.audioHandler.Stop(this, "Operating");
@@ -411,7 +409,6 @@ public partial class PlayfieldObject : MonoBehaviour
 				myAgent.operatingBar.gameObject.SetActive(false);
 			}
 		}
-		this.FinishedOperating();
 	}
 
 	/// <summary>

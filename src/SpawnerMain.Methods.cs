@@ -244,11 +244,7 @@ public partial class SpawnerMain : MonoBehaviour
 		GameObject holeObject = Object.Instantiate<GameObject>(holePrefab, new Vector3(holePos.x, holePos.y, -0.7f), Quaternion.Euler(0f, 0f, 0f));
 		Hole hole = holeObject.GetComponent<Hole>();
 		BoxCollider2D holeCollider = holeObject.GetComponent<BoxCollider2D>();
-		Vector2 size = new Vector2(holeScale.x * 0.64f, holeScale.y * 0.64f);
-		if (holeRotation.z > 0f)
-		{
-			size = new Vector2(holeScale.y * 0.64f, holeScale.x * 0.64f);
-		}
+		Vector2 size = AreaSize(holeScale, holeRotation);
 		holeCollider.size = new Vector2(size.x - 0.64f, size.y - 0.48f);
 		holeObject.transform.position = new Vector3(holeObject.transform.position.x, holeObject.transform.position.y + 0.24f, holeObject.transform.position.z);
 		Transform noWalkZone = holeObject.transform.Find("HoleNoWalkZone");
@@ -265,6 +261,18 @@ public partial class SpawnerMain : MonoBehaviour
 		{
 			Object.Destroy(holeSpawner);
 		}
+	}
+
+	/// <summary>
+	/// The world size of an area given in tiles; a turned area has its sides swapped.
+	/// </summary>
+	private Vector2 AreaSize(Vector3 scaleInTiles, Quaternion rotation)
+	{
+		if (rotation.z > 0f)
+		{
+			return new Vector2(scaleInTiles.y * 0.64f, scaleInTiles.x * 0.64f);
+		}
+		return new Vector2(scaleInTiles.x * 0.64f, scaleInTiles.y * 0.64f);
 	}
 
 	/// <summary>
@@ -285,11 +293,7 @@ public partial class SpawnerMain : MonoBehaviour
 			waterObject.AddComponent<Water>();
 		}
 		Water water = waterObject.GetComponent<Water>();
-		Vector2 size = new Vector2(waterScale.x * 0.64f, waterScale.y * 0.64f);
-		if (waterRotation.z > 0f)
-		{
-			size = new Vector2(waterScale.y * 0.64f, waterScale.x * 0.64f);
-		}
+		Vector2 size = AreaSize(waterScale, waterRotation);
 		BoxCollider2D waterCollider = waterObject.GetComponent<BoxCollider2D>();
 		if (waterCollider != null)
 		{
@@ -340,11 +344,7 @@ public partial class SpawnerMain : MonoBehaviour
 			beltObject.AddComponent<ConveyorBelt>();
 		}
 		ConveyorBelt conveyorBelt = beltObject.GetComponent<ConveyorBelt>();
-		Vector2 size = new Vector2(beltScale.x * 0.64f, beltScale.y * 0.64f);
-		if (beltRotation.z > 0f)
-		{
-			size = new Vector2(beltScale.y * 0.64f, beltScale.x * 0.64f);
-		}
+		Vector2 size = AreaSize(beltScale, beltRotation);
 		BoxCollider2D beltCollider = beltObject.GetComponent<BoxCollider2D>();
 		if (beltCollider != null)
 		{

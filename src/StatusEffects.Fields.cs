@@ -354,15 +354,23 @@ public partial class StatusEffects : MonoBehaviour
 		{
 			return;
 		}
+		this.SetShadowRendered(false);
+		this.agent.objectSprite.agentColorDirty = true;
+	}
+
+	/// <summary>
+	/// Shows or hides the shadow under the agent's sprite.
+	/// </summary>
+	private void SetShadowRendered(bool rendered)
+	{
 		if (this.agent.agentHitboxScript != null && this.agent.agentHitboxScript.shadow != null)
 		{
 			MeshRenderer shadowRenderer = this.agent.agentHitboxScript.shadow.GetComponent<MeshRenderer>();
 			if (shadowRenderer != null)
 			{
-				shadowRenderer.enabled = false;
+				shadowRenderer.enabled = rendered;
 			}
 		}
-		this.agent.objectSprite.agentColorDirty = true;
 	}
 
 	/// <summary>
@@ -372,13 +380,9 @@ public partial class StatusEffects : MonoBehaviour
 	{
 		this.agent.oma.hidden = true;
 		this.hiddenInObject = hiddenInObject;
-		if (!this.agent.objectAgent && this.agent.agentHitboxScript != null && this.agent.agentHitboxScript.shadow != null)
+		if (!this.agent.objectAgent)
 		{
-			MeshRenderer shadowRenderer = this.agent.agentHitboxScript.shadow.GetComponent<MeshRenderer>();
-			if (shadowRenderer != null)
-			{
-				shadowRenderer.enabled = false;
-			}
+			this.SetShadowRendered(false);
 		}
 		this.agent.objectSprite.agentColorDirty = true;
 		this.gc.tileInfo.DirtyWalls();
@@ -395,13 +399,9 @@ public partial class StatusEffects : MonoBehaviour
 		}
 		this.agent.oma.hidden = false;
 		this.hiddenInObject = null;
-		if (!this.agent.objectAgent && this.agent.agentHitboxScript != null && this.agent.agentHitboxScript.shadow != null && !this.agent.invisible)
+		if (!this.agent.objectAgent && !this.agent.invisible)
 		{
-			MeshRenderer shadowRenderer = this.agent.agentHitboxScript.shadow.GetComponent<MeshRenderer>();
-			if (shadowRenderer != null)
-			{
-				shadowRenderer.enabled = true;
-			}
+			this.SetShadowRendered(true);
 		}
 		this.agent.objectSprite.agentColorDirty = true;
 		this.gc.tileInfo.DirtyWalls();
@@ -433,14 +433,7 @@ public partial class StatusEffects : MonoBehaviour
 		if (!this.agent.objectAgent)
 		{
 			this.agent.objectSprite.SetRenderer("Off");
-			if (this.agent.agentHitboxScript != null && this.agent.agentHitboxScript.shadow != null)
-			{
-				MeshRenderer shadowRenderer = this.agent.agentHitboxScript.shadow.GetComponent<MeshRenderer>();
-				if (shadowRenderer != null)
-				{
-					shadowRenderer.enabled = false;
-				}
-			}
+			this.SetShadowRendered(false);
 		}
 		if (this.agent.agentHealthBar != null)
 		{

@@ -148,13 +148,6 @@ public class TileInfo : MonoBehaviour
 				size = gc.loadLevel.levelSizeAxis * 16;
 			}
 			tileArray = new TileData[size, size];
-			for (int x = 0; x < size; x++)
-			{
-				for (int y = 0; y < size; y++)
-				{
-					tileArray[x, y] = new TileData();
-				}
-			}
 		}
 		SetTilePositions();
 	}
@@ -976,7 +969,7 @@ public class TileInfo : MonoBehaviour
 				{
 					continue;
 				}
-				lockdownParent = null;
+				Transform lockdownParent = null;
 				for (int i = 0; i < loadLevel.levelChunks.Count; i++)
 				{
 					Chunk chunk = loadLevel.levelChunks[i];
@@ -991,7 +984,7 @@ public class TileInfo : MonoBehaviour
 					int seamX = cellX * 16 + 15;
 					for (int tileY = 159 - cellY * 16; tileY > 143 - cellY * 16; tileY--)
 					{
-						PlaceLockdownWall(seamX, tileY);
+						PlaceLockdownWall(seamX, tileY, lockdownParent);
 					}
 				}
 				if (cellY + 1 < loadLevel.levelSizeAxis && loadLevel.mapChunkArray[cellX, cellY + 1].chunkID != 0)
@@ -999,17 +992,15 @@ public class TileInfo : MonoBehaviour
 					int seamY = 144 - cellY * 16;
 					for (int tileX = cellX * 16; tileX < cellX * 16 + 16; tileX++)
 					{
-						PlaceLockdownWall(tileX, seamY);
+						PlaceLockdownWall(tileX, seamY, lockdownParent);
 					}
 				}
 			}
 		}
 	}
 
-	// The chunk the lockdown walls being placed go away with.
-	private Transform lockdownParent;
-
-	private void PlaceLockdownWall(int x, int y)
+	// lockdownParent: the chunk the wall goes away with.
+	private void PlaceLockdownWall(int x, int y, Transform lockdownParent)
 	{
 		if (x < 0 || y < 0 || x >= tileArray.GetLength(0) || y >= tileArray.GetLength(1))
 		{

@@ -128,7 +128,7 @@ public static class Build
 		}
 	}
 
-	private static string Capitalize(string name)
+	public static string Capitalize(string name)
 	{
 		return char.ToUpperInvariant(name[0]) + name.Substring(1);
 	}

@@ -129,7 +129,7 @@ public static class LevelEditorScene
 	/// </summary>
 	private static void Field(Transform parent, string fieldName, UnityAction setter)
 	{
-		string objectName = char.ToUpperInvariant(fieldName[0]) + fieldName.Substring(1);
+		string objectName = Build.Capitalize(fieldName);
 		if (objectName.EndsWith("Field"))
 		{
 			objectName = objectName.Substring(0, objectName.Length - "Field".Length);
@@ -171,7 +171,7 @@ public static class LevelEditorScene
 		ScrollerController controller = Build.Child<ScrollerController>(scrollView.transform, "ScrollerController");
 		controller.menuType = "LevelEditorLoad";
 		controller.myScroller = scroller;
-		controller.scrollingMenuButtonPrefab = RowPrefab();
+		controller.scrollingMenuButtonPrefab = ScrollingLists.RowPrefab("LoadMenuRow");
 		editor.scrollerControllerLoad = controller;
 		editor.scrollBarLoad = Build.Child<Scrollbar>(tr, "ScrollbarLoad");
 		Transform details = Build.Obj("Details", tr).transform;
@@ -188,19 +188,6 @@ public static class LevelEditorScene
 		Button cancel = Build.Button(tr, "LoadMenuCancelButton");
 		cancel.onClick.AddListener(editor.PressedCancelLoad);
 		editor.loadMenuCancelButton = cancel.gameObject;
-	}
-
-	// One row of the load menu: a button with its label; a click goes to the editor.
-	private static ButtonHelper RowPrefab()
-	{
-		GameObject prefab = EngineHost.CreatePrefab("LoadMenuRow");
-		prefab.AddComponent<Image>();
-		prefab.AddComponent<Button>();
-		prefab.AddComponent<CanvasGroup>();
-		Build.Label(prefab.transform, "Text");
-		ButtonHelper row = prefab.AddComponent<ButtonHelper>();
-		row.cellIdentifier = "LoadMenuRow";
-		return row;
 	}
 
 	/// <summary>

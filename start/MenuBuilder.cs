@@ -157,10 +157,10 @@ public static class MenuBuilder
 	/// </summary>
 	private static void Panel(string field, params string[] buttons)
 	{
-		GameObject panel = Build.Obj(Capital(field), menu.transform, false);
+		GameObject panel = Build.Obj(Build.Capitalize(field), menu.transform, false);
 		Build.Set(menu, field, panel);
 		Build.Label(panel.transform, "TitleText");
-		GameObject content = Build.Obj(Capital(field) + "Content", panel.transform);
+		GameObject content = Build.Obj(Build.Capitalize(field) + "Content", panel.transform);
 		Build.Set(menu, field + "Content", content);
 		Buttons(content.transform, buttons);
 		if (buttons.Length > 8 || field == "multiplayerJoin" || field == "campaignMenu" || field == "chunkPackMenu")
@@ -171,14 +171,14 @@ public static class MenuBuilder
 
 	private static void PlainPanel(string field, params string[] buttons)
 	{
-		GameObject panel = Build.Obj(Capital(field), menu.transform, false);
+		GameObject panel = Build.Obj(Build.Capitalize(field), menu.transform, false);
 		Build.Set(menu, field, panel);
 		Buttons(panel.transform, buttons);
 	}
 
 	private static void TextPanel(string field, string textName)
 	{
-		GameObject panel = Build.Obj(Capital(field), menu.transform, false);
+		GameObject panel = Build.Obj(Build.Capitalize(field), menu.transform, false);
 		Build.Set(menu, field, panel);
 		Build.Label(panel.transform, textName);
 	}
@@ -285,10 +285,5 @@ public static class MenuBuilder
 		}
 		Build.Label(prefab.transform, "Text");
 		return prefab;
-	}
-
-	private static string Capital(string field)
-	{
-		return char.ToUpperInvariant(field[0]) + field.Substring(1);
 	}
 }

@@ -162,7 +162,6 @@ public static class PlayerInterface
 		nuggetSlot.nuggetText = Build.Label(nuggetSlot.transform, "NuggetText");
 		MoneySlot moneySlot = Build.Child<MoneySlot>(tr, "MoneySlot");
 		moneySlot.moneyText = Build.Label(moneySlot.transform, "MoneyText");
-		Build.Child<ScrollerController>(tr, "ScrollerController");
 		ScrollingMenu scrollingMenu = menu.AddComponent<ScrollingMenu>();
 		ScrollingLists.Complete(scrollingMenu, personal);
 		return scrollingMenu;

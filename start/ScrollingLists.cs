@@ -51,9 +51,7 @@ public static class ScrollingLists
 		Transform tr = menu.transform;
 		menu.gameObject.AddComponent<CanvasGroup>();
 		tr.Find("ScrollView").Find("Content").gameObject.AddComponent<RectTransform>();
-		ScrollerController controller = tr.Find("ScrollerController").GetComponent<ScrollerController>();
-		controller.myScroller = tr.Find("ScrollViewNew").gameObject.AddComponent<EnhancedScroller>();
-		controller.scrollingMenuButtonPrefab = RowPrefab("ScrollingMenuButton");
+		Controller(tr, tr.Find("ScrollViewNew").gameObject, "ScrollingMenu");
 		ScrollRect detailsView = Build.Child<ScrollRect>(tr, "ScrollViewDetails");
 		Build.Label(detailsView.transform, "DetailsText");
 		if (personal)

@@ -52,7 +52,7 @@ public static class SpawnerPrefabs
 
 	private static GameObject Make(string fieldName, Type fieldType)
 	{
-		string name = char.ToUpperInvariant(fieldName[0]) + fieldName.Substring(1).Replace("Prefab", "");
+		string name = Build.Capitalize(fieldName).Replace("Prefab", "");
 		GameObject prefab = EngineHost.CreatePrefab(name);
 		Type script = fieldType;
 		if (fieldType == typeof(GameObject))

@@ -26,9 +26,6 @@ namespace Steamworks
 		private static Dictionary<ulong, ItemUpdate> updates = new Dictionary<ulong, ItemUpdate>();
 		private static ulong lastUpdateHandle;
 
-		// The details of each item as last submitted (the content itself is on disk).
-		private static Dictionary<ulong, ItemUpdate> published = new Dictionary<ulong, ItemUpdate>();
-
 		static SteamUGC()
 		{
 			UnityEngine.EngineHost.resetting += Clear;
@@ -37,7 +34,6 @@ namespace Steamworks
 		internal static void Clear()
 		{
 			updates.Clear();
-			published.Clear();
 		}
 
 		private static string WorkshopFolder()
@@ -223,7 +219,6 @@ namespace Steamworks
 						Directory.Delete(itemFolder, true);
 						update.bytesTotal = CopyFolder(update.contentFolder, itemFolder);
 					}
-					published[update.item.m_PublishedFileId] = update;
 					result.m_eResult = EResult.k_EResultOK;
 				}
 				catch (Exception)

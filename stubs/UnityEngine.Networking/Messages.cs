@@ -13,9 +13,7 @@ namespace UnityEngine.Networking
 
 		public TMsg ReadMessage<TMsg>() where TMsg : MessageBase, new()
 		{
-			TMsg msg = new TMsg();
-			msg.Deserialize(reader);
-			return msg;
+			return reader.ReadMessage<TMsg>();
 		}
 	}
 

@@ -356,24 +356,14 @@ namespace UnityEngine.Networking
 			{
 				return;
 			}
-			bool addPlayer = ClientScene.localPlayers.Count == 0;
-			bool foundPlayer = false;
 			foreach (PlayerController player in ClientScene.localPlayers)
 			{
 				if (player.gameObject != null)
 				{
-					foundPlayer = true;
-					break;
+					return;
 				}
 			}
-			if (!foundPlayer)
-			{
-				addPlayer = true;
-			}
-			if (addPlayer)
-			{
-				ClientScene.AddPlayer(0);
-			}
+			ClientScene.AddPlayer(0);
 		}
 
 		// ----- start/stop callbacks -----

@@ -12,15 +12,6 @@ using Xunit;
 /// </summary>
 public class CharCreateTests : GameTest
 {
-	// The lists' entry point, the player interface's ShowScrollingMenu (what opens it in a level, the
-	// elevator, the home base computers, the end of a floor, is not in the source).
-	private ScrollingMenu Open(string menuType)
-	{
-		this.gc.mainGUI.ShowScrollingMenu(menuType, null, this.gc.playerAgent);
-		Steps("frames 2");
-		return this.gc.mainGUI.scrollingMenuScript;
-	}
-
 	private static ButtonHelper Row(ScrollerController controller, int dataIndex)
 	{
 		return (ButtonHelper)controller.myScroller.GetCellViewAtDataIndex(dataIndex);
@@ -363,7 +354,8 @@ public class CharCreateTests : GameTest
 		player.inventory.AddItem("Money", money);
 		int traitCount = player.statusEffects.TraitList.Count;
 		ObjectReal machine = this.gc.spawnerMain.spawnObjectReal(player.tr.position + new Vector3(0.32f, 0f, 0f), null, "Transmogrifier");
-		Steps("frames 2", "action 0 InteractK down", "frames 1", "action 0 InteractK up", "frames 1");
+		Steps("frames 2");
+		PressAction("InteractK");
 		Assert.Same(machine, player.interactionHelper.interactionObjectReal);
 
 		UnityEngine.Random.InitState(5);

@@ -14,9 +14,7 @@ public class CharsTests : GameTest
 	private ScrollingMenu OpenCharacterList()
 	{
 		this.StartHomeBase();
-		this.gc.mainGUI.ShowScrollingMenu("Floors", null, this.gc.playerAgent);
-		Steps("frames 2");
-		ScrollingMenu menu = this.gc.mainGUI.scrollingMenuScript;
+		ScrollingMenu menu = this.Open("Floors");
 		Press(Row(menu.scrollerController, "Floor1"));
 		Assert.Equal("CharacterSelect", menu.menuType);
 		return menu;
@@ -123,8 +121,7 @@ public class CharsTests : GameTest
 		Assert.True(this.gc.playerAgent != null && this.gc.playerAgent.gameObject.activeSelf);
 		Assert.DoesNotContain(this.LoggedErrors, e => e.Contains("LateUpdate Agents"));
 
-		Steps("click StartNewGame", "frames 1", "click MultiplayerMenuButton", "frames 1", "click MultiplayerLANButton", "frames 1",
-			"click StartLANHostButton", "frames 30");
+		HostLan(30);
 		Assert.True(NetworkServer.active);
 		Assert.Same(this.gc.playerAgent, this.gc.networkManagerB.agentListSolid[0]);
 		Assert.True(this.gc.playerAgent.objectMultAgent.hostPlayer);

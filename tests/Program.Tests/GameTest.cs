@@ -120,6 +120,18 @@ public abstract class GameTest : IDisposable
 		Steps("action 0 " + action + " down", "frames 1", "action 0 " + action + " up", "frames 1");
 	}
 
+	/// <summary>
+	/// Player 1's list chooser of that menuType, opened at its entry point, the player interface's
+	/// ShowScrollingMenu (what opens it in a level, the elevator, the home base computers, the end
+	/// of a floor, is not in the source).
+	/// </summary>
+	protected ScrollingMenu Open(string menuType)
+	{
+		this.gc.mainGUI.ShowScrollingMenu(menuType, null, this.gc.playerAgent);
+		Steps("frames 2");
+		return this.gc.mainGUI.scrollingMenuScript;
+	}
+
 	/// <summary>The list row of that type, as the scroller shows it.</summary>
 	protected static ButtonHelper Row(ScrollerController controller, string type)
 	{

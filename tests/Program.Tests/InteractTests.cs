@@ -113,7 +113,8 @@ public class InteractTests : GameTest
 		npc.relationships.SetRel(player, "Annoyed");
 		string slot = GiveItem(player, "Hypnotizer");
 
-		Steps("action 0 InventoryK down", "frames 1", "action 0 InventoryK up", "frames 1", "click " + slot, "frames 1");
+		PressAction("InventoryK");
+		Steps("click " + slot, "frames 1");
 		Assert.Equal("Hypnotizer", player.mainGUI.targetItem.invItemName);
 		Assert.False(player.mainGUI.invInterface.gameObject.activeSelf);
 
@@ -154,7 +155,8 @@ public class InteractTests : GameTest
 		Steps("frames 3");
 		string slot = GiveItem(player, "ExplosiveStimulator");
 
-		Steps("action 0 InventoryK down", "frames 1", "action 0 InventoryK up", "frames 1", "click " + slot, "frames 1");
+		PressAction("InventoryK");
+		Steps("click " + slot, "frames 1");
 		Assert.True(player.oma.explosiveStimulatorRunning);
 		Assert.False(player.inventory.HasItem("ExplosiveStimulator"));
 		Steps("frames 150");

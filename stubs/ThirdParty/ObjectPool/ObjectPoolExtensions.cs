@@ -74,13 +74,9 @@ public static partial class ObjectPoolExtensions
 			tr.position = position;
 			tr.rotation = rotation;
 		}
-		else if (parent != null)
-		{
-			obj = Object.Instantiate(prefab, position, rotation, parent);
-		}
 		else
 		{
-			obj = Object.Instantiate(prefab, position, rotation);
+			obj = Object.Instantiate(prefab, position, rotation, parent);
 		}
 		spawnedObjects[obj] = prefab;
 		obj.SetActive(true);

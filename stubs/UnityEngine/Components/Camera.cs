@@ -6,8 +6,6 @@ namespace UnityEngine
 {
 	public partial class Camera : Behaviour
 	{
-		private const float DegToRad = (float)(System.Math.PI / 180.0);
-
 		/// <summary>The first enabled camera tagged "MainCamera" on an active object.</summary>
 		public static Camera main
 		{
@@ -54,7 +52,7 @@ namespace UnityEngine
 				List<Camera> list = new List<Camera>();
 				foreach (Camera cam in made)
 				{
-					if (cam.enabled && cam.gameObject != null && cam.gameObject.activeInHierarchy)
+					if (cam.isActiveAndEnabled)
 					{
 						list.Add(cam);
 					}
@@ -115,7 +113,7 @@ namespace UnityEngine
 			{
 				return orthographicSize;
 			}
-			return Mathf.Abs(distance) * (float)System.Math.Tan(fieldOfView * 0.5f * DegToRad);
+			return Mathf.Abs(distance) * (float)System.Math.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
 		}
 
 		/// <summary>x, y in 0..1 across the camera's view; z is the distance in front of the camera.</summary>

@@ -31,6 +31,26 @@ namespace UnityEngine
 
 		public Vector2 Max => circle ? new Vector2(center.x + radius, center.y + radius) : new Vector2(center.x + half.x, center.y + half.y);
 
+		/// <summary>Cosine and sine of the angle in degrees, made exact (0 or +-1) at whole quarter turns.</summary>
+		public static void Turn(float degrees, out float cos, out float sin)
+		{
+			float radians = degrees * Mathf.Deg2Rad;
+			cos = (float)System.Math.Cos(radians);
+			sin = (float)System.Math.Sin(radians);
+			float quarterTurns = degrees / 90f;
+			if (Mathf.Abs(quarterTurns - Mathf.Round(quarterTurns)) < 0.0002f)
+			{
+				cos = Mathf.Round(cos);
+				sin = Mathf.Round(sin);
+			}
+		}
+
+		/// <summary>Half size of the upright box around a box of half size (hw, hh) turned by an angle of that cosine and sine.</summary>
+		public static Vector2 TurnedHalf(float hw, float hh, float cos, float sin)
+		{
+			return new Vector2(Mathf.Abs(cos) * hw + Mathf.Abs(sin) * hh, Mathf.Abs(sin) * hw + Mathf.Abs(cos) * hh);
+		}
+
 		public bool Contains(Vector2 point)
 		{
 			if (circle)
@@ -144,8 +164,6 @@ namespace UnityEngine
 
 	public partial class Collider2D : Behaviour
 	{
-		private const float DegToRad = (float)(System.Math.PI / 180.0);
-
 		public bool isTrigger { get; set; }
 
 		public Vector2 offset { get; set; }
@@ -183,7 +201,7 @@ namespace UnityEngine
 		/// <summary>Enabled, on an active object, not destroyed, and its body (if any) is simulated.</summary>
 		internal bool InWorld()
 		{
-			if (!this || !enabled || gameObject == null || !gameObject.activeInHierarchy)
+			if (!isActiveAndEnabled)
 			{
 				return false;
 			}
@@ -197,15 +215,7 @@ namespace UnityEngine
 			Vector3 position = t == null ? Vector3.zero : t.position;
 			Vector3 scale = t == null ? new Vector3(1f, 1f, 1f) : t.lossyScale;
 			float angle = t == null ? 0f : t.eulerAngles.z;
-			float radians = angle * DegToRad;
-			float cos = (float)System.Math.Cos(radians);
-			float sin = (float)System.Math.Sin(radians);
-			float quarterTurns = angle / 90f;
-			if (Mathf.Abs(quarterTurns - Mathf.Round(quarterTurns)) < 0.0002f)
-			{
-				cos = Mathf.Round(cos);
-				sin = Mathf.Round(sin);
-			}
+			Shape2D.Turn(angle, out float cos, out float sin);
 			float ox = offset.x * scale.x;
 			float oy = offset.y * scale.y;
 			Shape2D shape = new Shape2D
@@ -222,7 +232,7 @@ namespace UnityEngine
 			Vector2 localHalf = LocalHalfSize();
 			float hw = Mathf.Abs(localHalf.x * scale.x);
 			float hh = Mathf.Abs(localHalf.y * scale.y);
-			shape.half = new Vector2(Mathf.Abs(cos) * hw + Mathf.Abs(sin) * hh, Mathf.Abs(sin) * hw + Mathf.Abs(cos) * hh);
+			shape.half = Shape2D.TurnedHalf(hw, hh, cos, sin);
 			return shape;
 		}
 	}

@@ -80,16 +80,9 @@ namespace UnityEngine
 
 		private static void Send(Collider2D collider, string message)
 		{
-			if (!collider || collider.gameObject == null || !collider.gameObject.activeInHierarchy)
+			if (collider && collider.gameObject != null)
 			{
-				return;
-			}
-			foreach (MonoBehaviour script in collider.gameObject.GetComponents<MonoBehaviour>())
-			{
-				if (script)
-				{
-					Messages.Send(script, message);
-				}
+				collider.gameObject.SendMessage(message, SendMessageOptions.DontRequireReceiver);
 			}
 		}
 	}

@@ -10,8 +10,6 @@ namespace UnityEngine
 {
 	public static partial class Physics2D
 	{
-		private const float DegToRad = (float)(System.Math.PI / 180.0);
-
 		public const int IgnoreRaycastLayer = 1 << 2;
 
 		public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
@@ -143,17 +141,10 @@ namespace UnityEngine
 		/// <summary>The box is taken axis-aligned around its rotated corners when angle is not a quarter turn.</summary>
 		public static Collider2D[] OverlapBoxAll(Vector2 point, Vector2 size, float angle, int layerMask)
 		{
-			float radians = angle * DegToRad;
-			float cos = Mathf.Abs((float)System.Math.Cos(radians));
-			float sin = Mathf.Abs((float)System.Math.Sin(radians));
-			if (Mathf.Abs(angle / 90f - Mathf.Round(angle / 90f)) < 0.0002f)
-			{
-				cos = Mathf.Round(cos);
-				sin = Mathf.Round(sin);
-			}
+			Shape2D.Turn(angle, out float cos, out float sin);
 			float hw = Mathf.Abs(size.x) * 0.5f;
 			float hh = Mathf.Abs(size.y) * 0.5f;
-			Shape2D box = new Shape2D { center = point, half = new Vector2(cos * hw + sin * hh, sin * hw + cos * hh) };
+			Shape2D box = new Shape2D { center = point, half = Shape2D.TurnedHalf(hw, hh, cos, sin) };
 			return OverlapShape(box, layerMask);
 		}
 
@@ -293,10 +284,7 @@ namespace UnityEngine
 			float dt = Time.fixedDeltaTime;
 			foreach (Rigidbody2D body in Object.FindObjectsOfType<Rigidbody2D>())
 			{
-				if (body && body.gameObject != null && body.gameObject.activeInHierarchy)
-				{
-					body.Integrate(dt);
-				}
+				body.Integrate(dt);
 			}
 
 			List<(Collider2D, Collider2D, bool)> found = FindContacts();
@@ -304,13 +292,9 @@ namespace UnityEngine
 			List<(Collider2D, Collider2D)> began = new List<(Collider2D, Collider2D)>();
 			foreach ((Collider2D a, Collider2D b, bool trigger) in found)
 			{
-				if (contacts.TryGetValue((a, b), out bool wasTrigger) && wasTrigger == trigger)
+				now[(a, b)] = trigger;
+				if (!contacts.TryGetValue((a, b), out bool wasTrigger) || wasTrigger != trigger)
 				{
-					now[(a, b)] = trigger;
-				}
-				else
-				{
-					now[(a, b)] = trigger;
 					began.Add((a, b));
 				}
 			}
@@ -556,25 +540,10 @@ namespace UnityEngine
 			GameObject first = self.gameObject;
 			Rigidbody2D body = self.attachedRigidbody;
 			GameObject second = body != null && body.gameObject != first ? body.gameObject : null;
-			SendToObject(first, message, argument);
+			first.SendMessage(message, argument, SendMessageOptions.DontRequireReceiver);
 			if (second != null)
 			{
-				SendToObject(second, message, argument);
-			}
-		}
-
-		private static void SendToObject(GameObject target, string message, object argument)
-		{
-			if (!target || !target.activeInHierarchy)
-			{
-				return;
-			}
-			foreach (MonoBehaviour script in target.GetComponents<MonoBehaviour>())
-			{
-				if (script)
-				{
-					Messages.Send(script, message, argument);
-				}
+				second.SendMessage(message, argument, SendMessageOptions.DontRequireReceiver);
 			}
 		}
 
