@@ -27,7 +27,7 @@ public class AgentTests : GameTest
 		Vector3 stopped = player.tr.position;
 		Steps("frames 10");
 
-		Assert.Equal(stopped.x, player.tr.position.x, 3);
+		Assert.Equal(stopped.x, player.tr.position.x, 0.0005);
 		Assert.False(player.walking);
 	}
 
