@@ -493,6 +493,7 @@ public partial class MenuGUI : MonoBehaviour
         // changingKey stays true and the screen blocker stays up until code outside this method
         // takes the next input and clears them.
         changingKey = true;
+        changingKeyName = keyName;
         screenBlocker.SetActive(true);
 
         //Set message

@@ -35,17 +35,26 @@ public partial class MenuGUI : MonoBehaviour
 		{
 			this.SetHomeButtons();
 		}
-		// A key change waits for the next button after the press that started it: the mapping
-		// itself belongs to Rewired's mapper, so the blocker only has to go away again.
+		// A key change waits for the next key or button after the press that started it: on the
+		// keyboard, that key (or mouse button) becomes the action's key in player 1's maps.
 		if (!this.changingKey)
 		{
 			this.changingKeyStartFrame = -1;
+			return;
 		}
-		else if (this.changingKeyStartFrame < 0)
+		if (this.changingKeyStartFrame < 0)
 		{
 			this.changingKeyStartFrame = Time.frameCount;
+			return;
 		}
-		else if (this.gc.playerControl != null && this.gc.playerControl.rewiredPlayer[this.playerNum - 1] != null && this.gc.playerControl.rewiredPlayer[this.playerNum - 1].GetAnyButtonDown())
+		Rewired.Player player = this.gc.playerControl != null ? this.gc.playerControl.rewiredPlayer[this.playerNum - 1] : null;
+		KeyCode pressed = this.KeyboardKeysShown() ? this.PressedKey() : KeyCode.None;
+		if (pressed != KeyCode.None)
+		{
+			player.controllers.maps.ReplaceOrCreateElementMap(this.changingKeyName + "K", pressed);
+			this.SetKeyTexts();
+		}
+		if (pressed != KeyCode.None || (!this.KeyboardKeysShown() && player != null && player.GetAnyButtonDown()))
 		{
 			this.changingKey = false;
 			this.changingKeyStartFrame = -1;
@@ -56,6 +65,41 @@ public partial class MenuGUI : MonoBehaviour
 
 	// The frame a key change started in (-1: none).
 	private int changingKeyStartFrame = -1;
+
+	// The action of the key row being changed ("Attack").
+	private string changingKeyName;
+
+	// Whether the key rows are player 1's keyboard and mouse keys.
+	private bool KeyboardKeysShown()
+	{
+		return this.playerNum == 1 && this.player1Controller == "Keyboard";
+	}
+
+	// The key or mouse button pressed this frame, or None.
+	private KeyCode PressedKey()
+	{
+		foreach (KeyCode key in Enum.GetValues(typeof(KeyCode)))
+		{
+			if (key != KeyCode.None && Input.GetKeyDown(key))
+			{
+				return key;
+			}
+		}
+		return KeyCode.None;
+	}
+
+	/// <summary>
+	/// Each key row ("KeyAttack") shows the key of its action in player 1's keyboard and mouse
+	/// maps; the stand-in's gamepads have no buttons of their own to show.
+	/// </summary>
+	private void SetKeyTexts()
+	{
+		foreach (Transform row in this.controlSetupContent.transform.Find("GamepadControls"))
+		{
+			Rewired.ActionElementMap map = this.KeyboardKeysShown() ? this.gc.playerControl.rewiredPlayer[0].controllers.maps.GetFirstElementMapWithAction(row.name.Substring("Key".Length) + "K", true) : null;
+			row.Find("Text2").GetComponent<Text>().text = map != null ? this.FixText(map.elementIdentifierName) : "";
+		}
+	}
 
 	private int FindResolutionNum(int width, int height)
 	{
@@ -746,15 +790,17 @@ public partial class MenuGUI : MonoBehaviour
 			string controllerType = this.playerNum == 1 ? this.player1Controller : this.player2Controller;
 			button.Find("Text2").GetComponent<Text>().text = this.gc.nameDB.GetName(controllerType, "Interface");
 		}
+		this.SetKeyTexts();
 	}
 
 	/// <summary>
-	/// Back to the default controllers: keyboard and mouse for player 1, none for player 2. The
-	/// bindings themselves are reset in Rewired's binding window.
+	/// Back to the default controllers (keyboard and mouse for player 1, none for player 2) and
+	/// player 1's default keys.
 	/// </summary>
 	public void PressedResetControls()
 	{
 		gc.audioHandler.PlayMust(gc.playerAgent, "MenuMove");
+		this.ResetKeyMaps();
 		this.player1Controller = "Keyboard";
 		this.player2Controller = "None";
 		this.gc.sessionDataBig.player1Controller = "Keyboard";
@@ -764,6 +810,13 @@ public partial class MenuGUI : MonoBehaviour
 		}
 		this.SetControllerTypeText();
 		this.gc.saveLoad.SaveSettings();
+	}
+
+	// Player 1's keyboard and mouse maps go back to the input manager's defaults.
+	private void ResetKeyMaps()
+	{
+		this.gc.playerControl.rewiredPlayer[0].controllers.maps.LoadDefaultMaps(Rewired.ControllerType.Keyboard);
+		this.gc.playerControl.rewiredPlayer[0].controllers.maps.LoadDefaultMaps(Rewired.ControllerType.Mouse);
 	}
 
 	public void PressedDeleteSaveData()
@@ -894,6 +947,7 @@ public partial class MenuGUI : MonoBehaviour
 		sessionDataBig.buttonImagesG2 = "Recommended";
 		sessionDataBig.buttonImagesG3 = "Recommended";
 		sessionDataBig.buttonImagesG4 = "Recommended";
+		this.ResetKeyMaps();
 		if (this.controlSetup.activeSelf)
 		{
 			this.SetControlSetupTexts();

@@ -124,11 +124,11 @@ public class PlayerControl : MonoBehaviour
 		{
 			return;
 		}
-		// Escape on the keyboard (the level editor reads its own), the menu button on a gamepad.
-		bool pressedMenu = Input.GetKeyDown(KeyCode.Escape);
+		// The menu key on the keyboard (Escape unless rebound; the level editor reads its own), the menu button on a gamepad.
+		bool pressedMenu = false;
 		for (int i = 0; i < 4; i++)
 		{
-			if (rewiredPlayer[i] != null && rewiredPlayer[i].GetButtonDown("MenuJJ"))
+			if (rewiredPlayer[i] != null && (rewiredPlayer[i].GetButtonDown("MenuJJ") || rewiredPlayer[i].GetButtonDown("MenuJK")))
 			{
 				pressedMenu = true;
 			}

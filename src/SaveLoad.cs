@@ -225,6 +225,8 @@ public class SaveLoad : MonoBehaviour
 			return;
 		}
 		this.WriteFile<SettingsData>(SaveLoad.settingsFileName, this.GetSettingsData());
+		// The key bindings are kept by Rewired's user data store.
+		Rewired.ReInput.userDataStore.Save();
 	}
 
 	/// <summary>

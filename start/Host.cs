@@ -4,12 +4,13 @@ using System.Globalization;
 using System.IO;
 using System.Text;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 /// <summary>
 /// The host program: registers the start scene and "MainGame", loads the start scene, and runs
-/// the steps of an input script (frames, keys, gamepad actions, the mouse, UI selection and
-/// clicks, "screen", which prints the texts of the active interface, and "status", the level
+/// the steps of an input script (frames, keys, gamepad actions, the mouse, UI selection,
+/// clicks and typing, "screen", which prints the texts of the active interface, and "status", the level
 /// and the players).
 /// </summary>
 public static class Host
@@ -68,7 +69,9 @@ public static class Host
 				case "select":
 					return Select(words[1]);
 				case "click":
-					return Click(words[1]);
+					return Click(words[1], words.Length > 2 ? int.Parse(words[2], CultureInfo.InvariantCulture) : 1);
+				case "type":
+					return Type(trimmed.Substring(4).Trim());
 				case "screen":
 					PrintScreen();
 					return true;
@@ -116,11 +119,11 @@ public static class Host
 	}
 
 	/// <summary>
-	/// The active button called name is clicked: its onClick runs.
+	/// The nth (from 1) active button called name is clicked: its onClick runs.
 	/// </summary>
-	private static bool Click(string name)
+	private static bool Click(string name, int nth)
 	{
-		Button button = FindActive<Button>(name);
+		Button button = FindActive<Button>(name, nth);
 		if (button == null)
 		{
 			output.WriteLine("? no active button named " + name);
@@ -140,13 +143,44 @@ public static class Host
 	}
 
 	/// <summary>
-	/// The first active T called name, or whose path ends with name ("ControllerTypeButton/Increase").
+	/// Text typed on the keyboard into the input field named by the first word ("type CharacterName
+	/// Bob"), or else into the selected one: the field is selected, then takes each character in turn
+	/// (onValueChanged each time); Return ("key down Return") ends the edit.
 	/// </summary>
-	private static T FindActive<T>(string name) where T : Component
+	private static bool Type(string text)
+	{
+		int space = text.IndexOf(' ');
+		InputField field = space > 0 ? FindActive<InputField>(text.Substring(0, space)) : null;
+		if (field != null)
+		{
+			text = text.Substring(space + 1);
+			field.Select();
+		}
+		else if (EventSystem.current != null && EventSystem.current.currentSelectedGameObject != null)
+		{
+			field = EventSystem.current.currentSelectedGameObject.GetComponent<InputField>();
+		}
+		if (field == null || !field.isFocused)
+		{
+			output.WriteLine("? no input field to type into");
+			return false;
+		}
+		foreach (char c in text)
+		{
+			field.text += c;
+		}
+		output.WriteLine("> typed into " + field.name + ": " + field.text);
+		return true;
+	}
+
+	/// <summary>
+	/// The nth (from 1) active T called name, or whose path ends with name ("ControllerTypeButton/Increase").
+	/// </summary>
+	private static T FindActive<T>(string name, int nth = 1) where T : Component
 	{
 		foreach (T found in UnityEngine.Object.FindObjectsOfType<T>())
 		{
-			if (found.gameObject.activeInHierarchy && (found.gameObject.name == name || PathOf(found.transform).EndsWith("/" + name)))
+			if (found.gameObject.activeInHierarchy && (found.gameObject.name == name || PathOf(found.transform).EndsWith("/" + name)) && --nth == 0)
 			{
 				return found;
 			}

@@ -178,6 +178,9 @@ public static class MainGameScene
 		gc.chatLog.chatLogText = Build.Label(gc.chatLog.transform, "ChatLogText");
 		gc.chatLog.scrollBar = Build.Child<Scrollbar>(gc.chatLog.transform, "Scrollbar", false);
 		gc.chatLog.scrollBarGo = gc.chatLog.scrollBar.gameObject;
+		gc.chatLog.chatInput = Build.Child<InputField>(gc.chatLog.transform, "ChatInput", false);
+		gc.chatLog.chatInput.textComponent = Build.Label(gc.chatLog.chatInput.transform, "Text");
+		gc.chatLog.chatInput.onEndEdit.AddListener(gc.chatLog.ChatInputEntered);
 		gc.minimap = Minimap(canvas, "Minimap");
 		gc.minimapBig = Minimap(canvas, "MinimapBig");
 		gc.proTip = Build.Child<ProTip>(canvas, "ProTip");

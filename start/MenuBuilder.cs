@@ -69,6 +69,11 @@ public static class MenuBuilder
 		Panel("controlSetup", "PlayerNumButton", "ControllerTypeButton", "ControlSetup2Button", "ControlSetup3Button", "TrackpadModeButton", "ButtonImagesG1Button", "CameraSpeedKeyboardButton", "CameraSpeedG1Button", "VibrationG1Button", "ButtonImagesG2Button", "CameraSpeedG2Button", "VibrationG2Button", "ButtonImagesG3Button", "CameraSpeedG3Button", "VibrationG3Button", "ButtonImagesG4Button", "CameraSpeedG4Button", "VibrationG4Button", "ResetControlsButton", "ResetDefaultsButtonControlSetup", "DoneButtonControlSetup");
 		Transform gamepadControls = Build.Obj("GamepadControls", menu.controlSetupContent.transform).transform;
 		Buttons(gamepadControls, "KeyAttack", "KeyCancel", "KeyInteract", "KeyUseHealth", "KeyInventory", "KeyQuests", "KeyStats", "KeySelectUp", "KeySelectDown", "KeySelectLeft", "KeySelectRight", "KeySelectNext", "KeySelectPrev", "KeyMenuJ");
+		foreach (Transform keyRow in gamepadControls)
+		{
+			// The key the row's action is bound to.
+			Build.Label(keyRow, "Text2");
+		}
 		Build.Obj("ControlSetup2", menu.controlSetup.transform, false);
 		Build.Obj("ControlSetup3", menu.controlSetup.transform, false);
 

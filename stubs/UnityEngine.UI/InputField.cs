@@ -1,4 +1,5 @@
-// Stand-in for Unity's UnityEngine.UI InputField: text (every change raises onValueChanged), focus on selection, onEndEdit on leaving.
+// Stand-in for Unity's UnityEngine.UI InputField: text (every change raises onValueChanged), focus on selection, onEndEdit on leaving
+// or on Return.
 using System;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -19,6 +20,7 @@ namespace UnityEngine.UI
 
 		protected string m_Text = "";
 		bool m_AllowInput;
+		int m_ActivatedFrame;
 
 		// The label that shows the typed text, and the hint shown while the text is empty.
 		public Text textComponent;
@@ -52,7 +54,20 @@ namespace UnityEngine.UI
 			{
 				return;
 			}
+			if (!m_AllowInput)
+			{
+				m_ActivatedFrame = Time.frameCount;
+			}
 			m_AllowInput = true;
+		}
+
+		// A focused single-line field takes the keyboard from the frame after it was activated: Return ends the edit.
+		void LateUpdate()
+		{
+			if (m_AllowInput && Time.frameCount > m_ActivatedFrame && Input.GetKeyDown(KeyCode.Return))
+			{
+				DeactivateInputField();
+			}
 		}
 
 		// Ends editing: onEndEdit gets the text.

@@ -1,5 +1,6 @@
 // Stand-in for Rewired's Player: one local player's actions by name or id. The host sets them like Input
-// (SetButton / SetAxis); GetButtonDown / GetButtonUp are true for the frame after the change.
+// (SetButton / SetAxis); GetButtonDown / GetButtonUp are true for the frame after the change. An action the
+// host leaves at 0 reads the keys and mouse buttons its keyboard and mouse maps bind to it (ControllerMaps.cs).
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -36,7 +37,7 @@ namespace Rewired
 			this.id = id;
 			this.name = name;
 			isPlaying = id == 0;
-			controllers = new ControllerHelper(id == 0);
+			controllers = new ControllerHelper(id == 0, name);
 		}
 
 		// Host: presses or releases a button action.
@@ -61,8 +62,7 @@ namespace Rewired
 
 		public bool GetButton(string actionName)
 		{
-			ActionState state = Find(actionName);
-			return state != null && state.value != 0f;
+			return GetAxis(actionName) != 0f;
 		}
 
 		public bool GetButton(int actionId)
@@ -73,7 +73,7 @@ namespace Rewired
 		public bool GetButtonDown(string actionName)
 		{
 			ActionState state = Find(actionName);
-			return state != null && state.value != 0f && state.previousValue == 0f;
+			return (state != null && state.value != 0f && state.previousValue == 0f) || controllers.maps.Read(actionName, Input.GetKeyDown) != 0f;
 		}
 
 		public bool GetButtonDown(int actionId)
@@ -84,7 +84,7 @@ namespace Rewired
 		public bool GetButtonUp(string actionName)
 		{
 			ActionState state = Find(actionName);
-			return state != null && state.value == 0f && state.previousValue != 0f;
+			return (state != null && state.value == 0f && state.previousValue != 0f) || (controllers.maps.Read(actionName, Input.GetKeyUp) != 0f && !GetButton(actionName));
 		}
 
 		public bool GetButtonUp(int actionId)
@@ -96,7 +96,7 @@ namespace Rewired
 		public bool GetButtonDoublePressDown(string actionName)
 		{
 			ActionState state = Find(actionName);
-			return GetButtonDown(actionName) && state.pressTime - state.previousPressTime <= doublePressSpeed;
+			return state != null && GetButtonDown(actionName) && state.pressTime - state.previousPressTime <= doublePressSpeed;
 		}
 
 		public bool GetButtonDoublePressDown(int actionId)
@@ -107,7 +107,7 @@ namespace Rewired
 		public float GetAxis(string actionName)
 		{
 			ActionState state = Find(actionName);
-			return state != null ? state.value : 0f;
+			return state != null && state.value != 0f ? state.value : controllers.maps.Read(actionName, Input.GetKey);
 		}
 
 		public float GetAxis(int actionId)
@@ -177,6 +177,7 @@ namespace Rewired
 			states.Clear();
 			isPlaying = id == 0;
 			controllers.RemoveAllJoysticks();
+			controllers.maps.Forget();
 		}
 
 		// Frame loop: what is held now is what the next frame compares against.
@@ -225,10 +226,13 @@ namespace Rewired
 
 			public bool hasMouse;
 
-			internal ControllerHelper(bool keyboardAndMouse)
+			public readonly MapHelper maps;
+
+			internal ControllerHelper(bool keyboardAndMouse, string playerName)
 			{
 				hasKeyboard = keyboardAndMouse;
 				hasMouse = keyboardAndMouse;
+				maps = new MapHelper(this, playerName);
 			}
 
 			public int joystickCount

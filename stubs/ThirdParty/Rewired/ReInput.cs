@@ -1,5 +1,6 @@
-// Stand-in for Rewired's ReInput: the input manager's players, controllers and actions. No device is read;
-// the host drives each player's actions (Player.SetButton / SetAxis) and connects joysticks
+// Stand-in for Rewired's ReInput: the input manager's players, controllers, actions and user data store. The
+// keyboard and mouse are read through Input (the first player's maps); the host drives each player's actions
+// (Player.SetButton / SetAxis) and connects joysticks
 // (ReInput.controllers.AddJoystick), and the frame loop ticks the button states once a frame.
 using System;
 using System.Collections.Generic;
@@ -14,6 +15,8 @@ namespace Rewired
 		public static readonly ControllerHelper controllers = new ControllerHelper();
 
 		public static readonly MappingHelper mapping = new MappingHelper();
+
+		public static readonly UserDataStore userDataStore = new UserDataStore();
 
 		public static event Action<ControllerStatusChangedEventArgs> ControllerConnectedEvent;
 

@@ -57,11 +57,12 @@ namespace UnityEngine
 			axes[axisName] = value;
 		}
 
-		public static bool GetKey(KeyCode key) => keysHeld.Contains(key);
+		// KeyCode.Mouse0 to Mouse6 are the mouse buttons.
+		public static bool GetKey(KeyCode key) => key >= KeyCode.Mouse0 ? GetMouseButton(key - KeyCode.Mouse0) : keysHeld.Contains(key);
 
-		public static bool GetKeyDown(KeyCode key) => keysHeld.Contains(key) && !keysBefore.Contains(key);
+		public static bool GetKeyDown(KeyCode key) => key >= KeyCode.Mouse0 ? GetMouseButtonDown(key - KeyCode.Mouse0) : keysHeld.Contains(key) && !keysBefore.Contains(key);
 
-		public static bool GetKeyUp(KeyCode key) => !keysHeld.Contains(key) && keysBefore.Contains(key);
+		public static bool GetKeyUp(KeyCode key) => key >= KeyCode.Mouse0 ? GetMouseButtonUp(key - KeyCode.Mouse0) : !keysHeld.Contains(key) && keysBefore.Contains(key);
 
 		public static bool GetKey(string name) => GetKey(KeyNamed(name));
 
@@ -118,8 +119,20 @@ namespace UnityEngine
 	public enum KeyCode
 	{
 		None = 0,
+		Tab = 9,
+		Return = 13,
 		Escape = 27,
 		Space = 32,
+		Alpha0 = 48,
+		Alpha1 = 49,
+		Alpha2 = 50,
+		Alpha3 = 51,
+		Alpha4 = 52,
+		Alpha5 = 53,
+		Alpha6 = 54,
+		Alpha7 = 55,
+		Alpha8 = 56,
+		Alpha9 = 57,
 		A = 97,
 		B = 98,
 		C = 99,
@@ -148,6 +161,13 @@ namespace UnityEngine
 		Z = 122,
 		Delete = 127,
 		LeftShift = 304,
-		LeftControl = 306
+		LeftControl = 306,
+		Mouse0 = 323,
+		Mouse1 = 324,
+		Mouse2 = 325,
+		Mouse3 = 326,
+		Mouse4 = 327,
+		Mouse5 = 328,
+		Mouse6 = 329
 	}
 }
