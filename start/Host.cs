@@ -129,7 +129,7 @@ public static class Host
 			output.WriteLine("? no active button named " + name);
 			return false;
 		}
-		output.WriteLine("> click " + name);
+		output.WriteLine("> click " + name + (nth > 1 ? " " + nth : ""));
 		try
 		{
 			button.onClick.Invoke();
@@ -144,8 +144,9 @@ public static class Host
 
 	/// <summary>
 	/// Text typed on the keyboard into the input field named by the first word ("type CharacterName
-	/// Bob"), or else into the selected one: the field is selected, then takes each character in turn
-	/// (onValueChanged each time); Return ("key down Return") ends the edit.
+	/// Bob"), or else into the selected one: the field gets the focus (which selects its text, so the
+	/// first character replaces it), then takes each character in turn (onValueChanged each time);
+	/// Return ("key down Return") ends the edit.
 	/// </summary>
 	private static bool Type(string text)
 	{
@@ -154,20 +155,23 @@ public static class Host
 		if (field != null)
 		{
 			text = text.Substring(space + 1);
-			field.Select();
 		}
 		else if (EventSystem.current != null && EventSystem.current.currentSelectedGameObject != null)
 		{
 			field = EventSystem.current.currentSelectedGameObject.GetComponent<InputField>();
 		}
-		if (field == null || !field.isFocused)
+		if (field == null)
 		{
 			output.WriteLine("? no input field to type into");
 			return false;
 		}
+		bool replace = !field.isFocused;
+		field.Select();
+		field.ActivateInputField();
 		foreach (char c in text)
 		{
-			field.text += c;
+			field.text = (replace ? "" : field.text) + c;
+			replace = false;
 		}
 		output.WriteLine("> typed into " + field.name + ": " + field.text);
 		return true;

@@ -218,6 +218,20 @@ public class EditorTests : GameTest
 	}
 
 	[Fact]
+	public void LoadMenu_TheSecondOfTheRowsSharingAName_LoadsTheSecondTypedChunk()
+	{
+		NewChunk();
+		foreach (string name in new[] { "Alpha", "Beta" })
+		{
+			Steps("type ChunkName " + name, "key down Return", "frames 1", "key up Return", "click PressedSave", "frames 1", "click YesNoSelection/YesButton", "frames 1");
+		}
+		Steps("click PressedLoad", "frames 1", "click LoadMenuRow(Clone) 2", "frames 1", "click YesNoSelection/YesButton", "frames 1");
+
+		Assert.Equal("Beta", this.editor.chunkNameField.text);
+		Assert.True(File.Exists(DataPath + "/Chunks/Alpha.dat"));
+	}
+
+	[Fact]
 	public void LevelSelect_CtrlClickSelectsEveryChunkOfThatNameAndDeleteRemovesThem()
 	{
 		NewChunk();

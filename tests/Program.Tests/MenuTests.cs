@@ -280,6 +280,29 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
+	public void ControlSetup_KeyRowTakesTheNextKey_KeptForTheNextStart_ResetRestoresIt()
+	{
+		Steps("click SettingsButton", "frames 1", "click ControlSetupButton", "frames 1");
+		Assert.Equal("Left Mouse", ScreenText("KeyAttack/Text2"));
+
+		Steps("click KeyAttack", "frames 2", "key down Space", "frames 1", "key up Space", "frames 1");
+		Assert.Equal("Space", ScreenText("KeyAttack/Text2"));
+		Assert.False(this.gc.menuGUI.screenBlocker.activeSelf);
+
+		Steps("click DoneButtonControlSetup", "frames 1", "click DoneButtonSettings", "frames 1");
+		EngineHost.Reset();
+		Host.Boot();
+		Steps("frames 70");
+		Steps("key down Space", "frames 1");
+		Assert.True(this.gc.playerControl.rewiredPlayer[0].GetButtonDown("AttackK"));
+		Steps("key up Space", "click SettingsButton", "frames 1", "click ControlSetupButton", "frames 1");
+		Assert.Equal("Space", ScreenText("KeyAttack/Text2"));
+
+		Steps("click ResetControlsButton");
+		Assert.Equal("Left Mouse", ScreenText("KeyAttack/Text2"));
+	}
+
+	[Fact]
 	public void Twitch_VoteDurationStepsByTenBetweenTenAndOneEighty()
 	{
 		Steps("click SettingsButton", "frames 1", "click TwitchButton", "frames 1");

@@ -118,6 +118,30 @@ public class MultTests : GameTest
 		Assert.Equal("<color=cyan>" + host.playerUniqueID + "</color> hi ball/b", Assert.Single(this.gc.chatLog.chatLines));
 	}
 
+	[Fact]
+	public void ChatLine_ReturnOpensIt_AnEmptyLineSendsNothing_ACommandIsAnswered()
+	{
+		HostLan();
+		this.gc.chatLog.chatLines.Clear();
+
+		Steps("key down Return", "frames 1", "key up Return", "frames 1", "key down Return", "frames 1", "key up Return", "frames 1");
+		Assert.Empty(this.gc.chatLog.chatLines);
+		Assert.False(this.gc.chatLog.chatInput.gameObject.activeSelf);
+
+		Steps("key down Return", "frames 1", "key up Return", "frames 1", "type /help", "key down Return", "frames 1", "key up Return", "frames 1");
+		Assert.Contains(this.gc.nameDB.GetName("Chat_HelpWho", "Interface"), Assert.Single(this.gc.chatLog.chatLines));
+		Assert.False(this.gc.chatLog.chatInput.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void LanPlayerName_TypedInTheMenuNamesTheHostsCharacter()
+	{
+		Steps("click StartNewGame", "frames 1", "click MultiplayerMenuButton", "frames 1", "click MultiplayerLANButton", "frames 1",
+			"type LANPlayerNameField A^nn", "click StartLANHostButton", "frames 10");
+
+		Assert.Equal("Ann", this.gc.playerAgent.playerUniqueID);
+	}
+
 	[Theory]
 	[InlineData("/help", "Chat_HelpKick")]
 	[InlineData("/kick", "NoPlayersToKick")]

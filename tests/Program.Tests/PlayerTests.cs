@@ -36,6 +36,22 @@ public class PlayerTests : GameTest
 	}
 
 	[Fact]
+	public void Keys_WWalksUpAndTheLeftMouseButtonAttacks()
+	{
+		Agent player = this.StartQuickGame();
+		Agent npc = this.SpawnNear("SlumDweller", 0.5f);
+		float y = player.tr.position.y;
+
+		Steps("key down W", "frames 20", "key up W", "frames 2");
+		Assert.True(player.tr.position.y > y + 0.3f);
+
+		npc.tr.position = player.tr.position + new Vector3(0.5f, 0f, 0f);
+		Steps("frames 1", "mousebutton 0 down", "frames 1", "mousebutton 0 up", "frames 20");
+		Assert.True(npc.health < npc.healthMax);
+		this.NoExceptions();
+	}
+
+	[Fact]
 	public void Kill_PlayerWhoLandsTheLastPunchCountsItAndGainsExperience()
 	{
 		Agent player = this.StartQuickGame();
