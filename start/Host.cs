@@ -160,7 +160,7 @@ public static class Host
 		{
 			field = EventSystem.current.currentSelectedGameObject.GetComponent<InputField>();
 		}
-		if (field == null)
+		if (field == null || !field.gameObject.activeInHierarchy)
 		{
 			output.WriteLine("? no input field to type into");
 			return false;
