@@ -606,6 +606,7 @@ public partial class CharacterCreation
 		FileStream fileStream = File.Create(folderPath + fileName + ".dat");
 		new BinaryFormatter().Serialize(fileStream, saveCharacterData);
 		fileStream.Close();
+		this.gc.steamGog.CloudSave(folderPath + fileName + ".dat");
 	}
 
 	/// <summary>

@@ -220,6 +220,9 @@ public class GalaxyManager : MonoBehaviour
             // Stored in a static field, so the ID is kept across scene loads and read through the
             // MyGalaxyID property.
             myGalaxyID = GalaxyInstance.User().GetGalaxyID();
+
+            // Achievements can be set once the user's stats are retrieved (on GOG only).
+            myGc.steamGog.RequestUserStatsAndAchievements();
         }
 
         /// <summary>

@@ -169,7 +169,11 @@ public partial class GameController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The host's own player in multiplayer, created by the network manager.
+	/// The local player in multiplayer: the host's, created by the network manager, or a client's,
+	/// spawned by the host (its local player start). A client tells the host who it is, then asks
+	/// for the floor: the used chunks (the answer builds it), the level's state and the objects.
+	/// The host takes the commands in order, so the identity is verified first; the fail-safes
+	/// resend each request until it is answered.
 	/// </summary>
 	public void CreateMultPlayerAgent(GameObject player, int playerNum)
 	{
@@ -178,6 +182,19 @@ public partial class GameController : MonoBehaviour
 		if (serverPlayer)
 		{
 			SetUpHostPlayer(agent, playerNum);
+		}
+		else
+		{
+			agent.steamID = steamGog.GetID();
+			agent.gdkPlayer = usingGDK;
+			agent.objectMultAgent.CallCmdTellServerMyIdentity(agent.playerUniqueID, agent.playerUniqueNum, xID, agent.steamID, usingGDK);
+			multFailSafes.StartCoroutine(multFailSafes.RetryVerifyCheck(agent));
+			agent.objectMult.CallCmdRetrieveUsedChunks();
+			multFailSafes.StartCoroutine(multFailSafes.RetryRetrieveUsedChunks(agent));
+			agent.objectMult.CallCmdRetrieveLoadLevelStuff();
+			multFailSafes.StartCoroutine(multFailSafes.RetryRetrieveLoadLevelStuffCheck(agent));
+			agent.objectMult.CallCmdReadyForObjects();
+			multFailSafes.StartCoroutine(multFailSafes.RetryReadyForObjects(agent));
 		}
 		loadLevel.creatingMultPlayerAgent = true;
 		StartCoroutine(CreateMultPlayerAgent2());
@@ -227,6 +244,12 @@ public partial class GameController : MonoBehaviour
 		while (!loadComplete)
 		{
 			yield return null;
+		}
+		if (multiplayerMode && !serverPlayer)
+		{
+			// A client is in the floor: the host shows its player.
+			playerAgent.objectMult.CallCmdPlayerReady(playerAgent.health, playerAgent.ghost);
+			multFailSafes.StartCoroutine(multFailSafes.RetryPlayerReady(playerAgent));
 		}
 		PlacePlayersAtStart();
 		if (playerControl != null)

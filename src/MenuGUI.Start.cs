@@ -215,6 +215,11 @@ public partial class MenuGUI : MonoBehaviour
 	public void PressedCustomContentMenu()
 	{
 		this.customContentFromMultiplayer = this.multiplayerMenu != null && this.multiplayerMenu.activeSelf;
+		// The subscribed Workshop items join the downloaded content lists, once a session.
+		if (!this.gc.sessionDataBig.copiedWorkshopItems)
+		{
+			this.gc.steamGog.CopyWorkshopItems();
+		}
 		this.OpenPanel(this.customContentMenu, this.customContentMenuContent, "LoadCampaignButton");
 	}
 
@@ -356,7 +361,8 @@ public partial class MenuGUI : MonoBehaviour
 		GameObject row = UnityEngine.Object.Instantiate<GameObject>(prefab, holder);
 		row.name = rowName;
 		row.transform.localPosition = new Vector2(-20f, (float)(rowNum * -60 + this.matchListingYOffset));
-		Text rowText = row.GetComponentInChildren<Text>();
+		// The list's panel opens after its rows are made, so the label is looked for while inactive.
+		Text rowText = row.GetComponentInChildren<Text>(true);
 		if (rowText != null)
 		{
 			rowText.text = text;

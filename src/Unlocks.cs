@@ -311,6 +311,11 @@ public class Unlocks : MonoBehaviour
 		unlock.unlocked = true;
 		unlock.nowAvailable = true;
 		Debug.Log("Unlocked: " + unlockName + " (" + unlockType + ")");
+		if (unlockType == "Extra")
+		{
+			this.gc.steamGog.SetAchievement(unlockName);
+			this.gc.steamGog.StoreStats();
+		}
 		if (unlockType != "Extra" && unlockType != "BigQuest" && this.gc.playerAgent != null && this.gc.audioHandler != null)
 		{
 			this.gc.audioHandler.Play(this.gc.playerAgent, "BigUnlock");

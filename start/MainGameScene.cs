@@ -23,6 +23,12 @@ public static class MainGameScene
 		// Generated floors (and the editor's test runs) are built from chunk records; LoadLevel
 		// turns this off for the home base and the tutorial, whose chunks are prefabs.
 		gc.basicSpawns = true;
+		// A desktop build: lobbies go through GOG Galaxy, and the player starts on GOG; the Galaxy sign-in turns to
+		// Steam when Steam is running (GalaxyManager's auth listener).
+		gc.usingGalaxy = true;
+		gc.usingGog = true;
+		GameObject galaxy = Build.Obj("GalaxyManager", null, false);
+		galaxy.AddComponent<GalaxyManager>();
 
 		// The level scripts found on scriptObject, and the other sub-systems, one object each.
 		GameObject scriptObject = Build.Obj("ScriptObject", null, false);
@@ -94,7 +100,7 @@ public static class MainGameScene
 		LevelEditorScene.Create(gc);
 
 		// Wake the controller first, then the rest in scene order.
-		GameObject[] roots = new GameObject[] { gcObject, scriptObject, sessionObject, network, tables, pathfinding, music, eventSystem, cameras, nests, tileMaps, gui };
+		GameObject[] roots = new GameObject[] { gcObject, galaxy, scriptObject, sessionObject, network, tables, pathfinding, music, eventSystem, cameras, nests, tileMaps, gui };
 		foreach (GameObject root in roots)
 		{
 			Build.Deserialize(root);

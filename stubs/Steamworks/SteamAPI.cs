@@ -15,9 +15,14 @@ namespace Steamworks
 			UnityEngine.EngineHost.resetting += Shutdown;
 		}
 
-		// Succeeds locally. The app ID comes from steam_appid.txt in the working folder, as with a developer build.
+		// Succeeds locally, unless GAME_STEAM_NOT_RUNNING is 1 (the Steam client is not running). The app ID comes from
+		// steam_appid.txt in the working folder, as with a developer build.
 		public static bool Init()
 		{
+			if (Environment.GetEnvironmentVariable("GAME_STEAM_NOT_RUNNING") == "1")
+			{
+				return false;
+			}
 			if (!initialized)
 			{
 				appId = AppId_t.Invalid;

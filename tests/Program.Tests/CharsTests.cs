@@ -1,4 +1,3 @@
-using Steamworks;
 using UnityEngine;
 using UnityEngine.Networking;
 using Xunit;
@@ -107,15 +106,15 @@ public class CharsTests : GameTest
 		Steps("click StartHostMatchButton", "frames 30");
 		NetworkManagerB oldManager = this.gc.networkManagerB;
 		Agent oldHost = this.gc.playerAgent;
-		CSteamID lobby = new CSteamID(oldManager.myLobby);
-		Assert.Equal("Ann", SteamMatchmaking.GetLobbyData(lobby, "hostName"));
+		Galaxy.Api.GalaxyID lobby = Galaxy.Api.GalaxyID.FromRealID(Galaxy.Api.GalaxyID.IDType.ID_TYPE_LOBBY, oldManager.myLobby);
+		Assert.Equal("Ann", Galaxy.Api.GalaxyInstance.Matchmaking().GetLobbyData(lobby, "hostName"));
 
 		Steps("key down Escape", "frames 1", "key up Escape", "frames 1", "click Quit", "frames 1", "click YesButton", "frames 5");
 		Assert.True(this.gc.menuGUI.titleScreen);
 		Assert.False(NetworkServer.active);
 		Assert.False(this.gc.multiplayerMode);
 		Assert.Null(this.gc.networkManagerUWP.currentCreatedMatchInfo);
-		Assert.Equal("", SteamMatchmaking.GetLobbyData(lobby, "hostName"));
+		Assert.Equal("", Galaxy.Api.GalaxyInstance.Matchmaking().GetLobbyData(lobby, "hostName"));
 		Assert.NotSame(oldManager, this.gc.networkManagerB);
 		Assert.NotSame(oldHost, this.gc.playerAgent);
 		Assert.True(this.gc.playerAgent != null && this.gc.playerAgent.gameObject.activeSelf);

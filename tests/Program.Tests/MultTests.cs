@@ -5,8 +5,8 @@ using UnityEngine.Networking;
 using Xunit;
 
 /// <summary>
-/// Multiplayer as a host alone can run it: hosting from the Multiplayer menu (LAN, and over the
-/// matchmaker with a Steam or GOG Galaxy lobby), the next floor of a hosted run, the match browser
+/// Multiplayer as a host alone can run it: the GOG sign-in at the start, hosting from the Multiplayer
+/// menu (LAN, and over the matchmaker with a GOG Galaxy lobby, on Steam or GOG alone), the next floor of a hosted run, the match browser
 /// and a join that finds no host, and the chat: the host's announcements go through the UNET
 /// stand-in (the Call* sender writes the RPC, the Invoke* handler reads it back and runs it).
 /// </summary>
@@ -39,11 +39,12 @@ public class MultTests : GameTest
 	}
 
 	[Fact]
-	public void InternetHost_CreatesMatchPublishesSteamLobbyAndSeatsTheNamedHost()
+	public void InternetHost_CreatesMatchPublishesGalaxyLobbyAndSeatsTheNamedHost()
 	{
 		Steps("click StartNewGame", "frames 1", "click MultiplayerMenuButton", "frames 1", "click MultiplayerHostButton", "frames 1");
 		Type("HostNameButton", "Night ^Run");
 		Type("HostPlayerNameButton", "Ann");
+		Type("HostPasswordButton", "secret");
 		Steps("click StartHostMatchButton", "frames 10");
 
 		Assert.True(NetworkServer.active);
@@ -51,14 +52,17 @@ public class MultTests : GameTest
 		Assert.NotNull(this.gc.playerAgent);
 		Assert.NotNull(this.gc.networkManagerUWP.currentCreatedMatchInfo);
 		Assert.True(this.nmB.matchCreated);
-		CSteamID lobby = new CSteamID(this.nmB.myLobby);
-		Assert.Equal("Night Run^Ann^" + this.gc.version, SteamMatchmaking.GetLobbyData(lobby, "name"));
-		Assert.Equal("Ann", SteamMatchmaking.GetLobbyData(lobby, "hostName"));
-		Assert.Equal("1", SteamMatchmaking.GetLobbyData(lobby, "curPlayers"));
-		Assert.Equal(this.gc.menuGUI.playerLimitSetting.ToString(), SteamMatchmaking.GetLobbyData(lobby, "maxPlayers"));
-		Assert.Equal("", SteamMatchmaking.GetLobbyData(lobby, "password"));
-		Assert.Equal(this.gc.floorNameNum, SteamMatchmaking.GetLobbyData(lobby, "levelName"));
-		Assert.Equal(this.gc.networkManagerUWP.currentCreatedMatchInfo.networkId + "", SteamMatchmaking.GetLobbyData(lobby, "matchID"));
+		// The scene's build has Galaxy lobbies, also for a player on Steam.
+		Galaxy.Api.GalaxyID lobby = Galaxy.Api.GalaxyID.FromRealID(Galaxy.Api.GalaxyID.IDType.ID_TYPE_LOBBY, this.nmB.myLobby);
+		string LobbyData(string key) => Galaxy.Api.GalaxyInstance.Matchmaking().GetLobbyData(lobby, key);
+		Assert.Equal("Night Run^Ann^" + this.gc.version, LobbyData("name"));
+		Assert.Equal("Ann", LobbyData("hostName"));
+		Assert.Equal("1", LobbyData("curPlayers"));
+		Assert.Equal(this.gc.menuGUI.playerLimitSetting.ToString(), LobbyData("maxPlayers"));
+		Assert.Equal("x", LobbyData("password"));
+		Assert.Equal(this.gc.floorNameNum, LobbyData("levelName"));
+		Assert.Equal(this.gc.networkManagerUWP.currentCreatedMatchInfo.networkId + "", LobbyData("matchID"));
+		Assert.Equal("", SteamMatchmaking.GetLobbyData(new CSteamID(this.nmB.myLobby), "name"));
 		Agent host = this.gc.playerAgent;
 		Assert.Equal("Ann", host.playerUniqueID);
 		Assert.Equal("Ann", host.playerUniqueIDLocal);
@@ -168,30 +172,39 @@ public class MultTests : GameTest
 	}
 
 	[Fact]
-	public void InternetHostOnGalaxy_PublishesGalaxyLobbyAndKeepsSteamAsPlatform()
+	public void Start_SignsInThroughGogThenTurnsToSteam()
 	{
-		// A build whose lobbies go through GOG Galaxy has the GalaxyManager in its scene; Steam runs
-		// too, so the sign-in moves the platform back to Steam (usingGog off) and keeps Galaxy lobbies.
-		this.gc.usingGalaxy = true;
-		this.gc.usingGog = true;
-		new GameObject("GalaxyManager").AddComponent<GalaxyManager>();
-		Steps("frames 3");
+		// The scene's GalaxyManager signed the player in on GOG; Steam runs, so the platform is Steam.
+		Assert.True(Galaxy.Api.GalaxyInstance.User().SignedIn());
 		Assert.False(this.gc.usingGog);
+		Assert.True(this.gc.sessionDataBig.usingSteamReal);
 		Assert.True(this.gc.steamGog.Initialized());
+	}
 
-		Steps("click StartNewGame", "frames 1", "click MultiplayerMenuButton", "frames 1", "click MultiplayerHostButton", "frames 1");
-		Type("HostNameButton", "Night Run");
-		Type("HostPlayerNameButton", "Ann");
-		Type("HostPasswordButton", "secret");
-		Steps("click StartHostMatchButton", "frames 10");
+	[Fact]
+	public void InternetHostOnGogAlone_StaysOnGogAndPublishesItsGalaxyLobby()
+	{
+		System.Environment.SetEnvironmentVariable("GAME_STEAM_NOT_RUNNING", "1");
+		try
+		{
+			EngineHost.Reset();
+			Host.Boot();
+			Steps("frames 70");
+			Assert.True(this.gc.usingGog);
+			Assert.False(this.gc.sessionDataBig.usingSteamReal);
+			Assert.True(this.gc.unlocks.retrievedUserStatsAndAchievementsGog);
 
-		Assert.True(NetworkServer.active);
-		Assert.NotEqual(0UL, this.nmB.myLobby);
-		Galaxy.Api.GalaxyID lobby = Galaxy.Api.GalaxyID.FromRealID(Galaxy.Api.GalaxyID.IDType.ID_TYPE_LOBBY, this.nmB.myLobby);
-		Assert.Equal("Night Run^Ann^" + this.gc.version, Galaxy.Api.GalaxyInstance.Matchmaking().GetLobbyData(lobby, "name"));
-		Assert.Equal("x", Galaxy.Api.GalaxyInstance.Matchmaking().GetLobbyData(lobby, "password"));
-		Assert.Equal(this.gc.networkManagerUWP.currentCreatedMatchInfo.networkId + "", Galaxy.Api.GalaxyInstance.Matchmaking().GetLobbyData(lobby, "matchID"));
-		Assert.Equal("", SteamMatchmaking.GetLobbyData(new CSteamID(this.nmB.myLobby), "name"));
+			Steps("click StartNewGame", "frames 1", "click MultiplayerMenuButton", "frames 1", "click MultiplayerHostButton", "frames 1",
+				"click StartHostMatchButton", "frames 10");
+			Assert.True(NetworkServer.active);
+			Galaxy.Api.GalaxyID lobby = Galaxy.Api.GalaxyID.FromRealID(Galaxy.Api.GalaxyID.IDType.ID_TYPE_LOBBY, this.nmB.myLobby);
+			Assert.Equal(this.gc.networkManagerUWP.currentCreatedMatchInfo.networkId + "", Galaxy.Api.GalaxyInstance.Matchmaking().GetLobbyData(lobby, "matchID"));
+			Assert.False(this.gc.steamGog.DlcInstalled("CharacterPack"));
+		}
+		finally
+		{
+			System.Environment.SetEnvironmentVariable("GAME_STEAM_NOT_RUNNING", null);
+		}
 	}
 
 	[Fact]
