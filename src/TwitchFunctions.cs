@@ -1,11 +1,12 @@
 using System.Collections;
 using System.Collections.Generic;
+using TwitchChatter;
 using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
 /// Twitch voting: viewers vote with "#n" in chat while a choice menu is open; the menu picks the
-/// row with most votes. Messages for the chat are queued in sentMessages for the chat connection.
+/// row with most votes. Viewers' lines come from the chat client, and the game's messages go to it.
 /// </summary>
 public class TwitchFunctions : MonoBehaviour
 {
@@ -24,11 +25,15 @@ public class TwitchFunctions : MonoBehaviour
 
 	public List<string> votedUsers = new List<string>();
 
-	public List<string> sentMessages = new List<string>();
-
 	private void Awake()
 	{
 		gc = GameController.gameController;
+		TwitchChatClient.singleton.AddChatListener(ChatMessageReceived);
+	}
+
+	private void OnDestroy()
+	{
+		TwitchChatClient.singleton.RemoveChatListener(ChatMessageReceived);
 	}
 
 	/// <summary>
@@ -77,7 +82,7 @@ public class TwitchFunctions : MonoBehaviour
 
 	public void PostMessage(string myMessage)
 	{
-		sentMessages.Add(myMessage);
+		TwitchChatClient.singleton.SendChatMessage(myMessage);
 		Debug.Log("Twitch: " + myMessage);
 	}
 

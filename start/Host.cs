@@ -30,6 +30,7 @@ public static class Host
 		EngineHost.RegisterScene(StartSceneName, StartScene.Create);
 		EngineHost.RegisterScene(MainSceneName, MainGameScene.Create);
 		EngineHost.LoadFirstScene(StartSceneName);
+		TwitchChatter.TwitchChatClient.singleton.messageSent += message => output.WriteLine("twitch> " + message);
 	}
 
 	/// <summary>
@@ -74,6 +75,11 @@ public static class Host
 					return true;
 				case "status":
 					PrintStatus();
+					return true;
+				case "twitch":
+					string chatLine = string.Join(" ", words, 2, words.Length - 2);
+					output.WriteLine("> twitch " + words[1] + ": " + chatLine);
+					TwitchChatter.TwitchChatClient.singleton.ReceiveChatMessage(words[1], chatLine);
 					return true;
 			}
 		}

@@ -316,6 +316,30 @@ public class CharCreateTests : GameTest
 	}
 
 	[Fact]
+	public void TwitchVote_ViewersChatVotesPickTheRow_OneVoteAViewer()
+	{
+		Steps("click SettingsButton", "frames 1", "click TwitchButton", "frames 1", "click TwitchOnButton/Increase",
+			"click TwitchVoteDurationButton/Decrease", "click TwitchVoteDurationButton/Decrease", "click DoneButtonTwitch", "frames 1",
+			"click DoneButtonSettings", "frames 1");
+		this.StartQuickGame();
+		List<string> posted = new List<string>();
+		TwitchChatter.TwitchChatClient.singleton.messageSent += posted.Add;
+		ScrollingMenu menu = this.Open("LevelFeelings");
+		string second = ((ButtonHelper)menu.scrollerController.myScroller.GetCellViewAtDataIndex(1)).scrollingButtonLevelFeeling;
+		Assert.Contains(posted, line => line.Contains("#2 - "));
+
+		// A viewer's second vote is not counted, or #1 would tie with #2 and win as the first row.
+		Steps("twitch ann #2", "twitch bob #2", "twitch cy #1", "twitch cy #1");
+		Assert.Equal(new[] { 1, 2 }, this.gc.twitchFunctions.voteCount.Take(2));
+		Steps("frames 610");
+
+		Assert.False(menu.twitchCountdownOn);
+		Assert.Equal(second, this.gc.sessionData.nextLevelFeeling);
+		string winner = this.gc.nameDB.GetName("LevelFeeling" + second + "_Name", "Interface");
+		Assert.Contains("/me *** " + this.gc.nameDB.GetName("TwitchWinnerChat", "Interface") + ":  " + winner + " ***", posted);
+	}
+
+	[Fact]
 	public void CoopPersonalMenus_EachPlayerHasOne_APoolChangeShowsInTheOther()
 	{
 		this.StartHomeBase("StartButton2");

@@ -28,13 +28,6 @@ namespace Pathfinding.RVO
 	}
 }
 
-namespace TwitchChatter
-{
-	internal static partial class NamespaceMarker
-	{
-	}
-}
-
 namespace TMPro
 {
 	internal static partial class NamespaceMarker
