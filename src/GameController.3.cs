@@ -229,6 +229,7 @@ public partial class GameController : MonoBehaviour
 			yield return null;
 		}
 		PlacePlayersAtStart();
+		StartWithFollowers();
 		if (playerControl != null)
 		{
 			playerControl.ClearCantPressGameplayButtons();
@@ -264,6 +265,71 @@ public partial class GameController : MonoBehaviour
 			yield return null;
 		}
 		audioHandler.MusicPlay();
+	}
+
+	/// <summary>
+	/// On a floor of the run, each local player's starting company comes to it (from the host):
+	/// the followers of its StartWithFollowers trait, the agent a Bodyguard guards unless it came
+	/// along from the last floor, and the empty mech of a player who can pilot one.
+	/// </summary>
+	private void StartWithFollowers()
+	{
+		if (levelType != "Normal")
+		{
+			return;
+		}
+		for (int i = 0; i < playerAgentList.Count; i++)
+		{
+			Agent player = playerAgentList[i];
+			if (player == null || !player.localPlayer || player.isPlayer < 1 || player.isPlayer > 4)
+			{
+				continue;
+			}
+			if (player.statusEffects.hasTrait("StartWithFollowers2"))
+			{
+				if (serverPlayer)
+				{
+					player.objectMult.CmdStartWithFollowers2();
+				}
+				else
+				{
+					player.objectMult.CallCmdStartWithFollowers2();
+				}
+			}
+			else if (player.statusEffects.hasTrait("StartWithFollowers"))
+			{
+				if (serverPlayer)
+				{
+					player.objectMult.CmdStartWithFollowers();
+				}
+				else
+				{
+					player.objectMult.CallCmdStartWithFollowers();
+				}
+			}
+			if (player.statusEffects.hasTrait("Bodyguard") && !agentList.Exists(guarded => guarded.oma.bodyGuarded && guarded.employer == player))
+			{
+				if (serverPlayer)
+				{
+					player.objectMult.CmdStartWithFollowersBodyguard();
+				}
+				else
+				{
+					player.objectMult.CallCmdStartWithFollowersBodyguard();
+				}
+			}
+			if (player.statusEffects.hasSpecialAbility("MechTransform"))
+			{
+				if (serverPlayer)
+				{
+					player.objectMult.CmdStartWithFollowersMech();
+				}
+				else
+				{
+					player.objectMult.CallCmdStartWithFollowersMech();
+				}
+			}
+		}
 	}
 
 	/// <summary>

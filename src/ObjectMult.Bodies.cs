@@ -523,7 +523,7 @@ public partial class ObjectMult : ObjectMultPlayfield
 		SpawnStartingFollower("Gangbanger");
 	}
 
-	/// <summary>A Bodyguard player starts with the agent it guards, which employs it.</summary>
+	/// <summary>A Bodyguard player starts with the agent it guards, which follows it.</summary>
 	[Command]
 	public void CmdStartWithFollowersBodyguard()
 	{
@@ -533,7 +533,7 @@ public partial class ObjectMult : ObjectMultPlayfield
 		{
 			guardedAgent.oma.bodyGuarded = true;
 			guardedAgent.relationships.SetRelInitial(agent, "Aligned");
-			agent.SetEmployer(guardedAgent);
+			guardedAgent.SetEmployer(agent);
 		}
 	}
 

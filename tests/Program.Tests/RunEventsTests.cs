@@ -1,0 +1,40 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// What happens at set points of a run: a floor's start (the company a character starts with).
+/// </summary>
+public class RunEventsTests : GameTest
+{
+	[Fact]
+	public void CustomCharacterWithStartWithFollowersAndMech_StartsTheFloorWithAFollowerAndAMechToEnter()
+	{
+		this.StartHomeBase();
+		ScrollingMenu menu = this.Open("Floors");
+		Press(Row(menu.scrollerController, "Floor1"));
+		Press(Row(menu.scrollerController, "Custom"));
+		CharacterCreation cc = this.gc.mainGUI.characterCreationScript;
+		TypeName(cc, "Ida");
+		ToPage(cc, "Abilities");
+		Press(Row(cc.scrollerControllerAbilities, "MechTransform"));
+		ToPage(cc, "Traits");
+		Press(Row(cc.scrollerControllerTraits, "StartWithFollowers"));
+		Steps("click SaveCharacterButton", "click SavePrompt/YesButton", "click CancelCharacterButton", "click CancelPrompt/YesButton", "frames 2");
+		Press(Row(menu.scrollerController, "Custom" + cc.slotNumber));
+		Steps("frames 10");
+		this.RunUntilLoaded();
+
+		Agent player = this.gc.playerAgent;
+		Assert.Equal("Normal", this.gc.levelType);
+		Assert.Single(this.gc.agentList, a => a.employer == player);
+		Agent mech = this.gc.agentList.Single(a => a.agentName == "MechEmpty");
+		Assert.Equal(1, mech.mechTiedToPlayer);
+
+		// Beside the player, the full mech takes its pilot in at the press of the ability.
+		PressAction("SpecialAbilityK");
+		Steps("frames 120");
+		Assert.Equal("MechFilled", player.agentName);
+		this.NoErrors();
+	}
+}
