@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Where a floor is left (the exit elevator): a player who walks into it finishes the floor.
-/// Employees that leave with a player walk out here.
+/// Where a floor is left (the exit elevator): a player who walks into it finishes the floor, and
+/// an NPC sent to it leaves. Employees that leave with a player walk out here.
 /// </summary>
 public class ExitPoint : MonoBehaviour
 {
@@ -33,6 +33,11 @@ public class ExitPoint : MonoBehaviour
 		if (agent != null && agent.isPlayer > 0 && agent.localPlayer)
 		{
 			PlayerExit(agent);
+		}
+		else if (agent != null && agent.isPlayer == 0 && gc.serverPlayer && agent.defaultGoalCode == Agent.goalType.WalkToExit && !agent.reachedExit)
+		{
+			// An NPC sent out of town (asked or threatened) leaves the floor here.
+			agent.ExitLevelNPC();
 		}
 	}
 

@@ -3,7 +3,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// What happens at set points of a run: a floor's start (the company a character starts with).
+/// What happens at set points of a run: a floor's start (the company a character starts with), an
+/// NPC sent out of town leaving by the exit.
 /// </summary>
 public class RunEventsTests : GameTest
 {
@@ -35,6 +36,25 @@ public class RunEventsTests : GameTest
 		PressAction("SpecialAbilityK");
 		Steps("frames 120");
 		Assert.Equal("MechFilled", player.agentName);
+		this.NoErrors();
+	}
+
+	[Fact]
+	public void KillTargetAskedToLeaveTown_WalksToTheExitAndLeavesTheFloor()
+	{
+		Agent player = this.StartQuickGame();
+		Agent npc = this.SpawnNear("SlumDweller", 0.5f);
+		npc.killForQuest = new Quest { questType = "Kill", questStatus = "Accepted" };
+		npc.relationships.SetRel(player, "Aligned");
+		// The exit a few steps off.
+		this.gc.exitPoint.tr.position = npc.tr.position + new Vector3(0f, 1.92f, 0f);
+
+		PressAction("InteractK");
+		Steps("click AskLeaveTown", "frames 300");
+
+		Assert.True(npc.reachedExit);
+		Assert.True(npc.fakeDead);
+		Assert.False(player.finishedLevel);
 		this.NoErrors();
 	}
 }
