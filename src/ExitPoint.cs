@@ -46,12 +46,22 @@ public class ExitPoint : MonoBehaviour
 	/// (finished, not dead: fakeDead) and its time stops; online the host records it
 	/// (ObjectMult.FinishLevel) and the other machines hide it. The player's stats screen follows,
 	/// at once online, and offline once no player is still on the floor (the others finished, dead
-	/// or ghosts).
+	/// or ghosts). On the last floor the ending plays instead.
 	/// </summary>
 	public void PlayerExit(Agent agent)
 	{
 		if (!gc.loadComplete || agent.dead || agent.ghost || agent.finishedLevel || agent.finishedLevelImmediate)
 		{
+			return;
+		}
+		if (gc.levelType == "Normal" && gc.levelTheme == 5 && gc.serverPlayer)
+		{
+			// The last floor: clearing it ends the run with the ending at the podium (game state 4).
+			if (!gc.finishedLevel)
+			{
+				gc.finishedLevel = true;
+				agent.objectMult.StartCoroutine(agent.objectMult.RetrieveGameState2(4));
+			}
 			return;
 		}
 		gc.spawnerMain.SpawnParticleEffect("Spawn", agent.tr.position, 0f);

@@ -776,6 +776,12 @@ public partial class LoadLevel : MonoBehaviour
 		{
 			PlaceStartAndExit();
 		}
+		if (gc.levelType == "Normal" && gc.levelTheme == 5 && !placedPodiumPark && gc.exitPoint != null)
+		{
+			// The last floor's podium, by the exit, where the run ends.
+			placedPodiumPark = true;
+			gc.spawnerMain.spawnObjectReal(tileInfo.FindLocationNearLocation(gc.exitPoint.tr.position, null, 0.64f, 1.92f, true, false), null, "Podium");
+		}
 		if (gc.streamingWorld && gc.startingPoint != null)
 		{
 			gc.streamingWorldController.SetupChunksAroundPosition(null, gc.startingPoint.tr.position, true);

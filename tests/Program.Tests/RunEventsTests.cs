@@ -4,7 +4,7 @@ using Xunit;
 
 /// <summary>
 /// What happens at set points of a run: a floor's start (the company a character starts with), an
-/// NPC sent out of town leaving by the exit.
+/// NPC sent out of town leaving by the exit, the ending after the last floor.
 /// </summary>
 public class RunEventsTests : GameTest
 {
@@ -56,5 +56,32 @@ public class RunEventsTests : GameTest
 		Assert.True(npc.fakeDead);
 		Assert.False(player.finishedLevel);
 		this.NoErrors();
+	}
+
+	[Fact]
+	public void LastFloor_HasAPodium_AndReachingItsExitPlaysTheEnding()
+	{
+		this.StartQuickGame();
+		this.gc.sessionDataBig.curLevel = 15;
+		this.StepOnExit();
+		Steps("action 0 UISubmit down", "frames 1", "action 0 UISubmit up", "frames 300");
+		Assert.Equal(16, this.gc.sessionDataBig.curLevel);
+		Assert.Equal(5, this.gc.levelTheme);
+		Assert.Contains(this.gc.objectRealList, o => o.objectName == "Podium");
+
+		this.StepOnExit();
+		Steps("frames 90");
+		Assert.Equal(1, this.gc.ending.endingState);
+		Assert.Same(this.gc.playerAgent, this.gc.ending.endingAgent);
+		Assert.True(this.gc.cinematic);
+		Assert.False(this.gc.mainGUI.openedStatsScreen);
+		this.NoExceptions();
+	}
+
+	private void StepOnExit()
+	{
+		Vector3 exit = this.gc.exitPoint.tr.position;
+		this.gc.playerAgent.tr.position = new Vector3(exit.x, exit.y, this.gc.playerAgent.tr.position.z);
+		Steps("frames 10");
 	}
 }
