@@ -261,11 +261,12 @@ public partial class MainGUI : MonoBehaviour, IPointerEnterHandler, IPointerExit
 
 	/// <summary>
 	/// Opens a list chooser for the player. In local co-op every player has a personal list of
-	/// their own for the shop and booth lists; the shared one serves the rest.
+	/// their own for the shop and booth lists and the level-up traits; the shared one serves the
+	/// rest.
 	/// </summary>
 	public void ShowScrollingMenu(string menuType, PlayfieldObject otherObject, Agent myAgent)
 	{
-		bool personal = (this.gc.coopMode || this.gc.fourPlayerMode) && !this.gc.multiplayerMode && menuType != "CharacterSelect" && menuType != "Floors" && menuType != "Rewards" && menuType != "LevelFeelings" && menuType != "Traits";
+		bool personal = (this.gc.coopMode || this.gc.fourPlayerMode) && !this.gc.multiplayerMode && menuType != "CharacterSelect" && menuType != "Floors" && menuType != "Rewards" && menuType != "LevelFeelings";
 		ScrollingMenu scrollingMenu = personal ? this.scrollingMenuPersonalScript : this.scrollingMenuScript;
 		if (scrollingMenu == null)
 		{

@@ -5674,6 +5674,12 @@ public class ScrollingMenu : MonoBehaviour
             yield return new WaitForSeconds(1f);
         }
         this.agent.mainGUI.HideScrollingMenuPersonal();
+        // In co-op each levelled player picks in their own menu; the run moves on once no one
+        // has levels left to spend.
+        if (!this.gc.playerAgentList.Exists(player => player.skillPoints.levelsGained > 0))
+        {
+            this.gc.loadLevel.StartCoroutine(this.gc.loadLevel.WaitForEveryoneToFinishLevel());
+        }
         yield break;
     }
 

@@ -105,20 +105,33 @@ public class StatsScreen : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The floor is done: the player picks a trait for each level gained on it (the Traits menu
-	/// moves the run on after the last pick), or the run moves on at once, as the menu's
-	/// NextLevelDelay does: the host builds the next floor once every player is done, a client
-	/// asks the host to.
+	/// The floor is done: each local player picks a trait for each level gained on it, in their
+	/// own menu (the Traits menu moves the run on after the last pick), or the run moves on at
+	/// once, as the menu's NextLevelDelay does: the host builds the next floor once every player is
+	/// done, a client asks the host to.
 	/// </summary>
 	private void NextFloor()
 	{
-		MainGUI mainGUI = this.agent.mainGUI;
-		mainGUI.HideStatsScreen();
-		if (this.agent.skillPoints.levelsGained > 0)
+		bool picking = false;
+		for (int i = 0; i < this.gc.playerAgentList.Count; i++)
 		{
-			mainGUI.ShowScrollingMenu("Traits", null, this.agent);
+			Agent player = this.gc.playerAgentList[i];
+			if (!player.localPlayer)
+			{
+				continue;
+			}
+			player.mainGUI.HideStatsScreen();
+			if (player.skillPoints.levelsGained > 0)
+			{
+				player.mainGUI.ShowScrollingMenu("Traits", null, player);
+				picking = true;
+			}
 		}
-		else if (this.gc.serverPlayer)
+		if (picking)
+		{
+			return;
+		}
+		if (this.gc.serverPlayer)
 		{
 			this.gc.loadLevel.StartCoroutine(this.gc.loadLevel.WaitForEveryoneToFinishLevel());
 		}

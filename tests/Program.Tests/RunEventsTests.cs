@@ -4,7 +4,8 @@ using Xunit;
 
 /// <summary>
 /// What happens at set points of a run: a floor's start (the company a character starts with), an
-/// NPC sent out of town leaving by the exit, the ending after the last floor.
+/// NPC sent out of town leaving by the exit, the co-op level-up at a floor's end, the ending after
+/// the last floor.
 /// </summary>
 public class RunEventsTests : GameTest
 {
@@ -75,6 +76,41 @@ public class RunEventsTests : GameTest
 		Assert.Same(this.gc.playerAgent, this.gc.ending.endingAgent);
 		Assert.True(this.gc.cinematic);
 		Assert.False(this.gc.mainGUI.openedStatsScreen);
+		this.NoExceptions();
+	}
+
+	[Fact]
+	public void CoopLevelUp_EachPlayerPicksInTheirOwnMenu_ThenTheRunMovesOn()
+	{
+		this.StartQuickGame("TwoPlayerStartButton");
+		Agent player1 = this.gc.playerAgent;
+		Agent player2 = this.gc.playerAgent2;
+		// 20 kills of 50 points reach the first level.
+		for (int i = 0; i < 20; i++)
+		{
+			player1.skillPoints.AddPoints("KillPoints");
+			player2.skillPoints.AddPoints("KillPoints");
+		}
+		Steps("frames 20");
+		player2.tr.position = this.gc.exitPoint.tr.position;
+		this.StepOnExit();
+		Steps("action 0 UISubmit down", "frames 1", "action 0 UISubmit up", "frames 2");
+
+		ScrollingMenu menu1 = player1.mainGUI.scrollingMenuPersonalScript;
+		ScrollingMenu menu2 = player2.mainGUI.scrollingMenuPersonalScript;
+		Assert.Equal("Traits", menu1.menuType);
+		Assert.Equal("Traits", menu2.menuType);
+		Assert.Same(player2, menu2.agent);
+		Press((ButtonHelper)menu1.scrollerController.myScroller.GetCellViewAtDataIndex(0));
+		Steps("frames 70");
+		Assert.False(menu1.gameObject.activeSelf);
+		Assert.Equal(1, this.gc.sessionDataBig.curLevel);
+
+		Press((ButtonHelper)menu2.scrollerController.myScroller.GetCellViewAtDataIndex(0));
+		Steps("frames 70");
+		this.RunUntilLoaded();
+		Assert.Equal(2, this.gc.sessionDataBig.curLevel);
+		Assert.Equal(0, player2.skillPoints.levelsGained);
 		this.NoExceptions();
 	}
 
