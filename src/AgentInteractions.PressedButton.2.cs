@@ -57,11 +57,13 @@ public partial class AgentInteractions : MonoBehaviour
 				gc.levelTransition.ChangeLevel();
 				break;
 			case "EndTutorial":
-				gc.justFinishedTutorial = true;
-				gc.tutorialSeeDoctor = true;
 				gc.levelType = "HomeBase";
 				gc.sessionDataBig.curLevel = 0;
 				gc.levelTransition.ChangeLevel();
+				// Set after the change of level, which clears them: the doctor's scene waits in the
+				// home base.
+				gc.justFinishedTutorial = true;
+				gc.tutorialSeeDoctor = true;
 				break;
 
 			// The empty mech.

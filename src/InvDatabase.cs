@@ -1052,7 +1052,8 @@ public class InvDatabase : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Stocks a shop inventory: a bartender sells drinks, other shops a few random goods.
+	/// Stocks a shop inventory: a bartender sells drinks, the tutorial's shop the hacking tool,
+	/// other shops a few random goods.
 	/// </summary>
 	public void FillSpecialInv()
 	{
@@ -1070,6 +1071,11 @@ public class InvDatabase : MonoBehaviour
 			stock.Add("Beer");
 			stock.Add("Whiskey");
 			stock.Add("Cocktail");
+		}
+		else if (this.gc.levelType == "Tutorial")
+		{
+			// The tutorial's shop sells the hacking tool its first step asks the player to buy.
+			stock.Add("HackingTool");
 		}
 		else
 		{

@@ -6,7 +6,7 @@ using UnityEngine;
 /// (basic spawns): a walled room with a gap in each side and an open yard, whose spawner records
 /// each cover some tiles around a spot. The home base (a 4x4 block of cells) and the tutorial level
 /// (one room) are prefabs of spawner markers: a one-tile quad scaled to the tiles it fills, named
-/// after its floor material.
+/// after its floor material, and the people in them, named after their kind.
 /// </summary>
 public static class ChunkPrefabs
 {
@@ -15,7 +15,19 @@ public static class ChunkPrefabs
 	public static void Fill(ChunkLoad chunkLoad)
 	{
 		chunkLoad.homeBase = Block("HomeBase", 4);
+		// The resistance leader offers the tutorial (extraVar 3); the doctor has a word after it.
+		Person(chunkLoad.homeBase, "ResistanceLeader", 3f * Tile, 0f, 3);
+		Person(chunkLoad.homeBase, "Doctor", -1f * Tile, Tile, 0);
 		chunkLoad.tutorialLevel = Block("Tutorial", 1);
+		// The tutorial's people: the shopkeeper to buy from, the resistance leader to tranquilize
+		// and the soldier who ends it.
+		Person(chunkLoad.tutorialLevel, "Shopkeeper", -4f * Tile, 4f * Tile, 0);
+		Person(chunkLoad.tutorialLevel, "ResistanceLeader", 4f * Tile, 4f * Tile, 0);
+		Person(chunkLoad.tutorialLevel, "Soldier", 2f * Tile, -4f * Tile, 0);
+		// Where the player comes in.
+		GameObject start = Build.Obj("StartingPoint", chunkLoad.tutorialLevel.transform);
+		start.transform.localPosition = new Vector3(0f, -6f * Tile, 0f);
+		start.AddComponent<StartingPoint>();
 	}
 
 	/// <summary>
@@ -90,14 +102,24 @@ public static class ChunkPrefabs
 	}
 
 	/// <summary>
+	/// A marker in a static level for an agent of that kind at (x, y), in chunk pixels.
+	/// </summary>
+	private static void Person(GameObject chunk, string agentName, float x, float y, int extraVar)
+	{
+		Spawner marker = Marker<Spawner>(chunk.transform, agentName, x, y, 1, 1);
+		marker.spawnerType = "Agent";
+		marker.extraVar = extraVar;
+	}
+
+	/// <summary>
 	/// A spawner marker covering widthTiles x heightTiles around (x, y), in chunk pixels.
 	/// </summary>
-	private static void Marker<T>(Transform chunk, string name, float x, float y, int widthTiles, int heightTiles) where T : Spawner
+	private static T Marker<T>(Transform chunk, string name, float x, float y, int widthTiles, int heightTiles) where T : Spawner
 	{
 		GameObject marker = Build.Obj(name, chunk);
 		marker.transform.localPosition = new Vector3(x, y, 0f);
 		marker.transform.localScale = new Vector3(widthTiles, heightTiles, 1f);
 		marker.AddComponent<MeshRenderer>().localBounds = new Bounds(Vector3.zero, new Vector3(Tile, Tile, 0f));
-		marker.AddComponent<T>();
+		return marker.AddComponent<T>();
 	}
 }

@@ -5,7 +5,7 @@ using Xunit;
 /// <summary>
 /// What happens at set points of a run: a floor's start (the company a character starts with), an
 /// NPC sent out of town leaving by the exit, the co-op level-up at a floor's end, the ending after
-/// the last floor.
+/// the last floor, the tutorial.
 /// </summary>
 public class RunEventsTests : GameTest
 {
@@ -112,6 +112,36 @@ public class RunEventsTests : GameTest
 		Assert.Equal(2, this.gc.sessionDataBig.curLevel);
 		Assert.Equal(0, player2.skillPoints.levelsGained);
 		this.NoExceptions();
+	}
+
+	[Fact]
+	public void Tutorial_StartedFromTheHomeBase_EndedByTheSoldier_ThenTheDoctorsScene()
+	{
+		this.StartHomeBase();
+		this.TalkTo("ResistanceLeader");
+		Steps("click StartTutorial");
+		this.RunUntilLoaded();
+		Assert.Equal("Tutorial", this.gc.levelType);
+		Agent shopkeeper = this.gc.agentList.Single(a => a.agentName == "Shopkeeper");
+		Assert.True(shopkeeper.specialInvDatabase.HasItem("HackingTool"));
+
+		this.TalkTo("Soldier");
+		Steps("click EndTutorial");
+		this.RunUntilLoaded();
+		Assert.Equal("HomeBase", this.gc.levelType);
+		this.TalkTo("Doctor");
+		Assert.Equal("DoctorAfterTutorial", this.gc.cinematics.currentCinematic);
+		Assert.True(this.gc.cinematic);
+		this.NoErrors();
+	}
+
+	/// <summary>Player 1 stands beside the one NPC of that kind and presses Interact.</summary>
+	private void TalkTo(string agentName)
+	{
+		Agent npc = this.gc.agentList.Single(a => a.agentName == agentName && a.isPlayer == 0);
+		this.gc.playerAgent.tr.position = npc.tr.position - new Vector3(0.5f, 0f, 0f);
+		Steps("frames 3");
+		PressAction("InteractK");
 	}
 
 	private void StepOnExit()
