@@ -270,7 +270,8 @@ public partial class GameController : MonoBehaviour
 	/// <summary>
 	/// On a floor of the run, each local player's starting company comes to it (from the host):
 	/// the followers of its StartWithFollowers trait, the agent a Bodyguard guards unless it came
-	/// along from the last floor, and the empty mech of a player who can pilot one.
+	/// along from the last floor, and the empty mech of a player who can pilot one (and is not in
+	/// one).
 	/// </summary>
 	private void StartWithFollowers()
 	{
@@ -318,7 +319,7 @@ public partial class GameController : MonoBehaviour
 					player.objectMult.CallCmdStartWithFollowersBodyguard();
 				}
 			}
-			if (player.statusEffects.hasSpecialAbility("MechTransform"))
+			if (player.statusEffects.hasSpecialAbility("MechTransform") && !player.mechFilled)
 			{
 				if (serverPlayer)
 				{
