@@ -1,0 +1,153 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// What happens at set points of a run: a floor's start (the company a character starts with), an
+/// NPC sent out of town leaving by the exit, the co-op level-up at a floor's end, the ending after
+/// the last floor, the tutorial.
+/// </summary>
+public class RunEventsTests : GameTest
+{
+	[Fact]
+	public void CustomCharacterWithStartWithFollowersAndMech_StartsTheFloorWithAFollowerAndAMechToEnter()
+	{
+		this.StartHomeBase();
+		ScrollingMenu menu = this.Open("Floors");
+		Press(Row(menu.scrollerController, "Floor1"));
+		Press(Row(menu.scrollerController, "Custom"));
+		CharacterCreation cc = this.gc.mainGUI.characterCreationScript;
+		TypeName(cc, "Ida");
+		ToPage(cc, "Abilities");
+		Press(Row(cc.scrollerControllerAbilities, "MechTransform"));
+		ToPage(cc, "Traits");
+		Press(Row(cc.scrollerControllerTraits, "StartWithFollowers"));
+		Steps("click SaveCharacterButton", "click SavePrompt/YesButton", "click CancelCharacterButton", "click CancelPrompt/YesButton", "frames 2");
+		Press(Row(menu.scrollerController, "Custom" + cc.slotNumber));
+		Steps("frames 10");
+		this.RunUntilLoaded();
+
+		Agent player = this.gc.playerAgent;
+		Assert.Equal("Normal", this.gc.levelType);
+		Assert.Single(this.gc.agentList, a => a.employer == player);
+		Agent mech = this.gc.agentList.Single(a => a.agentName == "MechEmpty");
+		Assert.Equal(1, mech.mechTiedToPlayer);
+
+		// Beside the player, the full mech takes its pilot in at the press of the ability.
+		PressAction("SpecialAbilityK");
+		Steps("frames 120");
+		Assert.Equal("MechFilled", player.agentName);
+		this.NoErrors();
+	}
+
+	[Fact]
+	public void KillTargetAskedToLeaveTown_WalksToTheExitAndLeavesTheFloor()
+	{
+		Agent player = this.StartQuickGame();
+		Agent npc = this.SpawnNear("SlumDweller", 0.5f);
+		npc.killForQuest = new Quest { questType = "Kill", questStatus = "Accepted" };
+		npc.relationships.SetRel(player, "Aligned");
+		// The exit a few steps off.
+		this.gc.exitPoint.tr.position = npc.tr.position + new Vector3(0f, 1.92f, 0f);
+
+		PressAction("InteractK");
+		Steps("click AskLeaveTown", "frames 300");
+
+		Assert.True(npc.reachedExit);
+		Assert.True(npc.fakeDead);
+		Assert.False(player.finishedLevel);
+		this.NoErrors();
+	}
+
+	[Fact]
+	public void LastFloor_HasAPodium_AndReachingItsExitPlaysTheEnding()
+	{
+		this.StartQuickGame();
+		this.gc.sessionDataBig.curLevel = 15;
+		this.StepOnExit();
+		Steps("action 0 UISubmit down", "frames 1", "action 0 UISubmit up", "frames 300");
+		Assert.Equal(16, this.gc.sessionDataBig.curLevel);
+		Assert.Equal(5, this.gc.levelTheme);
+		Assert.Contains(this.gc.objectRealList, o => o.objectName == "Podium");
+
+		this.StepOnExit();
+		Steps("frames 90");
+		Assert.Equal(1, this.gc.ending.endingState);
+		Assert.Same(this.gc.playerAgent, this.gc.ending.endingAgent);
+		Assert.True(this.gc.cinematic);
+		Assert.False(this.gc.mainGUI.openedStatsScreen);
+		this.NoExceptions();
+	}
+
+	[Fact]
+	public void CoopLevelUp_EachPlayerPicksInTheirOwnMenu_ThenTheRunMovesOn()
+	{
+		this.StartQuickGame("TwoPlayerStartButton");
+		Agent player1 = this.gc.playerAgent;
+		Agent player2 = this.gc.playerAgent2;
+		// 20 kills of 50 points reach the first level.
+		for (int i = 0; i < 20; i++)
+		{
+			player1.skillPoints.AddPoints("KillPoints");
+			player2.skillPoints.AddPoints("KillPoints");
+		}
+		Steps("frames 20");
+		player2.tr.position = this.gc.exitPoint.tr.position;
+		this.StepOnExit();
+		Steps("action 0 UISubmit down", "frames 1", "action 0 UISubmit up", "frames 2");
+
+		ScrollingMenu menu1 = player1.mainGUI.scrollingMenuPersonalScript;
+		ScrollingMenu menu2 = player2.mainGUI.scrollingMenuPersonalScript;
+		Assert.Equal("Traits", menu1.menuType);
+		Assert.Equal("Traits", menu2.menuType);
+		Assert.Same(player2, menu2.agent);
+		Press((ButtonHelper)menu1.scrollerController.myScroller.GetCellViewAtDataIndex(0));
+		Steps("frames 70");
+		Assert.False(menu1.gameObject.activeSelf);
+		Assert.Equal(1, this.gc.sessionDataBig.curLevel);
+
+		Press((ButtonHelper)menu2.scrollerController.myScroller.GetCellViewAtDataIndex(0));
+		Steps("frames 70");
+		this.RunUntilLoaded();
+		Assert.Equal(2, this.gc.sessionDataBig.curLevel);
+		Assert.Equal(0, player2.skillPoints.levelsGained);
+		this.NoExceptions();
+	}
+
+	[Fact]
+	public void Tutorial_StartedFromTheHomeBase_EndedByTheSoldier_ThenTheDoctorsScene()
+	{
+		this.StartHomeBase();
+		this.TalkTo("ResistanceLeader");
+		Steps("click StartTutorial");
+		this.RunUntilLoaded();
+		Assert.Equal("Tutorial", this.gc.levelType);
+		Agent shopkeeper = this.gc.agentList.Single(a => a.agentName == "Shopkeeper");
+		Assert.True(shopkeeper.specialInvDatabase.HasItem("HackingTool"));
+
+		this.TalkTo("Soldier");
+		Steps("click EndTutorial");
+		this.RunUntilLoaded();
+		Assert.Equal("HomeBase", this.gc.levelType);
+		this.TalkTo("Doctor");
+		Assert.Equal("DoctorAfterTutorial", this.gc.cinematics.currentCinematic);
+		Assert.True(this.gc.cinematic);
+		this.NoErrors();
+	}
+
+	/// <summary>Player 1 stands beside the one NPC of that kind and presses Interact.</summary>
+	private void TalkTo(string agentName)
+	{
+		Agent npc = this.gc.agentList.Single(a => a.agentName == agentName && a.isPlayer == 0);
+		this.gc.playerAgent.tr.position = npc.tr.position - new Vector3(0.5f, 0f, 0f);
+		Steps("frames 3");
+		PressAction("InteractK");
+	}
+
+	private void StepOnExit()
+	{
+		Vector3 exit = this.gc.exitPoint.tr.position;
+		this.gc.playerAgent.tr.position = new Vector3(exit.x, exit.y, this.gc.playerAgent.tr.position.z);
+		Steps("frames 10");
+	}
+}
