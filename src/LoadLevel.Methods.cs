@@ -775,6 +775,7 @@ public partial class LoadLevel : MonoBehaviour
 		if (gc.levelType == "Normal" || gc.levelType == "Attract")
 		{
 			PlaceStartAndExit();
+			gc.quests.SetupQuests();
 		}
 		if (gc.streamingWorld && gc.startingPoint != null)
 		{

@@ -7,7 +7,7 @@ using UnityEngine.Networking;
 /// The floor's missions and the players' big quests (gc.quests): the quest lists, quest markers,
 /// completion and rewards, and the big-quest progress checks read by the quest sheet.
 /// </summary>
-public class Quests : MonoBehaviour
+public partial class Quests : MonoBehaviour
 {
 	public GameController gc;
 	public List<Quest> mainQuestList = new List<Quest>();

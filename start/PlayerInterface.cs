@@ -51,11 +51,13 @@ public static class PlayerInterface
 			slot.gameObject.AddComponent<Button>().onClick.AddListener(() => mainGUI.invInterface.PressedSlot(slot));
 		}
 
-		// The quest sheet, its four slots found by name.
+		// The quest sheet, its four slots (also found by name), each with its quest's title.
 		mainGUI.questSheetScript = Build.Child<QuestSheet>(tr, "QuestSheet", false);
 		for (int i = 0; i < 4; i++)
 		{
-			Build.Child<QuestSlot>(mainGUI.questSheetScript.transform, "QuestSlot" + (i + 1));
+			QuestSlot questSlot = Build.Child<QuestSlot>(mainGUI.questSheetScript.transform, "QuestSlot" + (i + 1));
+			questSlot.questTitle = Build.Label(questSlot.transform, "QuestTitle");
+			mainGUI.questSheetScript.questSlot[i] = questSlot;
 		}
 		// The big quest's panel, with the parts it finds by name when it starts.
 		QuestSlotBig questSlotBig = Build.Child<QuestSlotBig>(mainGUI.questSheetScript.transform, "QuestSlotBig");
