@@ -117,6 +117,8 @@ public class Unlocks : MonoBehaviour
 		"RandomPeopleSecretHate", "Suspicious", "Unlikeable",
 	};
 
+	private static readonly int[] traitTierCosts = { 2, 3, 5, 7, 10 };
+
 	/// <summary>
 	/// Characters that are earned in play rather than available from the start.
 	/// </summary>
@@ -165,6 +167,7 @@ public class Unlocks : MonoBehaviour
 			sdb.itemUnlocksCharacterCreation.Add(unlock);
 		}
 		List<string> traits = new List<string>(traitNames);
+		int positiveTraits = 0;
 		foreach (string traitName in traitNames)
 		{
 			Unlock unlock = this.AddUnlock(traitName, "Trait", true);
@@ -180,7 +183,8 @@ public class Unlocks : MonoBehaviour
 			}
 			else
 			{
-				unlock.cost3 = 4;
+				// The level-up pick's tier costs (ScrollingMenu.FindRealTraitCost), taken in turn.
+				unlock.cost3 = traitTierCosts[positiveTraits++ % traitTierCosts.Length];
 			}
 			if (traits.Contains(traitName + "2"))
 			{

@@ -159,7 +159,7 @@ public class CharCreateTests : GameTest
 	}
 
 	[Fact]
-	public void Traits_LevelUpPick_AddsTheTraitThenGoesToTheNextFloor()
+	public void Traits_LevelUpPick_OffersTraitsOfTheTierCostsAddsTheOneTakenThenGoesToTheNextFloor()
 	{
 		this.StartQuickGame();
 		Agent player = this.gc.playerAgent;
@@ -172,6 +172,7 @@ public class CharCreateTests : GameTest
 		Assert.Equal(1, player.skillPoints.levelsGained);
 		ScrollingMenu menu = this.Open("Traits");
 		Assert.InRange(menu.buttonsData.Count, 1, 3);
+		Assert.All(menu.buttonsData, b => Assert.Contains(b.scrollingButtonUnlock.cost3, new[] { 2, 3, 5, 7, 10 }));
 
 		ButtonHelper pick = Row(menu.scrollerController, 0);
 		Press(pick);
