@@ -120,6 +120,14 @@ public class Unlocks : MonoBehaviour
 	private static readonly int[] traitTierCosts = { 2, 3, 5, 7, 10 };
 
 	/// <summary>
+	/// Items and traits bought in the unlock shops (for lockedCost nuggets, a placeholder price)
+	/// before they can turn up.
+	/// </summary>
+	private static readonly string[] lockedItemNames = { "Necronomicon", "ItemTeleporter", "Boombox" };
+	private static readonly string[] lockedTraitNames = { "MapFilled", "VendorsDropShopItem", "FightsFires" };
+	private const int lockedCost = 10;
+
+	/// <summary>
 	/// Characters that are earned in play rather than available from the start.
 	/// </summary>
 	private static readonly string[] lockedAgentNames = { "RobotPlayer", "Comedian", "GangbangerB" };
@@ -156,8 +164,8 @@ public class Unlocks : MonoBehaviour
 		SessionDataBig sdb = this.gc.sessionDataBig;
 		foreach (string itemName in itemNames)
 		{
-			Unlock unlock = this.AddUnlock(itemName, "Item", true);
-			unlock.cost = 0;
+			Unlock unlock = this.AddUnlock(itemName, "Item", Array.IndexOf(lockedItemNames, itemName) == -1);
+			unlock.cost = unlock.unlocked ? 0 : lockedCost;
 			InvItem invItem = new InvItem();
 			invItem.invItemName = itemName;
 			invItem.SetupDetails(false);
@@ -170,7 +178,8 @@ public class Unlocks : MonoBehaviour
 		int positiveTraits = 0;
 		foreach (string traitName in traitNames)
 		{
-			Unlock unlock = this.AddUnlock(traitName, "Trait", true);
+			Unlock unlock = this.AddUnlock(traitName, "Trait", Array.IndexOf(lockedTraitNames, traitName) == -1);
+			unlock.cost = unlock.unlocked ? 0 : lockedCost;
 			bool isUpgrade = traitName.EndsWith("2") && traits.Contains(traitName.Substring(0, traitName.Length - 1));
 			if (isUpgrade)
 			{

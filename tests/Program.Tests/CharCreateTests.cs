@@ -86,8 +86,10 @@ public class CharCreateTests : GameTest
 		ScrollingMenu menu = this.Open("Items");
 		int owned = this.gc.sessionDataBig.itemUnlocks.Count(u => u.unlocked);
 		int minimum = (owned - 19) / 3 + 19;
+		// The items to buy come first.
+		int toBuy = this.gc.sessionDataBig.itemUnlocks.Count - owned;
 
-		ButtonHelper first = Row(menu.scrollerController, 0);
+		ButtonHelper first = Row(menu.scrollerController, toBuy);
 		Press(first);
 		Assert.True(first.scrollingButtonUnlock.notActive);
 		Press(first);
@@ -95,10 +97,29 @@ public class CharCreateTests : GameTest
 
 		for (int i = 0; i < owned; i++)
 		{
-			Press(Row(menu.scrollerController, i));
+			Press(Row(menu.scrollerController, toBuy + i));
 		}
 		Assert.Equal(minimum, this.gc.sessionDataBig.itemUnlocks.Count(u => u.unlocked && !u.notActive));
 		Assert.Contains("\tItem\t" + first.scrollingButtonType + "\t1\t1", File.ReadAllText(Path.Combine(Application.persistentDataPath, "UnlockData.txt")));
+		this.NoErrors();
+	}
+
+	[Fact]
+	public void ItemUnlocks_PressLockedItem_RefusedWithoutTheNuggets_BoughtWithThem()
+	{
+		this.StartHomeBase();
+		this.gc.unlocks.AddNuggets(9);
+		ScrollingMenu menu = this.Open("Items");
+		ButtonHelper locked = Row(menu.scrollerController, "Necronomicon");
+		Assert.Equal(this.gc.nameDB.GetName("Necronomicon", "Item") + " - $10", locked.myText.text);
+
+		Press(locked);
+		Assert.False(locked.scrollingButtonUnlock.unlocked);
+		Assert.Equal(9, this.gc.sessionDataBig.nuggets);
+		this.gc.unlocks.AddNuggets(1);
+		Press(locked);
+		Assert.True(locked.scrollingButtonUnlock.unlocked);
+		Assert.Equal(0, this.gc.sessionDataBig.nuggets);
 		this.NoErrors();
 	}
 
@@ -109,10 +130,11 @@ public class CharCreateTests : GameTest
 		ScrollingMenu menu = this.Open("TraitUnlocks");
 		int owned = this.gc.sessionDataBig.traitUnlocks.Count(u => u.unlocked);
 		int minimum = (owned - 12) / 3 + 12;
+		int toBuy = this.gc.sessionDataBig.traitUnlocks.Count - owned;
 
 		for (int i = 0; i < owned; i++)
 		{
-			Press(Row(menu.scrollerController, i));
+			Press(Row(menu.scrollerController, toBuy + i));
 		}
 		Assert.Equal(minimum, this.gc.sessionDataBig.traitUnlocks.Count(u => u.unlocked && !u.notActive));
 		this.NoErrors();
@@ -223,8 +245,10 @@ public class CharCreateTests : GameTest
 	{
 		this.StartHomeBase();
 		ScrollingMenu menu = this.Open("TraitUnlocks");
-		Unlock trait = Row(menu.scrollerController, 0).scrollingButtonUnlock;
-		Press(Row(menu.scrollerController, 0));
+		// The first owned trait, after the ones to buy.
+		int firstOwned = this.gc.sessionDataBig.traitUnlocks.Count(u => !u.unlocked);
+		Unlock trait = Row(menu.scrollerController, firstOwned).scrollingButtonUnlock;
+		Press(Row(menu.scrollerController, firstOwned));
 		Assert.True(trait.notActive);
 		this.gc.mainGUI.HideScrollingMenu();
 
@@ -332,11 +356,13 @@ public class CharCreateTests : GameTest
 		Assert.NotSame(menu1, menu2);
 		Assert.Equal(new Vector3(428f, 240f, 0f), menu2.transform.localPosition);
 
-		ButtonHelper row = Row(menu1.scrollerController, 0);
-		Assert.False(menu2.buttonsData[0].scrollingHighlighted4);
+		// The first owned item, after the ones to buy.
+		int firstOwned = this.gc.sessionDataBig.itemUnlocks.Count(u => !u.unlocked);
+		ButtonHelper row = Row(menu1.scrollerController, firstOwned);
+		Assert.False(menu2.buttonsData[firstOwned].scrollingHighlighted4);
 		Press(row);
 		Assert.True(row.scrollingButtonUnlock.notActive);
-		Assert.True(menu2.buttonsData[0].scrollingHighlighted4);
+		Assert.True(menu2.buttonsData[firstOwned].scrollingHighlighted4);
 		this.NoErrors();
 	}
 
@@ -346,7 +372,7 @@ public class CharCreateTests : GameTest
 	[InlineData("RemoveTrait", "Addict", 1000, "", 400)]
 	[InlineData("RemoveTrait", "Addict", 500, "Addict", 500)]
 	[InlineData("UpgradeTrait", "Likeable", 1000, "Likeable2", 400)]
-	[InlineData("ChangeTraitRandom", "Likeable", 1000, "*", 860)]
+	[InlineData("ChangeTraitRandom", "Likeable", 1000, "*", 825)]
 	public void AugmentationMenus_PayTheObjectInUseThenChangeTheTrait(string menuType, string trait, int money, string traitAfter, int moneyAfter)
 	{
 		this.StartQuickGame();
@@ -508,7 +534,8 @@ public class CharCreateTests : GameTest
 		Press(Row(cc.scrollerControllerAbilities, "Bite"));
 		Press(Row(cc.scrollerControllerAbilities, "Charge"));
 		Assert.Equal("Charge", cc.abilityChosen);
-		Assert.Equal(4 * 4 + 4, cc.usedPoints);
+		// Attractive, Bodyguard, FasterCharge and Mugger, then Charge.
+		Assert.Equal(7 + 3 + 5 + 5 + 4, cc.usedPoints);
 
 		ToPage(cc, "Traits");
 		Press(Row(cc.scrollerControllerTraits, "ClearAllTraits"));
