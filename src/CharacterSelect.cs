@@ -30,8 +30,8 @@ public class CharacterSelect : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Rebuilds the list from the unlocks, so a change of unlocks or of the SuperSpecialCharacters
-	/// mutator shows at once.
+	/// Rebuilds the list from the unlocks (a DLC character only with the DLC's content), so a change
+	/// of unlocks or of the SuperSpecialCharacters mutator shows at once.
 	/// </summary>
 	public void RefreshSuperSpecials()
 	{
@@ -43,7 +43,7 @@ public class CharacterSelect : MonoBehaviour
 		for (int i = 0; i < this.gc.sessionDataBig.agentUnlocks.Count; i++)
 		{
 			Unlock unlock = this.gc.sessionDataBig.agentUnlocks[i];
-			if (unlock.unlocked && !this.slotAgentTypes.Contains(unlock.unlockName))
+			if (unlock.unlocked && (!unlock.dcUnlock || this.gc.dcContent) && !this.slotAgentTypes.Contains(unlock.unlockName))
 			{
 				this.slotAgentTypes.Add(unlock.unlockName);
 			}

@@ -272,6 +272,9 @@ public partial class GameController : MonoBehaviour
 		}
 		// Every object of the scene has woken by now (LevelTransition may reset their interfaces).
 		awakenedObjects = true;
+		// The character DLC's content is in only when the game's own check finds the pack.
+		dcContent = steamGog.DlcInstalled("CharacterPack");
+		dcContentReady = true;
 		SetVersionText();
 		SetDailyRunText();
 		bool inRun = (sessionData != null && sessionData.gotData) || (sessionDataBig != null && sessionDataBig.startedGame) || levelEditing;

@@ -567,7 +567,7 @@ public partial class LevelEditor
 		agentList.Add(listSeparator);
 		foreach (Unlock unlock in this.gc.sessionDataBig.agentUnlocks)
 		{
-			if (!agentList.Contains(unlock.unlockName))
+			if (!agentList.Contains(unlock.unlockName) && (!unlock.dcUnlock || this.gc.dcContent))
 			{
 				agentList.Add(unlock.unlockName);
 			}

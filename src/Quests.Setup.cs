@@ -8,7 +8,8 @@ using UnityEngine;
 public partial class Quests : MonoBehaviour
 {
 	/// <summary>
-	/// Sets up the floor's quests on the host before its load completes: NPCs already on the floor
+	/// Sets up the floor's quests on the host before its load completes (not on the floor under the
+	/// title menu): NPCs already on the floor
 	/// become the targets of up to totalQuests quests, one per quest sheet slot, in questTriesTotal
 	/// tries. A Kill quest ends with its target's death, a KillAndRetrieve quest when a player holds
 	/// the quest item its target carries. The quests of the first slots are taken from the start;
@@ -16,7 +17,7 @@ public partial class Quests : MonoBehaviour
 	/// </summary>
 	public void SetupQuests()
 	{
-		if (!this.gc.serverPlayer || this.settingUpQuests)
+		if (!this.gc.serverPlayer || this.settingUpQuests || this.gc.menuGUI.titleScreen)
 		{
 			return;
 		}

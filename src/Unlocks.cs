@@ -132,6 +132,11 @@ public class Unlocks : MonoBehaviour
 	/// </summary>
 	private static readonly string[] lockedAgentNames = { "RobotPlayer", "Comedian", "GangbangerB" };
 
+	/// <summary>
+	/// Characters of the character DLC (gc.dcContent).
+	/// </summary>
+	private static readonly string[] dlcAgentNames = { "Courier", "Demolitionist", "MechPilot" };
+
 	private void Awake()
 	{
 		this.gc = GameController.gameController;
@@ -214,6 +219,7 @@ public class Unlocks : MonoBehaviour
 		foreach (string agentName in agentNames)
 		{
 			Unlock unlock = this.AddUnlock(agentName, "Agent", Array.IndexOf(lockedAgentNames, agentName) == -1);
+			unlock.dcUnlock = Array.IndexOf(dlcAgentNames, agentName) != -1;
 			sdb.agentUnlocks.Add(unlock);
 		}
 		foreach (string bigQuestName in bigQuestNames)

@@ -40,6 +40,24 @@ public class CharCreateTests : GameTest
 	}
 
 	[Fact]
+	public void CharacterSelect_WithoutTheCharacterDlc_LeavesOutItsCharacters()
+	{
+		this.StartHomeBase();
+		ScrollingMenu menu = this.Open("Floors");
+		Press(Row(menu.scrollerController, "Floor1"));
+
+		Assert.Equal("CharacterSelect", menu.menuType);
+		Assert.True(this.gc.dcContentReady);
+		Assert.False(this.gc.dcContent);
+		foreach (string agentName in new[] { "Courier", "Demolitionist", "MechPilot" })
+		{
+			Assert.True(this.gc.unlocks.IsUnlocked(agentName, "Agent"));
+			Assert.DoesNotContain(agentName, this.gc.mainGUI.characterSelectScript.slotAgentTypes);
+		}
+		this.NoErrors();
+	}
+
+	[Fact]
 	public void CharacterSelect_PickCharacter_StartsTheRunAsThatCharacter()
 	{
 		this.StartHomeBase();
