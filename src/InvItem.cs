@@ -225,6 +225,7 @@ public class InvItem
 				this.initCount = 1;
 				break;
 			case "BloodBag":
+			case "Banana":
 				this.SetConsumable("Food", 30);
 				break;
 			case "Syringe":

@@ -38,6 +38,7 @@ public class ItemFunctions
 				gc.audioHandler.Play(agent, "UseDrink");
 				break;
 			case "BloodBag":
+			case "Banana":
 				this.Heal(item, agent, 20);
 				gc.audioHandler.Play(agent, "UseFood");
 				break;

@@ -146,6 +146,20 @@ public class InteractTests : GameTest
 	}
 
 	[Fact]
+	public void Banana_ClickedInTheInventoryIsEatenAndHeals()
+	{
+		Agent player = StartQuickGame();
+		player.statusEffects.ChangeHealth(-50f);
+		string slot = GiveItem(player, "Banana");
+
+		PressAction("InventoryK");
+		Steps("click " + slot, "frames 1");
+
+		Assert.Equal(70f, player.health);
+		Assert.False(player.inventory.HasItem("Banana"));
+	}
+
+	[Fact]
 	public void ExplosiveStimulator_SetsOffTheMachinesOnScreen()
 	{
 		Agent player = StartQuickGame();
