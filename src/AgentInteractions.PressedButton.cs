@@ -167,6 +167,7 @@ public partial class AgentInteractions : MonoBehaviour
 		}
 		payer.inventory.SubtractFromItemCount(money, price);
 		agent.inventory.AddItem("Money", price);
+		agent.gc.stats.AddToStat(payer, "MoneySpent", price);
 		agent.gc.audioHandler.Play(payer, "BuyItem");
 		return true;
 	}

@@ -850,6 +850,8 @@ public class LevelTransition : MonoBehaviour {
         gc.timer.timeTakenLevel = 0;
         gc.timer.timeTakenLevelSeconds = 0;
         gc.timer.reachedTimeLimit = false;
+        // The floor's stats start again (SessionData.Store has added them to the run's totals).
+        gc.stats.RealStart();
 
         // Music is stopped only when a fade was still running; otherwise the current track keeps
         // playing.

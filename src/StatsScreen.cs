@@ -47,13 +47,42 @@ public class StatsScreen : MonoBehaviour
 			text.AppendLine(this.gc.nameDB.GetName("DamageTaken", "Interface") + ": " + stats.damageTaken[num]);
 			text.AppendLine(this.gc.nameDB.GetName("Destruction", "Interface") + ": " + stats.destruction[num]);
 		}
+		bool gameOver = this.gc.mainGUI.questNotification != null && this.gc.mainGUI.questNotification.gameIsOver;
+		if (myAgent != null && !gameOver && !this.dontGiveBonuses)
+		{
+			this.GiveBonuses(myAgent, stats, num);
+		}
 		if (this.statsTitle != null)
 		{
-			this.statsTitle.text = this.gc.nameDB.GetName(this.gc.mainGUI.questNotification != null && this.gc.mainGUI.questNotification.gameIsOver ? "GameOver" : "FloorComplete", "Interface");
+			this.statsTitle.text = this.gc.nameDB.GetName(gameOver ? "GameOver" : "FloorComplete", "Interface");
 		}
 		if (this.statsText != null)
 		{
 			this.statsText.text = text.ToString();
+		}
+	}
+
+	/// <summary>
+	/// The end-of-floor bonuses the player's numbers for the floor earn: no kill, no one angered,
+	/// no damage taken, nothing destroyed.
+	/// </summary>
+	private void GiveBonuses(Agent myAgent, Stats stats, int num)
+	{
+		if (stats.killed[num] == 0)
+		{
+			myAgent.skillPoints.AddPoints("NoKillBonus");
+		}
+		if (stats.angered[num] == 0)
+		{
+			myAgent.skillPoints.AddPoints("NoAngerLevel");
+		}
+		if (stats.damageTaken[num] == 0)
+		{
+			myAgent.skillPoints.AddPoints("NoDamageTaken");
+		}
+		if (stats.destruction[num] == 0)
+		{
+			myAgent.skillPoints.AddPoints("NoDestruction");
 		}
 	}
 

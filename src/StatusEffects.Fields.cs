@@ -219,6 +219,10 @@ public partial class StatusEffects : MonoBehaviour
 		else if (healthNum < 0f)
 		{
 			this.timeSinceLastDamaged = 0f;
+			if (this.agent.isPlayer > 0)
+			{
+				this.gc.stats.AddToStat(this.agent, "DamageTaken", (int)System.Math.Min(-healthNum, healthBefore));
+			}
 		}
 		if (this.agent.health <= 0f)
 		{

@@ -1,10 +1,11 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
 /// A player's own jobs in a started game: the special-ability button, the credit for a kill, the
-/// clock of a dead body, a co-op player's ghost, the quest sheet and the quest labels, and
-/// leaving the floor by its exit.
+/// clock of a dead body, a co-op player's ghost, the quest sheet, the quest labels and the floor's
+/// quests, and leaving the floor by its exit, with the floor's stats and bonuses.
 /// </summary>
 public class PlayerTests : GameTest
 {
@@ -138,6 +139,58 @@ public class PlayerTests : GameTest
 		Assert.Equal(this.gc.nameDB.GetName("KillMarker", "Interface"), label.myText.text);
 		Assert.Same(this.gc.worldSpaceGUI.questMarkerTextNest.transform, label.transform.parent);
 		Assert.Equal(target.tr.position.y + 1.2f, label.transform.position.y, 2);
+		this.NoExceptions();
+	}
+
+	[Fact]
+	public void SetupQuests_FloorQuestsAreOnTheSheetMarkedAndCompletedByKillingTheTarget()
+	{
+		Agent player = StartQuickGame();
+		Quest quest = this.gc.quests.mainQuestList[0];
+		string slotTitle = "Canvas/MainGUI/QuestSheet/QuestSlot1/QuestTitle: " + quest.questType;
+		Agent target = (Agent)quest.questTarget1;
+		Assert.Equal("Accepted", quest.questStatus);
+		Assert.Equal(quest, target.killForQuest);
+		Assert.Equal(quest.questType + "Marker", target.questObjectMarker.questMarkerText.myText.text);
+
+		PressAction("QuestsK");
+		Assert.Contains(slotTitle, Host.ScreenLines());
+
+		// The target killed (and, for KillAndRetrieve, the quest item it drops picked up).
+		player.TickEndAftermath(target, 500, player, null, player.tr.rotation);
+		Steps("frames 40");
+		if (quest.questType == "KillAndRetrieve")
+		{
+			this.gc.itemList.Single(i => i.invItem.questItem).Interact(player);
+		}
+		Steps("frames 2");
+
+		Assert.Equal("Completed", quest.questStatus);
+		Assert.Null(target.questObjectMarker);
+		Assert.True(player.inventory.HasItem(quest.reward1.invItemName));
+		Assert.Contains(slotTitle + " - QuestCompleted", Host.ScreenLines());
+		this.NoExceptions();
+	}
+
+	[Fact]
+	public void Exit_EndScreenShowsTheDamageTaken_MoneyPaidToAnNpcCounts_BonusesAreAwarded()
+	{
+		Agent player = this.StartQuickGame();
+		SpawnNear("Doctor", 0.5f);
+		player.inventory.AddItem("Money", 100);
+		player.statusEffects.ChangeHealth(-30f);
+		PressAction("InteractK");
+		Steps("click Heal", "frames 2");
+		Assert.Equal(100 - player.inventory.FindItem("Money").invItemCount, this.gc.stats.moneySpent[1]);
+		int points = this.gc.sessionData.skillPoints[1];
+
+		Vector3 exit = this.gc.exitPoint.tr.position;
+		player.tr.position = new Vector3(exit.x, exit.y, player.tr.position.z);
+		Steps("frames 30");
+
+		Assert.Contains(this.gc.nameDB.GetName("DamageTaken", "Interface") + ": 30", this.gc.mainGUI.statsScreenScript.statsText.text);
+		// No kill (100), no one angered (100), nothing destroyed (200); damage was taken.
+		Assert.Equal(points + 400, this.gc.sessionData.skillPoints[1]);
 		this.NoExceptions();
 	}
 
