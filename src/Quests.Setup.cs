@@ -9,11 +9,11 @@ public partial class Quests : MonoBehaviour
 {
 	/// <summary>
 	/// Sets up the floor's quests on the host before its load completes (not on the floor under the
-	/// title menu): NPCs already on the floor
-	/// become the targets of up to totalQuests quests, one per quest sheet slot, in questTriesTotal
-	/// tries. A Kill quest ends with its target's death, a KillAndRetrieve quest when a player holds
-	/// the quest item its target carries. The quests of the first slots are taken from the start;
-	/// the last slot's is optional, handed out by a quest giver.
+	/// title menu): NPCs already on the floor become the targets of up to totalQuests quests, one
+	/// per quest sheet slot, in questTriesTotal tries. A Kill quest ends with its target's death, a
+	/// KillAndRetrieve quest when a player holds the quest item its target carries. The quests of
+	/// the first slots are taken from the start; the last slot's is optional, handed out by a quest
+	/// giver. Clients get them through ObjectMult.TargetRetrieveQuests.
 	/// </summary>
 	public void SetupQuests()
 	{
@@ -81,8 +81,8 @@ public partial class Quests : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Once the floor is up and while the quest is on it: a taken quest is on every player's quest
-	/// sheet, and completes when a player has done it.
+	/// Once the floor is up and while the quest is on it: a taken quest is on the quest sheet of
+	/// every player here, and completes when a player has done it.
 	/// </summary>
 	private IEnumerator FollowQuest(Quest quest)
 	{
@@ -97,7 +97,10 @@ public partial class Quests : MonoBehaviour
 				for (int i = 0; i < this.gc.playerAgentList.Count; i++)
 				{
 					Agent player = this.gc.playerAgentList[i];
-					player.mainGUI.questSheetScript.questSlot[quest.questSlotNum].myQuest = quest;
+					if (player.localPlayer)
+					{
+						player.mainGUI.questSheetScript.questSlot[quest.questSlotNum].myQuest = quest;
+					}
 					if (quest.questType == "Kill" ? ((Agent)quest.questTarget1).dead : player.inventory.InvItemList.Exists(item => item.questItem && item.invItemName == quest.targetItem.invItemName))
 					{
 						this.CompleteQuest(player, quest);
