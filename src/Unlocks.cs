@@ -117,10 +117,25 @@ public class Unlocks : MonoBehaviour
 		"RandomPeopleSecretHate", "Suspicious", "Unlikeable",
 	};
 
+	private static readonly int[] traitTierCosts = { 2, 3, 5, 7, 10 };
+
+	/// <summary>
+	/// Items and traits bought in the unlock shops (for lockedCost nuggets, a placeholder price)
+	/// before they can turn up.
+	/// </summary>
+	private static readonly string[] lockedItemNames = { "Necronomicon", "ItemTeleporter", "Boombox" };
+	private static readonly string[] lockedTraitNames = { "MapFilled", "VendorsDropShopItem", "FightsFires" };
+	private const int lockedCost = 10;
+
 	/// <summary>
 	/// Characters that are earned in play rather than available from the start.
 	/// </summary>
 	private static readonly string[] lockedAgentNames = { "RobotPlayer", "Comedian", "GangbangerB" };
+
+	/// <summary>
+	/// Characters of the character DLC (gc.dcContent).
+	/// </summary>
+	private static readonly string[] dlcAgentNames = { "Courier", "Demolitionist", "MechPilot" };
 
 	private void Awake()
 	{
@@ -154,8 +169,8 @@ public class Unlocks : MonoBehaviour
 		SessionDataBig sdb = this.gc.sessionDataBig;
 		foreach (string itemName in itemNames)
 		{
-			Unlock unlock = this.AddUnlock(itemName, "Item", true);
-			unlock.cost = 0;
+			Unlock unlock = this.AddUnlock(itemName, "Item", Array.IndexOf(lockedItemNames, itemName) == -1);
+			unlock.cost = unlock.unlocked ? 0 : lockedCost;
 			InvItem invItem = new InvItem();
 			invItem.invItemName = itemName;
 			invItem.SetupDetails(false);
@@ -165,9 +180,11 @@ public class Unlocks : MonoBehaviour
 			sdb.itemUnlocksCharacterCreation.Add(unlock);
 		}
 		List<string> traits = new List<string>(traitNames);
+		int positiveTraits = 0;
 		foreach (string traitName in traitNames)
 		{
-			Unlock unlock = this.AddUnlock(traitName, "Trait", true);
+			Unlock unlock = this.AddUnlock(traitName, "Trait", Array.IndexOf(lockedTraitNames, traitName) == -1);
+			unlock.cost = unlock.unlocked ? 0 : lockedCost;
 			bool isUpgrade = traitName.EndsWith("2") && traits.Contains(traitName.Substring(0, traitName.Length - 1));
 			if (isUpgrade)
 			{
@@ -180,7 +197,8 @@ public class Unlocks : MonoBehaviour
 			}
 			else
 			{
-				unlock.cost3 = 4;
+				// The level-up pick's tier costs (ScrollingMenu.FindRealTraitCost), taken in turn.
+				unlock.cost3 = traitTierCosts[positiveTraits++ % traitTierCosts.Length];
 			}
 			if (traits.Contains(traitName + "2"))
 			{
@@ -201,6 +219,7 @@ public class Unlocks : MonoBehaviour
 		foreach (string agentName in agentNames)
 		{
 			Unlock unlock = this.AddUnlock(agentName, "Agent", Array.IndexOf(lockedAgentNames, agentName) == -1);
+			unlock.dcUnlock = Array.IndexOf(dlcAgentNames, agentName) != -1;
 			sdb.agentUnlocks.Add(unlock);
 		}
 		foreach (string bigQuestName in bigQuestNames)
