@@ -340,6 +340,9 @@ public class LevelTransition : MonoBehaviour {
                     if (!gc.objectPools || myObjReal.mustDestroyNotRecycle) {
                         if (myObjReal) {
                             if (!myObjReal.dontRecycleOrDestroy || myObjReal.mustDestroyNotRecycle) {
+                                // Out of the scene now (it goes at the end of the frame), so the
+                                // search for untracked objects below does not find it.
+                                gc.objectRealListWithDestroyed[i].gameObject.SetActive(false);
                                 GameObject.Destroy(gc.objectRealListWithDestroyed[i].gameObject);
                             }
                         }

@@ -389,6 +389,12 @@ public partial class MenuGUI : MonoBehaviour
 			break;
 		case "QuitToMainMenu":
 			this.ClosePauseMenu();
+			// A level editor's test play goes back to the editor, with what it was editing.
+			if (this.gc.wasLevelEditing)
+			{
+				this.gc.levelEditor.ReturnToLevelEditor();
+				break;
+			}
 			this.gc.loadLevel.QuitToMainMenu("");
 			break;
 		case "RestartGame":

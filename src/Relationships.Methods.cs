@@ -119,7 +119,7 @@ public partial class Relationships : MonoBehaviour
 
 	/// <summary>
 	/// Sets the attitude this agent starts with toward otherAgent: players stand together,
-	/// zombies hate the living, gang members and an employer's party are Aligned, and agents who
+	/// zombies hate the living (not in the home base, where no one hates), gang members and an employer's party are Aligned, and agents who
 	/// belong to the same owner in the same chunk are Friendly. Everyone else is Neutral. An
 	/// attitude changed during play (hate, strikes, jobs) is not overwritten.
 	/// </summary>
@@ -145,7 +145,7 @@ public partial class Relationships : MonoBehaviour
 		{
 			newRel = "Aligned";
 		}
-		else if (thisZombie != otherZombie && (this.agent.isPlayer == 0 || !thisZombie))
+		else if (thisZombie != otherZombie && (this.agent.isPlayer == 0 || !thisZombie) && this.gc.levelType != "HomeBase")
 		{
 			newRel = "Hateful";
 		}

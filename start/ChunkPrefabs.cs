@@ -14,7 +14,7 @@ public static class ChunkPrefabs
 
 	public static void Fill(ChunkLoad chunkLoad)
 	{
-		chunkLoad.homeBase = Block("HomeBase", 4);
+		chunkLoad.homeBase = Block("HomeBase", 4, HomeBase);
 		chunkLoad.tutorialLevel = Block("Tutorial", 1);
 	}
 
@@ -78,13 +78,35 @@ public static class ChunkPrefabs
 	}
 
 	/// <summary>
-	/// A static level of cells x cells chunks, floored all over.
+	/// The home base's people, one of each kind AgentInteractions serves there, standing in two rows
+	/// above and below where the players start (chunk pixels (64, 64)); the augmentation booth to their
+	/// left and, three tiles to their right, the elevator to the floors.
 	/// </summary>
-	private static GameObject Block(string name, int cells)
+	private static void HomeBase(Transform chunk)
+	{
+		string[] people = { "Gangbanger", "Soldier", "Hacker", "Doctor", "Thief", "Scientist", "Athlete", "Gorilla",
+			"Vampire", "ShapeShifter", "WerewolfB", "Zombie", "ResistanceLeader", "GangbangerB", "Musician", "Hobo" };
+		for (int i = 0; i < people.Length; i++)
+		{
+			Spawner person = Marker<Spawner>(chunk, people[i], (i % 8 * 2 - 7) * Tile, (i < 8 ? 5f : -4f) * Tile, 1, 1);
+			person.spawnerType = "Agent";
+			person.defaultGoal = "Idle";
+			// The leader's home-base line, with the offer of the tutorial.
+			person.extraVar = people[i] == "ResistanceLeader" ? 3 : 0;
+		}
+		Marker<Spawner>(chunk, "AugmentationBooth", -3f * Tile, Tile, 1, 1).spawnerType = "Object";
+		Marker<Spawner>(chunk, "Elevator", 4f * Tile, Tile, 1, 1).spawnerType = "Object";
+	}
+
+	/// <summary>
+	/// A static level of cells x cells chunks, floored all over, with what content puts in it.
+	/// </summary>
+	private static GameObject Block(string name, int cells, System.Action<Transform> content = null)
 	{
 		GameObject chunk = EngineHost.CreatePrefab(name);
 		chunk.AddComponent<Chunk>().description = name;
 		Marker<SpawnerFloor>(chunk.transform, "Normal", 0f, 0f, 16 * cells, 16 * cells);
+		content?.Invoke(chunk.transform);
 		Build.Deserialize(chunk);
 		return chunk;
 	}
@@ -92,12 +114,12 @@ public static class ChunkPrefabs
 	/// <summary>
 	/// A spawner marker covering widthTiles x heightTiles around (x, y), in chunk pixels.
 	/// </summary>
-	private static void Marker<T>(Transform chunk, string name, float x, float y, int widthTiles, int heightTiles) where T : Spawner
+	private static T Marker<T>(Transform chunk, string name, float x, float y, int widthTiles, int heightTiles) where T : Spawner
 	{
 		GameObject marker = Build.Obj(name, chunk);
 		marker.transform.localPosition = new Vector3(x, y, 0f);
 		marker.transform.localScale = new Vector3(widthTiles, heightTiles, 1f);
 		marker.AddComponent<MeshRenderer>().localBounds = new Bounds(Vector3.zero, new Vector3(Tile, Tile, 0f));
-		marker.AddComponent<T>();
+		return marker.AddComponent<T>();
 	}
 }

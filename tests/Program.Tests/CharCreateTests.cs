@@ -20,10 +20,15 @@ public class CharCreateTests : GameTest
 	// ---- The list chooser ----
 
 	[Fact]
-	public void Floors_PickFloor_SetsElevatorLevelAndOpensCharacterList_LockedFloorRefused()
+	public void Floors_ElevatorOpensIt_PickFloor_SetsElevatorLevelAndOpensCharacterList_LockedFloorRefused()
 	{
 		this.StartHomeBase();
-		ScrollingMenu menu = this.Open("Floors");
+		// The elevator is three tiles to the right of where the home base puts the player.
+		Steps("axis 0 MoveHorizontal 1", "frames 40", "axis 0 MoveHorizontal 0", "frames 5");
+		PressAction("InteractK");
+		ScrollingMenu menu = this.gc.mainGUI.scrollingMenuScript;
+		Assert.True(this.gc.mainGUI.openedScrollingMenu);
+		Assert.Equal("Floors", menu.menuType);
 		Assert.Equal(5, menu.buttonsData.Count);
 
 		Press(Row(menu.scrollerController, "Floor2"));
@@ -43,7 +48,7 @@ public class CharCreateTests : GameTest
 	public void CharacterSelect_PickCharacter_StartsTheRunAsThatCharacter()
 	{
 		this.StartHomeBase();
-		ScrollingMenu menu = this.Open("Floors");
+		ScrollingMenu menu = this.OpenAt("Elevator");
 		Press(Row(menu.scrollerController, "Floor1"));
 		ButtonHelper soldier = Row(menu.scrollerController, "Soldier");
 		soldier.ShowDetails();
@@ -62,7 +67,7 @@ public class CharCreateTests : GameTest
 	public void Challenges_PressTogglesMutator_ClearAllRemovesEveryOne()
 	{
 		this.StartHomeBase();
-		ScrollingMenu menu = this.Open("Challenges");
+		ScrollingMenu menu = this.OpenAt("Hacker", "Challenges");
 		Assert.Equal("ClearAll", Row(menu.scrollerController, 0).scrollingButtonType);
 
 		Press(Row(menu.scrollerController, "NoGuns"));
@@ -83,7 +88,7 @@ public class CharCreateTests : GameTest
 	public void ItemUnlocks_PressOwnedItem_TogglesItOutOfThePool_NotBelowTheMinimum()
 	{
 		this.StartHomeBase();
-		ScrollingMenu menu = this.Open("Items");
+		ScrollingMenu menu = this.OpenAt("Thief", "UnlockItems");
 		int owned = this.gc.sessionDataBig.itemUnlocks.Count(u => u.unlocked);
 		int minimum = (owned - 19) / 3 + 19;
 
@@ -106,7 +111,7 @@ public class CharCreateTests : GameTest
 	public void TraitUnlocks_PressOwnedTrait_TogglesItOutOfThePool_NotBelowTheMinimum()
 	{
 		this.StartHomeBase();
-		ScrollingMenu menu = this.Open("TraitUnlocks");
+		ScrollingMenu menu = this.OpenAt("Doctor", "UnlockTraits");
 		int owned = this.gc.sessionDataBig.traitUnlocks.Count(u => u.unlocked);
 		int minimum = (owned - 12) / 3 + 12;
 
@@ -138,7 +143,7 @@ public class CharCreateTests : GameTest
 	{
 		this.StartHomeBase();
 		this.gc.unlocks.AddNuggets(40);
-		ScrollingMenu menu = this.Open("Loadouts");
+		ScrollingMenu menu = this.OpenAt("Soldier", "Loadouts");
 		Assert.Equal(6, menu.buttonsData.Count);
 		List<ButtonHelper> loadouts = Enumerable.Range(0, 6).Select(i => Row(menu.scrollerController, i)).Where(r => r.scrollingButtonType != "ReRollLoadouts").ToList();
 		ButtonHelper a = loadouts[0];
@@ -221,13 +226,13 @@ public class CharCreateTests : GameTest
 	public void TraitConfigs_SaveLoadAndDeleteANamedPool()
 	{
 		this.StartHomeBase();
-		ScrollingMenu menu = this.Open("TraitUnlocks");
+		ScrollingMenu menu = this.OpenAt("Doctor", "UnlockTraits");
 		Unlock trait = Row(menu.scrollerController, 0).scrollingButtonUnlock;
 		Press(Row(menu.scrollerController, 0));
 		Assert.True(trait.notActive);
 		this.gc.mainGUI.HideScrollingMenu();
 
-		menu = this.Open("TraitConfigs");
+		menu = this.OpenAt("Doctor", "TraitConfigs");
 		Assert.Equal("Empty", Row(menu.scrollerController, 0).scrollingButtonConfigName);
 		Steps("click SaveConfigButton");
 		Assert.True(this.gc.mainGUI.openedScrollingMenu);
@@ -236,7 +241,7 @@ public class CharCreateTests : GameTest
 		Assert.False(this.gc.mainGUI.openedScrollingMenu);
 
 		trait.notActive = false;
-		menu = this.Open("TraitConfigs");
+		menu = this.OpenAt("Doctor", "TraitConfigs");
 		ButtonHelper saved = Row(menu.scrollerController, "NoFirst");
 		saved.ShowDetails();
 		Assert.Contains(this.gc.nameDB.GetName(trait.unlockName, "StatusEffect"), menu.detailsText.text);
@@ -246,7 +251,7 @@ public class CharCreateTests : GameTest
 		Steps("click LoadConfigButton");
 		Assert.True(trait.notActive);
 
-		menu = this.Open("TraitConfigs");
+		menu = this.OpenAt("Doctor", "TraitConfigs");
 		Press(Row(menu.scrollerController, "NoFirst"));
 		Steps("click DeleteConfigButton", "click ReallyDeleteConfigButton", "frames 1");
 		Assert.Single(menu.buttonsData);
@@ -257,14 +262,14 @@ public class CharCreateTests : GameTest
 	public void ShowDetails_LockedFloorListsWhatOpensIt_TraitShowsItsDescription()
 	{
 		this.StartHomeBase();
-		ScrollingMenu menu = this.Open("Floors");
+		ScrollingMenu menu = this.OpenAt("Elevator");
 		Row(menu.scrollerController, "Floor2").ShowDetails();
 		Assert.Contains("Prerequisites", menu.detailsText.text);
 		Row(menu.scrollerController, "Floor1").ShowDetails();
 		Assert.Equal("", menu.detailsText.text);
 		this.gc.mainGUI.HideScrollingMenu();
 
-		menu = this.Open("TraitUnlocks");
+		menu = this.OpenAt("Doctor", "UnlockTraits");
 		Row(menu.scrollerController, "Likeable").ShowDetails();
 		Assert.Equal(this.gc.nameDB.GetName("Likeable", "StatusEffect"), menu.detailsTitle.text);
 		Assert.False(menu.detailsImage.gameObject.activeSelf);
@@ -339,8 +344,7 @@ public class CharCreateTests : GameTest
 		this.NoErrors();
 	}
 
-	// The augmentation booth's lists (its object is not in the source): they charge the object the
-	// player is using, here a machine the player walked up to and used with the interact key.
+	// The augmentation booth's lists, opened by its buttons: they charge the booth the player is using.
 	[Theory]
 	[InlineData("RemoveTrait", "Addict", 1000, "", 400)]
 	[InlineData("RemoveTrait", "Addict", 500, "Addict", 500)]
@@ -348,18 +352,16 @@ public class CharCreateTests : GameTest
 	[InlineData("ChangeTraitRandom", "Likeable", 1000, "*", 860)]
 	public void AugmentationMenus_PayTheObjectInUseThenChangeTheTrait(string menuType, string trait, int money, string traitAfter, int moneyAfter)
 	{
-		this.StartQuickGame();
+		this.StartHomeBase();
 		Agent player = this.gc.playerAgent;
 		player.statusEffects.AddTrait(trait);
 		player.inventory.AddItem("Money", money);
 		int traitCount = player.statusEffects.TraitList.Count;
-		ObjectReal machine = this.gc.spawnerMain.spawnObjectReal(player.tr.position + new Vector3(0.32f, 0f, 0f), null, "Transmogrifier");
-		Steps("frames 2");
-		PressAction("InteractK");
-		Assert.Same(machine, player.interactionHelper.interactionObjectReal);
 
 		UnityEngine.Random.InitState(5);
-		ScrollingMenu menu = this.Open(menuType);
+		ScrollingMenu menu = this.OpenAt("AugmentationBooth", menuType);
+		Assert.Equal(menuType, menu.menuType);
+		Assert.Same(menu.otherObject, player.interactionHelper.interactionObjectReal);
 		Press(Row(menu.scrollerController, trait));
 		Assert.Equal(moneyAfter, player.inventory.FindItem("Money").invItemCount);
 		Assert.Equal(traitAfter == trait, player.statusEffects.hasTrait(trait));

@@ -14,7 +14,7 @@ public class CharsTests : GameTest
 	private ScrollingMenu OpenCharacterList()
 	{
 		this.StartHomeBase();
-		ScrollingMenu menu = this.Open("Floors");
+		ScrollingMenu menu = this.OpenAt("Elevator");
 		Press(Row(menu.scrollerController, "Floor1"));
 		Assert.Equal("CharacterSelect", menu.menuType);
 		return menu;

@@ -424,8 +424,8 @@ public class EditorTests : GameTest
 		Assert.Equal(new[] { "20:14", "20:15", "21:14", "21:15", "22:14", "22:15", "23:14", "23:15" }, tiles.Where(t => t.wallMaterial == wallMaterialType.Wood).Select(t => t.posX + ":" + t.posY).OrderBy(p => p).ToArray());
 		Assert.Equal(256, tiles.Count(t => t.floorMaterial == floorMaterialType.DirtFloor));
 
-		this.editor.ReturnToLevelEditor();
-		Steps("frames 60");
+		// The pause menu's Quit, Yes: back to the editor.
+		Steps("key down Escape", "frames 1", "key up Escape", "frames 1", "click Quit", "frames 1", "click YesButton", "frames 60");
 
 		Assert.True(this.gc.levelEditing);
 		Assert.True(this.editor.gameObject.activeSelf);

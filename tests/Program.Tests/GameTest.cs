@@ -132,6 +132,24 @@ public abstract class GameTest : IDisposable
 		return this.gc.mainGUI.scrollingMenuScript;
 	}
 
+	/// <summary>
+	/// Player 1 goes up to the home base's agent or object of that name (the elevator, the
+	/// augmentation booth, a Soldier ...), presses Interact and then, when given, the button of
+	/// that name; the list chooser it opens.
+	/// </summary>
+	protected ScrollingMenu OpenAt(string name, string button = null)
+	{
+		PlayfieldObject target = (PlayfieldObject)this.gc.agentList.FirstOrDefault(a => a.agentName == name && a.isPlayer == 0) ?? this.gc.objectRealList.First(o => o.objectName == name);
+		this.gc.playerAgent.Teleport(target.tr.position + new Vector3(0f, -0.5f, 0f));
+		Steps("frames 2");
+		PressAction("InteractK");
+		if (button != null)
+		{
+			Steps("click " + button, "frames 2");
+		}
+		return this.gc.mainGUI.scrollingMenuScript;
+	}
+
 	/// <summary>The list row of that type, as the scroller shows it.</summary>
 	protected static ButtonHelper Row(ScrollerController controller, string type)
 	{

@@ -190,14 +190,26 @@ public class InteractTests : GameTest
 	{
 		StartHomeBase();
 		this.gc.sessionDataBig.userSetSeed = "1234";
-		SpawnNear("Scientist", 0.5f);
 
-		PressAction("InteractK");
+		OpenAt("Scientist");
 		Assert.Equal(new[] { "SetSeed", "ClearSeed", "Done" }, ObjectButtonNames());
 		Steps("click ClearSeed", "frames 1");
 
 		Assert.Equal("", this.gc.sessionDataBig.userSetSeed);
 		Assert.Empty(ObjectButtonNames());
+	}
+
+	[Fact]
+	public void StartTutorial_TheHomeBasesResistanceLeaderOffersIt()
+	{
+		StartHomeBase();
+
+		OpenAt("ResistanceLeader");
+		Assert.Equal(new[] { "StartTutorial", "Done" }, ObjectButtonNames());
+		Steps("click StartTutorial", "frames 1");
+		RunUntilLoaded();
+
+		Assert.Equal("Tutorial", this.gc.levelType);
 	}
 
 	[Theory]
