@@ -568,6 +568,44 @@ public class EditorTests : GameTest
 		Assert.Equal(256, this.gc.tileInfo.tileArray.Cast<TileData>().Count(t => t.floorMaterial == floorMaterialType.DirtFloor));
 	}
 
+	[Fact]
+	public void PlayCampaign_TheEndElevatorFinishesTheLevelAndTheNextLevelFollows()
+	{
+		NewChunk();
+		// The level's end: an Elevator with extra var 1, to the right of the start SaveStartChunk places.
+		Steps("click ObjectsTab");
+		this.editor.tileNameObject.text = "Elevator";
+		this.editor.extraVarObject.text = "1";
+		Drag(0, 0.64f * 12, 0.64f * 3, 0.64f * 12, 0.64f * 3);
+		SaveStartChunk("Start");
+		SaveLevelWithChunk("Level1", "Start");
+		this.editor.chunkNameField.text = "Level2";
+		Steps("click PressedSave", "frames 1", "click YesNoSelection/YesButton", "frames 1");
+		SwitchMode("CampaignsButton");
+		Steps("click PressedLoadCampaignStack", "frames 1");
+		ClickRow("1: None");
+		ClickRow("Level1");
+		ClickRow("2: None");
+		ClickRow("Level2");
+		Steps("click LoadMenuCancelButton", "frames 1", "click PressedPlayButton", "frames 80");
+
+		Agent player = this.gc.playerAgent;
+		Elevator start = this.gc.startingPoint.GetComponentInParent<Elevator>();
+		Elevator end = this.gc.exitPoint.GetComponentInParent<Elevator>();
+		Assert.Equal(0, start.extraVar);
+		Assert.Equal(1, end.extraVar);
+		Assert.Equal(start.tr.position.x, player.tr.position.x, 2);
+		player.tr.position = new Vector3(end.tr.position.x, end.tr.position.y, player.tr.position.z);
+		Steps("frames 10");
+		Assert.True(this.gc.mainGUI.openedStatsScreen);
+
+		Steps("action 0 UISubmit down", "frames 1", "action 0 UISubmit up", "frames 300");
+		Assert.Equal(2, this.gc.sessionDataBig.curLevel);
+		Assert.True(this.gc.loadComplete);
+		Assert.Equal("Level2", this.gc.loadLevel.customLevel.levelName);
+		this.NoExceptions();
+	}
+
 	[Theory]
 	[InlineData("", "", "NeedFileName")]
 	[InlineData("LevelsButton", "Level1", "NeedElevator")]
