@@ -12,7 +12,7 @@ public class ItemFunctions
 
 	/// <summary>
 	/// Uses one of the item: healing items heal, drugs and syringes give their effect, the escape
-	/// teleporter moves its holder to the level start. A used-up consumable leaves the inventory.
+	/// teleporter moves its holder to the level start, the item teleporter opens its list. A used-up consumable leaves the inventory.
 	/// Weapons, armour and abilities are not "used" here; they are equipped or fired elsewhere.
 	/// </summary>
 	public void UseItem(InvItem item, Agent agent)
@@ -87,6 +87,11 @@ public class ItemFunctions
 				break;
 			case "QuickEscapeTeleporter":
 				this.QuickEscape(agent);
+				break;
+			case "ItemTeleporter":
+				// It stays: its list (FreeItems) brings any unlocked item, one per pick.
+				usedUp = false;
+				agent.mainGUI.ShowScrollingMenu("FreeItems", null, agent);
 				break;
 			case "ExplosiveStimulator":
 				usedUp = this.UseExplosiveStimulator(agent);

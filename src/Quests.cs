@@ -167,8 +167,9 @@ public class Quests : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The quest is done: it is marked Completed, its markers go, the player gets the rewards and
-	/// the points, and the completion notice plays.
+	/// The quest is done: it is marked Completed, its markers go, the player gets the rewards (the
+	/// first one voted by the Twitch audience when it chooses rewards) and the points, and the
+	/// completion notice plays.
 	/// </summary>
 	public void CompleteQuest(Agent myAgent, Quest myQuest)
 	{
@@ -188,7 +189,14 @@ public class Quests : MonoBehaviour
 		}
 		if (myAgent != null)
 		{
-			if (myQuest.reward1 != null)
+			// With Twitch choosing the rewards, the audience votes the first one from a list of
+			// rewards (ScrollingMenu's Rewards, which gives it for twitchQuest).
+			if (myQuest.reward1 != null && myAgent.localPlayer && (this.gc.twitchMode || (this.gc.sessionDataBig.twitchOn && this.gc.sessionDataBig.twitchRewards)))
+			{
+				this.twitchQuest = myQuest;
+				myAgent.mainGUI.ShowScrollingMenu("Rewards", null, myAgent);
+			}
+			else if (myQuest.reward1 != null)
 			{
 				myAgent.inventory.AddItemOrDrop(this.CopyReward(myQuest.reward1));
 			}

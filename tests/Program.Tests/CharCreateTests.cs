@@ -124,11 +124,15 @@ public class CharCreateTests : GameTest
 	}
 
 	[Fact]
-	public void FreeItems_PressPutsTheItemInTheInventory_BombMakerBringsItsTrigger()
+	public void FreeItems_TheItemTeleporterOpensIt_PressPutsTheItemInTheInventory_BombMakerBringsItsTrigger()
 	{
-		this.StartHomeBase();
-		ScrollingMenu menu = this.Open("FreeItems");
-		Agent player = this.gc.playerAgent;
+		Agent player = this.StartQuickGame();
+		InvItem teleporter = player.inventory.AddItem("ItemTeleporter", 1);
+		PressAction("InventoryK");
+		Steps("click InvInterface/Slot" + (player.inventory.InvItemList.IndexOf(teleporter) + 1), "frames 2");
+		ScrollingMenu menu = this.gc.mainGUI.scrollingMenuScript;
+		Assert.Equal("FreeItems", menu.menuType);
+		Assert.True(player.inventory.HasItem("ItemTeleporter"));
 
 		Press(Row(menu.scrollerController, "Wrench"));
 		Press(Row(menu.scrollerController, "BombMaker"));
@@ -188,24 +192,36 @@ public class CharCreateTests : GameTest
 	}
 
 	[Fact]
-	public void Rewards_PickAddsTheItemAfterASecond()
+	public void Rewards_ACompletedQuestsRewardIsVotedByTheAudience_TheWinnerIsGiven()
 	{
-		this.StartQuickGame();
-		ScrollingMenu menu = this.Open("Rewards");
+		Agent player = this.StartQuickGame();
+		this.gc.sessionDataBig.twitchOn = true;
+		this.gc.sessionDataBig.twitchVoteDuration = 1;
+		InvItem reward = new InvItem { invItemName = "Wrench" };
+		reward.ItemSetup(true);
+		Quest quest = new Quest { questType = "Retrieve", questStatus = "Accepted", reward1 = reward };
+		this.gc.quests.mainQuestList.Add(quest);
+
+		int held = player.inventory.InvItemList.Sum(i => i.invItemCount);
+		this.gc.quests.CompleteQuest(player, quest);
+		ScrollingMenu menu = this.gc.mainGUI.scrollingMenuScript;
+		Assert.Equal("Rewards", menu.menuType);
+		Assert.True(menu.twitchCountdownOn);
+		Assert.Same(quest, this.gc.quests.twitchQuest);
 		Assert.Equal(4, menu.buttonsData.Count);
 		ButtonHelper pick = Row(menu.scrollerController, 0);
-		string item = pick.scrollingButtonItem.invItemName;
-		Assert.Equal(this.gc.nameDB.GetName(item, "Item"), pick.myText.text);
 		pick.ShowDetails();
-		Assert.Equal(this.gc.nameDB.GetName(item, "Item"), menu.detailsTitle.text);
-		Assert.Equal(this.gc.nameDB.GetName(item, "Description"), menu.detailsText.text);
+		Assert.Equal(this.gc.nameDB.GetName(pick.scrollingButtonItem.invItemName, "Item"), menu.detailsTitle.text);
+		Assert.Equal(this.gc.nameDB.GetName(pick.scrollingButtonItem.invItemName, "Description"), menu.detailsText.text);
 
-		Press(pick);
-		Assert.False(this.gc.playerAgent.inventory.HasItem(item));
-		Steps("frames 65");
-		Assert.True(this.gc.playerAgent.inventory.HasItem(item));
+		// The vote ends after a second, the winner shows for three more, then it is given.
+		Steps("frames 70");
+		Assert.False(menu.twitchCountdownOn);
+		Assert.False(player.inventory.HasItem("Wrench"));
+		Steps("frames 200");
 		Assert.False(this.gc.mainGUI.openedScrollingMenu);
-		this.NoErrors();
+		Assert.True(player.inventory.InvItemList.Sum(i => i.invItemCount) > held);
+		this.NoExceptions();
 	}
 
 	[Fact]
