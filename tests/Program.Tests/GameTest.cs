@@ -122,8 +122,8 @@ public abstract class GameTest : IDisposable
 
 	/// <summary>
 	/// Player 1's list chooser of that menuType, opened at its entry point, the player interface's
-	/// ShowScrollingMenu (what opens it in a level, the elevator, the home base computers, the end
-	/// of a floor, is not in the source).
+	/// ShowScrollingMenu (for a menu whose opener is not what the test is about; OpenAt goes
+	/// through the home base's).
 	/// </summary>
 	protected ScrollingMenu Open(string menuType)
 	{
