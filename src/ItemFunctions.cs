@@ -12,8 +12,9 @@ public class ItemFunctions
 
 	/// <summary>
 	/// Uses one of the item: healing items heal, drugs and syringes give their effect, the escape
-	/// teleporter moves its holder to the level start, the item teleporter opens its list. A used-up consumable leaves the inventory.
-	/// Weapons, armour and abilities are not "used" here; they are equipped or fired elsewhere.
+	/// teleporter moves its holder to the level start, the item teleporter opens its list. A used-up
+	/// consumable leaves the inventory. Weapons, armour and abilities are not "used" here; they are
+	/// equipped or fired elsewhere.
 	/// </summary>
 	public void UseItem(InvItem item, Agent agent)
 	{

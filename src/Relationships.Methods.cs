@@ -119,9 +119,10 @@ public partial class Relationships : MonoBehaviour
 
 	/// <summary>
 	/// Sets the attitude this agent starts with toward otherAgent: players stand together,
-	/// zombies hate the living (not in the home base, where no one hates), gang members and an employer's party are Aligned, and agents who
-	/// belong to the same owner in the same chunk are Friendly. Everyone else is Neutral. An
-	/// attitude changed during play (hate, strikes, jobs) is not overwritten.
+	/// zombies hate the living (not in the home base, where no one hates), gang members and an
+	/// employer's party are Aligned, and agents who belong to the same owner in the same chunk are
+	/// Friendly. Everyone else is Neutral. An attitude changed during play (hate, strikes, jobs) is
+	/// not overwritten.
 	/// </summary>
 	public void SetupRelationshipOriginal(Agent otherAgent)
 	{
