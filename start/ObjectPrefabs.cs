@@ -12,7 +12,10 @@ public static class ObjectPrefabs
 {
 	// The objects built so far, by script name.
 	private static readonly string[] names = new string[] { "Crate", "Toilet", "Train", "Transmogrifier",
-		"Podium" };
+		"Podium",
+		"Elevator",
+		"AugmentationBooth",
+	};
 
 	// The ones whose contents are an inventory (ShowChest, AddSupplies).
 	private static readonly string[] chests = new string[] { "Crate" };

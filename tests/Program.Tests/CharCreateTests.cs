@@ -20,10 +20,15 @@ public class CharCreateTests : GameTest
 	// ---- The list chooser ----
 
 	[Fact]
-	public void Floors_PickFloor_SetsElevatorLevelAndOpensCharacterList_LockedFloorRefused()
+	public void Floors_ElevatorOpensIt_PickFloor_SetsElevatorLevelAndOpensCharacterList_LockedFloorRefused()
 	{
 		this.StartHomeBase();
-		ScrollingMenu menu = this.Open("Floors");
+		// The elevator is three tiles to the right of where the home base puts the player.
+		Steps("axis 0 MoveHorizontal 1", "frames 40", "axis 0 MoveHorizontal 0", "frames 5");
+		PressAction("InteractK");
+		ScrollingMenu menu = this.gc.mainGUI.scrollingMenuScript;
+		Assert.True(this.gc.mainGUI.openedScrollingMenu);
+		Assert.Equal("Floors", menu.menuType);
 		Assert.Equal(5, menu.buttonsData.Count);
 
 		Press(Row(menu.scrollerController, "Floor2"));
@@ -61,7 +66,7 @@ public class CharCreateTests : GameTest
 	public void CharacterSelect_PickCharacter_StartsTheRunAsThatCharacter()
 	{
 		this.StartHomeBase();
-		ScrollingMenu menu = this.Open("Floors");
+		ScrollingMenu menu = this.OpenAt("Elevator");
 		Press(Row(menu.scrollerController, "Floor1"));
 		ButtonHelper soldier = Row(menu.scrollerController, "Soldier");
 		soldier.ShowDetails();
@@ -80,7 +85,7 @@ public class CharCreateTests : GameTest
 	public void Challenges_PressTogglesMutator_ClearAllRemovesEveryOne()
 	{
 		this.StartHomeBase();
-		ScrollingMenu menu = this.Open("Challenges");
+		ScrollingMenu menu = this.OpenAt("Hacker", "Challenges");
 		Assert.Equal("ClearAll", Row(menu.scrollerController, 0).scrollingButtonType);
 
 		Press(Row(menu.scrollerController, "NoGuns"));
@@ -101,7 +106,7 @@ public class CharCreateTests : GameTest
 	public void ItemUnlocks_PressOwnedItem_TogglesItOutOfThePool_NotBelowTheMinimum()
 	{
 		this.StartHomeBase();
-		ScrollingMenu menu = this.Open("Items");
+		ScrollingMenu menu = this.OpenAt("Thief", "UnlockItems");
 		int owned = this.gc.sessionDataBig.itemUnlocks.Count(u => u.unlocked);
 		int minimum = (owned - 19) / 3 + 19;
 		// The items to buy come first.
@@ -145,7 +150,7 @@ public class CharCreateTests : GameTest
 	public void TraitUnlocks_PressOwnedTrait_TogglesItOutOfThePool_NotBelowTheMinimum()
 	{
 		this.StartHomeBase();
-		ScrollingMenu menu = this.Open("TraitUnlocks");
+		ScrollingMenu menu = this.OpenAt("Doctor", "UnlockTraits");
 		int owned = this.gc.sessionDataBig.traitUnlocks.Count(u => u.unlocked);
 		int minimum = (owned - 12) / 3 + 12;
 		int toBuy = this.gc.sessionDataBig.traitUnlocks.Count - owned;
@@ -159,11 +164,15 @@ public class CharCreateTests : GameTest
 	}
 
 	[Fact]
-	public void FreeItems_PressPutsTheItemInTheInventory_BombMakerBringsItsTrigger()
+	public void FreeItems_TheItemTeleporterOpensIt_PressPutsTheItemInTheInventory_BombMakerBringsItsTrigger()
 	{
-		this.StartHomeBase();
-		ScrollingMenu menu = this.Open("FreeItems");
-		Agent player = this.gc.playerAgent;
+		Agent player = this.StartQuickGame();
+		InvItem teleporter = player.inventory.AddItem("ItemTeleporter", 1);
+		PressAction("InventoryK");
+		Steps("click InvInterface/Slot" + (player.inventory.InvItemList.IndexOf(teleporter) + 1), "frames 2");
+		ScrollingMenu menu = this.gc.mainGUI.scrollingMenuScript;
+		Assert.Equal("FreeItems", menu.menuType);
+		Assert.True(player.inventory.HasItem("ItemTeleporter"));
 
 		Press(Row(menu.scrollerController, "Wrench"));
 		Press(Row(menu.scrollerController, "BombMaker"));
@@ -178,7 +187,7 @@ public class CharCreateTests : GameTest
 	{
 		this.StartHomeBase();
 		this.gc.unlocks.AddNuggets(40);
-		ScrollingMenu menu = this.Open("Loadouts");
+		ScrollingMenu menu = this.OpenAt("Soldier", "Loadouts");
 		Assert.Equal(6, menu.buttonsData.Count);
 		List<ButtonHelper> loadouts = Enumerable.Range(0, 6).Select(i => Row(menu.scrollerController, i)).Where(r => r.scrollingButtonType != "ReRollLoadouts").ToList();
 		ButtonHelper a = loadouts[0];
@@ -224,24 +233,36 @@ public class CharCreateTests : GameTest
 	}
 
 	[Fact]
-	public void Rewards_PickAddsTheItemAfterASecond()
+	public void Rewards_ACompletedQuestsRewardIsVotedByTheAudience_TheWinnerIsGiven()
 	{
-		this.StartQuickGame();
-		ScrollingMenu menu = this.Open("Rewards");
+		Agent player = this.StartQuickGame();
+		this.gc.sessionDataBig.twitchOn = true;
+		this.gc.sessionDataBig.twitchVoteDuration = 1;
+		InvItem reward = new InvItem { invItemName = "Wrench" };
+		reward.ItemSetup(true);
+		Quest quest = new Quest { questType = "Retrieve", questStatus = "Accepted", reward1 = reward };
+		this.gc.quests.mainQuestList.Add(quest);
+
+		int held = player.inventory.InvItemList.Sum(i => i.invItemCount);
+		this.gc.quests.CompleteQuest(player, quest);
+		ScrollingMenu menu = this.gc.mainGUI.scrollingMenuScript;
+		Assert.Equal("Rewards", menu.menuType);
+		Assert.True(menu.twitchCountdownOn);
+		Assert.Same(quest, this.gc.quests.twitchQuest);
 		Assert.Equal(4, menu.buttonsData.Count);
 		ButtonHelper pick = Row(menu.scrollerController, 0);
-		string item = pick.scrollingButtonItem.invItemName;
-		Assert.Equal(this.gc.nameDB.GetName(item, "Item"), pick.myText.text);
 		pick.ShowDetails();
-		Assert.Equal(this.gc.nameDB.GetName(item, "Item"), menu.detailsTitle.text);
-		Assert.Equal(this.gc.nameDB.GetName(item, "Description"), menu.detailsText.text);
+		Assert.Equal(this.gc.nameDB.GetName(pick.scrollingButtonItem.invItemName, "Item"), menu.detailsTitle.text);
+		Assert.Equal(this.gc.nameDB.GetName(pick.scrollingButtonItem.invItemName, "Description"), menu.detailsText.text);
 
-		Press(pick);
-		Assert.False(this.gc.playerAgent.inventory.HasItem(item));
-		Steps("frames 65");
-		Assert.True(this.gc.playerAgent.inventory.HasItem(item));
+		// The vote ends after a second, the winner shows for three more, then it is given.
+		Steps("frames 70");
+		Assert.False(menu.twitchCountdownOn);
+		Assert.False(player.inventory.HasItem("Wrench"));
+		Steps("frames 200");
 		Assert.False(this.gc.mainGUI.openedScrollingMenu);
-		this.NoErrors();
+		Assert.True(player.inventory.InvItemList.Sum(i => i.invItemCount) > held);
+		this.NoExceptions();
 	}
 
 	[Fact]
@@ -262,7 +283,7 @@ public class CharCreateTests : GameTest
 	public void TraitConfigs_SaveLoadAndDeleteANamedPool()
 	{
 		this.StartHomeBase();
-		ScrollingMenu menu = this.Open("TraitUnlocks");
+		ScrollingMenu menu = this.OpenAt("Doctor", "UnlockTraits");
 		// The first owned trait, after the ones to buy.
 		int firstOwned = this.gc.sessionDataBig.traitUnlocks.Count(u => !u.unlocked);
 		Unlock trait = Row(menu.scrollerController, firstOwned).scrollingButtonUnlock;
@@ -270,7 +291,7 @@ public class CharCreateTests : GameTest
 		Assert.True(trait.notActive);
 		this.gc.mainGUI.HideScrollingMenu();
 
-		menu = this.Open("TraitConfigs");
+		menu = this.OpenAt("Doctor", "TraitConfigs");
 		Assert.Equal("Empty", Row(menu.scrollerController, 0).scrollingButtonConfigName);
 		Steps("click SaveConfigButton");
 		Assert.True(this.gc.mainGUI.openedScrollingMenu);
@@ -279,7 +300,7 @@ public class CharCreateTests : GameTest
 		Assert.False(this.gc.mainGUI.openedScrollingMenu);
 
 		trait.notActive = false;
-		menu = this.Open("TraitConfigs");
+		menu = this.OpenAt("Doctor", "TraitConfigs");
 		ButtonHelper saved = Row(menu.scrollerController, "NoFirst");
 		saved.ShowDetails();
 		Assert.Contains(this.gc.nameDB.GetName(trait.unlockName, "StatusEffect"), menu.detailsText.text);
@@ -289,7 +310,7 @@ public class CharCreateTests : GameTest
 		Steps("click LoadConfigButton");
 		Assert.True(trait.notActive);
 
-		menu = this.Open("TraitConfigs");
+		menu = this.OpenAt("Doctor", "TraitConfigs");
 		Press(Row(menu.scrollerController, "NoFirst"));
 		Steps("click DeleteConfigButton", "click ReallyDeleteConfigButton", "frames 1");
 		Assert.Single(menu.buttonsData);
@@ -300,14 +321,14 @@ public class CharCreateTests : GameTest
 	public void ShowDetails_LockedFloorListsWhatOpensIt_TraitShowsItsDescription()
 	{
 		this.StartHomeBase();
-		ScrollingMenu menu = this.Open("Floors");
+		ScrollingMenu menu = this.OpenAt("Elevator");
 		Row(menu.scrollerController, "Floor2").ShowDetails();
 		Assert.Contains("Prerequisites", menu.detailsText.text);
 		Row(menu.scrollerController, "Floor1").ShowDetails();
 		Assert.Equal("", menu.detailsText.text);
 		this.gc.mainGUI.HideScrollingMenu();
 
-		menu = this.Open("TraitUnlocks");
+		menu = this.OpenAt("Doctor", "UnlockTraits");
 		Row(menu.scrollerController, "Likeable").ShowDetails();
 		Assert.Equal(this.gc.nameDB.GetName("Likeable", "StatusEffect"), menu.detailsTitle.text);
 		Assert.False(menu.detailsImage.gameObject.activeSelf);
@@ -408,8 +429,7 @@ public class CharCreateTests : GameTest
 		this.NoErrors();
 	}
 
-	// The augmentation booth's lists (its object is not in the source): they charge the object the
-	// player is using, here a machine the player walked up to and used with the interact key.
+	// The augmentation booth's lists, opened by its buttons: they charge the booth the player is using.
 	[Theory]
 	[InlineData("RemoveTrait", "Addict", 1000, "", 400)]
 	[InlineData("RemoveTrait", "Addict", 500, "Addict", 500)]
@@ -417,18 +437,16 @@ public class CharCreateTests : GameTest
 	[InlineData("ChangeTraitRandom", "Likeable", 1000, "*", 825)]
 	public void AugmentationMenus_PayTheObjectInUseThenChangeTheTrait(string menuType, string trait, int money, string traitAfter, int moneyAfter)
 	{
-		this.StartQuickGame();
+		this.StartHomeBase();
 		Agent player = this.gc.playerAgent;
 		player.statusEffects.AddTrait(trait);
 		player.inventory.AddItem("Money", money);
 		int traitCount = player.statusEffects.TraitList.Count;
-		ObjectReal machine = this.gc.spawnerMain.spawnObjectReal(player.tr.position + new Vector3(0.32f, 0f, 0f), null, "Transmogrifier");
-		Steps("frames 2");
-		PressAction("InteractK");
-		Assert.Same(machine, player.interactionHelper.interactionObjectReal);
 
 		UnityEngine.Random.InitState(5);
-		ScrollingMenu menu = this.Open(menuType);
+		ScrollingMenu menu = this.OpenAt("AugmentationBooth", menuType);
+		Assert.Equal(menuType, menu.menuType);
+		Assert.Same(menu.otherObject, player.interactionHelper.interactionObjectReal);
 		Press(Row(menu.scrollerController, trait));
 		Assert.Equal(moneyAfter, player.inventory.FindItem("Money").invItemCount);
 		Assert.Equal(traitAfter == trait, player.statusEffects.hasTrait(trait));

@@ -122,13 +122,31 @@ public abstract class GameTest : IDisposable
 
 	/// <summary>
 	/// Player 1's list chooser of that menuType, opened at its entry point, the player interface's
-	/// ShowScrollingMenu (what opens it in a level, the elevator, the home base computers, the end
-	/// of a floor, is not in the source).
+	/// ShowScrollingMenu (for a menu whose opener is not what the test is about; OpenAt goes
+	/// through the home base's).
 	/// </summary>
 	protected ScrollingMenu Open(string menuType)
 	{
 		this.gc.mainGUI.ShowScrollingMenu(menuType, null, this.gc.playerAgent);
 		Steps("frames 2");
+		return this.gc.mainGUI.scrollingMenuScript;
+	}
+
+	/// <summary>
+	/// Player 1 goes up to the home base's agent or object of that name (the elevator, the
+	/// augmentation booth, a Soldier ...), presses Interact and then, when given, the button of
+	/// that name; the list chooser it opens.
+	/// </summary>
+	protected ScrollingMenu OpenAt(string name, string button = null)
+	{
+		PlayfieldObject target = (PlayfieldObject)this.gc.agentList.FirstOrDefault(a => a.agentName == name && a.isPlayer == 0) ?? this.gc.objectRealList.First(o => o.objectName == name);
+		this.gc.playerAgent.Teleport(target.tr.position + new Vector3(0f, -0.5f, 0f));
+		Steps("frames 2");
+		PressAction("InteractK");
+		if (button != null)
+		{
+			Steps("click " + button, "frames 2");
+		}
 		return this.gc.mainGUI.scrollingMenuScript;
 	}
 
