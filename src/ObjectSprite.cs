@@ -23,9 +23,9 @@ public partial class ObjectSprite : MonoBehaviour
 	// Current highlight per slot: [0] the object's own highlight, [1..3] per extra player.
 	public string[] curShader = new string[] { "Off", "Off", "Off", "Off" };
 	// Glow for "a carried item can be used on this" (B: a key or combination that fits), per
-	// keyboard/gamepad slot.
-	public bool[] useWithItem = new bool[2];
-	public bool[] useWithItemB = new bool[2];
+	// player slot, as curShader.
+	public bool[] useWithItem = new bool[4];
+	public bool[] useWithItemB = new bool[4];
 	public bool agentColorDirty;
 	public bool mustRefreshColor;
 	public bool burnt;

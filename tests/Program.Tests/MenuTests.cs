@@ -260,6 +260,20 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
+	public void Gameplay_OnAFloorWithItems_ObjectGlowSwitchesAndTheRowsAfterItAreFilled()
+	{
+		StartQuickGame();
+		Assert.NotEmpty(this.gc.itemList);
+
+		Steps("key down Escape", "frames 1", "key up Escape", "frames 1", "click SettingsButton", "frames 1", "click GameplayButton", "frames 1");
+		Assert.Equal("Off", ScreenText("PvpButton/Text2"));
+		Steps("click ObjectGlowButton/Increase", "frames 1");
+
+		Assert.Equal("Off", ScreenText("ObjectGlowButton/Text2"));
+		NoExceptions();
+	}
+
+	[Fact]
 	public void ControlSetup_CameraSpeedAndVibrationGoRoundTheirSteps()
 	{
 		Steps("click SettingsButton", "frames 1", "click ControlSetupButton", "frames 1");
