@@ -904,8 +904,9 @@ public partial class MenuGUI : MonoBehaviour
 			component.text = gc.nameDB.GetName("None", "Interface");
 			break;
 		}
-		// The stored copy is set only here, so every lighting change must go through this method.
+		// The stored copy and the game's are set only here, so every lighting change must go through this method.
 		gc.sessionDataBig.lightingType = lightingType;
+		gc.lightingType = lightingType;
 	}
 
 	public void PressedIncreaseLightingType()

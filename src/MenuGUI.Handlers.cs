@@ -456,6 +456,7 @@ public partial class MenuGUI : MonoBehaviour
 	{
 		this.resolutions = Screen.resolutions;
 		this.resNum = this.FindResolutionNum(Screen.width, Screen.height);
+		this.lightingType = this.gc.sessionDataBig.lightingType;
 		this.OpenPanel(this.settingsGraphics, this.settingsGraphicsContent, "ResolutionButton");
 		this.SetGraphicsTexts();
 	}
@@ -801,6 +802,7 @@ public partial class MenuGUI : MonoBehaviour
 		sessionDataBig.fullScreenMode = FullScreenMode.FullScreenWindow;
 		sessionDataBig.lightingType = "Full";
 		this.gc.lightingType = "Full";
+		this.lightingType = "Full";
 		sessionDataBig.vSyncEnabled = true;
 		QualitySettings.vSyncCount = 1;
 		sessionDataBig.softwareCursor = false;

@@ -239,6 +239,21 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
+	public void Graphics_LightingChosenReachesTheGame_AndIsShownAfterTheNextStart()
+	{
+		Steps("click SettingsButton", "frames 1", "click GraphicsButton", "frames 1", "click LightingButton/Increase");
+		Assert.Equal("Med", this.gc.lightingType);
+
+		Steps("click DoneButtonGraphics", "frames 1", "click DoneButtonSettings", "frames 1");
+		EngineHost.Reset();
+		Host.Boot();
+		Steps("frames 70", "click SettingsButton", "frames 1", "click GraphicsButton", "frames 1");
+
+		Assert.Equal("Medium", ScreenText("LightingButton/Text2"));
+		Assert.Equal("Med", this.gc.sessionDataBig.lightingType);
+	}
+
+	[Fact]
 	public void Gameplay_ScreenShakeCyclesHighOffLow_AndAutoSortReachesTheInventory()
 	{
 		Steps("click SettingsButton", "frames 1", "click GameplayButton", "frames 1");
