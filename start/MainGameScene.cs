@@ -6,8 +6,9 @@ using UnityEngine.UI;
 /// <summary>
 /// The "MainGame" scene: the GameController with the sub-systems it reaches (on scriptObject or
 /// set in the scene), the cameras, the nests spawned objects go under, the name tables and the
-/// interface (the menu and each player's GUIs). Everything is built inactive and woken with the
-/// controller first, as the other scripts take GameController.gameController in their Awake.
+/// interface (the menu and each player's GUIs). Everything is built inactive, then made active at
+/// once and woken with the controller first, as the other scripts take GameController.gameController
+/// in their Awake.
 /// </summary>
 public static class MainGameScene
 {
@@ -93,16 +94,13 @@ public static class MainGameScene
 		GameObject gui = Interface(gc);
 		LevelEditorScene.Create(gc);
 
-		// Wake the controller first, then the rest in scene order.
+		// All active, then woken with the controller first and the rest in scene order.
 		GameObject[] roots = new GameObject[] { gcObject, scriptObject, sessionObject, network, tables, pathfinding, music, eventSystem, cameras, nests, tileMaps, gui };
 		foreach (GameObject root in roots)
 		{
 			Build.Deserialize(root);
 		}
-		foreach (GameObject root in roots)
-		{
-			root.SetActive(true);
-		}
+		EngineHost.ActivateSceneRoots(roots);
 	}
 
 	private static GameObject NetworkManager(GameObject network)

@@ -414,7 +414,7 @@ public class MiscTests : GameTest
 	}
 
 	[Fact]
-	public void NameDB_FanTranslationsSwitchedOnInTheMenuRetitleTheMenu()
+	public void NameDB_FanTranslationsSwitchedOnInTheMenuRetitleTheMenu_AndAgainAfterARestart()
 	{
 		string dataFolder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-test-data-" + Guid.NewGuid().ToString("N"));
 		string oldDataPath = Environment.GetEnvironmentVariable("GAME_DATA_PATH");
@@ -433,6 +433,15 @@ public class MiscTests : GameTest
 			Assert.Equal("Newsletter, \"weekly\"", this.gc.nameDB.GetName("Newsletter", "Interface"));
 			// With fan text on there is no fallback to the built-in tables.
 			Assert.Equal("E_Crowbar", this.gc.nameDB.GetName("Crowbar", "Item"));
+
+			// Saved on, they are read again at the next start (a new process: nothing loaded yet).
+			Steps("click DoneButtonLanguages", "frames 1", "click DoneButtonSettings", "frames 1");
+			NameDB.gotFanTranslations = false;
+			NameDB.fanInterface.Clear();
+			EngineHost.Reset();
+			Host.Boot();
+			Steps("frames 70");
+			Assert.Contains(Host.ScreenLines(), line => line.EndsWith("SoundtrackButton/Text: Hol den Soundtrack"));
 		}
 		finally
 		{

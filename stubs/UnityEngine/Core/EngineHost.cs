@@ -58,6 +58,22 @@ namespace UnityEngine
 			sceneBuilders[sceneName] = build;
 		}
 
+		/// <summary>
+		/// What loading a scene does to its root objects, built inactive: all are active first, then
+		/// their behaviours get Awake and OnEnable, root by root in the order given.
+		/// </summary>
+		public static void ActivateSceneRoots(params GameObject[] roots)
+		{
+			foreach (GameObject root in roots)
+			{
+				root.SetActiveQuietly(true);
+			}
+			foreach (GameObject root in roots)
+			{
+				RefreshSubtree(root.transform);
+			}
+		}
+
 		/// <summary>Host start: builds that scene now.</summary>
 		public static void LoadFirstScene(string sceneName)
 		{
