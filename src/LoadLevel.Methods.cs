@@ -941,13 +941,13 @@ public partial class LoadLevel : MonoBehaviour
 			{
 				nmB.agentListSolid[i] = null;
 			}
-			// The run is over: the floor is torn down as a local game and the next game gets a
-			// fresh network manager.
-			gc.sessionData.ClearData();
-			gc.sessionData.gotData = false;
+			// The floor is torn down as a local game and the next game gets a fresh network manager.
 			gc.multiplayerMode = false;
 			gc.serverPlayer = true;
 		}
+		// The run is over: the title floor and the next run start without its players.
+		gc.sessionData.ClearData();
+		gc.sessionData.gotData = false;
 		gc.menuGUI.titleScreen = true;
 		gc.levelTransition.ChangeLevel();
 		if (leftGame)

@@ -264,6 +264,24 @@ public class LevelTests : GameTest
 	}
 
 	[Fact]
+	public void SessionData_AGameOverOnFloorTwoLeavesNothingForTheNextRun()
+	{
+		StartQuickGame();
+		NextFloor();
+		this.gc.playerAgent.statusEffects.ChangeHealth(-1000f);
+		Steps("frames 400", "action 0 UISubmit down", "frames 1", "action 0 UISubmit up", "frames 100");
+		Assert.True(this.gc.menuGUI.titleScreen);
+		Assert.Empty(this.gc.loadLevel.levelChunks);
+
+		Agent player = StartQuickGame();
+
+		Assert.Equal(1, this.gc.sessionDataBig.curLevel);
+		Assert.Equal(player.healthMax, player.health);
+		Assert.True(player.health > 0f);
+		NoErrors();
+	}
+
+	[Fact]
 	public void NextFloor_LeavesNoStatusTextOfTheFloorBefore()
 	{
 		StartQuickGame();
