@@ -64,7 +64,7 @@ public partial class LoadLevel : MonoBehaviour
 		{
 			if (gc.sessionDataBig.dailyRun)
 			{
-				randomSeedNum = gc.sessionDataBig.dailyRunSeed.GetHashCode();
+				randomSeedNum = SeedHash(gc.sessionDataBig.dailyRunSeed);
 				randomSeedLetter = gc.sessionDataBig.dailyRunSeed;
 				Debug.Log("Letter Seed: " + gc.sessionDataBig.dailyRunSeed);
 				Debug.Log("Num Seed: " + randomSeedNum.ToString());
@@ -72,7 +72,7 @@ public partial class LoadLevel : MonoBehaviour
 			}
 			else if (gc.sessionDataBig.userSetSeed != "" && gc.sessionDataBig.userSetSeed != null)
 			{
-				randomSeedNum = gc.sessionDataBig.userSetSeed.GetHashCode();
+				randomSeedNum = SeedHash(gc.sessionDataBig.userSetSeed);
 				randomSeedLetter = gc.sessionDataBig.userSetSeed;
 				Debug.Log("Letter Seed: " + gc.sessionDataBig.userSetSeed);
 				Debug.Log("Num Seed: " + randomSeedNum.ToString());
@@ -86,7 +86,7 @@ public partial class LoadLevel : MonoBehaviour
 			}
 			else if (gc.seedString != "")
 			{
-				randomSeedNum = gc.seedString.GetHashCode();
+				randomSeedNum = SeedHash(gc.seedString);
 				if (gc.seedString == "abc")
 				{
 					randomSeedNum = 96354;
@@ -108,9 +108,7 @@ public partial class LoadLevel : MonoBehaviour
 					seedText += letter.ToString();
 				}
 				randomSeedLetter = seedText;
-				// string.GetHashCode is not guaranteed to be the same across runtimes or
-				// processes. A letter seed is only reproducible where the hash algorithm matches.
-				randomSeedNum = seedText.GetHashCode();
+				randomSeedNum = SeedHash(seedText);
 				Debug.Log("Letter Seed: " + randomSeedLetter);
 				Debug.Log("Num Seed: " + randomSeedNum.ToString());
 				Random.InitState(randomSeedNum);
@@ -1514,5 +1512,16 @@ public partial class LoadLevel : MonoBehaviour
 		Debug.Log("RANDOM NUMBER 7: " + Random.Range(0, 1000).ToString());
 		// Loading continues in SetupMore as a separate coroutine.
 		base.StartCoroutine(SetupMore());
+	}
+
+	// A letter seed's number, the same in every process (string.GetHashCode is not).
+	private static int SeedHash(string seed)
+	{
+		int hash = 0;
+		foreach (char c in seed)
+		{
+			hash = hash * 31 + c;
+		}
+		return hash;
 	}
 }

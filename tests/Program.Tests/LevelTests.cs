@@ -149,13 +149,14 @@ public class LevelTests : GameTest
 		EnterSeed("seedling");
 		StartQuickGame();
 		Assert.Equal("seedling", this.gc.loadLevel.randomSeedLetter);
-		Assert.Equal("seedling".GetHashCode(), this.gc.loadLevel.randomSeedNum);
+		// The letters' number is the same in every process, so a seed gives the same run anywhere.
+		Assert.Equal(990502375, this.gc.loadLevel.randomSeedNum);
 		List<string> first = Layout();
 
 		// Escape for the pause menu, New Game, Yes: the run starts over on the same seed.
 		Steps("key down Escape", "frames 1", "key up Escape", "click StartNewGame", "frames 1", "click YesButton");
 		RunUntilLoaded();
-		Assert.Equal("seedling".GetHashCode(), this.gc.loadLevel.randomSeedNum);
+		Assert.Equal(990502375, this.gc.loadLevel.randomSeedNum);
 		Assert.Equal(first, Layout());
 	}
 
@@ -168,7 +169,7 @@ public class LevelTests : GameTest
 		string today = DateTime.UtcNow.ToString("yyyyMMdd");
 		Assert.True(this.gc.sessionDataBig.dailyRun);
 		Assert.Equal(today, this.gc.loadLevel.randomSeedLetter);
-		Assert.Equal(today.GetHashCode(), this.gc.loadLevel.randomSeedNum);
+		Assert.Equal(today.Aggregate(0, (hash, c) => hash * 31 + c), this.gc.loadLevel.randomSeedNum);
 	}
 
 	// J1, the home base: the static chunk path.
