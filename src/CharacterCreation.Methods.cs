@@ -776,7 +776,7 @@ public partial class CharacterCreation
 		}
 		else if (this.clearCharacterPrompt.gameObject.activeSelf)
 		{
-			this.ClearCharacter();
+			this.NewCharacter();
 			this.ShowCharacter();
 			this.CloseClearCharacterPrompt();
 		}

@@ -586,7 +586,7 @@ public class CharCreateTests : GameTest
 	}
 
 	[Fact]
-	public void SaveClearAndLoad_BringsTheCharacterBack_AndPutsItOnTheCharacterList()
+	public void SaveClearAndLoad_BringsTheCharacterBack_AndPutsItOnTheCharacterList_ASecondTakesAnotherSlot()
 	{
 		CharacterCreation cc = this.OpenEditor();
 		TypeName(cc, "Boris");
@@ -619,6 +619,12 @@ public class CharCreateTests : GameTest
 		Assert.Equal("Boris", cc.characterNameField.text);
 		Assert.Equal(1, cc.accuracy);
 		Assert.Equal("Likeable", cc.traitsChosen.Single().unlockName);
+
+		// Saved under another name after a clear, a second character takes a slot of its own.
+		Steps("click ClearCharacterButton", "click ClearCharacterPrompt/YesButton");
+		TypeName(cc, "Ivan");
+		Steps("click SaveCharacterButton", "click SavePrompt/YesButton");
+		Assert.Equal(new[] { "Custom0", "Custom1" }, this.gc.mainGUI.characterSelectScript.slotAgentTypes.Where(t => t.StartsWith("Custom") && t != "Custom"));
 		this.NoErrors();
 	}
 
