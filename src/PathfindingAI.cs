@@ -120,7 +120,7 @@ public class PathfindingAI : MonoBehaviour
 		// Walking agents face where they go; in a fight they keep facing their opponent.
 		if (!this.agent.inCombat && dir != Vector2.zero)
 		{
-			this.agent.tr.rotation = Quaternion.Euler(0f, 0f, Mathf.Atan2(dir.y, dir.x) * 57.29578f - 90f);
+			this.agent.tr.rotation = Quaternion.Euler(0f, 0f, Mathf.Atan2(dir.y, dir.x) * 57.29578f);
 		}
 		this.agent.pathing = 1;
 		this.agent.walking = speed > 0f;

@@ -81,8 +81,11 @@ public static class MainGameScene
 		gc.UnlockNames = tables.AddComponent<UnlockNameDB>();
 
 		// Pathfinding, the music player and the UI event system.
+		// Its grid graph has a node on each tile of the level (160 x 160 tiles of 0.64, the first centred on 0, 0).
 		GameObject pathfinding = Build.Obj("Pathfinding", null, false);
-		pathfinding.AddComponent<AstarPath>();
+		Pathfinding.GridGraph grid = pathfinding.AddComponent<AstarPath>().data.gridGraph;
+		grid.SetDimensions(160, 160, 0.64f);
+		grid.center = new Vector3(79.5f * 0.64f, 79.5f * 0.64f, 0f);
 		GameObject music = Build.Obj("MusicPlayer", null, false);
 		gc.musicPlayer = music.AddComponent<AudioSource>();
 		GameObject eventSystem = Build.Obj("EventSystem", null, false);

@@ -1,6 +1,8 @@
 // Stand-in for the A* Pathfinding Project's path side (Seeker, Path, ABPath, OnPathDelegate, SimpleSmoothModifier):
-// a requested path goes straight from the start to the target (vectorPath = [start, end]) and is delivered
-// at the end of the frame it was asked in, as the library delivers paths after its search.
+// a requested path is searched on the grid graph AstarPath holds (walkable nodes, the seeker's traversableTags
+// and tagPenalties) and delivered at the end of the frame it was asked in, as the library delivers paths after
+// its search: the nodes' positions with its ends moved to the closest points of the first and last node to the
+// start and the target, or an error when there is no way.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -101,14 +103,20 @@ namespace Pathfinding
 				{
 					continue;
 				}
-				p.vectorPath.Clear();
-				p.vectorPath.Add(p.startPoint);
-				p.vectorPath.Add(p.endPoint);
 				p.done = true;
 				// A seeker destroyed meanwhile gets no callback.
 				if (seeker == null)
 				{
 					continue;
+				}
+				GridGraph grid = AstarPath.active == null ? null : AstarPath.active.data.gridGraph;
+				List<Vector3> found = grid == null ? null : grid.FindPath(p.startPoint, p.endPoint, seeker.traversableTags, seeker.tagPenalties);
+				p.error = found == null;
+				if (found != null)
+				{
+					found[0] = ClosestOnNode(found[0], p.startPoint, grid.nodeSize * 0.5f);
+					found[found.Count - 1] = ClosestOnNode(found[found.Count - 1], p.endPoint, grid.nodeSize * 0.5f);
+					p.vectorPath.AddRange(found);
 				}
 				if (p.callback != null)
 				{
@@ -120,9 +128,15 @@ namespace Pathfinding
 				}
 			}
 		}
+
+		// The point of the node's square (half a side around its position) closest to point.
+		static Vector3 ClosestOnNode(Vector3 node, Vector3 point, float half)
+		{
+			return new Vector3(Mathf.Clamp(point.x, node.x - half, node.x + half), Mathf.Clamp(point.y, node.y - half, node.y + half), point.z);
+		}
 	}
 
-	// Smooths the found path in the library; a straight two-point path needs no smoothing here.
+	// Smooths the found path in the library; here the path stays node to node.
 	public partial class SimpleSmoothModifier : MonoBehaviour
 	{
 	}
