@@ -313,8 +313,8 @@ public class InvInterface : MonoBehaviour
 		}
 		InvItem bought = new InvItem();
 		bought.invItemName = item.invItemName;
-		bought.ItemSetup(true);
 		bought.contents.AddRange(item.contents);
+		bought.ItemSetup(true);
 		bought.invItemCount = item.stackable ? 1 : item.invItemCount;
 		this.agent.inventory.SubtractFromItemCount(payment, price);
 		if (this.shopType != "UseVoucher")

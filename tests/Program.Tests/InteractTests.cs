@@ -166,7 +166,7 @@ public class InteractTests : GameTest
 	}
 
 	[Fact]
-	public void Buy_ShopkeeperSellsFromItsStockForItsValue()
+	public void Buy_ShopkeeperSellsFromItsStockForItsValue_ASyringeWithItsEffect()
 	{
 		Agent player = StartQuickGame();
 		Agent shopkeeper = SpawnNear("Shopkeeper", 0.5f);
@@ -183,6 +183,11 @@ public class InteractTests : GameTest
 		Assert.True(player.inventory.HasItem(itemName));
 		Assert.Equal(500 - stock.itemValue, player.inventory.FindItem("Money").invItemCount);
 		Assert.Equal(stock.itemValue, shopkeeper.inventory.FindItem("Money").invItemCount);
+
+		// A syringe bought is the one the shop had: the same effect.
+		InvItem syringe = shopkeeper.specialInvDatabase.AddItem("Syringe", 1);
+		Steps("click ShopSlot" + (shopkeeper.specialInvDatabase.InvItemList.IndexOf(syringe) + 1), "frames 1");
+		Assert.Equal(syringe.contents, player.inventory.FindItem("Syringe").contents);
 	}
 
 	[Fact]
