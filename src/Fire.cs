@@ -368,6 +368,8 @@ public partial class Fire : PlayfieldObject
 		}
 		if (this.pathingHelper != null && this.pathingHelper.gameObject.activeSelf)
 		{
+			this.pathingHelper.GetComponent<Pathfinding.GraphUpdateScene>().setTag = 0;
+			this.pathingHelper.GetComponent<Pathfinding.GraphUpdateScene>().Apply();
 			this.pathingHelper.gameObject.SetActive(false);
 			for (int i = 0; i < this.gc.agentList.Count; i++)
 			{

@@ -115,7 +115,8 @@ public static class AgentPrefab
 		agentObject.AddComponent<Combat>();
 		agentObject.AddComponent<GoalDetails>();
 		agentObject.AddComponent<PathfindingAI>();
-		agentObject.AddComponent<Seeker>();
+		// A fire's tag (1, SpawnerMain.SpawnFire) costs a path what a major danger's penalty does: walkers go round fires.
+		agentObject.AddComponent<Seeker>().tagPenalties[1] = 100000;
 		agentObject.AddComponent<SimpleSmoothModifier>();
 		// A shop's stock (Agent.specialInvDatabase), kept apart from the agent's own inventory.
 		agent.specialInvDatabase = Build.Child<InvDatabase>(tr, "SpecialInvDatabase");

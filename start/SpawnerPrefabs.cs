@@ -130,7 +130,10 @@ public static class SpawnerPrefabs
 		{
 			prefab.AddComponent<CircleCollider2D>().isTrigger = true;
 			prefab.AddComponent<NetworkIdentity>();
-			Build.Obj("PathingHelper", tr);
+			// The helper that tags the graph under the fire (SpawnerMain.SpawnFire) so walkers go round it.
+			GameObject pathingHelper = Build.Obj("PathingHelper", tr);
+			pathingHelper.AddComponent<PlayfieldObject>();
+			pathingHelper.AddComponent<Pathfinding.GraphUpdateScene>();
 			Build.Obj("FireSprite", tr).AddComponent<ObjectSprite>();
 		}
 		else if (script == typeof(Danger))

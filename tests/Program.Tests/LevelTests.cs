@@ -409,6 +409,21 @@ public class LevelTests : GameTest
 	}
 
 	[Fact]
+	public void SpawnFire_OnOpenGroundTagsThePathsUnderItUntilItBurnsOut()
+	{
+		StartQuickGame();
+		Fire fire = this.gc.spawnerMain.SpawnFire(null, this.gc.playerAgent.tr.position + new Vector3(1.28f, 1.28f, 0f));
+		Pathfinding.GraphNode node = AstarPath.active.GetNearest(fire.tr.position).node;
+		Assert.Equal(1u, node.Tag);
+
+		Steps("frames 700");
+
+		Assert.True(fire.destroyed);
+		Assert.Equal(0u, node.Tag);
+		NoExceptions();
+	}
+
+	[Fact]
 	public void SpawnExplosion_HurtsWhoIsInItsReach()
 	{
 		StartQuickGame();
