@@ -550,7 +550,7 @@ public class LevelTransition : MonoBehaviour {
         }
         gc.lightRealsAmbientList.Clear();
 
-        for (int i = 0; i < gc.soundHelperList.Count; i++) {
+        for (int i = gc.soundHelperList.Count - 1; i >= 0; i--) {
             try {
                 gc.soundHelperList[i].go.Recycle();
             } catch {

@@ -283,18 +283,21 @@ public class LevelTests : GameTest
 	}
 
 	[Fact]
-	public void NextFloor_LeavesNoStatusTextOfTheFloorBefore()
+	public void NextFloor_LeavesNoStatusTextNorSoundOfTheFloorBefore()
 	{
 		StartQuickGame();
 		Steps("frames 30");
 		for (int i = 0; i < 4; i++)
 		{
 			Assert.NotNull(this.gc.spawnerMain.SpawnStatusText(this.gc.playerAgent, "Buff", "Text " + i));
+			this.gc.audioHandler.Play(this.gc.playerAgent, "FireExtinguisherLoop");
+			Steps("frames 1");
 		}
 
 		NextFloor();
 
 		Assert.DoesNotContain(Host.ScreenLines(), l => l.Contains(": Text "));
+		Assert.Empty(this.gc.soundHelperList);
 	}
 
 	// J7: agents.
