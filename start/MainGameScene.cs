@@ -6,8 +6,9 @@ using UnityEngine.UI;
 /// <summary>
 /// The "MainGame" scene: the GameController with the sub-systems it reaches (on scriptObject or
 /// set in the scene), the cameras, the nests spawned objects go under, the name tables and the
-/// interface (the menu and each player's GUIs). Everything is built inactive and woken with the
-/// controller first, as the other scripts take GameController.gameController in their Awake.
+/// interface (the menu and each player's GUIs). Everything is built inactive, then made active at
+/// once and woken with the controller first, as the other scripts take GameController.gameController
+/// in their Awake.
 /// </summary>
 public static class MainGameScene
 {
@@ -86,8 +87,11 @@ public static class MainGameScene
 		gc.UnlockNames = tables.AddComponent<UnlockNameDB>();
 
 		// Pathfinding, the music player and the UI event system.
+		// Its grid graph has a node on each tile of the level (160 x 160 tiles of 0.64, the first centred on 0, 0).
 		GameObject pathfinding = Build.Obj("Pathfinding", null, false);
-		pathfinding.AddComponent<AstarPath>();
+		Pathfinding.GridGraph grid = pathfinding.AddComponent<AstarPath>().data.gridGraph;
+		grid.SetDimensions(160, 160, 0.64f);
+		grid.center = new Vector3(79.5f * 0.64f, 79.5f * 0.64f, 0f);
 		GameObject music = Build.Obj("MusicPlayer", null, false);
 		gc.musicPlayer = music.AddComponent<AudioSource>();
 		GameObject eventSystem = Build.Obj("EventSystem", null, false);
@@ -99,16 +103,13 @@ public static class MainGameScene
 		GameObject gui = Interface(gc);
 		LevelEditorScene.Create(gc);
 
-		// Wake the controller first, then the rest in scene order.
+		// All active, then woken with the controller first and the rest in scene order.
 		GameObject[] roots = new GameObject[] { gcObject, galaxy, scriptObject, sessionObject, network, tables, pathfinding, music, eventSystem, cameras, nests, tileMaps, gui };
 		foreach (GameObject root in roots)
 		{
 			Build.Deserialize(root);
 		}
-		foreach (GameObject root in roots)
-		{
-			root.SetActive(true);
-		}
+		EngineHost.ActivateSceneRoots(roots);
 	}
 
 	private static GameObject NetworkManager(GameObject network)

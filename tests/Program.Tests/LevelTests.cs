@@ -149,13 +149,14 @@ public class LevelTests : GameTest
 		EnterSeed("seedling");
 		StartQuickGame();
 		Assert.Equal("seedling", this.gc.loadLevel.randomSeedLetter);
-		Assert.Equal("seedling".GetHashCode(), this.gc.loadLevel.randomSeedNum);
+		// The letters' number is the same in every process, so a seed gives the same run anywhere.
+		Assert.Equal(990502375, this.gc.loadLevel.randomSeedNum);
 		List<string> first = Layout();
 
 		// Escape for the pause menu, New Game, Yes: the run starts over on the same seed.
 		Steps("key down Escape", "frames 1", "key up Escape", "click StartNewGame", "frames 1", "click YesButton");
 		RunUntilLoaded();
-		Assert.Equal("seedling".GetHashCode(), this.gc.loadLevel.randomSeedNum);
+		Assert.Equal(990502375, this.gc.loadLevel.randomSeedNum);
 		Assert.Equal(first, Layout());
 	}
 
@@ -168,7 +169,7 @@ public class LevelTests : GameTest
 		string today = DateTime.UtcNow.ToString("yyyyMMdd");
 		Assert.True(this.gc.sessionDataBig.dailyRun);
 		Assert.Equal(today, this.gc.loadLevel.randomSeedLetter);
-		Assert.Equal(today.GetHashCode(), this.gc.loadLevel.randomSeedNum);
+		Assert.Equal(today.Aggregate(0, (hash, c) => hash * 31 + c), this.gc.loadLevel.randomSeedNum);
 	}
 
 	// J1, the home base: the static chunk path.
@@ -264,18 +265,39 @@ public class LevelTests : GameTest
 	}
 
 	[Fact]
-	public void NextFloor_LeavesNoStatusTextOfTheFloorBefore()
+	public void SessionData_AGameOverOnFloorTwoLeavesNothingForTheNextRun()
+	{
+		StartQuickGame();
+		NextFloor();
+		this.gc.playerAgent.statusEffects.ChangeHealth(-1000f);
+		Steps("frames 400", "action 0 UISubmit down", "frames 1", "action 0 UISubmit up", "frames 100");
+		Assert.True(this.gc.menuGUI.titleScreen);
+		Assert.Empty(this.gc.loadLevel.levelChunks);
+
+		Agent player = StartQuickGame();
+
+		Assert.Equal(1, this.gc.sessionDataBig.curLevel);
+		Assert.Equal(player.healthMax, player.health);
+		Assert.True(player.health > 0f);
+		NoErrors();
+	}
+
+	[Fact]
+	public void NextFloor_LeavesNoStatusTextNorSoundOfTheFloorBefore()
 	{
 		StartQuickGame();
 		Steps("frames 30");
 		for (int i = 0; i < 4; i++)
 		{
 			Assert.NotNull(this.gc.spawnerMain.SpawnStatusText(this.gc.playerAgent, "Buff", "Text " + i));
+			this.gc.audioHandler.Play(this.gc.playerAgent, "FireExtinguisherLoop");
+			Steps("frames 1");
 		}
 
 		NextFloor();
 
 		Assert.DoesNotContain(Host.ScreenLines(), l => l.Contains(": Text "));
+		Assert.Empty(this.gc.soundHelperList);
 	}
 
 	// J7: agents.
@@ -387,6 +409,21 @@ public class LevelTests : GameTest
 
 		Assert.NotNull(this.gc.spawnerMain.SpawnFire(null, pos));
 		Assert.Null(this.gc.spawnerMain.SpawnFire(null, pos));
+	}
+
+	[Fact]
+	public void SpawnFire_OnOpenGroundTagsThePathsUnderItUntilItBurnsOut()
+	{
+		StartQuickGame();
+		Fire fire = this.gc.spawnerMain.SpawnFire(null, this.gc.playerAgent.tr.position + new Vector3(1.28f, 1.28f, 0f));
+		Pathfinding.GraphNode node = AstarPath.active.GetNearest(fire.tr.position).node;
+		Assert.Equal(1u, node.Tag);
+
+		Steps("frames 700");
+
+		Assert.True(fire.destroyed);
+		Assert.Equal(0u, node.Tag);
+		NoExceptions();
 	}
 
 	[Fact]

@@ -239,6 +239,21 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
+	public void Graphics_LightingChosenReachesTheGame_AndIsShownAfterTheNextStart()
+	{
+		Steps("click SettingsButton", "frames 1", "click GraphicsButton", "frames 1", "click LightingButton/Increase");
+		Assert.Equal("Med", this.gc.lightingType);
+
+		Steps("click DoneButtonGraphics", "frames 1", "click DoneButtonSettings", "frames 1");
+		EngineHost.Reset();
+		Host.Boot();
+		Steps("frames 70", "click SettingsButton", "frames 1", "click GraphicsButton", "frames 1");
+
+		Assert.Equal("Medium", ScreenText("LightingButton/Text2"));
+		Assert.Equal("Med", this.gc.sessionDataBig.lightingType);
+	}
+
+	[Fact]
 	public void Gameplay_ScreenShakeCyclesHighOffLow_AndAutoSortReachesTheInventory()
 	{
 		Steps("click SettingsButton", "frames 1", "click GameplayButton", "frames 1");
@@ -257,6 +272,20 @@ public class MenuTests : GameTest
 		Steps("click AutoSortInventoryButton/Increase");
 		Assert.Equal(!autoSort, InvSlot.autoSort);
 		Assert.Equal(!autoSort, this.gc.sessionDataBig.autoSortInventory);
+	}
+
+	[Fact]
+	public void Gameplay_OnAFloorWithItems_ObjectGlowSwitchesAndTheRowsAfterItAreFilled()
+	{
+		StartQuickGame();
+		Assert.NotEmpty(this.gc.itemList);
+
+		Steps("key down Escape", "frames 1", "key up Escape", "frames 1", "click SettingsButton", "frames 1", "click GameplayButton", "frames 1");
+		Assert.Equal("Off", ScreenText("PvpButton/Text2"));
+		Steps("click ObjectGlowButton/Increase", "frames 1");
+
+		Assert.Equal("Off", ScreenText("ObjectGlowButton/Text2"));
+		NoExceptions();
 	}
 
 	[Fact]
