@@ -172,9 +172,20 @@ public partial class AgentInteractions : MonoBehaviour
 				case "CauseRuckus":
 					interactions.CauseRuckus(follower, player, target.tr.position);
 					break;
-				default:
-					// LockpickDoor: the level has no door kind to unlock (see the report).
-					gc.audioHandler.Play(player, "CantDo");
+				case "LockpickDoor":
+					if (!(target is Door) || !((Door)target).locked)
+					{
+						gc.audioHandler.Play(player, "CantDo");
+						interactions.secondSelect = true;
+						return true;
+					}
+					// The thief walks to the door and picks its lock, then follows again.
+					follower.oma.cantDoMoreTasks = true;
+					follower.job = "LockpickDoor";
+					follower.jobCode = jobType.LockpickDoor;
+					follower.jobBig = "Follow";
+					follower.jobBigCode = jobType.Follow;
+					follower.SetFinalDestObject(target);
 					break;
 			}
 			return true;

@@ -149,7 +149,7 @@ public class Brain : MonoBehaviour
 			this.agent.SetPreviousOpponent(this.agent.opponent);
 			this.agent.SetOpponent(null);
 		}
-		if (this.agent.jobCode == jobType.GoHere || this.agent.jobCode == jobType.Ruckus || this.agent.jobCode == jobType.Attack)
+		if (this.agent.jobCode == jobType.GoHere || this.agent.jobCode == jobType.Ruckus || this.agent.jobCode == jobType.Attack || this.agent.jobCode == jobType.LockpickDoor)
 		{
 			return "DoJob";
 		}

@@ -167,6 +167,21 @@ public class GoalDetails : MonoBehaviour
 			this.FinishJob();
 			return;
 		}
+		if (this.agent.jobCode == jobType.LockpickDoor)
+		{
+			Door door = this.agent.finalDestObject as Door;
+			if (door != null && door.locked && !this.WalkTo(door.tr.position, 0.8f))
+			{
+				return;
+			}
+			if (door != null && door.locked)
+			{
+				door.Unlock();
+				door.OpenDoor();
+			}
+			this.FinishJob();
+			return;
+		}
 		if (this.agent.hasFinalDestPosition)
 		{
 			if (this.WalkTo(this.agent.finalDestPosition, 0.32f) && this.agent.jobCode == jobType.Ruckus)

@@ -48,7 +48,8 @@ public static class ChunkPrefabs
 
 	/// <summary>
 	/// A 1x1 chunk record: floor over all of it and, when wallName is set, walls along its sides
-	/// with a four-tile way through the middle of each.
+	/// with a door in a one-tile gap near the middle of each. The east door is locked (the level
+	/// editor's LockedNormal), and its key lies in a corner of the room.
 	/// </summary>
 	private static ChunkData Room(string name, string floorName, string wallName)
 	{
@@ -57,14 +58,18 @@ public static class ChunkPrefabs
 		if (wallName != null)
 		{
 			float edge = 7.5f * Tile;
-			float segment = 5f * Tile;
+			float door = 0.5f * Tile;
 			foreach (float side in new float[] { -edge, edge })
 			{
-				chunk.spawnerList.Add(Record("Wall", wallName, -segment, side, 6, 1));
-				chunk.spawnerList.Add(Record("Wall", wallName, segment, side, 6, 1));
-				chunk.spawnerList.Add(Record("Wall", wallName, side, -segment, 1, 6));
-				chunk.spawnerList.Add(Record("Wall", wallName, side, segment, 1, 6));
+				chunk.spawnerList.Add(Record("Wall", wallName, -4f * Tile, side, 8, 1));
+				chunk.spawnerList.Add(Record("Wall", wallName, 4.5f * Tile, side, 7, 1));
+				chunk.spawnerList.Add(Record("Wall", wallName, side, -4f * Tile, 1, 8));
+				chunk.spawnerList.Add(Record("Wall", wallName, side, 4.5f * Tile, 1, 7));
+				chunk.spawnerList.Add(Record("Object", "Door", door, side, 1, 1));
+				chunk.spawnerList.Add(Record("Object", "Door", side, door, 1, 1));
+				chunk.spawnerList[chunk.spawnerList.Count - 1].extraVar = side > 0f ? 8 : 0;
 			}
+			chunk.spawnerList.Add(Record("Item", "Key", -6f * Tile, 6f * Tile, 1, 1));
 		}
 		return chunk;
 	}

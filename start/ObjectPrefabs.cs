@@ -11,7 +11,8 @@ using UnityEngine.Networking;
 public static class ObjectPrefabs
 {
 	// The objects built so far, by script name.
-	private static readonly string[] names = new string[] { "Crate", "Toilet", "Train", "Transmogrifier" };
+	private static readonly string[] names = new string[] { "Crate", "Toilet", "Train", "Transmogrifier",
+		"Door" };
 
 	// The ones whose contents are an inventory (ShowChest, AddSupplies).
 	private static readonly string[] chests = new string[] { "Crate" };

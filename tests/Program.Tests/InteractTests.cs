@@ -233,4 +233,44 @@ public class InteractTests : GameTest
 			Assert.Equal("SlaveHelmet", npc.inventory.equippedArmorHead.invItemName);
 		}
 	}
+
+	[Fact]
+	public void Door_OpensToInteractTheLockedOneToAKeyOrAHiredThiefsLockpick()
+	{
+		Agent player = StartQuickGame();
+		Door[] doors = Object.FindObjectsOfType<Door>();
+		Door door = doors.First(d => !d.locked);
+		Door locked = doors.First(d => d.locked);
+		Door picked = doors.Last(d => d.locked);
+
+		StandInFrontOf(player, door);
+		PressAction("InteractK");
+		Assert.True(door.open);
+		Assert.False(door.objectCollider.enabled);
+
+		StandInFrontOf(player, locked);
+		PressAction("InteractK");
+		Assert.False(locked.open);
+		player.inventory.AddItem("Key", 1);
+		PressAction("InteractK");
+		Assert.True(locked.open);
+
+		// A hired thief is told to pick a lock, and the door is clicked.
+		Agent thief = SpawnNear("Thief", 0.3f);
+		thief.relationships.JoinParty(player);
+		PressAction("InteractK");
+		Steps("click LockpickDoor", "frames 1");
+		picked.objectSprite.MouseDownAgent();
+		Steps("frames 600");
+		Assert.False(picked.locked);
+		Assert.True(picked.open);
+	}
+
+	// The player one step inside the door's room, facing it.
+	private void StandInFrontOf(Agent player, Door door)
+	{
+		Vector3 inward = door.startingChunkReal.transform.position - door.tr.position;
+		player.tr.position = door.tr.position + inward.normalized * 0.5f;
+		Steps("frames 3");
+	}
 }
