@@ -338,6 +338,9 @@ public partial class GameController : MonoBehaviour
 			menuGUI.onMenu = true;
 			menuGUI.gameObject.SetActive(true);
 			menuGUI.SetupMenuText();
+			menuGUI.canResumeSavedGame = saveGame.HasSavedRun(false);
+			menuGUI.canResumeSavedMultGame = saveGame.HasSavedRun(true);
+			menuGUI.SetHomeButtons();
 		}
 		HideLevelInterface();
 		if (playerControl != null)

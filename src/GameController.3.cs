@@ -179,6 +179,11 @@ public partial class GameController : MonoBehaviour
 		{
 			SetUpHostPlayer(agent, playerNum);
 		}
+		// A resumed run's host goes on as it left the run (between floors its agent is kept).
+		if (saveGame.loadingSavedGame)
+		{
+			StartCoroutine(RetrieveCarriedOver(agent, playerNum));
+		}
 		loadLevel.creatingMultPlayerAgent = true;
 		StartCoroutine(CreateMultPlayerAgent2());
 	}
@@ -250,6 +255,7 @@ public partial class GameController : MonoBehaviour
 		yield return null;
 		loadCompleteReally = true;
 		didWaitForRealStart = true;
+		saveGame.loadingSavedGame = false;
 	}
 
 	/// <summary>

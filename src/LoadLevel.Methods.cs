@@ -919,6 +919,7 @@ public partial class LoadLevel : MonoBehaviour
 	public void QuitToMainMenu(string reason)
 	{
 		quittingToMainMenu = true;
+		gc.saveGame.SaveRun();
 		bool leftGame = gc.multiplayerMode && gc.networkManagerB != null;
 		if (leftGame)
 		{
@@ -1038,6 +1039,26 @@ public partial class LoadLevel : MonoBehaviour
 			}
 		}
 		switchingLevel = true;
+		StorePlayers();
+		gc.sessionDataBig.curLevel++;
+		gc.sessionDataBig.curLevelEndless++;
+		gc.sessionDataBig.curLevelActual++;
+		gc.levelType = "Normal";
+		if (gc.multiplayerMode)
+		{
+			gc.networkManagerUWP.WaitForClientsToExitLevel();
+		}
+		else
+		{
+			gc.levelTransition.ChangeLevel();
+		}
+	}
+
+	/// <summary>
+	/// Every player is stored in the session as at a floor's end (also when a run is saved).
+	/// </summary>
+	public void StorePlayers()
+	{
 		for (int i = 0; i < gc.playerAgentList.Count; i++)
 		{
 			Agent player = gc.playerAgentList[i];
@@ -1055,18 +1076,6 @@ public partial class LoadLevel : MonoBehaviour
 			{
 				gc.sessionData.Store(playerNum, null, true);
 			}
-		}
-		gc.sessionDataBig.curLevel++;
-		gc.sessionDataBig.curLevelEndless++;
-		gc.sessionDataBig.curLevelActual++;
-		gc.levelType = "Normal";
-		if (gc.multiplayerMode)
-		{
-			gc.networkManagerUWP.WaitForClientsToExitLevel();
-		}
-		else
-		{
-			gc.levelTransition.ChangeLevel();
 		}
 	}
 

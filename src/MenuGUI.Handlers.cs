@@ -255,13 +255,17 @@ public partial class MenuGUI : MonoBehaviour
 	// Home buttons.
 
 	/// <summary>
-	/// Resume: back to the floor from the pause menu. No run is kept between sessions, so on the
-	/// title menu (where Resume shows only with canResumeSavedGame) there is nothing to go back to.
+	/// Resume: back to the floor from the pause menu; on the title menu (where Resume shows only
+	/// with canResumeSavedGame) the saved run goes on from the floor it was left on.
 	/// </summary>
 	public void PressedReturnToGame()
 	{
 		if (this.titleScreen)
 		{
+			if (this.canResumeSavedGame && this.gc.saveGame.LoadRun(false))
+			{
+				this.StartRun();
+			}
 			return;
 		}
 		gc.audioHandler.PlayMust(gc.playerAgent, "CloseMenu");

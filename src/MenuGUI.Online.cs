@@ -146,6 +146,12 @@ public partial class MenuGUI : MonoBehaviour
 		case "Floor5":
 			this.SetupNewRun(quickGame ? 9 : 13);
 			break;
+		case "ResumeSavedGame":
+			if (!this.gc.saveGame.LoadRun(true))
+			{
+				this.SetupNewRun(1);
+			}
+			break;
 		default:
 			this.SetupNewRun(1);
 			break;

@@ -264,6 +264,33 @@ public class LevelTests : GameTest
 	}
 
 	[Fact]
+	public void SavedRun_QuitMidFloorThenResumeFromTheTitleAfterARestartGoesOnAsLeft()
+	{
+		Agent player = StartQuickGame();
+		player.statusEffects.ChangeHealth(-30f);
+		player.inventory.AddItem("Money", 77);
+		player.statusEffects.AddTrait("Diminutive");
+		int seed = this.gc.loadLevel.randomSeedNum;
+
+		Steps("key down Escape", "frames 1", "key up Escape", "frames 1", "click Quit", "frames 1", "click YesButton", "frames 10");
+		EngineHost.Reset();
+		Host.Boot();
+		Steps("frames 70");
+		Assert.True(this.gc.menuGUI.canResumeSavedGame);
+		Steps("click ResumeGame");
+		RunUntilLoaded();
+
+		Agent resumed = this.gc.playerAgent;
+		Assert.Equal(1, this.gc.sessionDataBig.curLevel);
+		Assert.Equal(seed, this.gc.loadLevel.randomSeedNum);
+		Assert.Equal(player.agentName, resumed.agentName);
+		Assert.Equal(player.health, resumed.health);
+		Assert.Equal(player.inventory.FindItem("Money").invItemCount, resumed.inventory.FindItem("Money").invItemCount);
+		Assert.True(resumed.statusEffects.hasTrait("Diminutive"));
+		Assert.False(this.gc.saveGame.HasSavedRun(false));
+	}
+
+	[Fact]
 	public void NextFloor_LeavesNoStatusTextOfTheFloorBefore()
 	{
 		StartQuickGame();
