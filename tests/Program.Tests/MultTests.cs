@@ -195,6 +195,26 @@ public class MultTests : GameTest
 	}
 
 	[Fact]
+	public void LanHostResume_TheHostGoesOnWithTheRunItLeft()
+	{
+		HostLan(200);
+		Agent host = this.gc.playerAgent;
+		host.statusEffects.ChangeHealth(-30f);
+		host.inventory.AddItem("Banana", 3);
+		int seed = this.gc.loadLevel.randomSeedNum;
+		Steps("key down Escape", "frames 1", "key up Escape", "frames 1", "click Quit", "frames 1", "click YesButton", "frames 10");
+		Assert.True(this.gc.menuGUI.canResumeSavedMultGame);
+
+		Steps("click StartNewGame", "frames 1", "click MultiplayerMenuButton", "frames 1", "click MultiplayerLANButton", "frames 1", "click ResumeLANHostButton");
+		RunUntilLoaded();
+
+		Assert.True(this.gc.multiplayerMode);
+		Assert.Equal(seed, this.gc.loadLevel.randomSeedNum);
+		Assert.Equal(host.health, this.gc.playerAgent.health);
+		Assert.Equal(3, this.gc.playerAgent.inventory.FindItem("Banana").invItemCount);
+	}
+
+	[Fact]
 	public void LanHostAtHomeBase_StartsOnTheHomeBase()
 	{
 		// On a fresh profile floor 2 is locked, so the next level setting after "NewGame" is the home base.
