@@ -27,6 +27,13 @@ public partial class AgentInteractions : MonoBehaviour
 			case "EndCoop":
 				this.RestartHomeBase(gc, 1);
 				break;
+			case "StartOnline":
+				// The home base again as a multiplayer game: hosted or joined from the menu.
+				gc.menuGUI.levelSettingHost = "HomeBase";
+				gc.menuGUI.levelSettingLAN = "HomeBase";
+				gc.menuGUI.OpenPauseMenu();
+				gc.menuGUI.PressedMultiplayerMenu();
+				break;
 			case "Loadouts":
 			case "Challenges":
 			case "MutatorConfigs":
@@ -196,6 +203,10 @@ public partial class AgentInteractions : MonoBehaviour
 				break;
 			case "MayorGiveHat":
 				this.HandOver(agent, interactingAgent, "MayorHat");
+				break;
+			case "OfferOfficeDrone":
+				// The offer is made once, and to a drone nobody owns (DetermineButtons).
+				agent.oma.offeredOfficeDrone = true;
 				break;
 			case "AskMayorHat":
 				agent.oma.didAsk = true;

@@ -15,6 +15,7 @@ public static class ChunkPrefabs
 	public static void Fill(ChunkLoad chunkLoad)
 	{
 		chunkLoad.homeBase = Block("HomeBase", 4);
+		Marker<Spawner>(chunkLoad.homeBase.transform, "Gangbanger", 112f, 64f, 1, 1).spawnerType = "Agent";
 		chunkLoad.tutorialLevel = Block("Tutorial", 1);
 	}
 
@@ -97,12 +98,12 @@ public static class ChunkPrefabs
 	/// <summary>
 	/// A spawner marker covering widthTiles x heightTiles around (x, y), in chunk pixels.
 	/// </summary>
-	private static void Marker<T>(Transform chunk, string name, float x, float y, int widthTiles, int heightTiles) where T : Spawner
+	private static T Marker<T>(Transform chunk, string name, float x, float y, int widthTiles, int heightTiles) where T : Spawner
 	{
 		GameObject marker = Build.Obj(name, chunk);
 		marker.transform.localPosition = new Vector3(x, y, 0f);
 		marker.transform.localScale = new Vector3(widthTiles, heightTiles, 1f);
 		marker.AddComponent<MeshRenderer>().localBounds = new Bounds(Vector3.zero, new Vector3(Tile, Tile, 0f));
-		marker.AddComponent<T>();
+		return marker.AddComponent<T>();
 	}
 }

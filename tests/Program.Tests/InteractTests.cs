@@ -200,6 +200,35 @@ public class InteractTests : GameTest
 		Assert.Empty(ObjectButtonNames());
 	}
 
+	[Fact]
+	public void StartOnline_TheHomeBaseGangbangerTakesTheHomeBaseOnline()
+	{
+		StartHomeBase();
+		SpawnNear("Gangbanger", 0.3f);
+
+		PressAction("InteractK");
+		Steps("click StartOnline", "frames 1");
+		Assert.True(this.gc.menuGUI.multiplayerMenu.activeSelf);
+		Steps("click MultiplayerLANButton", "frames 1", "click StartLANHostButton", "frames 200");
+
+		Assert.True(this.gc.multiplayerMode);
+		Assert.Equal("HomeBase", this.gc.levelType);
+		Assert.True(this.gc.loadCompleteReally);
+	}
+
+	[Fact]
+	public void OfferOfficeDrone_IsOfferedOnce()
+	{
+		StartQuickGame();
+		Agent drone = SpawnNear("OfficeDrone", 0.5f);
+
+		PressAction("InteractK");
+		Steps("click OfferOfficeDrone", "frames 1");
+		Assert.True(drone.oma.offeredOfficeDrone);
+		PressAction("InteractK");
+		Assert.DoesNotContain("OfferOfficeDrone", ObjectButtonNames());
+	}
+
 	[Theory]
 	[InlineData("Handcuffs")]
 	[InlineData("Enslave")]
