@@ -225,12 +225,20 @@ public partial class ObjectSprite : MonoBehaviour
 
 	/// <summary>
 	/// A click on the agent or object: it becomes the target of a follower's order waiting for
-	/// one, or with a target item chosen, the item is used on it; otherwise it is shown the same
-	/// way as hovering does.
+	/// one, or with a target item chosen, the item is used on it; a click on the player's own
+	/// character opens the player's own menu, the emotes; otherwise it is shown the same way as
+	/// hovering does.
 	/// </summary>
 	public void MouseDownAgent()
 	{
 		Agent player = this.gc.playerAgent;
+		if (player != null && this.playFieldObject == player && !player.dead)
+		{
+			player.personalObjectButtonsType = "Emote";
+			player.interactingAgent = player;
+			player.ShowObjectButtons();
+			return;
+		}
 		if (player != null && this.playFieldObject != null && AgentInteractions.SecondSelectTarget(player, this.playFieldObject))
 		{
 			return;

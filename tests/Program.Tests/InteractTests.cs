@@ -229,6 +229,22 @@ public class InteractTests : GameTest
 		Assert.DoesNotContain("OfferOfficeDrone", ObjectButtonNames());
 	}
 
+	[Fact]
+	public void Emote_AClickOnOnesOwnCharacterOpensTheEmotesAndOneIsSaid()
+	{
+		Agent player = StartQuickGame();
+		// The camera has caught up with the player.
+		Steps("frames 120");
+		Vector3 screen = Camera.main.WorldToScreenPoint(player.tr.position);
+
+		Steps("mouse " + (int)screen.x + " " + (int)screen.y, "frames 1", "mousebutton 0 down", "frames 1", "mousebutton 0 up", "frames 2");
+		Assert.Contains("ThankYouEmote", ObjectButtonNames());
+		Steps("click ThankYouEmote", "frames 2");
+
+		Assert.Contains(this.gc.chatLog.chatLines, line => line.Contains("ThankYouEmote"));
+		Assert.Empty(ObjectButtonNames());
+	}
+
 	[Theory]
 	[InlineData("Handcuffs")]
 	[InlineData("Enslave")]
