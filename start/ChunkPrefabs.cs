@@ -15,7 +15,7 @@ public static class ChunkPrefabs
 	public static void Fill(ChunkLoad chunkLoad)
 	{
 		chunkLoad.homeBase = Block("HomeBase", 4);
-		Marker<Spawner>(chunkLoad.homeBase.transform, "Gangbanger", 112f, 64f, 1, 1).spawnerType = "Agent";
+		Marker<Spawner>(chunkLoad.homeBase.transform, "Gangbanger", 192f, 64f, 1, 1).spawnerType = "Agent";
 		chunkLoad.tutorialLevel = Block("Tutorial", 1);
 	}
 

@@ -83,11 +83,11 @@ public class LevelTests : GameTest
 			Assert.Equal(wallMaterialType.None, middle.wallMaterial);
 			if (chunk.name == "Room")
 			{
-				// BasicFloor laid the room's floor, BasicWall its sides (with a way through the
-				// middle), however the chunk was turned.
+				// BasicFloor laid the room's floor, BasicWall its sides (with a door's gap next to
+				// the middle), however the chunk was turned.
 				Assert.Equal(floorMaterialType.Normal, middle.floorMaterial);
 				Assert.Equal(wallMaterialType.Normal, side.wallMaterial);
-				Assert.Equal(wallMaterialType.None, ChunkTile(chunk, 7, 0).wallMaterial);
+				Assert.Contains(wallMaterialType.None, new[] { ChunkTile(chunk, 7, 0).wallMaterial, ChunkTile(chunk, 8, 0).wallMaterial });
 			}
 			else
 			{
@@ -216,7 +216,7 @@ public class LevelTests : GameTest
 		int tilesInChunks = this.gc.tileInfo.tileArray.Cast<TileData>().Count(t => t.chunkID != 0);
 		Assert.Equal(256 * loadLevel.levelChunks.Count, tilesInChunks);
 		Assert.All(oldItems, i => Assert.DoesNotContain(i, this.gc.itemList));
-		Assert.Equal(Chunks("Yard").Count, this.gc.itemList.Count);
+		Assert.Equal(Chunks("Yard").Count + Chunks("Room").Count, this.gc.itemList.Count);
 		Assert.Equal(1 + Chunks("Yard").Count, this.gc.agentList.Count);
 		Assert.Single(this.gc.playerAgentList);
 	}
