@@ -203,7 +203,8 @@ public static class Host
 	}
 
 	/// <summary>
-	/// What the game is at: the level, whether it has loaded, and the players and other agents.
+	/// What the game is at: the level, whether it has loaded, its doors, and the players and other
+	/// agents.
 	/// </summary>
 	public static void PrintStatus()
 	{
@@ -213,10 +214,12 @@ public static class Host
 			output.WriteLine("status: no game yet (frame " + Time.frameCount + ")");
 			return;
 		}
+		Door[] doors = UnityEngine.Object.FindObjectsOfType<Door>();
 		output.WriteLine("status: frame " + Time.frameCount + ", " + (gc.menuGUI != null && gc.menuGUI.titleScreen ? "title menu" : "in a run")
 			+ ", level " + gc.levelType + " " + (gc.sessionDataBig != null ? gc.sessionDataBig.curLevel : 0)
 			+ " (" + gc.floorNameNum + "), loaded " + gc.loadCompleteReally + ", chunks " + (gc.loadLevel != null ? gc.loadLevel.levelChunks.Count : 0)
-			+ ", agents " + gc.agentList.Count + ", objects " + gc.objectRealList.Count + ", items " + gc.itemList.Count);
+			+ ", agents " + gc.agentList.Count + ", objects " + gc.objectRealList.Count + ", items " + gc.itemList.Count
+			+ ", doors " + doors.Length + " (" + Array.FindAll(doors, door => door.open).Length + " open, " + Array.FindAll(doors, door => door.locked).Length + " locked)");
 		foreach (Agent agent in gc.playerAgentList)
 		{
 			if (agent != null)
