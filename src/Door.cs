@@ -26,7 +26,6 @@ public class Door : ObjectReal
 	{
 		base.Awake();
 		isDoor = true;
-		damageThreshold = 30f;
 		noLight = true;
 	}
 
