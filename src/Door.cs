@@ -27,6 +27,8 @@ public class Door : ObjectReal
 		base.Awake();
 		isDoor = true;
 		noLight = true;
+		// Part of its floor: destroyed with it, never kept in a pool.
+		mustDestroyNotRecycle = true;
 	}
 
 	protected override void Start()

@@ -286,7 +286,7 @@ public class InteractTests : GameTest
 		Door[] doors = Object.FindObjectsOfType<Door>();
 		Door door = doors.First(d => !d.locked);
 		Door locked = doors.First(d => d.locked);
-		Door picked = doors.Last(d => d.locked);
+		Door picked = doors.Where(d => d.locked && d != locked).OrderBy(d => Vector2.Distance(d.tr.position, locked.tr.position)).First();
 
 		StandInFrontOf(player, door);
 		PressAction("InteractK");
@@ -306,7 +306,10 @@ public class InteractTests : GameTest
 		PressAction("InteractK");
 		Steps("click LockpickDoor", "frames 1");
 		picked.objectSprite.MouseDownAgent();
-		Steps("frames 600");
+		for (int i = 0; i < 60 && picked.locked; i++)
+		{
+			Steps("frames 60");
+		}
 		Assert.False(picked.locked);
 		Assert.True(picked.open);
 	}

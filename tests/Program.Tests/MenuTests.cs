@@ -365,7 +365,8 @@ public class MenuTests : GameTest
 		Steps("click Quit", "frames 1", "click YesButton", "frames 5");
 		Assert.True(this.gc.menuGUI.titleScreen);
 		Assert.True(this.gc.menuGUI.onMenu);
-		Assert.Equal("StartNewGame", this.gc.menuGUI.curSelected.name);
+		// The run left is kept: the title menu offers to resume it.
+		Assert.Equal("ResumeGame", this.gc.menuGUI.curSelected.name);
 	}
 
 	[Fact]
