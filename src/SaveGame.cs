@@ -28,8 +28,9 @@ public class SaveGame : MonoBehaviour
 
 	private static readonly string[] sessionDataBigFields = new string[] { "curLevel", "curLevelEndless", "curLevelActual", "elevatorLevel", "threePlayer" };
 
-	// Links to objects of the floor (an item's agent, an effect's coroutine) stay out of the file.
-	private static readonly JsonSerializer serializer = JsonSerializer.Create(new JsonSerializerSettings { ContractResolver = new RunContractResolver() });
+	// Links to objects of the floor (an item's agent, an effect's coroutine) stay out of the file;
+	// a list read back replaces the one a new object starts with.
+	private static readonly JsonSerializer serializer = JsonSerializer.Create(new JsonSerializerSettings { ContractResolver = new RunContractResolver(), ObjectCreationHandling = ObjectCreationHandling.Replace });
 
 	private class RunContractResolver : DefaultContractResolver
 	{
@@ -52,6 +53,9 @@ public class SaveGame : MonoBehaviour
 		return Application.persistentDataPath + "/" + (multiplayer ? "SavedMultGame" : "SavedGame") + this.gc.menuGUI.saveSlotSetting + ".json";
 	}
 
+	/// <summary>
+	/// Whether a run (a multiplayer host's with multiplayer) waits in the save slot.
+	/// </summary>
 	public bool HasSavedRun(bool multiplayer)
 	{
 		return File.Exists(this.SavePath(multiplayer));
