@@ -232,13 +232,6 @@ public partial class ObjectSprite : MonoBehaviour
 	public void MouseDownAgent()
 	{
 		Agent player = this.gc.playerAgent;
-		if (player != null && this.playFieldObject == player && !player.dead)
-		{
-			player.personalObjectButtonsType = "Emote";
-			player.interactingAgent = player;
-			player.ShowObjectButtons();
-			return;
-		}
 		if (player != null && this.playFieldObject != null && AgentInteractions.SecondSelectTarget(player, this.playFieldObject))
 		{
 			return;
@@ -246,6 +239,13 @@ public partial class ObjectSprite : MonoBehaviour
 		if (player != null && player.mainGUI != null && player.mainGUI.invInterface != null && player.mainGUI.invInterface.targetItem != null && this.playFieldObject != null)
 		{
 			player.mainGUI.invInterface.UseTargetItemOn(this.playFieldObject);
+			return;
+		}
+		if (player != null && this.playFieldObject == player)
+		{
+			player.personalObjectButtonsType = "Emote";
+			player.interactingAgent = player;
+			player.ShowObjectButtons();
 			return;
 		}
 		this.mouseOver = false;
