@@ -196,6 +196,11 @@ public partial class GameController : MonoBehaviour
 			agent.objectMult.CallCmdReadyForObjects();
 			multFailSafes.StartCoroutine(multFailSafes.RetryReadyForObjects(agent));
 		}
+		// A resumed run's host goes on as it left the run (between floors its agent is kept).
+		if (saveGame.loadingSavedGame)
+		{
+			StartCoroutine(RetrieveCarriedOver(agent, playerNum));
+		}
 		loadLevel.creatingMultPlayerAgent = true;
 		StartCoroutine(CreateMultPlayerAgent2());
 	}
@@ -274,6 +279,7 @@ public partial class GameController : MonoBehaviour
 		yield return null;
 		loadCompleteReally = true;
 		didWaitForRealStart = true;
+		saveGame.loadingSavedGame = false;
 	}
 
 	/// <summary>

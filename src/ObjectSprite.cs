@@ -225,8 +225,9 @@ public partial class ObjectSprite : MonoBehaviour
 
 	/// <summary>
 	/// A click on the agent or object: it becomes the target of a follower's order waiting for
-	/// one, or with a target item chosen, the item is used on it; otherwise it is shown the same
-	/// way as hovering does.
+	/// one, or with a target item chosen, the item is used on it; a click on the player's own
+	/// character opens the player's own menu, the emotes; otherwise it is shown the same way as
+	/// hovering does.
 	/// </summary>
 	public void MouseDownAgent()
 	{
@@ -238,6 +239,13 @@ public partial class ObjectSprite : MonoBehaviour
 		if (player != null && player.mainGUI != null && player.mainGUI.invInterface != null && player.mainGUI.invInterface.targetItem != null && this.playFieldObject != null)
 		{
 			player.mainGUI.invInterface.UseTargetItemOn(this.playFieldObject);
+			return;
+		}
+		if (player != null && this.playFieldObject == player)
+		{
+			player.personalObjectButtonsType = "Emote";
+			player.interactingAgent = player;
+			player.ShowObjectButtons();
 			return;
 		}
 		this.mouseOver = false;

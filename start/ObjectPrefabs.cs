@@ -15,6 +15,7 @@ public static class ObjectPrefabs
 		"Podium",
 		"Elevator",
 		"AugmentationBooth",
+		"Door",
 	};
 
 	// The ones whose contents are an inventory (ShowChest, AddSupplies).

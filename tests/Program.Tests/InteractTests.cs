@@ -231,6 +231,49 @@ public class InteractTests : GameTest
 		Assert.Equal("Tutorial", this.gc.levelType);
 	}
 
+	[Fact]
+	public void StartOnline_TheHomeBaseGangbangerTakesTheHomeBaseOnline()
+	{
+		StartHomeBase();
+
+		OpenAt("Gangbanger", "StartOnline");
+		Assert.True(this.gc.menuGUI.multiplayerMenu.activeSelf);
+		Steps("click MultiplayerLANButton", "frames 1", "click StartLANHostButton", "frames 200");
+
+		Assert.True(this.gc.multiplayerMode);
+		Assert.Equal("HomeBase", this.gc.levelType);
+		Assert.True(this.gc.loadCompleteReally);
+	}
+
+	[Fact]
+	public void OfferOfficeDrone_IsOfferedOnce()
+	{
+		StartQuickGame();
+		Agent drone = SpawnNear("OfficeDrone", 0.5f);
+
+		PressAction("InteractK");
+		Steps("click OfferOfficeDrone", "frames 1");
+		Assert.True(drone.oma.offeredOfficeDrone);
+		PressAction("InteractK");
+		Assert.DoesNotContain("OfferOfficeDrone", ObjectButtonNames());
+	}
+
+	[Fact]
+	public void Emote_AClickOnOnesOwnCharacterOpensTheEmotesAndOneIsSaid()
+	{
+		Agent player = StartQuickGame();
+		// The camera has caught up with the player.
+		Steps("frames 120");
+		Vector3 screen = Camera.main.WorldToScreenPoint(player.tr.position);
+
+		Steps("mouse " + (int)screen.x + " " + (int)screen.y, "frames 1", "mousebutton 0 down", "frames 1", "mousebutton 0 up", "frames 2");
+		Assert.Contains("ThankYouEmote", ObjectButtonNames());
+		Steps("click ThankYouEmote", "frames 2");
+
+		Assert.Contains(this.gc.chatLog.chatLines, line => line.Contains("ThankYouEmote"));
+		Assert.Empty(ObjectButtonNames());
+	}
+
 	[Theory]
 	[InlineData("Handcuffs")]
 	[InlineData("Enslave")]
@@ -263,5 +306,48 @@ public class InteractTests : GameTest
 			Assert.Equal(player, npc.employer);
 			Assert.Equal("SlaveHelmet", npc.inventory.equippedArmorHead.invItemName);
 		}
+	}
+
+	[Fact]
+	public void Door_OpensToInteractTheLockedOneToAKeyOrAHiredThiefsLockpick()
+	{
+		Agent player = StartQuickGame();
+		Door[] doors = Object.FindObjectsOfType<Door>();
+		Door door = doors.First(d => !d.locked);
+		Door locked = doors.First(d => d.locked);
+		Door picked = doors.Where(d => d.locked && d != locked).OrderBy(d => Vector2.Distance(d.tr.position, locked.tr.position)).First();
+
+		StandInFrontOf(player, door);
+		PressAction("InteractK");
+		Assert.True(door.open);
+		Assert.False(door.objectCollider.enabled);
+
+		StandInFrontOf(player, locked);
+		PressAction("InteractK");
+		Assert.False(locked.open);
+		player.inventory.AddItem("Key", 1);
+		PressAction("InteractK");
+		Assert.True(locked.open);
+
+		// A hired thief is told to pick a lock, and the door is clicked.
+		Agent thief = SpawnNear("Thief", 0.3f);
+		thief.relationships.JoinParty(player);
+		PressAction("InteractK");
+		Steps("click LockpickDoor", "frames 1");
+		picked.objectSprite.MouseDownAgent();
+		for (int i = 0; i < 60 && picked.locked; i++)
+		{
+			Steps("frames 60");
+		}
+		Assert.False(picked.locked);
+		Assert.True(picked.open);
+	}
+
+	// The player one step inside the door's room, facing it.
+	private void StandInFrontOf(Agent player, Door door)
+	{
+		Vector3 inward = door.startingChunkReal.transform.position - door.tr.position;
+		player.tr.position = door.tr.position + inward.normalized * 0.5f;
+		Steps("frames 3");
 	}
 }

@@ -83,11 +83,11 @@ public class LevelTests : GameTest
 			Assert.Equal(wallMaterialType.None, middle.wallMaterial);
 			if (chunk.name == "Room")
 			{
-				// BasicFloor laid the room's floor, BasicWall its sides (with a way through the
-				// middle), however the chunk was turned.
+				// BasicFloor laid the room's floor, BasicWall its sides (with a door's gap next to
+				// the middle), however the chunk was turned.
 				Assert.Equal(floorMaterialType.Normal, middle.floorMaterial);
 				Assert.Equal(wallMaterialType.Normal, side.wallMaterial);
-				Assert.Equal(wallMaterialType.None, ChunkTile(chunk, 7, 0).wallMaterial);
+				Assert.Contains(wallMaterialType.None, new[] { ChunkTile(chunk, 7, 0).wallMaterial, ChunkTile(chunk, 8, 0).wallMaterial });
 			}
 			else
 			{
@@ -217,7 +217,7 @@ public class LevelTests : GameTest
 		int tilesInChunks = this.gc.tileInfo.tileArray.Cast<TileData>().Count(t => t.chunkID != 0);
 		Assert.Equal(256 * loadLevel.levelChunks.Count, tilesInChunks);
 		Assert.All(oldItems, i => Assert.DoesNotContain(i, this.gc.itemList));
-		Assert.Equal(Chunks("Yard").Count, this.gc.itemList.Count);
+		Assert.Equal(Chunks("Yard").Count + Chunks("Room").Count, this.gc.itemList.Count);
 		Assert.Equal(1 + Chunks("Yard").Count, this.gc.agentList.Count);
 		Assert.Single(this.gc.playerAgentList);
 	}
@@ -280,6 +280,33 @@ public class LevelTests : GameTest
 		Assert.Equal(player.healthMax, player.health);
 		Assert.True(player.health > 0f);
 		NoErrors();
+	}
+
+	[Fact]
+	public void SavedRun_QuitMidFloorThenResumeFromTheTitleAfterARestartGoesOnAsLeft()
+	{
+		Agent player = StartQuickGame();
+		player.statusEffects.ChangeHealth(-30f);
+		player.inventory.AddItem("Money", 77);
+		player.statusEffects.AddTrait("Diminutive");
+		int seed = this.gc.loadLevel.randomSeedNum;
+
+		Steps("key down Escape", "frames 1", "key up Escape", "frames 1", "click Quit", "frames 1", "click YesButton", "frames 10");
+		EngineHost.Reset();
+		Host.Boot();
+		Steps("frames 70");
+		Assert.True(this.gc.menuGUI.canResumeSavedGame);
+		Steps("click ResumeGame");
+		RunUntilLoaded();
+
+		Agent resumed = this.gc.playerAgent;
+		Assert.Equal(1, this.gc.sessionDataBig.curLevel);
+		Assert.Equal(seed, this.gc.loadLevel.randomSeedNum);
+		Assert.Equal(player.agentName, resumed.agentName);
+		Assert.Equal(player.health, resumed.health);
+		Assert.Equal(player.inventory.FindItem("Money").invItemCount, resumed.inventory.FindItem("Money").invItemCount);
+		Assert.True(resumed.statusEffects.hasTrait("Diminutive"));
+		Assert.False(this.gc.saveGame.HasSavedRun(false));
 	}
 
 	[Fact]
