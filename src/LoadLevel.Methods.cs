@@ -780,12 +780,38 @@ public partial class LoadLevel : MonoBehaviour
 		{
 			gc.streamingWorldController.SetupChunksAroundPosition(null, gc.startingPoint.tr.position, true);
 		}
+		SetupChunkAgents();
 		tileInfo.DirtyWalls();
 		startedSetupMore3 = true;
 		yield return null;
 		startedSetupMore4 = true;
 		readyForSetupMore2 = true;
 		SetupMore2();
+	}
+
+	// The agents the chunk records spawned (BasicAgent) get what SpawnerMain.SpawnAgent gives an
+	// agent: their chunk's interests, relationships with every agent of the level, a prisoner's
+	// cell and a started brain.
+	private void SetupChunkAgents()
+	{
+		for (int i = 0; i < gc.agentList.Count; i++)
+		{
+			Agent agent = gc.agentList[i];
+			if (!agent.spawnedInChunk || agent.brainUpdate.startedBrain)
+			{
+				continue;
+			}
+			agent.transform.Find("InteractionHelper").gameObject.SetActive(false);
+			agent.relationships.SetupInterests();
+			gc.spawnerMain.StartCoroutine(gc.spawnerMain.SetRelsLate(agent, agent.relationships));
+			TileData tileData = tileInfo.GetTileData(agent.tr.position);
+			if (!tileData.prisonOpened)
+			{
+				agent.prisoner = tileData.prison;
+			}
+			gc.spawnerMain.StartCoroutine(agent.brainUpdate.StartBrain(totalAISpeedOffset));
+			agent.SetBrainActive(true);
+		}
 	}
 
 	// The level's way in and way out, unless its chunks brought them: the start in the first chunk

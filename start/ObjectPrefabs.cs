@@ -6,12 +6,18 @@ using UnityEngine.Networking;
 /// The object prefabs spawnObjectReal instantiates by name (GameResources.objectPrefabs): the
 /// object's script with its network record, a blocking collider, the sprite child (hitbox, tagged
 /// "ObjectRealSprite") and the shadow. Chests carry an inventory; the train its danger helper and
-/// collider child.
+/// collider child; the trap door the pit it opens over. The flame grate (a flame pit floor's
+/// object) has no script of its own and is a plain ObjectReal.
 /// </summary>
 public static class ObjectPrefabs
 {
 	// The objects built so far, by script name.
-	private static readonly string[] names = new string[] { "Crate", "Toilet", "Train", "Transmogrifier" };
+	private static readonly string[] names = new string[] { "Crate", "Toilet", "Train", "Transmogrifier",
+		"ATMMachine", "AlarmButton", "BarStool", "Bed", "Bush", "Chair", "EventTriggerFloor", "FlameGrate", "GasVent",
+		"LightObject", "PoliceBox", "SecurityCam", "SwitchFloor", "TrapDoor", "Turntables" };
+
+	// The ones walked over (floor pieces, the bush one hides in): their collider does not block.
+	private static readonly string[] walkedOver = new string[] { "Bush", "EventTriggerFloor", "FlameGrate", "SwitchFloor", "TrapDoor" };
 
 	// The ones whose contents are an inventory (ShowChest, AddSupplies).
 	private static readonly string[] chests = new string[] { "Crate" };
@@ -26,7 +32,7 @@ public static class ObjectPrefabs
 
 	private static GameObject Make(string name)
 	{
-		Type script = typeof(GameController).Assembly.GetType(name);
+		Type script = typeof(GameController).Assembly.GetType(name) ?? typeof(ObjectReal);
 		GameObject prefab = EngineHost.CreatePrefab(name);
 		prefab.tag = "ObjectReal";
 		Transform tr = prefab.transform;
@@ -47,7 +53,17 @@ public static class ObjectPrefabs
 		}
 		else
 		{
-			prefab.AddComponent<BoxCollider2D>().size = new Vector2(0.64f, 0.64f);
+			BoxCollider2D objectCollider = prefab.AddComponent<BoxCollider2D>();
+			objectCollider.size = new Vector2(0.64f, 0.64f);
+			objectCollider.isTrigger = Array.IndexOf(walkedOver, name) >= 0;
+		}
+		if (name == "TrapDoor")
+		{
+			// The pit under the door: its trigger swallows agents only while the door is open.
+			BoxCollider2D holeCollider = Build.Obj("Hole", tr).AddComponent<BoxCollider2D>();
+			holeCollider.isTrigger = true;
+			holeCollider.enabled = false;
+			holeCollider.gameObject.AddComponent<Hole>();
 		}
 		GameObject sprite = Build.Obj(name + "Sprite", tr);
 		sprite.tag = "ObjectRealSprite";

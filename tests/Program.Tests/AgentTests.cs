@@ -132,6 +132,22 @@ public class AgentTests : GameTest
 	}
 
 	[Fact]
+	public void FloorNpc_FromTheChunkRecordsThinksAndHitsBackWhenPunched()
+	{
+		Agent player = StartQuickGame();
+		// The first chunk's NPC stands in its middle, below where the player starts.
+		Steps("axis 0 MoveVertical -1", "frames 40", "axis 0 MoveVertical 0", "frames 10");
+		Agent npc = this.gc.agentList.Where(a => a.spawnedInChunk).OrderBy(a => Vector2.Distance(a.tr.position, player.tr.position)).First();
+		Assert.True(npc.brainUpdate.startedBrain);
+		Assert.Equal(this.gc.agentList.Count, npc.relationships.RelList.Count);
+
+		Steps("action 0 AttackK down", "frames 1", "action 0 AttackK up", "frames 20", "action 0 AttackK down", "frames 1", "action 0 AttackK up", "frames 180");
+
+		Assert.Equal("Hateful", npc.relationships.GetRel(player));
+		Assert.True(player.health < player.healthMax);
+	}
+
+	[Fact]
 	public void AgentUpdate_OozeUnderfootHurtsEverySecond()
 	{
 		Agent player = StartQuickGame();

@@ -43,6 +43,20 @@ public class InteractTests : GameTest
 	}
 
 	[Fact]
+	public void FloorNpc_WalkedUpToOffersTheMenuOfItsKind()
+	{
+		Agent player = StartQuickGame();
+		// The first chunk's NPC (a room's doctor or a yard's gangster) stands in its middle, below
+		// where the player starts.
+		Steps("axis 0 MoveVertical -1", "frames 40", "axis 0 MoveVertical 0", "frames 10");
+
+		PressAction("InteractK");
+
+		Agent npc = this.gc.agentList.Single(a => a.interactingAgent == player);
+		Assert.Equal(npc.agentName == "Doctor" ? new[] { "Heal", "AdministerBloodBag", "Done" } : new[] { "HireAsProtection", "Done" }, ObjectButtonNames());
+	}
+
+	[Fact]
 	public void ObjectButtons_GamepadMovesTheHighlightAndPicksDone()
 	{
 		Agent player = StartQuickGame();

@@ -95,10 +95,10 @@ public class LevelTests : GameTest
 				Assert.Equal(wallMaterialType.None, side.wallMaterial);
 			}
 		}
-		// The rim of the map is a drop, the yard's record brought its dweller, and there is a way
+		// The rim of the map is a drop, the yard's records brought its gangster, and there is a way
 		// in and out.
 		Assert.True(tiles[0, 80].hole);
-		Assert.Equal(Chunks("Yard").Count, this.gc.agentList.Count(a => a.agentName == "SlumDweller"));
+		Assert.Equal(Chunks("Yard").Count, this.gc.agentList.Count(a => a.agentName == "Gangbanger"));
 		Assert.NotNull(this.gc.startingPoint);
 		Assert.NotNull(this.gc.exitPoint);
 		Assert.Contains(this.gc.playerAgent, this.gc.playerAgentList);
@@ -139,6 +139,28 @@ public class LevelTests : GameTest
 			Assert.Contains(yards, y => y.chunkID == banana.startingChunk);
 			Assert.Equal(banana.startingChunk, this.gc.tileInfo.GetTileData(banana.tr.position).chunkID);
 		}
+	}
+
+	// J8: object records.
+
+	[Fact]
+	public void ObjectRecords_FurnishEveryRoomAndYard_FlamePitsBringTheirGratesOnTheFourthFloor()
+	{
+		StartQuickGame();
+
+		string[] roomObjects = { "ATMMachine", "AlarmButton", "BarStool", "Bed", "Chair", "GasVent", "LightObject", "SecurityCam", "SwitchFloor", "TrapDoor", "Turntables" };
+		Assert.All(Chunks("Room"), room => Assert.Subset(ObjectNames(room).ToHashSet(), roomObjects.ToHashSet()));
+		Assert.All(Chunks("Yard"), yard => Assert.Equal(new[] { "Bush", "PoliceBox" }, ObjectNames(yard)));
+		for (int floor = 2; floor <= 4; floor++)
+		{
+			NextFloor();
+		}
+		Assert.All(Chunks("Yard"), yard => Assert.Equal(new[] { "Bush", "FlameGrate", "PoliceBox" }, ObjectNames(yard)));
+	}
+
+	private List<string> ObjectNames(Chunk chunk)
+	{
+		return this.gc.objectRealList.Where(o => o.startingChunk == chunk.chunkID).Select(o => o.objectName).OrderBy(n => n).ToList();
 	}
 
 	// J1, the seed: the player's, the daily run's, and the next floor's.
@@ -217,7 +239,7 @@ public class LevelTests : GameTest
 		Assert.Equal(256 * loadLevel.levelChunks.Count, tilesInChunks);
 		Assert.All(oldItems, i => Assert.DoesNotContain(i, this.gc.itemList));
 		Assert.Equal(Chunks("Yard").Count, this.gc.itemList.Count);
-		Assert.Equal(1 + Chunks("Yard").Count, this.gc.agentList.Count);
+		Assert.Equal(1 + 2 * loadLevel.levelChunks.Count, this.gc.agentList.Count);
 		Assert.Single(this.gc.playerAgentList);
 	}
 
