@@ -851,7 +851,7 @@ public partial class SpawnerMain : MonoBehaviour
             {
                 var lightObject = (LightObject)playfieldObject;
                 
-                SetLightRealDetails(lightReal, lightRealInstance, lightObject.startingChunk, lightObject.startingChunkReal, lightObject.lightSize, lightObject.lightSizeMedX, lightObject.lightSizeMedY, lightObject.lightColor);
+                SetLightRealDetails(lightReal, lightObject.gameObject, lightObject.startingChunk, lightObject.startingChunkReal, lightObject.lightSize, lightObject.lightSizeMedX, lightObject.lightSizeMedY, lightObject.lightColor);
             }
         }
         

@@ -27,19 +27,20 @@ public static class ChunkPrefabs
 		// A lamp in the middle of the room.
 		room.spawnerList.Add(Record("Light", "WhiteLight", 0f, 0f, 1, 1));
 		room.spawnerList[room.spawnerList.Count - 1].lightSize = 3;
-		// A doctor stands in the middle, a shopkeeper in a corner; a bed, a seat, a cash machine, a DJ's turntables and a
-		// lamp stand in it, a camera and an alarm button watch it, gas can come in through a vent,
-		// and a floor switch works a trap door.
-		Records(room, "Agent", "Doctor", 0, 0, "Shopkeeper", -3, 3);
-		Records(room, "Object", "Bed", -6, -6, "Chair", -4, -6, "BarStool", -2, -6, "ATMMachine", -6, 6, "Turntables", 6, -6,
-			"LightObject", 6, 0, "SecurityCam", 6, 6, "AlarmButton", -6, 0, "GasVent", 3, 6, "TrapDoor", 3, -3, "SwitchFloor", 5, -3);
+		// A doctor stands in the middle, a shopkeeper in a corner; a bed, seats, a cash machine, a
+		// DJ's turntables and a lamp stand by the walls, a camera and an alarm button watch the room,
+		// gas can come in through a vent, and a floor switch works a trap door.
+		Records(room, "Agent", "Doctor", 0f, 0f, "Shopkeeper", -3f, 3f);
+		Records(room, "Object", "Bed", -6.5f, -6.5f, "Chair", -4.5f, -6.5f, "BarStool", -2.5f, -6.5f, "ATMMachine", -4.5f, 6.5f,
+			"AlarmButton", -6.5f, 3.5f, "GasVent", 3.5f, 6.5f, "SecurityCam", 6.5f, 6.5f, "LightObject", 6.5f, -3.5f, "Turntables", 5.5f, -5.5f,
+			"TrapDoor", 3.5f, -3.5f, "SwitchFloor", 5.5f, -3.5f);
 		chunkLoadBasic.chunkListBasic.Add(room);
 		ChunkData yard = Room("Yard", "DirtFloor", null);
-		// A gangster for hire (in the middle) and a cop who takes bribes hang about the yard, by a bush, a police
-		// box and a flame pit's grate; someone left a snack in a corner of it.
-		Records(yard, "Agent", "Gangbanger", 0, 0, "Cop", -4, -4);
-		Records(yard, "Object", "Bush", -5, 5, "PoliceBox", 5, -5);
-		Records(yard, "Floor", "FlamePit", 5, 2);
+		// A gangster for hire (in the middle) and a cop who takes bribes hang about the yard, by a
+		// bush, a police box and a flame pit's grate; someone left a snack in a corner of it.
+		Records(yard, "Agent", "Gangbanger", 0f, 0f, "Cop", -4f, -4f);
+		Records(yard, "Object", "Bush", -5.5f, 5.5f, "PoliceBox", 5.5f, -5.5f);
+		Records(yard, "Floor", "FlamePit", 5.5f, 2.5f);
 		yard.spawnerList.Add(Record("Item", "Banana", 4f * Tile, 4f * Tile, 1, 1));
 		yard.spawnerList[yard.spawnerList.Count - 1].itemCount = 2;
 		chunkLoadBasic.chunkListBasic.Add(yard);
@@ -79,13 +80,14 @@ public static class ChunkPrefabs
 	}
 
 	/// <summary>
-	/// One-tile records of a type: name, tile x, tile y (from the chunk's middle), and so on.
+	/// One-tile records of a type: name, x, y (in tiles from the chunk's middle; a tile's middle
+	/// is at a half), and so on.
 	/// </summary>
 	private static void Records(ChunkData chunk, string type, params object[] namesAndTiles)
 	{
 		for (int i = 0; i < namesAndTiles.Length; i += 3)
 		{
-			chunk.spawnerList.Add(Record(type, (string)namesAndTiles[i], (int)namesAndTiles[i + 1] * Tile, (int)namesAndTiles[i + 2] * Tile, 1, 1));
+			chunk.spawnerList.Add(Record(type, (string)namesAndTiles[i], (float)namesAndTiles[i + 1] * Tile, (float)namesAndTiles[i + 2] * Tile, 1, 1));
 		}
 	}
 

@@ -120,6 +120,26 @@ public class InteractTests : GameTest
 	}
 
 	[Fact]
+	public void UseOn_SyringeEmptiedIntoTheRoomsGasVentGassesTheRoom()
+	{
+		Agent player = StartQuickGame();
+		ObjectReal vent = this.gc.objectRealList.First(o => o.objectName == "GasVent");
+		Agent doctor = this.gc.agentList.Single(a => a.agentName == "Doctor" && a.startingChunk == vent.startingChunk);
+		// In front of the vent, on the room's side.
+		player.tr.position = vent.tr.position + (vent.startingChunkReal.transform.position - vent.tr.position).normalized * 0.5f;
+		Steps("frames 2");
+		string slot = GiveItem(player, "Syringe", "Slow");
+
+		PressAction("InteractK");
+		Assert.True(vent.showingUseOn);
+		Steps("click " + slot, "frames 70");
+
+		Assert.False(player.inventory.HasItem("Syringe"));
+		Assert.Same(vent, Assert.Single(this.gc.gasesList).sourceObject);
+		Assert.True(doctor.statusEffects.hasStatusEffect("Slow"));
+	}
+
+	[Fact]
 	public void UseOn_HypnotizerPickedInTheInventoryIsAimedAtTheNpcWithInteract()
 	{
 		Agent player = StartQuickGame();
