@@ -72,7 +72,9 @@ public static class ObjectPrefabs
 		sprite.AddComponent<Animator>();
 		sprite.AddComponent<ObjectSprite>();
 		Build.Obj("Shadow", tr).AddComponent<tk2dSprite>();
-		prefab.AddComponent(script);
+		// Objects are not pooled here (gc.objectPools is off): at the end of a floor each is
+		// destroyed, as the train is, rather than recycled.
+		((ObjectReal)prefab.AddComponent(script)).mustDestroyNotRecycle = true;
 		Build.Deserialize(prefab);
 		return prefab;
 	}

@@ -156,6 +156,8 @@ public class LevelTests : GameTest
 			NextFloor();
 		}
 		Assert.All(Chunks("Yard"), yard => Assert.Equal(new[] { "Bush", "FlameGrate", "PoliceBox" }, ObjectNames(yard)));
+		// The floors before took their objects with them.
+		NoErrors();
 	}
 
 	private List<string> ObjectNames(Chunk chunk)

@@ -505,6 +505,11 @@ public class StatusTests : GameTest
 	{
 		Agent player = this.StartQuickGame();
 		player.statusEffects.GiveSpecialAbility("InvisibleLimitedItem");
+		// The floor's NPCs are not thinking, so none of them watches.
+		foreach (Agent npc in this.gc.activeBrainAgentList.Where(a => a != player).ToList())
+		{
+			npc.SetBrainActive(false);
+		}
 
 		Assert.True(player.statusEffects.PressedSpecialAbility());
 
