@@ -156,5 +156,11 @@ public class BasicSpawn : MonoBehaviour
 		objectReal.owner = spawner.ownedByID;
 		objectReal.prisonObject = spawner.prison;
 		objectReal.extraVar = spawner.extraVar;
+		// An event trigger floor's kind (the election's "MayorElectionResultsPosition" ...) is the
+		// record's text.
+		if (objectReal is EventTriggerFloor eventTriggerFloor)
+		{
+			eventTriggerFloor.triggerType = spawner.extraVarString;
+		}
 	}
 }

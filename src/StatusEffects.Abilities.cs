@@ -306,7 +306,7 @@ public partial class StatusEffects : MonoBehaviour
 		float hostHealthShare = this.agent.healthMax > 0f ? this.agent.health / this.agent.healthMax : 0f;
 		if (this.gc.serverPlayer && this.possessedAgentName != "")
 		{
-			Agent hostAgent = this.gc.spawnerMain.SpawnAgent(hostPos, this.agent, this.possessedAgentName);
+			Agent hostAgent = this.gc.spawnerMain.SpawnAgent(hostPos, this.agent, this.possessedAgentName, "DepossessedAgent", this.agent);
 			hostAgent.formerPossessor = this.agent;
 			hostAgent.wasPossessed2 = true;
 			hostAgent.tr.eulerAngles = this.agent.tr.eulerAngles;

@@ -53,6 +53,23 @@ public static class ChunkPrefabs
 		yard.spawnerList.Add(Record("Item", "Banana", 4f * Tile, 4f * Tile, 1, 1));
 		yard.spawnerList[yard.spawnerList.Count - 1].itemCount = 2;
 		chunkLoadBasic.chunkListBasic.Add(yard);
+		// An arena: the athlete who signs fighters up, by the event trigger floor that keeps the
+		// fights' state.
+		ChunkData arena = Room("Arena", "Normal", "Normal");
+		Records(arena, "Agent", "Athlete", 0f, 0f);
+		Records(arena, "Object",
+			"EventTriggerFloor", 0.5f, -2.5f);
+		chunkLoadBasic.chunkListBasic.Add(arena);
+		// The mayor's office: the clerk who takes candidates, and the two event trigger floors of the
+		// election (where the mayor and the clerk give its results).
+		ChunkData office = Room("MayorOffice", "Normal", "Normal");
+		Records(office, "Agent", "Clerk", 0f, 0f);
+		Records(office, "Object",
+			"EventTriggerFloor", -2.5f, -2.5f,
+			"EventTriggerFloor", 2.5f, -2.5f);
+		office.spawnerList[office.spawnerList.Count - 2].extraVarString = "MayorElectionResultsPosition";
+		office.spawnerList[office.spawnerList.Count - 1].extraVarString = "ClerkElectionResultsPosition";
+		chunkLoadBasic.chunkListBasic.Add(office);
 	}
 
 	/// <summary>

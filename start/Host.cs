@@ -271,6 +271,13 @@ public static class Host
 				output.WriteLine("  player " + agent.isPlayer + ": " + agent.agentName + " '" + agent.name + "' at " + agent.tr.position + ", health " + agent.health + "/" + agent.healthMax + ", " + agent.controllerType);
 			}
 		}
+		foreach (Agent agent in gc.agentList)
+		{
+			if (agent.isPlayer == 0)
+			{
+				output.WriteLine("  " + agent.agentName + " at " + agent.tr.position + " in " + agent.startingChunkRealDescription + (agent.killForQuest != null ? ", a Kill quest's target" : "") + (agent.dead ? ", dead" : ""));
+			}
+		}
 	}
 
 	private static string PathOf(Transform t)

@@ -81,7 +81,7 @@ public class LevelTests : GameTest
 			TileData side = ChunkTile(chunk, 2, 0);
 			Assert.Equal(chunk.chunkID, middle.chunkID);
 			Assert.Equal(wallMaterialType.None, middle.wallMaterial);
-			if (chunk.name == "Room")
+			if (chunk.name != "Yard")
 			{
 				// BasicFloor laid the room's floor, BasicWall its sides (with a door's gap next to
 				// the middle), however the chunk was turned.
@@ -241,8 +241,8 @@ public class LevelTests : GameTest
 		int tilesInChunks = this.gc.tileInfo.tileArray.Cast<TileData>().Count(t => t.chunkID != 0);
 		Assert.Equal(256 * loadLevel.levelChunks.Count, tilesInChunks);
 		Assert.All(oldItems, i => Assert.DoesNotContain(i, this.gc.itemList));
-		Assert.Equal(Chunks("Yard").Count + Chunks("Room").Count, this.gc.itemList.Count);
-		Assert.Equal(1 + 2 * loadLevel.levelChunks.Count, this.gc.agentList.Count);
+		Assert.Equal(loadLevel.levelChunks.Count, this.gc.itemList.Count);
+		Assert.Equal(1 + loadLevel.levelChunks.Count + Chunks("Yard").Count + Chunks("Room").Count, this.gc.agentList.Count);
 		Assert.Single(this.gc.playerAgentList);
 	}
 

@@ -135,6 +135,24 @@ public class RunEventsTests : GameTest
 		this.NoErrors();
 	}
 
+	[Fact]
+	public void FloorsArenaAndMayorOffice_SignUpToFightAndRunForOffice()
+	{
+		this.StartQuickGame();
+		this.OpenAt("Athlete", "SignUpToFight");
+		Agent athlete = this.gc.agentList.First(a => a.agentName == "Athlete");
+		EventTriggerFloor fight = (EventTriggerFloor)this.gc.objectRealList.Single(o => o.objectName == "EventTriggerFloor" && o.startingChunk == athlete.startingChunk);
+		Assert.Equal("FightSignedUp", fight.triggerState);
+		Assert.Same(this.gc.playerAgent, fight.triggerAgent);
+
+		this.OpenAt("Clerk", "RunForOffice");
+		this.OpenAt("Clerk");
+		Agent clerk = this.gc.agentList.First(a => a.agentName == "Clerk");
+		Assert.Equal("RunningElection", clerk.assignedEventTrigger2.triggerState);
+		Assert.Equal("ClerkElectionResultsPosition", clerk.assignedEventTrigger.triggerType);
+		this.NoErrors();
+	}
+
 	/// <summary>Player 1 stands beside the one NPC of that kind and presses Interact.</summary>
 	private void TalkTo(string agentName)
 	{
