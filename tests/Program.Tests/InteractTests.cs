@@ -253,6 +253,21 @@ public class InteractTests : GameTest
 	}
 
 	[Fact]
+	public void SetSeed_TheHomeBaseScientistsSeedIsTheElevatorRunsFirstFloors()
+	{
+		StartHomeBase();
+		OpenAt("Scientist", "SetSeed");
+		Steps("type floorseed", "key down Return", "frames 1", "key up Return", "frames 1");
+
+		ScrollingMenu menu = OpenAt("Elevator");
+		Press(Row(menu.scrollerController, "Floor1"));
+		Press(Row(menu.scrollerController, "Soldier"));
+		RunUntilLoaded();
+		Assert.Equal(1, this.gc.sessionDataBig.curLevel);
+		Assert.Equal("floorseed", this.gc.loadLevel.randomSeedLetter);
+	}
+
+	[Fact]
 	public void StartTutorial_TheHomeBasesResistanceLeaderOffersIt()
 	{
 		StartHomeBase();
