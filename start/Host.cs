@@ -275,7 +275,7 @@ public static class Host
 		{
 			if (agent.isPlayer == 0)
 			{
-				output.WriteLine("  " + agent.agentName + " at " + agent.tr.position + " in " + agent.startingChunkRealDescription + (agent.killForQuest != null ? ", target of a " + agent.killForQuest.questType + " quest" : "") + (agent.dead ? ", dead" : ""));
+				output.WriteLine("  " + agent.agentName + " at " + agent.tr.position + " in " + agent.startingChunkRealDescription + (agent.killForQuest != null ? ", target of a " + agent.killForQuest.questType + " quest (" + agent.killForQuest.questStatus + ")" : "") + (agent.dead ? ", dead" : ""));
 			}
 		}
 	}
