@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Text;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -77,7 +78,7 @@ public static class Host
 					PrintScreen();
 					return true;
 				case "status":
-					PrintStatus();
+					PrintStatus(words.Length > 1 && words[1] == "near" ? (words.Length > 2 ? float.Parse(words[2], CultureInfo.InvariantCulture) : 5f) : 0f);
 					return true;
 				case "twitch":
 					string chatLine = string.Join(" ", words, 2, words.Length - 2);
@@ -250,7 +251,8 @@ public static class Host
 	/// What the game is at: the level, whether it has loaded, its doors, and the players and other
 	/// agents.
 	/// </summary>
-	public static void PrintStatus()
+	/// <param name="near">Above 0: also what stands within that distance of player 1 (agents, objects, items) and the exit, to steer by.</param>
+	public static void PrintStatus(float near = 0f)
 	{
 		GameController gc = GameController.gameController;
 		if (gc == null)
@@ -269,6 +271,21 @@ public static class Host
 			if (agent != null)
 			{
 				output.WriteLine("  player " + agent.isPlayer + ": " + agent.agentName + " '" + agent.name + "' at " + agent.tr.position + ", health " + agent.health + "/" + agent.healthMax + ", " + agent.controllerType);
+			}
+		}
+		if (near > 0f && gc.playerAgent != null)
+		{
+			Vector3 from = gc.playerAgent.tr.position;
+			List<(string, Vector3)> things = gc.agentList.Where(a => a.isPlayer == 0).Select(a => ("agent " + a.agentName + " " + a.health + "/" + a.healthMax, a.tr.position))
+				.Concat(gc.objectRealList.Select(o => ("object " + o.objectName, o.tr.position)))
+				.Concat(gc.itemList.Where(i => i.invItem != null).Select(i => ("item " + i.invItem.invItemName, i.tr.position))).ToList();
+			foreach ((string what, Vector3 at) in things.Where(t => Vector3.Distance(t.Item2, from) < near))
+			{
+				output.WriteLine("  " + what + " at " + at);
+			}
+			if (gc.exitPoint != null)
+			{
+				output.WriteLine("  exit at " + gc.exitPoint.transform.position);
 			}
 		}
 	}
