@@ -101,6 +101,26 @@ public class TwitchFunctions : MonoBehaviour
 		{
 			voteCount[voteNum - 1]++;
 			votedUsers.Add(userName);
+			ShowVoteCounts();
+		}
+	}
+
+	/// <summary>
+	/// The open vote lists' rows show the counts so far.
+	/// </summary>
+	private void ShowVoteCounts()
+	{
+		foreach (MainGUI mainGUI in new MainGUI[] { gc.mainGUI, gc.mainGUI2, gc.mainGUI3, gc.mainGUI4 })
+		{
+			ScrollingMenu menu = mainGUI != null ? mainGUI.scrollingMenuScript : null;
+			if (menu != null && menu.twitchCountdownOn)
+			{
+				for (int i = 0; i < menu.buttonsData.Count; i++)
+				{
+					menu.RefreshButtonText(i, menu.buttonsData[i]);
+				}
+				menu.scrollerController.myScroller.RefreshActiveCellViews();
+			}
 		}
 	}
 

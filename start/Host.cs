@@ -270,7 +270,8 @@ public static class Host
 		{
 			if (agent != null)
 			{
-				output.WriteLine("  player " + agent.isPlayer + ": " + agent.agentName + " '" + agent.name + "' at " + agent.tr.position + ", health " + agent.health + "/" + agent.healthMax + ", " + agent.controllerType);
+				output.WriteLine("  player " + agent.isPlayer + ": " + agent.agentName + " '" + agent.name + "' at " + agent.tr.position + ", health " + agent.health + "/" + agent.healthMax + ", " + agent.controllerType
+					+ ", skill level " + gc.sessionData.skillLevel[agent.isPlayer] + " (" + gc.sessionData.skillPoints[agent.isPlayer] + " xp), $" + agent.inventory.money.invItemCount);
 			}
 		}
 		if (near > 0f && gc.playerAgent != null)

@@ -395,6 +395,7 @@ public class CharCreateTests : GameTest
 		// A viewer's second vote is not counted, or #1 would tie with #2 and win as the first row.
 		Steps("twitch ann #2", "twitch bob #2", "twitch cy #1", "twitch cy #1");
 		Assert.Equal(new[] { 1, 2 }, this.gc.twitchFunctions.voteCount.Take(2));
+		Assert.EndsWith("<color=cyan>(2)</color>", ((ButtonHelper)menu.scrollerController.myScroller.GetCellViewAtDataIndex(1)).myText.text);
 		Steps("frames 610");
 
 		Assert.False(menu.twitchCountdownOn);
