@@ -209,7 +209,7 @@ public partial class Quests : MonoBehaviour
 		}
 		if (this.gc.mainGUI != null && this.gc.mainGUI.questNotification != null)
 		{
-			this.gc.mainGUI.questNotification.StartCoroutine(this.gc.mainGUI.questNotification.MissionComplete(myQuest.reward1, myQuest.reward2, myAgent, myQuest));
+			base.StartCoroutine(this.gc.mainGUI.questNotification.MissionComplete(myQuest.reward1, myQuest.reward2, myAgent, myQuest));
 		}
 		if (this.gc.multiplayerMode && this.gc.serverPlayer)
 		{

@@ -185,7 +185,7 @@ public class PlayerTests : GameTest
 		Assert.Null(target.questObjectMarker);
 		Assert.True(player.inventory.HasItem(quest.reward1.invItemName));
 		Assert.Contains(slotTitle + " - QuestCompleted", Host.ScreenLines());
-		this.NoExceptions();
+		this.NoErrors();
 	}
 
 	[Fact]
