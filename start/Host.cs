@@ -274,6 +274,11 @@ public static class Host
 					+ ", skill level " + gc.sessionData.skillLevel[agent.isPlayer] + " (" + gc.sessionData.skillPoints[agent.isPlayer] + " xp), $" + agent.inventory.money.invItemCount);
 			}
 		}
+		string[] achieved = gc.sessionDataBig == null ? new string[0] : gc.sessionDataBig.achievementUnlocks.Select(u => u.unlockName).Where(name => Steamworks.SteamUserStats.GetAchievement(name, out bool got) && got).ToArray();
+		if (achieved.Length > 0)
+		{
+			output.WriteLine("  achievements set on Steam: " + string.Join(", ", achieved));
+		}
 		if (near > 0f && gc.playerAgent != null)
 		{
 			Vector3 from = gc.playerAgent.tr.position;
