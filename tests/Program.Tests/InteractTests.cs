@@ -53,7 +53,8 @@ public class InteractTests : GameTest
 		PressAction("InteractK");
 
 		Agent npc = this.gc.agentList.Single(a => a.interactingAgent == player);
-		Assert.Equal(npc.agentName == "Doctor" ? new[] { "Heal", "AdministerBloodBag", "Done" } : new[] { "HireAsProtection", "Done" }, ObjectButtonNames());
+		// Its kind's own buttons; a quest target or a player who can send it out of town has more.
+		Assert.Subset(new HashSet<string>(ObjectButtonNames()), new HashSet<string>(npc.agentName == "Doctor" ? new[] { "Heal", "AdministerBloodBag", "Done" } : new[] { "HireAsProtection", "Done" }));
 	}
 
 	[Fact]
