@@ -2962,7 +2962,8 @@ public class ScrollingMenu : MonoBehaviour
     public void SetupCharacterSelect(ButtonData myButtonData, string agentName)
     {
         myButtonData.scrollingButtonType = agentName;
-        myButtonData.buttonText = this.gc.nameDB.GetName(agentName, "Agent");
+        SaveCharacterData customCharacter = this.gc.mainGUI.characterSelectScript.GetCustomCharacter(agentName);
+        myButtonData.buttonText = customCharacter != null ? customCharacter.characterName : this.gc.nameDB.GetName(agentName, "Agent");
         myButtonData.scrollingHighlighted2 = false;
         myButtonData.scrollingHighlighted3 = false;
         myButtonData.scrollingHighlighted4 = false;

@@ -60,6 +60,7 @@ public class CharsTests : GameTest
 		Steps("click SaveCharacterButton", "click SavePrompt/YesButton", "click CancelCharacterButton", "click CancelPrompt/YesButton", "frames 2");
 
 		ButtonHelper boris = Row(menu.scrollerController, "Custom" + cc.slotNumber);
+		Assert.Equal("Boris", boris.myText.text);
 		boris.ShowDetails();
 		Assert.Contains("Accuracy: 3/4", menu.detailsText.text);
 		Assert.Contains(this.gc.nameDB.GetName("Likeable", "StatusEffect"), menu.detailsText.text);
