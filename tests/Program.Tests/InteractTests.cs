@@ -43,6 +43,20 @@ public class InteractTests : GameTest
 	}
 
 	[Fact]
+	public void FloorNpc_WalkedUpToOffersTheMenuOfItsKind()
+	{
+		Agent player = StartQuickGame();
+		// The first chunk's NPC (a room's doctor or a yard's gangster) stands in its middle, below
+		// where the player starts.
+		Steps("axis 0 MoveVertical -1", "frames 40", "axis 0 MoveVertical 0", "frames 10");
+
+		PressAction("InteractK");
+
+		Agent npc = this.gc.agentList.Single(a => a.interactingAgent == player);
+		Assert.Equal(npc.agentName == "Doctor" ? new[] { "Heal", "AdministerBloodBag", "Done" } : new[] { "HireAsProtection", "Done" }, ObjectButtonNames());
+	}
+
+	[Fact]
 	public void ObjectButtons_GamepadMovesTheHighlightAndPicksDone()
 	{
 		Agent player = StartQuickGame();
@@ -103,6 +117,26 @@ public class InteractTests : GameTest
 		Assert.Equal("Looks like the machine is broken...", player.talkText.myText.text);
 		Assert.Null(machine.interactingAgent);
 		Assert.False(player.mainGUI.invInterface.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void UseOn_SyringeEmptiedIntoTheRoomsGasVentGassesTheRoom()
+	{
+		Agent player = StartQuickGame();
+		ObjectReal vent = this.gc.objectRealList.First(o => o.objectName == "GasVent");
+		Agent doctor = this.gc.agentList.Single(a => a.agentName == "Doctor" && a.startingChunk == vent.startingChunk);
+		// In front of the vent, on the room's side.
+		player.tr.position = vent.tr.position + (vent.startingChunkReal.transform.position - vent.tr.position).normalized * 0.5f;
+		Steps("frames 2");
+		string slot = GiveItem(player, "Syringe", "Slow");
+
+		PressAction("InteractK");
+		Assert.True(vent.showingUseOn);
+		Steps("click " + slot, "frames 70");
+
+		Assert.False(player.inventory.HasItem("Syringe"));
+		Assert.Same(vent, Assert.Single(this.gc.gasesList).sourceObject);
+		Assert.True(doctor.statusEffects.hasStatusEffect("Slow"));
 	}
 
 	[Fact]
