@@ -63,7 +63,9 @@ public class ArcadeGUI : MonoBehaviour
 		}
 		if (this.gc.serverPlayer)
 		{
-			// The home base elevator: the run starts on the floor picked before.
+			// The home base elevator: the run starts on the floor picked before, on a seed chosen
+			// afresh (the daily run's, the player's or a new one), not the home base's.
+			this.gc.loadLevel.randomSeedNum = 0;
 			this.gc.sessionDataBig.curLevel = this.gc.sessionDataBig.elevatorLevel;
 			this.gc.sessionDataBig.curLevelEndless = this.gc.sessionDataBig.elevatorLevel;
 			this.gc.sessionDataBig.curLevelActual = this.gc.sessionDataBig.elevatorLevel;

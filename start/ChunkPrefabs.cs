@@ -45,9 +45,10 @@ public static class ChunkPrefabs
 			"TrapDoor", 3.5f, -3.5f, "SwitchFloor", 5.5f, -3.5f);
 		chunkLoadBasic.chunkListBasic.Add(room);
 		ChunkData yard = Room("Yard", "DirtFloor", null);
-		// A gangster for hire (in the middle) and a cop who takes bribes hang about the yard, by a
-		// bush, a police box and a flame pit's grate; someone left a snack in a corner of it.
-		Records(yard, "Agent", "Gangbanger", 0f, 0f, "Cop", -4f, -4f);
+		// A gangster for hire (in the middle), a thief who picks locks for pay and a cop who takes
+		// bribes hang about the yard, by a bush, a police box and a flame pit's grate; someone left a
+		// snack in a corner of it.
+		Records(yard, "Agent", "Gangbanger", 0f, 0f, "Cop", -4f, -4f, "Thief", -4f, 4f);
 		Records(yard, "Object", "Bush", -5.5f, 5.5f, "PoliceBox", 5.5f, -5.5f);
 		Records(yard, "Floor", "FlamePit", 5.5f, 2.5f);
 		yard.spawnerList.Add(Record("Item", "Banana", 4f * Tile, 4f * Tile, 1, 1));

@@ -242,7 +242,11 @@ public class AgentTests : GameTest
 		Assert.Equal("Aligned", npc.relationships.GetRel(player));
 		Assert.True(player.statusEffects.hasStatusEffect("MindControlling"));
 
-		npc.relationships.StopMindControl();
+		// The blast may also take a floor NPC that came near (a yard's thief): all are released.
+		foreach (Agent controlled in this.gc.agentList.Where(a => a.oma.mindControlled).ToList())
+		{
+			controlled.relationships.StopMindControl();
+		}
 		Steps("frames 1");
 
 		// It was Neutral before, so it does not go back to that: it hates its controller.

@@ -95,10 +95,11 @@ public class LevelTests : GameTest
 				Assert.Equal(wallMaterialType.None, side.wallMaterial);
 			}
 		}
-		// The rim of the map is a drop, the yard's records brought its gangster, and there is a way
-		// in and out.
+		// The rim of the map is a drop, the yard's records brought its gangster and its thief, and
+		// there is a way in and out.
 		Assert.True(tiles[0, 80].hole);
 		Assert.Equal(Chunks("Yard").Count, this.gc.agentList.Count(a => a.agentName == "Gangbanger"));
+		Assert.Equal(Chunks("Yard").Count, this.gc.agentList.Count(a => a.agentName == "Thief"));
 		Assert.NotNull(this.gc.startingPoint);
 		Assert.NotNull(this.gc.exitPoint);
 		Assert.Contains(this.gc.playerAgent, this.gc.playerAgentList);
@@ -185,6 +186,19 @@ public class LevelTests : GameTest
 	}
 
 	[Fact]
+	public void UserSetSeed_EnteredAtTheHomeBaseSeedsTheRunFromTheElevator()
+	{
+		StartHomeBase();
+		EnterSeed("seedling");
+		ScrollingMenu menu = OpenAt("Elevator");
+		Press(Row(menu.scrollerController, "Floor1"));
+		Press(Row(menu.scrollerController, "Soldier"));
+		RunUntilLoaded();
+		Assert.Equal("seedling", this.gc.loadLevel.randomSeedLetter);
+		Assert.Equal(990502375, this.gc.loadLevel.randomSeedNum);
+	}
+
+	[Fact]
 	public void DailyRun_SeedsTheFirstFloorWithTheDate()
 	{
 		Steps("click StartNewGame", "frames 1", "click DailyRunButton", "frames 1", "click StartDailyRunButton");
@@ -242,7 +256,7 @@ public class LevelTests : GameTest
 		Assert.Equal(256 * loadLevel.levelChunks.Count, tilesInChunks);
 		Assert.All(oldItems, i => Assert.DoesNotContain(i, this.gc.itemList));
 		Assert.Equal(Chunks("Yard").Count + Chunks("Room").Count, this.gc.itemList.Count);
-		Assert.Equal(1 + 2 * loadLevel.levelChunks.Count, this.gc.agentList.Count);
+		Assert.Equal(1 + 2 * loadLevel.levelChunks.Count + Chunks("Yard").Count, this.gc.agentList.Count);
 		Assert.Single(this.gc.playerAgentList);
 	}
 
