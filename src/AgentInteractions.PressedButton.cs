@@ -77,6 +77,11 @@ public partial class AgentInteractions : MonoBehaviour
 					return;
 				}
 				agent.relationships.JoinParty(interactingAgent);
+				if (buttonPrice == 6666)
+				{
+					// Hired with the hiring voucher (6666 marks it): the voucher is used up.
+					interactingAgent.inventory.SubtractFromItemCount(interactingAgent.inventory.FindItem("HiringVoucher"), 1);
+				}
 				if (buttonText == "HireAsProtection")
 				{
 					agent.relationships.SetRel(interactingAgent, "Loyal");

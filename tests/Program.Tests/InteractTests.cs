@@ -343,6 +343,21 @@ public class InteractTests : GameTest
 	}
 
 	[Fact]
+	public void HiringVoucher_HiresTheThiefAndIsUsedUp()
+	{
+		Agent player = StartQuickGame();
+		player.inventory.AddItem("HiringVoucher", 1);
+		Agent thief = SpawnNear("Thief", 0.5f);
+		PressAction("InteractK");
+		Assert.Equal(new[] { "AssistMe", "AssistMe", "Done" }, ObjectButtonNames());
+
+		Steps("click AssistMe 1", "frames 1");
+
+		Assert.Equal(player, thief.employer);
+		Assert.False(player.inventory.HasItem("HiringVoucher"));
+	}
+
+	[Fact]
 	public void Door_OpensToInteractTheLockedOneToAKeyOrAHiredThiefsLockpick()
 	{
 		Agent player = StartQuickGame();
