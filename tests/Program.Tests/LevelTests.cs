@@ -95,10 +95,11 @@ public class LevelTests : GameTest
 				Assert.Equal(wallMaterialType.None, side.wallMaterial);
 			}
 		}
-		// The rim of the map is a drop, the yard's records brought its gangster, and there is a way
-		// in and out.
+		// The rim of the map is a drop, the yard's records brought its gangster and its thief, and
+		// there is a way in and out.
 		Assert.True(tiles[0, 80].hole);
 		Assert.Equal(Chunks("Yard").Count, this.gc.agentList.Count(a => a.agentName == "Gangbanger"));
+		Assert.Equal(Chunks("Yard").Count, this.gc.agentList.Count(a => a.agentName == "Thief"));
 		Assert.NotNull(this.gc.startingPoint);
 		Assert.NotNull(this.gc.exitPoint);
 		Assert.Contains(this.gc.playerAgent, this.gc.playerAgentList);
@@ -242,7 +243,7 @@ public class LevelTests : GameTest
 		Assert.Equal(256 * loadLevel.levelChunks.Count, tilesInChunks);
 		Assert.All(oldItems, i => Assert.DoesNotContain(i, this.gc.itemList));
 		Assert.Equal(loadLevel.levelChunks.Count, this.gc.itemList.Count);
-		Assert.Equal(1 + loadLevel.levelChunks.Count + Chunks("Yard").Count + Chunks("Room").Count, this.gc.agentList.Count);
+		Assert.Equal(1 + loadLevel.levelChunks.Count + 2 * Chunks("Yard").Count + Chunks("Room").Count, this.gc.agentList.Count);
 		Assert.Single(this.gc.playerAgentList);
 	}
 
