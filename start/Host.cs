@@ -295,7 +295,7 @@ public static class Host
 		}
 		foreach (Agent agent in gc.agentList)
 		{
-			if (agent.isPlayer == 0)
+			if (agent.isPlayer == 0 && agent.gameObject.activeInHierarchy)
 			{
 				output.WriteLine("  " + agent.agentName + " at " + agent.tr.position + ", health " + agent.health + "/" + agent.healthMax + ", in " + agent.startingChunkRealDescription + (agent.killForQuest != null ? ", target of a " + agent.killForQuest.questType + " quest (" + agent.killForQuest.questStatus + ")" : "") + (agent.dead ? ", dead" : ""));
 			}
