@@ -753,8 +753,14 @@ public partial class LoadLevel : MonoBehaviour
 		}
 		else
 		{
+			// An area has 3 floors, or 2 with QuickGame (its areas start on floors 1, 3, 5, 7, 9).
 			int floor = System.Math.Max(1, gc.sessionDataBig.curLevel);
-			gc.levelTheme = System.Math.Min((floor - 1) / 3, 5);
+			gc.levelTheme = System.Math.Min((floor - 1) / (quickGame ? 2 : 3), 5);
+			// Reaching an area opens it in the elevator's Floors list.
+			if (gc.levelTheme < gc.sessionDataBig.floorUnlocks.Count && gc.unlocks.CanDoUnlocks())
+			{
+				gc.unlocks.DoUnlock("Floor" + (gc.levelTheme + 1), "Floor");
+			}
 		}
 		gc.sessionData.levelTheme = gc.levelTheme;
 	}

@@ -3808,10 +3808,11 @@ public class ScrollingMenu : MonoBehaviour
         {
             if (myButton.scrollingButtonUnlock.unlocked)
             {
-                this.agent.mainGUI.HideScrollingMenu();
-                this.gc.mainGUI.ShowCharacterSelect();
+                // Read before the character list reuses this row.
                 bool flag = this.gc.challenges.Contains("QuickGame");
                 string text = myButton.scrollingButtonType;
+                this.agent.mainGUI.HideScrollingMenu();
+                this.gc.mainGUI.ShowCharacterSelect();
                 if (text != null)
                 {
                     // Floor starts mapped to elevator levels. QuickGame gives floors 1–5 levels 1,
@@ -3869,12 +3870,12 @@ public class ScrollingMenu : MonoBehaviour
                 {
                     if (this.gc.serverPlayer)
                     {
-                        this.gc.playerAgent.objectMult.SendChatAnnouncement("WantsToGo", myButton.scrollingButtonType, "");
+                        this.gc.playerAgent.objectMult.SendChatAnnouncement("WantsToGo", text, "");
                         this.gc.playerAgent.objectMult.CallRpcForceShowCharacterSelect();
                     }
                     else
                     {
-                        this.gc.playerAgent.objectMult.CallCmdForceShowCharacterSelect(myButton.scrollingButtonType);
+                        this.gc.playerAgent.objectMult.CallCmdForceShowCharacterSelect(text);
                     }
                 }
             }

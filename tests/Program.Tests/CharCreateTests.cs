@@ -45,6 +45,22 @@ public class CharCreateTests : GameTest
 	}
 
 	[Fact]
+	public void Floors_AnOpenedLaterFloor_StartsTheRunOnItsAreasFirstFloor()
+	{
+		this.StartHomeBase();
+		this.gc.unlocks.DoUnlock("Floor2", "Floor");
+		ScrollingMenu menu = this.Open("Floors");
+		Press(Row(menu.scrollerController, "Floor2"));
+		Assert.Equal(4, this.gc.sessionDataBig.elevatorLevel);
+
+		Press(Row(menu.scrollerController, "Soldier"));
+		this.RunUntilLoaded();
+		Assert.Equal(4, this.gc.sessionDataBig.curLevel);
+		Assert.Equal(1, this.gc.levelTheme);
+		this.NoErrors();
+	}
+
+	[Fact]
 	public void CharacterSelect_WithoutTheCharacterDlc_LeavesOutItsCharacters()
 	{
 		this.StartHomeBase();

@@ -80,6 +80,22 @@ public class RunEventsTests : GameTest
 	}
 
 	[Fact]
+	public void QuickGameRun_ReachingTheSecondAreaOnFloor3_OpensItInTheElevatorsFloors()
+	{
+		this.StartQuickGame();
+		this.gc.challenges.Add("QuickGame");
+		this.gc.sessionDataBig.curLevel = 2;
+		this.StepOnExit();
+		Steps("action 0 UISubmit down", "frames 1", "action 0 UISubmit up", "frames 300");
+		Assert.Equal(3, this.gc.sessionDataBig.curLevel);
+		Assert.Equal(1, this.gc.levelTheme);
+		Assert.True(this.gc.unlocks.IsUnlocked("Floor2", "Floor"));
+		Assert.False(this.gc.unlocks.IsUnlocked("Floor3", "Floor"));
+		Assert.True(this.gc.sessionDataBig.floorUnlocks[2].nowAvailable);
+		this.NoExceptions();
+	}
+
+	[Fact]
 	public void CoopLevelUp_EachPlayerPicksInTheirOwnMenu_ThenTheRunMovesOn()
 	{
 		this.StartQuickGame("TwoPlayerStartButton");
