@@ -155,6 +155,34 @@ public partial class MainGUI : MonoBehaviour, IPointerEnterHandler, IPointerExit
 		{
 			this.KeyboardNav();
 		}
+		this.ScrollingMenuNav();
+	}
+
+	/// <summary>
+	/// A gamepad player's open list: the stick moves the highlight (curSelected, which the list
+	/// puts on its first row) a row up or down, and UISubmit presses the highlighted row.
+	/// </summary>
+	private void ScrollingMenuNav()
+	{
+		ScrollingMenu menu = this.openedScrollingMenuPersonal ? this.scrollingMenuPersonalScript : (this.openedScrollingMenu ? this.scrollingMenuScript : null);
+		if (menu == null || menu.agent != this.agent || menu.justOpened || this.curSelected == null || menu.buttonsData.Count == 0)
+		{
+			return;
+		}
+		int row = Mathf.Clamp(this.curSelectedChild + (this.dPadDir("S") ? 1 : 0) - (this.dPadDir("N") ? 1 : 0), 0, menu.buttonsData.Count - 1);
+		EnhancedUI.EnhancedScroller.EnhancedScrollerCellView cell = menu.scrollerController.myScroller.GetCellViewAtDataIndex(row);
+		if (row != this.curSelectedChild && cell != null)
+		{
+			this.curSelectedChild = row;
+			this.curSelected = cell.GetComponent<Selectable>();
+			((ButtonHelper)cell).ShowDetails();
+			this.gc.audioHandler.PlayMust(this.agent, "MenuMove");
+		}
+		Button button = this.curSelected as Button;
+		if (button != null && this.gc.playerControl.pressButtonDown("UISubmit", this.agent))
+		{
+			button.onClick.Invoke();
+		}
 	}
 
 	/// <summary>

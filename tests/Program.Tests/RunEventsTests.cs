@@ -122,8 +122,10 @@ public class RunEventsTests : GameTest
 		Assert.False(menu1.gameObject.activeSelf);
 		Assert.Equal(1, this.gc.sessionDataBig.curLevel);
 
-		Press((ButtonHelper)menu2.scrollerController.myScroller.GetCellViewAtDataIndex(0));
-		Steps("frames 70");
+		// Player 2 picks the second row with its gamepad: the stick down, then A.
+		string second = ((ButtonHelper)menu2.scrollerController.myScroller.GetCellViewAtDataIndex(1)).scrollingButtonType;
+		Steps("axis 1 UIVertical -1", "frames 1", "axis 1 UIVertical 0", "frames 1", "action 1 UISubmit down", "frames 1", "action 1 UISubmit up", "frames 70");
+		Assert.True(player2.statusEffects.hasTrait(second));
 		this.RunUntilLoaded();
 		Assert.Equal(2, this.gc.sessionDataBig.curLevel);
 		Assert.Equal(0, player2.skillPoints.levelsGained);
