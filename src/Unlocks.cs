@@ -204,6 +204,20 @@ public class Unlocks : MonoBehaviour
 			{
 				unlock.upgrade = traitName + "2";
 			}
+			// A trait that names a special ability (BiteFaster, FasterZombieSpitCharge) belongs to
+			// it: the level-up offers it only to a character with that ability.
+			string ability = null;
+			foreach (string abilityName in abilityNames)
+			{
+				if (traitName.Contains(abilityName) && (ability == null || abilityName.Length > ability.Length))
+				{
+					ability = abilityName;
+				}
+			}
+			if (ability != null)
+			{
+				unlock.specialAbilities.Add(ability);
+			}
 			sdb.traitUnlocks.Add(unlock);
 			if (!isUpgrade)
 			{

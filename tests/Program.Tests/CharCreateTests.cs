@@ -249,6 +249,20 @@ public class CharCreateTests : GameTest
 	}
 
 	[Fact]
+	public void Traits_LevelUpPick_OffersNoTraitOfASpecialAbilityTheCharacterLacks()
+	{
+		Agent player = this.StartQuickGame();
+		player.skillPoints.levelsGained = 1;
+		for (int i = 0; i < 30; i++)
+		{
+			ScrollingMenu menu = this.Open("Traits");
+			Assert.All(menu.buttonsData, b => Assert.DoesNotMatch("Bite|Cannibalize|Charge|Lunge|ZombieSpit|PowerSap", b.scrollingButtonType));
+			this.gc.mainGUI.HideScrollingMenu();
+		}
+		this.NoErrors();
+	}
+
+	[Fact]
 	public void Rewards_ACompletedQuestsRewardIsVotedByTheAudience_TheWinnerIsGiven()
 	{
 		Agent player = this.StartQuickGame();
