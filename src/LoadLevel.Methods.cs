@@ -565,6 +565,9 @@ public partial class LoadLevel : MonoBehaviour
 				source.AddRange(chunkPacks[i].chunkList);
 			}
 		}
+		// The last floor's mayor lives in its one MayorHouse, in the first cell after the start;
+		// no other floor has it.
+		bool mayorHouse = gc.levelType == "Normal" && gc.levelTheme == 5 && !placedMayorHouse && mapChunk.chunkID > 1 && source.Exists(c => c != null && c.chunkName == "MayorHouse");
 		List<ChunkData> pool = new List<ChunkData>();
 		for (int i = 0; i < source.Count; i++)
 		{
@@ -580,11 +583,12 @@ public partial class LoadLevel : MonoBehaviour
 					pool.Add(chunkData);
 				}
 			}
-			else if (chunkData.shape < 5)
+			else if (chunkData.shape < 5 && (chunkData.chunkName == "MayorHouse") == mayorHouse)
 			{
 				pool.Add(chunkData);
 			}
 		}
+		placedMayorHouse |= mayorHouse;
 		return pool;
 	}
 

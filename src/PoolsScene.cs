@@ -85,6 +85,10 @@ public class PoolsScene : MonoBehaviour
 			}
 			if (handedOutBefore)
 			{
+				// Its stats are set up again for the kind it now is, without the last one's marks.
+				agent.setupStats = false;
+				agent.enforcer = agent.copBot = agent.butlerBot = agent.killerRobot = agent.hologram = agent.inhuman = false;
+				agent.mechEmpty = agent.ghost = agent.zombified = agent.isMayor = agent.firefighter = false;
 				agent.RecycleStart();
 			}
 			if (!spawnedAgents.Contains(agent))

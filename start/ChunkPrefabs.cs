@@ -71,6 +71,10 @@ public static class ChunkPrefabs
 		office.spawnerList[office.spawnerList.Count - 2].extraVarString = "MayorElectionResultsPosition";
 		office.spawnerList[office.spawnerList.Count - 1].extraVarString = "ClerkElectionResultsPosition";
 		chunkLoadBasic.chunkListBasic.Add(office);
+		// The mayor at home, on the last floor only.
+		ChunkData mayorHouse = Room("MayorHouse", "Normal", "Normal");
+		Records(mayorHouse, "Agent", "Mayor", 0f, 0f);
+		chunkLoadBasic.chunkListBasic.Add(mayorHouse);
 	}
 
 	/// <summary>

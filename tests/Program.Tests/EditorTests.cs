@@ -464,8 +464,8 @@ public class EditorTests : GameTest
 		Steps("click PressedNewButton", "frames 1", "click YesNoSelection/YesButton", "frames 1");
 		Steps("click PressedLoadPrefab", "frames 1");
 		// Built-in chunks are listed by their type and shape: "<description>_1x1_1" (the game's
-		// own room, yard, arena and mayor's office, and the saved chunk, which has no description).
-		Assert.Equal(new[] { "Arena_1x1_1", "E__1x1_1", "E_Room_1x1_1", "E_Yard_1x1_1", "MayorOffice_1x1_1" }, Rows().OrderBy(r => r).ToArray());
+		// own room, yard, arena, mayor's office and house, and the saved chunk, which has no description).
+		Assert.Equal(new[] { "Arena_1x1_1", "E__1x1_1", "E_MayorHouse_1x1_1", "E_Room_1x1_1", "E_Yard_1x1_1", "MayorOffice_1x1_1" }, Rows().OrderBy(r => r).ToArray());
 		ClickRow("E__1x1_1");
 		Assert.False(this.editor.initialSelection.activeSelf);
 		Assert.Equal(new[] { "0:0", "1:0" }, this.editor.wallTiles.Where(t => t.tileFilled).Select(t => t.posX + ":" + t.posY).ToArray());

@@ -46,15 +46,22 @@ public class InteractTests : GameTest
 	public void FloorNpc_WalkedUpToOffersTheMenuOfItsKind()
 	{
 		Agent player = StartQuickGame();
-		// The first chunk's NPC (a room's doctor or a yard's gangster) stands in its middle, below
-		// where the player starts.
+		// The first chunk's NPC (a room's doctor, a yard's gangster, the arena's athlete or the
+		// mayor's office's clerk) stands in its middle, below where the player starts.
 		Steps("axis 0 MoveVertical -1", "frames 40", "axis 0 MoveVertical 0", "frames 10");
 
 		PressAction("InteractK");
 
 		Agent npc = this.gc.agentList.Single(a => a.interactingAgent == player);
 		// Its kind's own buttons; a quest target or a player who can send it out of town has more.
-		Assert.Subset(new HashSet<string>(ObjectButtonNames()), new HashSet<string>(npc.agentName == "Doctor" ? new[] { "Heal", "AdministerBloodBag", "Done" } : new[] { "HireAsProtection", "Done" }));
+		string[] kindButtons = npc.agentName switch
+		{
+			"Doctor" => new[] { "Heal", "AdministerBloodBag", "Done" },
+			"Athlete" => new[] { "SignUpToFight", "Done" },
+			"Clerk" => new[] { "RunForOffice", "Done" },
+			_ => new[] { "HireAsProtection", "Done" },
+		};
+		Assert.Subset(new HashSet<string>(ObjectButtonNames()), new HashSet<string>(kindButtons));
 	}
 
 	[Fact]

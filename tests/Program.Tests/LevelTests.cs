@@ -245,6 +245,9 @@ public class LevelTests : GameTest
 		Assert.Equal(loadLevel.levelChunks.Count, this.gc.itemList.Count);
 		Assert.Equal(1 + loadLevel.levelChunks.Count + 2 * Chunks("Yard").Count + Chunks("Room").Count, this.gc.agentList.Count);
 		Assert.Single(this.gc.playerAgentList);
+		// The people's bodies come back from the pool as their new kinds: only cops enforce the law.
+		Steps("frames 2");
+		Assert.All(this.gc.agentList.Where(a => a.isPlayer == 0), a => Assert.Equal(a.agentName == "Cop", a.enforcer));
 	}
 
 	[Fact]

@@ -69,6 +69,13 @@ public class RunEventsTests : GameTest
 		Assert.Equal(16, this.gc.sessionDataBig.curLevel);
 		Assert.Equal(5, this.gc.levelTheme);
 		Assert.Contains(this.gc.objectRealList, o => o.objectName == "Podium");
+		// The mayor is at home; taking him down is what the ending tells of.
+		Agent mayor = this.gc.agentList.Single(a => a.isMayor);
+		Assert.Equal("MayorHouse", mayor.startingChunkRealDescription);
+		mayor.statusEffects.ChangeHealth(-1000f);
+		Steps("frames 5");
+		Assert.Equal("Dead", this.gc.ending.mayorTurnover);
+		Assert.True(this.gc.unlocks.IsUnlocked("KillMayor", "Extra"));
 
 		this.StepOnExit();
 		Steps("frames 90");
