@@ -516,6 +516,7 @@ public partial class LoadLevel : MonoBehaviour
 		int index = PickUnused(candidates, usedThisLevel);
 		ChunkData chunkData = pool[index];
 		usedChunksThisLevelBasic.Add(chunkData.chunkName);
+		placedMayorHouse |= chunkData.chunkName == "MayorHouse";
 		int listIndex = chunkListBasic.IndexOf(chunkData);
 		if (listIndex >= 0)
 		{
@@ -588,7 +589,6 @@ public partial class LoadLevel : MonoBehaviour
 				pool.Add(chunkData);
 			}
 		}
-		placedMayorHouse |= mayorHouse;
 		return pool;
 	}
 

@@ -93,7 +93,8 @@ public class RunEventsTests : GameTest
 		this.gc.challenges.Add("QuickGame");
 		this.gc.sessionDataBig.curLevel = 2;
 		this.StepOnExit();
-		Steps("action 0 UISubmit down", "frames 1", "action 0 UISubmit up", "frames 300");
+		PressAction("UISubmit");
+		Steps("frames 300");
 		Assert.Equal(3, this.gc.sessionDataBig.curLevel);
 		Assert.Equal(1, this.gc.levelTheme);
 		Assert.True(this.gc.unlocks.IsUnlocked("Floor2", "Floor"));
