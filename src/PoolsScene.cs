@@ -85,8 +85,13 @@ public class PoolsScene : MonoBehaviour
 			}
 			if (handedOutBefore)
 			{
-				// Its stats are set up again for the kind it now is, without the last one's marks.
+				// Its stats and shop stock are set up again for the kind it now is, without the last
+				// one's marks.
 				agent.setupStats = false;
+				if (agent.specialInvDatabase != null)
+				{
+					agent.specialInvDatabase.ClearInventory(false);
+				}
 				agent.enforcer = agent.copBot = agent.butlerBot = agent.killerRobot = agent.hologram = agent.inhuman = false;
 				agent.mechEmpty = agent.ghost = agent.zombified = agent.isMayor = agent.firefighter = false;
 				agent.RecycleStart();
