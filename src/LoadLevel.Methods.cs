@@ -867,7 +867,9 @@ public partial class LoadLevel : MonoBehaviour
 		}
 		if (gc.exitPoint == null)
 		{
-			Vector2 exitPos = tileInfo.FindLocationNearLocation(exitChunk.transform.position, null, 0.32f, 4.48f, true, false);
+			// Two tiles at least from the chunk's middle, where its records put their main person (the
+			// clerk, the athlete ...): a player who walks up to them is not taken off the floor.
+			Vector2 exitPos = tileInfo.FindLocationNearLocation(exitChunk.transform.position, null, 1.28f, 4.48f, true, false);
 			GameObject exitObject = new GameObject("ExitPoint");
 			exitObject.transform.position = new Vector3(exitPos.x, exitPos.y, 0f);
 			exitObject.AddComponent<ExitPoint>();

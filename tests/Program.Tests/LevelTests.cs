@@ -96,12 +96,13 @@ public class LevelTests : GameTest
 			}
 		}
 		// The rim of the map is a drop, the yard's records brought its gangster and its thief, and
-		// there is a way in and out.
+		// there is a way in and out (the exit off the middle of its chunk, where a room's person stands).
 		Assert.True(tiles[0, 80].hole);
 		Assert.Equal(Chunks("Yard").Count, this.gc.agentList.Count(a => a.agentName == "Gangbanger"));
 		Assert.Equal(Chunks("Yard").Count, this.gc.agentList.Count(a => a.agentName == "Thief"));
 		Assert.NotNull(this.gc.startingPoint);
 		Assert.NotNull(this.gc.exitPoint);
+		Assert.True(Vector2.Distance(this.gc.exitPoint.tr.position, this.gc.exitPoint.tr.parent.position) > 1.27f);
 		Assert.Contains(this.gc.playerAgent, this.gc.playerAgentList);
 	}
 
