@@ -155,8 +155,8 @@ public partial class AgentInteractions : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Takes price in money from payer and gives it to agent. Without enough money nothing
-	/// changes hands and false is returned.
+	/// Takes price in money from payer and gives it to agent (a ghost being revived takes none).
+	/// Without enough money nothing changes hands and false is returned.
 	/// </summary>
 	private bool PayMoney(Agent agent, Agent payer, int price)
 	{
@@ -171,7 +171,10 @@ public partial class AgentInteractions : MonoBehaviour
 			return false;
 		}
 		payer.inventory.SubtractFromItemCount(money, price);
-		agent.inventory.AddItem("Money", price);
+		if (!agent.ghost)
+		{
+			agent.inventory.AddItem("Money", price);
+		}
 		agent.gc.stats.AddToStat(payer, "MoneySpent", price);
 		agent.gc.audioHandler.Play(payer, "BuyItem");
 		return true;

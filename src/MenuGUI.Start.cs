@@ -51,6 +51,7 @@ public partial class MenuGUI : MonoBehaviour
 	/// </summary>
 	private void SetupNewRun(int level)
 	{
+		this.gc.saveGame.DeleteRun();
 		this.gc.sessionData.ClearData();
 		// No seed chosen yet: the first floor takes the daily run's, the player's or a new one.
 		this.gc.loadLevel.randomSeedNum = 0;

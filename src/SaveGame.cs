@@ -84,6 +84,14 @@ public class SaveGame : MonoBehaviour
 		File.WriteAllText(this.SavePath(this.gc.multiplayerMode), run.ToString());
 	}
 
+	/// <summary>
+	/// A new run ends the one saved for this mode: its file goes.
+	/// </summary>
+	public void DeleteRun()
+	{
+		File.Delete(this.SavePath(this.gc.multiplayerMode));
+	}
+
 	// The fields of source, under its type's name.
 	private void Write(JObject run, object source, FieldInfo[] fields)
 	{

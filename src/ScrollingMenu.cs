@@ -3350,6 +3350,11 @@ public class ScrollingMenu : MonoBehaviour
             this.scrollBarFreeItems = this.scrollBar.value;
             this.setInitialSelectedChildFreeItems = false;
         }
+        // The augmentation booth's interaction goes on while its list is open, and ends with it.
+        if (this.otherObject is AugmentationBooth && this.otherObject.interactingAgent == this.agent)
+        {
+            this.otherObject.StopInteraction();
+        }
     }
 
     public void SetInstructionText()

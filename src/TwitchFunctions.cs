@@ -87,7 +87,9 @@ public class TwitchFunctions : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A chat message from a viewer: "#3" or "3" is one vote for choice 3, once per viewer.
+	/// A chat message from a viewer: "#3" or "3" is one vote for choice 3, once per viewer, when
+	/// the open list has that row (player 2 to 4's trait rows go on in blocks of five: #6 is player
+	/// 2's first).
 	/// </summary>
 	public void ChatMessageReceived(string userName, string message)
 	{
@@ -97,7 +99,7 @@ public class TwitchFunctions : MonoBehaviour
 		}
 		string text = message.Trim().TrimStart('#');
 		int voteNum;
-		if (int.TryParse(text, out voteNum) && voteNum >= 1 && voteNum <= voteCount.Length)
+		if (int.TryParse(text, out voteNum) && voteNum >= 1 && (voteNum <= numVoteOptions || ((voteNum - 1) % 5 < numVoteOptions && voteNum <= gc.playerAgentList.Count * 5)))
 		{
 			voteCount[voteNum - 1]++;
 			votedUsers.Add(userName);

@@ -204,12 +204,14 @@ public class Unlocks : MonoBehaviour
 			{
 				unlock.upgrade = traitName + "2";
 			}
-			// A trait that names a special ability (BiteFaster, FasterZombieSpitCharge) belongs to
-			// it: the level-up offers it only to a character with that ability.
+			// A trait that names a special ability's stem, the name before its verb part (Bite,
+			// ZombieSpit: Zombie, WerewolfTransform: Werewolf), belongs to it (the longest such): the
+			// level-up offers it only to a character with that ability.
 			string ability = null;
 			foreach (string abilityName in abilityNames)
 			{
-				if (traitName.Contains(abilityName) && (ability == null || abilityName.Length > ability.Length))
+				int verb = Array.FindLastIndex(abilityName.ToCharArray(), char.IsUpper);
+				if (traitName.Contains(verb > 0 ? abilityName.Substring(0, verb) : abilityName) && (ability == null || abilityName.Length > ability.Length))
 				{
 					ability = abilityName;
 				}

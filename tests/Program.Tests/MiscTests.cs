@@ -454,6 +454,76 @@ public class MiscTests : GameTest
 		}
 	}
 
+	// ---- The level-up pick, a Twitch vote, the augmentation booth, the saved run ----
+
+	[Fact]
+	public void LevelUpPick_ASoldierIsOfferedNoTraitOfAnotherCharactersAbility()
+	{
+		Agent player = this.StartQuickGame();
+		Assert.Equal("Soldier", player.agentName);
+		// 20 kills of 50 points reach the first level.
+		for (int i = 0; i < 20; i++)
+		{
+			player.skillPoints.AddPoints("KillPoints");
+		}
+		Steps("frames 20");
+		List<string> offered = new List<string>();
+		for (int i = 0; i < 40; i++)
+		{
+			offered.AddRange(this.Open("Traits").buttonsData.Select(b => b.scrollingButtonType));
+			this.gc.mainGUI.HideScrollingMenu();
+		}
+		Assert.DoesNotContain(offered, type => type.StartsWith("Werewolf") || type == "ZombieArmy" || type == "MechHateTrait");
+		this.NoErrors();
+	}
+
+	[Fact]
+	public void TwitchVote_ANumberPastTheRowsIsNotCounted_TheViewerStillVotes()
+	{
+		Steps("click SettingsButton", "frames 1", "click TwitchButton", "frames 1", "click TwitchOnButton/Increase", "click DoneButtonTwitch", "frames 1",
+			"click DoneButtonSettings", "frames 1");
+		this.StartQuickGame();
+		ScrollingMenu menu = this.Open("LevelFeelings");
+
+		Steps("twitch ann #" + (menu.buttonsData.Count + 1), "twitch ann #1");
+		Assert.Equal(1, this.gc.twitchFunctions.voteCount[0]);
+		Assert.Equal(1, this.gc.twitchFunctions.voteCount.Sum());
+	}
+
+	[Fact]
+	public void AugmentationBooth_UsedThenItsListClosed_ItIsUsedAgainAtOnce()
+	{
+		Agent player = this.StartHomeBase();
+		player.statusEffects.AddTrait("Addict");
+		player.inventory.AddItem("Money", 1000);
+		ScrollingMenu menu = this.OpenAt("AugmentationBooth", "RemoveTrait");
+		Press(Row(menu.scrollerController, "Addict"));
+		PressAction("UICancel");
+		Assert.False(menu.gameObject.activeSelf);
+
+		PressAction("InteractK");
+		Assert.True(player.worldSpaceGUI.openedObjectButtons);
+		Steps("click UpgradeTrait", "frames 2");
+		Assert.Equal("UpgradeTrait", menu.menuType);
+		Assert.True(menu.gameObject.activeSelf);
+		this.NoErrors();
+	}
+
+	[Fact]
+	public void SavedRun_ANewGameEndsIt_TheTitleOffersNoResumeAfterARestart()
+	{
+		this.StartQuickGame();
+		Steps("key down Escape", "frames 1", "key up Escape", "frames 1", "click Quit", "frames 1", "click YesButton", "frames 10");
+		Assert.True(this.gc.menuGUI.canResumeSavedGame);
+		this.StartQuickGame();
+
+		EngineHost.Reset();
+		Host.Boot();
+		Steps("frames 70");
+		Assert.False(this.gc.menuGUI.canResumeSavedGame);
+		Assert.False(this.gc.menuGUI.transform.Find("ResumeGame").gameObject.activeSelf);
+	}
+
 	// ---- Singletons ----
 
 	[Fact]

@@ -117,6 +117,26 @@ public class PlayerTests : GameTest
 	}
 
 	[Fact]
+	public void CoopRevive_PlayerPaysForTheGhostsReturn_TheMoneyLeavesTheTeam()
+	{
+		Agent player1 = this.StartQuickGame("TwoPlayerStartButton");
+		Agent player2 = this.gc.playerAgent2;
+		player1.inventory.AddItem("Money", 300);
+		player2.statusEffects.ChangeHealth(-500f);
+		Steps("frames 150");
+		Assert.True(player2.ghost);
+		int teamMoney = player1.inventory.FindItem("Money").invItemCount + (player2.inventory.FindItem("Money")?.invItemCount ?? 0);
+
+		player2.tr.position = player1.tr.position + new Vector3(0.5f, 0f, 0f);
+		Steps("frames 2");
+		PressAction("InteractK");
+		Steps("click Revive", "frames 2");
+		Assert.False(player2.ghost);
+		Assert.Equal(teamMoney - 100, player1.inventory.FindItem("Money").invItemCount + (player2.inventory.FindItem("Money")?.invItemCount ?? 0));
+		this.NoExceptions();
+	}
+
+	[Fact]
 	public void QuestsButton_OpensTheQuestSheetWithTheBigQuestAndClosesIt()
 	{
 		Agent player = this.StartQuickGame();
