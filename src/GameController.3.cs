@@ -65,6 +65,8 @@ public partial class GameController : MonoBehaviour
 			yield return null;
 		}
 		sessionData.RetrieveStats(playerNum, null);
+		// A player who left the last floor in its mech comes to this one piloting it.
+		player.mechFilled = player.agentName == "MechFilled";
 		sessionData.RetrieveInventory(playerNum, null);
 		sessionData.RetrieveStatusEffects(playerNum, null);
 	}
@@ -109,6 +111,8 @@ public partial class GameController : MonoBehaviour
 	{
 		player.isPlayer = playerNum;
 		player.localPlayer = true;
+		// What a body it takes on (a mech, a werewolf) turns back into; carried over to later floors.
+		player.agentOriginalName = player.agentName;
 		player.playerColor = playerNum;
 		player.name = "Playerr";
 		if (playerNum > 1)

@@ -500,6 +500,7 @@ public partial class StatusEffects : MonoBehaviour
 		float mechHealth = mechAgent.health;
 		this.gc.spawnerMain.TransformAgent(this.agent, "MechFilled", "Transforming");
 		this.agent.health = Mathf.Clamp(mechHealth, 1f, this.agent.healthMax);
+		this.agent.mechFilled = true;
 		if (this.gc.serverPlayer)
 		{
 			mechAgent.DestroyMe();
@@ -563,6 +564,7 @@ public partial class StatusEffects : MonoBehaviour
 		}
 		this.agent.wasTransforming = true;
 		this.gc.spawnerMain.TransformAgent(this.agent, originalName, "Transforming");
+		this.agent.mechFilled = false;
 		Vector2 freePos = this.gc.tileInfo.FindLocationNearLocation(mechPos, this.agent, 0.32f, 0.96f, true, false);
 		this.agent.tr.position = new Vector3(freePos.x, freePos.y, this.agent.tr.position.z);
 		this.mechOriginalName = "";

@@ -183,7 +183,7 @@ public partial class StatusEffects : MonoBehaviour
 	/// <summary>
 	/// Adds healthNum (negative hurts) to the agent's health. Healing stops at healthMax (twice
 	/// that with SuperchargeHealth). Reaching 0 starts the death (a knockout when knockedOut was
-	/// set first); damage to a dead body gibs it.
+	/// set first; a filled mech's pilot climbs out instead); damage to a dead body gibs it.
 	/// </summary>
 	public void ChangeHealth(float healthNum)
 	{
@@ -227,7 +227,16 @@ public partial class StatusEffects : MonoBehaviour
 		if (this.agent.health <= 0f)
 		{
 			this.agent.health = 0f;
-			if (!this.agent.dead && !this.agent.ghost)
+			// A wrecked mech does not die: its pilot climbs out (after a fall, once it has landed:
+			// Agent.AgentFell).
+			if (this.agent.mechFilled)
+			{
+				if (!this.agent.fellInHole && !this.agent.transforming)
+				{
+					this.MechTransformBackStart(true);
+				}
+			}
+			else if (!this.agent.dead && !this.agent.ghost)
 			{
 				// A real death (not a knockout) with a revive effect, or after a zombie's bite,
 				// comes back: SetupDeath then keeps the gear and starts ResurrectSequence.

@@ -500,16 +500,25 @@ public class StatusTests : GameTest
 		this.NoExceptions();
 	}
 
-	[Fact]
-	public void StartInvisibleLimited_UnseenPlayerTurnsInvisibleForALimitedTime()
+	/// <summary>
+	/// The player given the limited invisibility, as the character's chosen ability is given at the
+	/// start; the floor's NPCs are not thinking, so none of them watches.
+	/// </summary>
+	private Agent PlayerWithInvisibilityUnwatched()
 	{
 		Agent player = this.StartQuickGame();
 		player.statusEffects.GiveSpecialAbility("InvisibleLimitedItem");
-		// The floor's NPCs are not thinking, so none of them watches.
 		foreach (Agent npc in this.gc.activeBrainAgentList.Where(a => a != player).ToList())
 		{
 			npc.SetBrainActive(false);
 		}
+		return player;
+	}
+
+	[Fact]
+	public void StartInvisibleLimited_UnseenPlayerTurnsInvisibleForALimitedTime()
+	{
+		Agent player = this.PlayerWithInvisibilityUnwatched();
 
 		Assert.True(player.statusEffects.PressedSpecialAbility());
 
@@ -653,6 +662,56 @@ public class StatusTests : GameTest
 		Steps("frames 130");
 
 		Assert.True(player.health > 10f);
+		this.NoExceptions();
+	}
+
+	[Fact]
+	public void MechTransform_PilotTakesTheMechToTheNextFloorAndClimbsOutWhenItIsWrecked()
+	{
+		string kind = this.StartQuickGame().agentName;
+		// A character with the ability starts the floor with its empty mech beside it.
+		this.gc.playerAgent.statusEffects.GiveSpecialAbility("MechTransform");
+		this.gc.playerAgent.objectMult.CmdStartWithFollowersMech();
+		Steps("frames 3");
+		PressAction("SpecialAbilityK");
+		Steps("frames 120");
+		Assert.True(this.gc.playerAgent.mechFilled);
+
+		Vector3 exit = this.gc.exitPoint.tr.position;
+		this.gc.playerAgent.tr.position = new Vector3(exit.x, exit.y, this.gc.playerAgent.tr.position.z);
+		Steps("frames 10");
+		PressAction("UISubmit");
+		Steps("frames 300");
+		Agent player = this.gc.playerAgent;
+		Assert.Equal(2, this.gc.sessionDataBig.curLevel);
+		Assert.Equal("MechFilled", player.agentName);
+		Assert.DoesNotContain(this.gc.agentList, a => a.mechEmpty);
+
+		player.statusEffects.ChangeHealth(-1000f);
+		Steps("frames 120");
+		Assert.Equal(kind, player.agentName);
+		Assert.False(player.mechFilled);
+		Assert.False(player.dead);
+		Assert.True(this.gc.agentList.Single(a => a.mechEmpty).dead);
+		this.NoExceptions();
+	}
+
+	[Fact]
+	public void StartInvisibleLimited_RefusedInAFloorCamerasViewAllowedOutOfIt()
+	{
+		Agent player = this.PlayerWithInvisibilityUnwatched();
+		// A room's camera looks south from its corner; one whose room lies that way (not turned over).
+		SecurityCam cam = this.gc.objectRealList.OfType<SecurityCam>().First(c => c.direction == "S" && this.gc.tileInfo.GetTileData(c.tr.position + new Vector3(0f, -0.64f, 0f)).wallMaterial == wallMaterialType.None);
+
+		// Two tiles below the camera, then two tiles beside it.
+		player.Teleport(cam.tr.position + new Vector3(0f, -1.28f, 0f));
+		Steps("frames 5");
+		PressAction("SpecialAbilityK");
+		Assert.False(player.invisible);
+		player.Teleport(cam.tr.position + new Vector3(-1.28f, 0f, 0f));
+		Steps("frames 5");
+		PressAction("SpecialAbilityK");
+		Assert.True(player.invisible);
 		this.NoExceptions();
 	}
 }
