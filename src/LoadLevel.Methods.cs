@@ -793,6 +793,13 @@ public partial class LoadLevel : MonoBehaviour
 			placedPodiumPark = true;
 			gc.spawnerMain.spawnObjectReal(tileInfo.FindLocationNearLocation(gc.exitPoint.tr.position, null, 0.64f, 1.92f, true, false), null, "Podium");
 		}
+		if (gc.levelType == "Normal" && !gc.customLevel && gc.sessionDataBig.curLevel == gc.sessionDataBig.elevatorLevel && gc.startingPoint != null)
+		{
+			// The run's first floor: the machine that hands out the loadouts bought in the home base, in
+			// the players' reach as they arrive, a tile and a half from the start (clear of the person
+			// in the middle of the start's chunk).
+			gc.spawnerMain.spawnObjectReal(tileInfo.FindLocationNearLocation(gc.startingPoint.tr.position, null, 0.96f, 0.96f, true, false), null, "LoadoutMachine");
+		}
 		if (gc.streamingWorld && gc.startingPoint != null)
 		{
 			gc.streamingWorldController.SetupChunksAroundPosition(null, gc.startingPoint.tr.position, true);

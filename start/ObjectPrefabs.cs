@@ -13,7 +13,7 @@ public static class ObjectPrefabs
 {
 	// The objects built so far, by script name.
 	private static readonly string[] names = new string[] { "Crate", "Toilet", "Train", "Transmogrifier",
-		"Podium", "Elevator", "AugmentationBooth", "Door",
+		"Podium", "Elevator", "AugmentationBooth", "Door", "LoadoutMachine",
 		"ATMMachine", "AlarmButton", "BarStool", "Bed", "Bush", "Chair", "EventTriggerFloor", "FlameGrate", "GasVent",
 		"LightObject", "PoliceBox", "SecurityCam", "SwitchFloor", "TrapDoor", "Turntables" };
 

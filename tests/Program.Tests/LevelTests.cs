@@ -162,6 +162,47 @@ public class LevelTests : GameTest
 		NoErrors();
 	}
 
+	[Fact]
+	public void LoadoutMachine_TheSoldiersLoadoutIsHandedOverOnceByTheStartOfTheRunsFirstFloor()
+	{
+		StartHomeBase();
+		this.gc.unlocks.AddNuggets(40);
+		ScrollingMenu menu = OpenAt("Soldier", "Loadouts");
+		ButtonHelper loadout = Enumerable.Range(0, 6).Select(i => (ButtonHelper)menu.scrollerController.myScroller.GetCellViewAtDataIndex(i)).First(r => r.scrollingButtonType != "ReRollLoadouts");
+		string itemName = loadout.scrollingButtonType;
+		Press(loadout);
+		PressAction("UICancel");
+		menu = OpenAt("Elevator");
+		Press(Row(menu.scrollerController, "Floor1"));
+		Press(Row(menu.scrollerController, "Soldier"));
+		RunUntilLoaded();
+		Agent player = this.gc.playerAgent;
+		Assert.False(player.inventory.HasItem(itemName));
+		ObjectReal machine = this.gc.objectRealList.Single(o => o.objectName == "LoadoutMachine");
+		Assert.Equal(0.96f, Vector2.Distance(machine.tr.position, this.gc.startingPoint.tr.position), 2);
+
+		UseAtTheStart(machine);
+		int count = player.inventory.FindItem(itemName).invItemCount;
+		Assert.Empty(this.gc.sessionDataBig.loadouts1);
+		Assert.Equal(0, this.gc.sessionDataBig.loadoutNuggetsSpent);
+		UseAtTheStart(machine);
+		Assert.Equal(count, player.inventory.FindItem(itemName).invItemCount);
+		Assert.Single(player.inventory.InvItemList, i => i.invItemName == itemName);
+		NoErrors();
+	}
+
+	/// <summary>
+	/// Player 1 goes up to the object from the side away from the person in the middle of the
+	/// start's chunk and presses Interact.
+	/// </summary>
+	private void UseAtTheStart(ObjectReal target)
+	{
+		Vector2 away = ((Vector2)target.tr.position - (Vector2)this.gc.startingPoint.tr.parent.position).normalized;
+		this.gc.playerAgent.Teleport(target.tr.position + (Vector3)(away * 0.5f));
+		Steps("frames 2");
+		PressAction("InteractK");
+	}
+
 	private List<string> ObjectNames(Chunk chunk)
 	{
 		return this.gc.objectRealList.Where(o => o.startingChunk == chunk.chunkID).Select(o => o.objectName).OrderBy(n => n).ToList();
