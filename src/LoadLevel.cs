@@ -38,6 +38,10 @@ public partial class LoadLevel : MonoBehaviour
 		{
 			gc.tutorial.enabled = false;
 		}
+		else
+		{
+			gc.tutorial.enabled = true;
+		}
 		if (revertBackToBasicSpawns)
 		{
 			gc.basicSpawns = true;

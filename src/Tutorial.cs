@@ -36,9 +36,26 @@ public class Tutorial : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// Switched off when the floor changes (LevelTransition): the steps start over the next time and
+	/// the instruction is taken off the screen.
+	/// </summary>
+	private void OnDisable()
+	{
+		tutorialPart = "";
+		if (instructionText != null)
+		{
+			instructionText.text = "";
+		}
+	}
+
 	private void SetPart(string part)
 	{
 		tutorialPart = part;
+		if (part == "UseSpecialAbility")
+		{
+			gc.playerAgent.statusEffects.GiveSpecialAbility("TutorialAbility");
+		}
 		if (instructionText != null)
 		{
 			instructionText.text = part == "Finished" ? "" : gc.nameDB.GetName("Tut_" + part, "Interface");

@@ -21,6 +21,8 @@ public static class ChunkPrefabs
 		Person(chunkLoad.tutorialLevel, "Shopkeeper", -4f * Tile, 4f * Tile, 0);
 		Person(chunkLoad.tutorialLevel, "ResistanceLeader", 4f * Tile, 4f * Tile, 0);
 		Person(chunkLoad.tutorialLevel, "Soldier", 2f * Tile, -4f * Tile, 0);
+		// The money the shopkeeper's hacking tool costs, beside where the player comes in.
+		Marker<SpawnerItem>(chunkLoad.tutorialLevel.transform, "Money", -2f * Tile, -6f * Tile, 1, 1).itemCount = 60;
 		// Where the player comes in.
 		GameObject start = Build.Obj("StartingPoint", chunkLoad.tutorialLevel.transform);
 		start.transform.localPosition = new Vector3(0f, -6f * Tile, 0f);

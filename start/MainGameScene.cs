@@ -177,6 +177,7 @@ public static class MainGameScene
 		gc.menuGUI = MenuBuilder.Create(canvas);
 		gc.versionText = Build.Label(canvas, "VersionText");
 		gc.dailyRunText = Build.Label(canvas, "DailyRunText");
+		gc.tutorial.instructionText = Build.Label(canvas, "TutorialInstructionText");
 		gc.timer = Build.Child<Timer>(canvas, "Timer");
 		gc.timer.myText = Build.Label(gc.timer.transform, "TimerText");
 		gc.clock = Build.Child<Clock>(canvas, "Clock");

@@ -141,7 +141,7 @@ public class RunEventsTests : GameTest
 	}
 
 	[Fact]
-	public void Tutorial_StartedFromTheHomeBase_EndedByTheSoldier_ThenTheDoctorsScene()
+	public void Tutorial_StartedFromTheHomeBase_ShowsEachStepAsItIsPlayed_EndedByTheSoldier_ThenTheDoctorsScene()
 	{
 		this.StartHomeBase();
 		this.TalkTo("ResistanceLeader");
@@ -151,10 +151,25 @@ public class RunEventsTests : GameTest
 		Agent shopkeeper = this.gc.agentList.Single(a => a.agentName == "Shopkeeper");
 		Assert.True(shopkeeper.specialInvDatabase.HasItem("HackingTool"));
 
+		// The money lying by the way in buys the hacking tool; then the special ability the
+		// tutorial gives is used.
+		UnityEngine.UI.Text instruction = this.gc.tutorial.instructionText;
+		Assert.Equal("Tut_PurchaseItem", instruction.text);
+		this.gc.playerAgent.tr.position = this.gc.itemList.Single(i => i.itemName == "Money").tr.position;
+		Steps("frames 3");
+		PressAction("InteractK");
+		this.TalkTo("Shopkeeper");
+		Steps("click Buy", "frames 1", "click ShopSlot1", "frames 1");
+		Assert.Equal("Tut_UseSpecialAbility", instruction.text);
+		PressAction("InventoryK");
+		PressAction("SpecialAbilityK");
+		Assert.Equal("Tut_TranquilizeResistanceLeader", instruction.text);
+
 		this.TalkTo("Soldier");
 		Steps("click EndTutorial");
 		this.RunUntilLoaded();
 		Assert.Equal("HomeBase", this.gc.levelType);
+		Assert.Equal("", instruction.text);
 		this.TalkTo("Doctor");
 		Assert.Equal("DoctorAfterTutorial", this.gc.cinematics.currentCinematic);
 		Assert.True(this.gc.cinematic);
