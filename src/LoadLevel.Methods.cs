@@ -793,11 +793,12 @@ public partial class LoadLevel : MonoBehaviour
 			placedPodiumPark = true;
 			gc.spawnerMain.spawnObjectReal(tileInfo.FindLocationNearLocation(gc.exitPoint.tr.position, null, 0.64f, 1.92f, true, false), null, "Podium");
 		}
-		if (gc.levelType == "Normal" && !gc.customLevel && gc.sessionDataBig.curLevel == gc.sessionDataBig.elevatorLevel && gc.startingPoint != null)
+		if (gc.levelType == "Normal" && !gc.customLevel && gc.sessionDataBig.curLevel == gc.sessionDataBig.elevatorLevel && gc.startingPoint != null
+			&& gc.sessionDataBig.loadouts1.Count + gc.sessionDataBig.loadouts2.Count + gc.sessionDataBig.loadouts3.Count + gc.sessionDataBig.loadouts4.Count > 0)
 		{
-			// The run's first floor: the machine that hands out the loadouts bought in the home base, in
-			// the players' reach as they arrive, a tile and a half from the start (clear of the person
-			// in the middle of the start's chunk).
+			// The run's first floor, when loadouts were bought in the home base: the machine that hands
+			// them out, in the players' reach as they arrive, a tile and a half from the start (clear of
+			// the person in the middle of the start's chunk).
 			gc.spawnerMain.spawnObjectReal(tileInfo.FindLocationNearLocation(gc.startingPoint.tr.position, null, 0.96f, 0.96f, true, false), null, "LoadoutMachine");
 		}
 		if (gc.streamingWorld && gc.startingPoint != null)
