@@ -252,6 +252,31 @@ public partial class ObjectSprite : MonoBehaviour
 		this.MouseOverAgent();
 	}
 
+	// An object's sprite takes the mouse itself; an agent's comes through its AgentMouseBox.
+	private void OnMouseOver()
+	{
+		if (this.agent == null)
+		{
+			this.MouseOverAgent();
+		}
+	}
+
+	private void OnMouseExit()
+	{
+		if (this.agent == null)
+		{
+			this.MouseExitAgent();
+		}
+	}
+
+	private void OnMouseDown()
+	{
+		if (this.agent == null)
+		{
+			this.MouseDownAgent();
+		}
+	}
+
 	/// <summary>
 	/// The mouse (or the player's target) left: the highlight goes and that player's info panel is
 	/// switched off.

@@ -43,16 +43,21 @@ public static class ChunkPrefabs
 		Records(room, "Object", "Bed", -6.5f, -6.5f, "Chair", -4.5f, -6.5f, "BarStool", -2.5f, -6.5f, "ATMMachine", -4.5f, 6.5f,
 			"AlarmButton", -6.5f, 3.5f, "GasVent", 3.5f, 6.5f, "SecurityCam", 6.5f, 6.5f, "LightObject", 6.5f, -3.5f, "Turntables", 5.5f, -5.5f,
 			"TrapDoor", 3.5f, -3.5f, "SwitchFloor", 5.5f, -3.5f);
+		// Someone dropped some money by the shop.
+		room.spawnerList.Add(Record("Item", "Money", -2f * Tile, 4f * Tile, 1, 1));
+		room.spawnerList[room.spawnerList.Count - 1].itemCount = 100;
 		chunkLoadBasic.chunkListBasic.Add(room);
 		ChunkData yard = Room("Yard", "DirtFloor", null);
 		// A gangster for hire (in the middle), a thief who picks locks for pay and a cop who takes
 		// bribes hang about the yard, by a bush, a police box and a flame pit's grate; someone left a
-		// snack in a corner of it.
+		// snack in a corner of it, and some money by the thief.
 		Records(yard, "Agent", "Gangbanger", 0f, 0f, "Cop", -4f, -4f, "Thief", -4f, 4f);
 		Records(yard, "Object", "Bush", -5.5f, 5.5f, "PoliceBox", 5.5f, -5.5f);
 		Records(yard, "Floor", "FlamePit", 5.5f, 2.5f);
 		yard.spawnerList.Add(Record("Item", "Banana", 4f * Tile, 4f * Tile, 1, 1));
 		yard.spawnerList[yard.spawnerList.Count - 1].itemCount = 2;
+		yard.spawnerList.Add(Record("Item", "Money", -2f * Tile, 4f * Tile, 1, 1));
+		yard.spawnerList[yard.spawnerList.Count - 1].itemCount = 100;
 		chunkLoadBasic.chunkListBasic.Add(yard);
 		// An arena: the athlete who signs fighters up, by the event trigger floor that keeps the
 		// fights' state.

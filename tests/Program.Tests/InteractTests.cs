@@ -415,6 +415,62 @@ public class InteractTests : GameTest
 		Assert.True(picked.open);
 	}
 
+	[Fact]
+	public void FloorMoney_PickedUpPaysTheShopkeeper()
+	{
+		Agent player = StartQuickGame();
+		Agent shopkeeper = this.gc.agentList.First(a => a.agentName == "Shopkeeper");
+		Item money = this.gc.itemList.Where(i => i.itemName == "Money").OrderBy(i => Vector2.Distance(i.tr.position, shopkeeper.tr.position)).First();
+		int found = money.invItem.invItemCount;
+		InvItem stock = shopkeeper.specialInvDatabase.InvItemList[0];
+
+		player.Teleport(money.tr.position);
+		Steps("frames 2");
+		PressAction("InteractK");
+		Assert.Equal(found, player.inventory.FindItem("Money").invItemCount);
+		player.Teleport(shopkeeper.tr.position + new Vector3(0f, -0.5f, 0f));
+		Steps("frames 2");
+		PressAction("InteractK");
+		Steps("click Buy", "frames 1", "click ShopSlot1", "frames 1");
+
+		Assert.True(player.inventory.HasItem(stock.invItemName));
+		Assert.Equal(found - stock.itemValue, player.inventory.FindItem("Money").invItemCount);
+	}
+
+	[Fact]
+	public void LockpickDoor_TheDoorIsGivenByAMouseClick()
+	{
+		Agent player = StartQuickGame();
+		Agent thief = this.gc.agentList.First(a => a.agentName == "Thief");
+		Item money = this.gc.itemList.Where(i => i.itemName == "Money").OrderBy(i => Vector2.Distance(i.tr.position, thief.tr.position)).First();
+
+		// The money found by the thief hires it.
+		player.Teleport(money.tr.position);
+		Steps("frames 2");
+		PressAction("InteractK");
+		player.Teleport(thief.tr.position + new Vector3(0f, -0.5f, 0f));
+		Steps("frames 2");
+		PressAction("InteractK");
+		Steps("click AssistMe", "frames 1");
+		Assert.Equal(player, thief.employer);
+		PressAction("InteractK");
+		Steps("click LockpickDoor", "frames 1");
+		// The player goes to the locked door nearest the thief, away from it (the click also swings
+		// at what is near); the camera catches up.
+		Door locked = Object.FindObjectsOfType<Door>().Where(d => d.locked).OrderBy(d => Vector2.Distance(d.tr.position, thief.tr.position)).First();
+		StandInFrontOf(player, locked);
+		Steps("frames 120");
+		Vector3 screen = Camera.main.WorldToScreenPoint(locked.tr.position);
+		Steps("mouse " + (int)screen.x + " " + (int)screen.y, "frames 1", "mousebutton 0 down", "frames 1", "mousebutton 0 up", "frames 1");
+
+		for (int i = 0; i < 60 && locked.locked; i++)
+		{
+			Steps("frames 60");
+		}
+		Assert.False(locked.locked);
+		Assert.True(locked.open);
+	}
+
 	// The player one step inside the door's room, facing it.
 	private void StandInFrontOf(Agent player, Door door)
 	{
