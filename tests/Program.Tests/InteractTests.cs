@@ -460,7 +460,8 @@ public class InteractTests : GameTest
 		Door locked = Object.FindObjectsOfType<Door>().Where(d => d.locked).OrderBy(d => Vector2.Distance(d.tr.position, thief.tr.position)).First();
 		StandInFrontOf(player, locked);
 		Steps("frames 120");
-		Vector3 screen = Camera.main.WorldToScreenPoint(locked.tr.position);
+		// The door's far half: its near edge is under the player's own mouse box.
+		Vector3 screen = Camera.main.WorldToScreenPoint(locked.tr.position + (locked.tr.position - player.tr.position).normalized * 0.25f);
 		Steps("mouse " + (int)screen.x + " " + (int)screen.y, "frames 1", "mousebutton 0 down", "frames 1", "mousebutton 0 up", "frames 1");
 
 		for (int i = 0; i < 60 && locked.locked; i++)
