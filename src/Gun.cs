@@ -420,6 +420,13 @@ public class Gun : MonoBehaviour
 		{
 			return;
 		}
+		// A click on what the mouse rests on, while a follower waits for its target, gives it that
+		// target (ObjectSprite.MouseDownAgent): it is no attack.
+		if (this.gc.agentList.Exists(a => a.agentInteractions != null && a.agentInteractions.secondSelect && a.agentInteractions.mostRecentInteractingAgent == this.agent)
+			&& System.Array.Exists(Object.FindObjectsOfType<ObjectSprite>(), s => s.mouseOver))
+		{
+			return;
+		}
 		if (playerControl.keyCheck(buttonType.Attack, this.agent))
 		{
 			this.CheckAttack(false);

@@ -94,6 +94,8 @@ public class Melee : PlayfieldObject
 			if (this.meleeHitbox == null)
 			{
 				GameObject hitboxGo = new GameObject("MeleeHitbox");
+				// Ignore Raycast: the mouse clicks through the swing's box to what lies under it.
+				hitboxGo.layer = 2;
 				hitboxGo.transform.SetParent(this.meleeContainer2Tr, false);
 				this.meleeHitbox = hitboxGo.AddComponent<MeleeHitbox>();
 			}

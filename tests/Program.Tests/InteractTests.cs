@@ -455,13 +455,13 @@ public class InteractTests : GameTest
 		Assert.Equal(player, thief.employer);
 		PressAction("InteractK");
 		Steps("click LockpickDoor", "frames 1");
-		// The player goes to the locked door nearest the thief, away from it (the click also swings
-		// at what is near); the camera catches up.
+		// The player goes into the room of the locked door nearest the thief, a step from the door
+		// (the thief follows as far as its other side); the camera catches up.
 		Door locked = Object.FindObjectsOfType<Door>().Where(d => d.locked).OrderBy(d => Vector2.Distance(d.tr.position, thief.tr.position)).First();
-		StandInFrontOf(player, locked);
+		player.tr.position = locked.tr.position + (locked.startingChunkReal.transform.position - locked.tr.position).normalized * 0.9f;
 		Steps("frames 120");
-		// The door's far half: its near edge is under the player's own mouse box.
-		Vector3 screen = Camera.main.WorldToScreenPoint(locked.tr.position + (locked.tr.position - player.tr.position).normalized * 0.25f);
+		// The door's middle, clear of the player's and the thief's mouse boxes.
+		Vector3 screen = Camera.main.WorldToScreenPoint(locked.tr.position);
 		Steps("mouse " + (int)screen.x + " " + (int)screen.y, "frames 1", "mousebutton 0 down", "frames 1", "mousebutton 0 up", "frames 1");
 
 		for (int i = 0; i < 60 && locked.locked; i++)
