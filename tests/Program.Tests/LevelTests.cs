@@ -284,7 +284,7 @@ public class LevelTests : GameTest
 		int tilesInChunks = this.gc.tileInfo.tileArray.Cast<TileData>().Count(t => t.chunkID != 0);
 		Assert.Equal(256 * loadLevel.levelChunks.Count, tilesInChunks);
 		Assert.All(oldItems, i => Assert.DoesNotContain(i, this.gc.itemList));
-		Assert.Equal(loadLevel.levelChunks.Count, this.gc.itemList.Count);
+		Assert.Equal(loadLevel.levelChunks.Count + Chunks("Room").Count + Chunks("Yard").Count, this.gc.itemList.Count);
 		Assert.Equal(1 + loadLevel.levelChunks.Count + 2 * Chunks("Yard").Count + Chunks("Room").Count, this.gc.agentList.Count);
 		Assert.Single(this.gc.playerAgentList);
 		// The people's bodies come back from the pool as their new kinds: only cops enforce the law.
