@@ -92,7 +92,7 @@ public class BulletHitbox : MonoBehaviour
 			{
 				this.HitAgent(hitAgent);
 			}
-			this.gc.audioHandler.Play(hitAgent, (type == bulletStatus.Taser) ? "TaserHitAgent" : "BulletHitAgent");
+			this.gc.audioHandler.Play(hitAgent, (type == bulletStatus.Taser) ? "TaserHitAgent" : (type == bulletStatus.Tranquilizer) ? "TranquilizerHitAgent" : "BulletHitAgent");
 			this.bullet.DestroyMe();
 		}
 		else if (hitPlayfieldObject.isObjectReal)
@@ -192,7 +192,8 @@ public class BulletHitbox : MonoBehaviour
 				hitAgent.statusEffects.AddStatusEffect("Shrunk", true, shooter);
 				break;
 			case bulletStatus.Tranquilizer:
-				hitAgent.statusEffects.AddStatusEffect("Paralyzed", true, shooter);
+				hitAgent.tranqer = shooter;
+				hitAgent.statusEffects.AddStatusEffect("Tranquilized", true, shooter);
 				break;
 			case bulletStatus.MindControl:
 				if (shooter != null && hitAgent.isPlayer == 0 && !hitAgent.dead && !hitAgent.preventsMindControl)

@@ -72,6 +72,8 @@ public class Gun : MonoBehaviour
 		{
 			case "RocketLauncher":
 				return bulletStatus.Rocket;
+			case "Tranquilizer":
+				return bulletStatus.Tranquilizer;
 			case "Flamethrower":
 				return bulletStatus.Fire;
 			case "LeafBlower":
@@ -126,6 +128,7 @@ public class Gun : MonoBehaviour
 		{
 			case "MachineGun":
 			case "RocketLauncher":
+			case "Tranquilizer":
 			case "Flamethrower":
 			case "LeafBlower":
 			case "ResearchGun":

@@ -154,6 +154,9 @@ public class InvItem
 			case "RocketLauncher":
 				this.SetProjectile(5, 300);
 				break;
+			case "Tranquilizer":
+				this.SetProjectile(10, 100);
+				break;
 			case "Flamethrower":
 				this.SetProjectile(100, 250);
 				break;

@@ -93,7 +93,7 @@ public class PoolsScene : MonoBehaviour
 					agent.specialInvDatabase.ClearInventory(false);
 				}
 				agent.enforcer = agent.copBot = agent.butlerBot = agent.killerRobot = agent.hologram = agent.inhuman = false;
-				agent.mechEmpty = agent.mechFilled = agent.ghost = agent.zombified = agent.isMayor = agent.firefighter = false;
+				agent.mechEmpty = agent.mechFilled = agent.ghost = agent.zombified = agent.isMayor = agent.firefighter = agent.preventStatusEffects = false;
 				agent.RecycleStart();
 			}
 			if (!spawnedAgents.Contains(agent))

@@ -56,6 +56,17 @@ public class Tutorial : MonoBehaviour
 		{
 			gc.playerAgent.statusEffects.GiveSpecialAbility("TutorialAbility");
 		}
+		else if (part == "TranquilizeResistanceLeader")
+		{
+			// The leader shrugs off the tranquilizer, which ends the step (StatusEffects.AddStatusEffect).
+			foreach (Agent agent in gc.agentList)
+			{
+				if (agent.agentName == "ResistanceLeader" && agent.isPlayer == 0)
+				{
+					agent.preventStatusEffects = true;
+				}
+			}
+		}
 		if (instructionText != null)
 		{
 			instructionText.text = part == "Finished" ? "" : gc.nameDB.GetName("Tut_" + part, "Interface");

@@ -23,6 +23,8 @@ public static class ChunkPrefabs
 		Person(chunkLoad.tutorialLevel, "Soldier", 2f * Tile, -4f * Tile, 0);
 		// The money the shopkeeper's hacking tool costs, beside where the player comes in.
 		Marker<SpawnerItem>(chunkLoad.tutorialLevel.transform, "Money", -2f * Tile, -6f * Tile, 1, 1).itemCount = 60;
+		// The tranquilizer for the leader.
+		Marker<SpawnerItem>(chunkLoad.tutorialLevel.transform, "Tranquilizer", -2f * Tile, -4f * Tile, 1, 1).itemCount = 10;
 		// Where the player comes in.
 		GameObject start = Build.Obj("StartingPoint", chunkLoad.tutorialLevel.transform);
 		start.transform.localPosition = new Vector3(0f, -6f * Tile, 0f);

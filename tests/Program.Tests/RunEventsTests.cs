@@ -165,6 +165,20 @@ public class RunEventsTests : GameTest
 		PressAction("SpecialAbilityK");
 		Assert.Equal("Tut_TranquilizeResistanceLeader", instruction.text);
 
+		// The tranquilizer lying by the way in, shot at the leader, who shrugs it off.
+		Agent player = this.gc.playerAgent;
+		player.tr.position = this.gc.itemList.Single(i => i.itemName == "Tranquilizer").tr.position;
+		Steps("frames 3");
+		PressAction("InteractK");
+		PressAction("InventoryK");
+		Steps("click InvInterface/Slot" + (player.inventory.InvItemList.FindIndex(i => i.invItemName == "Tranquilizer") + 1), "frames 2");
+		PressAction("InventoryK");
+		Steps("frames 120");
+		Vector3 leader = Camera.main.WorldToScreenPoint(this.gc.agentList.Single(a => a.agentName == "ResistanceLeader").tr.position);
+		Steps("mouse " + (int)leader.x + " " + (int)leader.y, "frames 1", "mousebutton 0 down", "frames 1", "mousebutton 0 up", "frames 60");
+		Assert.Equal("Finished", this.gc.tutorial.tutorialPart);
+		Assert.Equal("", instruction.text);
+
 		this.TalkTo("Soldier");
 		Steps("click EndTutorial");
 		this.RunUntilLoaded();

@@ -244,17 +244,23 @@ public class StatusTests : GameTest
 	}
 
 	[Fact]
-	public void Tranquilized_KnocksOutOnceTranqTimePassesTen()
+	public void Tranquilized_DartsKnockOutOnceTranqTimePassesTen()
 	{
 		Agent player = this.StartQuickGame();
 		Agent npc = this.SpawnNear("Thief");
-		npc.tranqer = player;
+		InvItem tranquilizer = player.inventory.AddItem("Tranquilizer", 10);
+		PressAction("InventoryK");
+		Steps("click InvInterface/Slot" + (player.inventory.InvItemList.IndexOf(tranquilizer) + 1), "frames 2");
+		PressAction("InventoryK");
+		Steps("frames 120");
+		Vector3 screen = Camera.main.WorldToScreenPoint(npc.tr.position);
+		Steps("mouse " + (int)screen.x + " " + (int)screen.y);
 
 		for (int i = 0; i < 4; i++)
 		{
-			npc.statusEffects.AddStatusEffect("Tranquilized", true, true);
+			Steps("mousebutton 0 down", "frames 1", "mousebutton 0 up", "frames 20");
 		}
-		Assert.Equal(10, npc.tranqTime);
+		Assert.Equal(6, tranquilizer.invItemCount);
 		Steps("frames 65");
 
 		Assert.True(npc.dead);
