@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using TwitchChatter;
 using UnityEngine;
 using UnityEngine.UI;
@@ -37,18 +38,33 @@ public class TwitchFunctions : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A vote ends when the open list's countdown reaches the vote duration: the list presses the
-	/// winning row.
+	/// A vote ends when the open list's countdown reaches the vote duration (player 1's list keeps
+	/// the time): each open list presses its winning row.
 	/// </summary>
 	private void Update()
 	{
-		MainGUI[] mainGUIs = new MainGUI[] { gc.mainGUI, gc.mainGUI2, gc.mainGUI3, gc.mainGUI4 };
-		for (int i = 0; i < mainGUIs.Length; i++)
+		if (VoteMenus().Any(menu => menu.twitchCountdown >= menu.twitchCountdownLimit))
 		{
-			ScrollingMenu menu = mainGUIs[i] != null ? mainGUIs[i].scrollingMenuScript : null;
-			if (menu != null && menu.twitchCountdownOn && menu.twitchCountdown >= menu.twitchCountdownLimit)
+			foreach (ScrollingMenu menu in VoteMenus().ToList())
 			{
 				menu.CountdownFinished();
+			}
+		}
+	}
+
+	/// <summary>
+	/// The open lists with a vote running: the shared one and, in local co-op, each player's own.
+	/// </summary>
+	private IEnumerable<ScrollingMenu> VoteMenus()
+	{
+		foreach (MainGUI mainGUI in new MainGUI[] { gc.mainGUI, gc.mainGUI2, gc.mainGUI3, gc.mainGUI4 })
+		{
+			foreach (ScrollingMenu menu in mainGUI != null ? new ScrollingMenu[] { mainGUI.scrollingMenuScript, mainGUI.scrollingMenuPersonalScript } : new ScrollingMenu[0])
+			{
+				if (menu != null && menu.twitchCountdownOn)
+				{
+					yield return menu;
+				}
 			}
 		}
 	}
@@ -88,8 +104,8 @@ public class TwitchFunctions : MonoBehaviour
 
 	/// <summary>
 	/// A chat message from a viewer: "#3" or "3" is one vote for choice 3, once per viewer, when
-	/// the open list has that row (player 2 to 4's trait rows go on in blocks of five: #6 is player
-	/// 2's first).
+	/// the open list has that row (player 2 to 4's open trait lists number their rows in blocks of
+	/// five: #6 is player 2's first).
 	/// </summary>
 	public void ChatMessageReceived(string userName, string message)
 	{
@@ -99,7 +115,7 @@ public class TwitchFunctions : MonoBehaviour
 		}
 		string text = message.Trim().TrimStart('#');
 		int voteNum;
-		if (int.TryParse(text, out voteNum) && voteNum >= 1 && (voteNum <= numVoteOptions || ((voteNum - 1) % 5 < numVoteOptions && voteNum <= gc.playerAgentList.Count * 5)))
+		if (int.TryParse(text, out voteNum) && voteNum >= 1 && (voteNum <= numVoteOptions || ((voteNum - 1) % 5 < numVoteOptions && VoteMenus().Any(menu => menu.menuType == "Traits" && menu.agent.isPlayer == (voteNum - 1) / 5 + 1))))
 		{
 			voteCount[voteNum - 1]++;
 			votedUsers.Add(userName);
@@ -112,17 +128,13 @@ public class TwitchFunctions : MonoBehaviour
 	/// </summary>
 	private void ShowVoteCounts()
 	{
-		foreach (MainGUI mainGUI in new MainGUI[] { gc.mainGUI, gc.mainGUI2, gc.mainGUI3, gc.mainGUI4 })
+		foreach (ScrollingMenu menu in VoteMenus())
 		{
-			ScrollingMenu menu = mainGUI != null ? mainGUI.scrollingMenuScript : null;
-			if (menu != null && menu.twitchCountdownOn)
+			for (int i = 0; i < menu.buttonsData.Count; i++)
 			{
-				for (int i = 0; i < menu.buttonsData.Count; i++)
-				{
-					menu.RefreshButtonText(i, menu.buttonsData[i]);
-				}
-				menu.scrollerController.myScroller.RefreshActiveCellViews();
+				menu.RefreshButtonText(i, menu.buttonsData[i]);
 			}
+			menu.scrollerController.myScroller.RefreshActiveCellViews();
 		}
 	}
 

@@ -205,13 +205,15 @@ public class Unlocks : MonoBehaviour
 				unlock.upgrade = traitName + "2";
 			}
 			// A trait that names a special ability's stem, the name before its verb part (Bite,
-			// ZombieSpit: Zombie, WerewolfTransform: Werewolf), belongs to it (the longest such): the
-			// level-up offers it only to a character with that ability.
+			// ZombieSpit: Zombie, WerewolfTransform: Werewolf), or its undoing (NoDepossessHealthLoss:
+			// Possess), belongs to it (the longest such): the level-up offers it only to a character
+			// with that ability.
 			string ability = null;
 			foreach (string abilityName in abilityNames)
 			{
 				int verb = Array.FindLastIndex(abilityName.ToCharArray(), char.IsUpper);
-				if (traitName.Contains(verb > 0 ? abilityName.Substring(0, verb) : abilityName) && (ability == null || abilityName.Length > ability.Length))
+				string stem = verb > 0 ? abilityName.Substring(0, verb) : abilityName;
+				if ((traitName.Contains(stem) || traitName.Contains("De" + stem.ToLower())) && (ability == null || abilityName.Length > ability.Length))
 				{
 					ability = abilityName;
 				}

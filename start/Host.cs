@@ -271,7 +271,8 @@ public static class Host
 			if (agent != null)
 			{
 				output.WriteLine("  player " + agent.isPlayer + ": " + agent.agentName + " '" + agent.name + "' at " + agent.tr.position + ", health " + agent.health + "/" + agent.healthMax + ", " + agent.controllerType
-					+ ", skill level " + gc.sessionData.skillLevel[agent.isPlayer] + " (" + gc.sessionData.skillPoints[agent.isPlayer] + " xp), $" + agent.inventory.money.invItemCount);
+					+ ", skill level " + gc.sessionData.skillLevel[agent.isPlayer] + " (" + gc.sessionData.skillPoints[agent.isPlayer] + " xp), $" + agent.inventory.money.invItemCount
+					+ ", traits: " + string.Join(" ", agent.statusEffects.TraitList.Select(trait => trait.traitName)));
 			}
 		}
 		string[] achieved = gc.sessionDataBig == null ? new string[0] : gc.sessionDataBig.achievementUnlocks.Select(u => u.unlockName).Where(name => Steamworks.SteamUserStats.GetAchievement(name, out bool got) && got).ToArray();

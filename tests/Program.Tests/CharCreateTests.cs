@@ -253,11 +253,20 @@ public class CharCreateTests : GameTest
 	{
 		Agent player = this.StartQuickGame();
 		player.skillPoints.levelsGained = 1;
-		for (int i = 0; i < 30; i++)
+		// The picks of levels 1 to 30 (every third level's may hold the character's ability's
+		// traits); a character with Possess (a custom one's ability) is offered its trait.
+		foreach (string ability in new[] { "", "Possess" })
 		{
-			ScrollingMenu menu = this.Open("Traits");
-			Assert.All(menu.buttonsData, b => Assert.DoesNotMatch("Bite|Cannibalize|Charge|Lunge|ZombieSpit|PowerSap", b.scrollingButtonType));
-			this.gc.mainGUI.HideScrollingMenu();
+			player.specialAbility = ability;
+			List<string> offered = new List<string>();
+			for (int level = 1; level <= 30; level++)
+			{
+				this.gc.sessionData.skillLevel[player.isPlayer] = level;
+				offered.AddRange(this.Open("Traits").buttonsData.Select(b => b.scrollingButtonType));
+				this.gc.mainGUI.HideScrollingMenu();
+			}
+			Assert.All(offered, type => Assert.DoesNotMatch("Bite|Cannibalize|Charge|Lunge|ZombieSpit|PowerSap", type));
+			Assert.Equal(ability != "", offered.Contains("NoDepossessHealthLoss"));
 		}
 		this.NoErrors();
 	}

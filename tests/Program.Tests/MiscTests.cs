@@ -477,17 +477,33 @@ public class MiscTests : GameTest
 		this.NoErrors();
 	}
 
+	// In co-op only a player's Traits list numbers its rows in blocks of five (#6 is player 2's
+	// first); LevelFeelings numbers them #1 to #n.
 	[Fact]
-	public void TwitchVote_ANumberPastTheRowsIsNotCounted_TheViewerStillVotes()
+	public void TwitchVote_ANumberPastTheRowsIsNotCounted_TheViewerStillVotes_SaveForAPlayersTraitBlock()
 	{
-		Steps("click SettingsButton", "frames 1", "click TwitchButton", "frames 1", "click TwitchOnButton/Increase", "click DoneButtonTwitch", "frames 1",
+		Steps("click SettingsButton", "frames 1", "click TwitchButton", "frames 1", "click TwitchOnButton/Increase",
+			"click TwitchVoteDurationButton/Decrease", "click TwitchVoteDurationButton/Decrease", "click DoneButtonTwitch", "frames 1",
 			"click DoneButtonSettings", "frames 1");
-		this.StartQuickGame();
+		this.StartQuickGame("TwoPlayerStartButton");
 		ScrollingMenu menu = this.Open("LevelFeelings");
 
-		Steps("twitch ann #" + (menu.buttonsData.Count + 1), "twitch ann #1");
+		Steps("twitch ann #" + (menu.buttonsData.Count + 1), "twitch ann #6", "twitch ann #1");
 		Assert.Equal(1, this.gc.twitchFunctions.voteCount[0]);
 		Assert.Equal(1, this.gc.twitchFunctions.voteCount.Sum());
+		this.gc.mainGUI.HideScrollingMenu();
+
+		// Both players level up; player 1's list keeps the vote's time.
+		foreach (Agent player in this.gc.playerAgentList)
+		{
+			player.skillPoints.levelsGained = 1;
+			player.mainGUI.ShowScrollingMenu("Traits", null, player);
+		}
+		Agent player2 = this.gc.playerAgent2;
+		Steps("frames 2");
+		string first = player2.mainGUI.scrollingMenuPersonalScript.buttonsData[0].scrollingButtonType;
+		Steps("twitch ann #6", "frames 610");
+		Assert.True(player2.statusEffects.hasTrait(first));
 	}
 
 	[Fact]
