@@ -421,9 +421,7 @@ public class CharCreateTests : GameTest
 	[Fact]
 	public void TwitchVote_ViewersChatVotesPickTheRow_OneVoteAViewer()
 	{
-		Steps("click SettingsButton", "frames 1", "click TwitchButton", "frames 1", "click TwitchOnButton/Increase",
-			"click TwitchVoteDurationButton/Decrease", "click TwitchVoteDurationButton/Decrease", "click DoneButtonTwitch", "frames 1",
-			"click DoneButtonSettings", "frames 1");
+		TwitchOnWithTenSecondVotes();
 		this.StartQuickGame();
 		List<string> posted = new List<string>();
 		TwitchChatter.TwitchChatClient.singleton.messageSent += posted.Add;

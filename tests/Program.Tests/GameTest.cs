@@ -77,6 +77,14 @@ public abstract class GameTest : IDisposable
 		return this.gc.playerAgent;
 	}
 
+	/// <summary>Title menu > Settings > Twitch: streaming on, each vote 10 seconds.</summary>
+	protected static void TwitchOnWithTenSecondVotes()
+	{
+		Steps("click SettingsButton", "frames 1", "click TwitchButton", "frames 1", "click TwitchOnButton/Increase",
+			"click TwitchVoteDurationButton/Decrease", "click TwitchVoteDurationButton/Decrease", "click DoneButtonTwitch", "frames 1",
+			"click DoneButtonSettings", "frames 1");
+	}
+
 	/// <summary>Title menu > New Game > Multiplayer > LAN > Start LAN host, then the frames.</summary>
 	protected static void HostLan(int frames = 10)
 	{

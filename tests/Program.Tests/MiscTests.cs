@@ -482,9 +482,7 @@ public class MiscTests : GameTest
 	[Fact]
 	public void TwitchVote_ANumberPastTheRowsIsNotCounted_TheViewerStillVotes_SaveForAPlayersTraitBlock()
 	{
-		Steps("click SettingsButton", "frames 1", "click TwitchButton", "frames 1", "click TwitchOnButton/Increase",
-			"click TwitchVoteDurationButton/Decrease", "click TwitchVoteDurationButton/Decrease", "click DoneButtonTwitch", "frames 1",
-			"click DoneButtonSettings", "frames 1");
+		TwitchOnWithTenSecondVotes();
 		this.StartQuickGame("TwoPlayerStartButton");
 		ScrollingMenu menu = this.Open("LevelFeelings");
 
