@@ -43,9 +43,10 @@ public class TwitchFunctions : MonoBehaviour
 	/// </summary>
 	private void Update()
 	{
-		if (VoteMenus().Any(menu => menu.twitchCountdown >= menu.twitchCountdownLimit))
+		List<ScrollingMenu> menus = VoteMenus().ToList();
+		if (menus.Exists(menu => menu.twitchCountdown >= menu.twitchCountdownLimit))
 		{
-			foreach (ScrollingMenu menu in VoteMenus().ToList())
+			foreach (ScrollingMenu menu in menus)
 			{
 				menu.CountdownFinished();
 			}
@@ -59,7 +60,11 @@ public class TwitchFunctions : MonoBehaviour
 	{
 		foreach (MainGUI mainGUI in new MainGUI[] { gc.mainGUI, gc.mainGUI2, gc.mainGUI3, gc.mainGUI4 })
 		{
-			foreach (ScrollingMenu menu in mainGUI != null ? new ScrollingMenu[] { mainGUI.scrollingMenuScript, mainGUI.scrollingMenuPersonalScript } : new ScrollingMenu[0])
+			if (mainGUI == null)
+			{
+				continue;
+			}
+			foreach (ScrollingMenu menu in new ScrollingMenu[] { mainGUI.scrollingMenuScript, mainGUI.scrollingMenuPersonalScript })
 			{
 				if (menu != null && menu.twitchCountdownOn)
 				{
