@@ -821,9 +821,9 @@ public partial class Agent: PlayfieldObject
     private IEnumerator SuicideWhenPossible()
     {
         this.suiciding = true;
-        // Waits for this agent to stop being dead or a ghost, and gives up if the game ended
-        // meanwhile. Suicide() then re-checks all its own conditions.
-        while (this.dead || this.ghost)
+        // Waits for this agent to stop being dead, a ghost or teleporting, and gives up if the game
+        // ended meanwhile. Suicide() then re-checks all its own conditions.
+        while (this.dead || this.ghost || this.teleporting)
             yield return (object) null;
         if (this.gc.mainGUI.questNotification.gameIsOver)
             yield break;
