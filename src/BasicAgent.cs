@@ -46,7 +46,7 @@ public class BasicAgent : MonoBehaviour {
          }
 
 
-        TileData td = gc.tileInfo.GetTileData(myPos);
+        TileData td = gc.tileInfo.GetTileData(gc.streamingWorld ? new Vector2(myPos.x - .64f, myPos.y - .64f) : myPos);
         // Tiles that hurt to walk on are skipped unless the agent is a Bouncer; holes and tracks
         // are always skipped. The spawner is still marked spawned.
         if ((td.dangerousToWalk && (agentName != "Bouncer"))|| td.hole || td.tracks)
