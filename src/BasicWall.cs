@@ -531,13 +531,13 @@ public class BasicWall : MonoBehaviour
                 BoxCollider2D boxCollider = null;
 
                 // A hole collider is only made for the starting chunk, so outside it boxCollider
-                // stays null and the resizing below would throw if a side flag is set.
+                // stays null and the resizing below is skipped.
                 if (spawner.startingChunk == 0 || !spawnWall)
                 {
                     boxCollider = CreateHole(spawner, myPos, myScale).GetComponent<BoxCollider2D>();
                 }
 
-                if (gc.holeLevel && spawnWall)
+                if (gc.holeLevel && spawnWall && boxCollider != null)
                 {
                     // Each side that keeps its wall row loses one tile of collider width, and the
                     // collider moves half a tile away so the pit stops at the wall.
