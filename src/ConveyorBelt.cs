@@ -69,7 +69,7 @@ public class ConveyorBelt : PlayfieldObject
         // Overrides any inspector value; every belt moves at 4.
         beltSpeed = 4f;
 
-        tk2dSpriteCollectionData mySpriteCollection = conveyorBeltSprites;
+        tk2dSpriteCollectionData mySpriteCollection = startingChunkRealDescription == "Mall" ? conveyorBeltMallSprites : conveyorBeltSprites;
 
         ObjectMultGeneric omg = GetComponent<ObjectMultGeneric>();
         omg.functional = true;
@@ -95,8 +95,8 @@ public class ConveyorBelt : PlayfieldObject
             }
             else
             {
-                // The mall sprites are only chosen inside the ambience branch, so in a mall only
-                // the first belt of the chunk gets them and the rest keep the normal sprites.
+                // Every belt in a mall uses the mall sprites; this belt also plays the mall
+                // ambience for the chunk.
                 mySpriteCollection = conveyorBeltMallSprites;
                 ambientAudio = "EscalatorAmbience";
                 specialCaseAmbient = true;
@@ -185,11 +185,20 @@ public class ConveyorBelt : PlayfieldObject
 
         if (other.CompareTag("Item"))
         {
+            if (gc.multiplayerMode == true && gc.serverPlayer == false)
+            {
+                return;
+            }
             ItemMove(other.GetComponent<Item>());
         }
         else if (other.CompareTag("Agent"))
         {
-            AgentMove(other.GetComponent<Agent>());
+            Agent agent = other.GetComponent<Agent>();
+            if (gc.multiplayerMode == true && agent.localPlayer == false && (gc.serverPlayer == false || agent.isPlayer != 0))
+            {
+                return;
+            }
+            AgentMove(agent);
         }
     }
 
