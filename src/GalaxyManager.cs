@@ -62,6 +62,9 @@ public class GalaxyManager : MonoBehaviour
 
     void OnEnable()
     {
+        if (Instance != this)
+            return;
+
         StartCoroutine(RealEnable());
     }
 
