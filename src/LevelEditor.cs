@@ -705,12 +705,12 @@ public partial class LevelEditor : MonoBehaviour, IPointerDownHandler, IPointerU
                 objectCountItem.text = objectCountItemText;
                 break;
             case "Level":
-                // The chunk name is read from selectedTiles[0]; this branch expects a non-empty
-                // selection, and when several entries share the name the last one wins.
+                // The chunk name is read from selectedTiles[0]; an empty selection matches no
+                // chunk, and when several entries share the name the last one wins.
                 ChunkData levelChunkData = null;
                 for (int i = 0; i < chunkDataLevelList.Count; i++)
                 {
-                    if (chunkDataLevelList[i].chunkName == selectedTiles[0].tileName)
+                    if (selectedTiles.Count > 0 && chunkDataLevelList[i].chunkName == selectedTiles[0].tileName)
                     {
                         levelChunkData = chunkDataLevelList[i];
                     }
