@@ -340,10 +340,11 @@ public partial class MainGUI : MonoBehaviour, IPointerEnterHandler, IPointerExit
                                 curSelected = transform4.Find("QuestInstructionItem1").GetComponent<Selectable>();
                                 break;
                             case "E":
-                                // This move into the second reward does not check activeSelf as
-                                // the other moves do, so the highlight can land on a hidden
-                                // reward.
-                                curSelected = transform4.Find("QuestReward2").GetComponent<Selectable>();
+                                // This move into the second reward checks activeSelf as the
+                                // other moves do, so the highlight stays off a hidden reward.
+                                if (transform4.Find("QuestReward2").gameObject.activeSelf) {
+                                    curSelected = transform4.Find("QuestReward2").GetComponent<Selectable>();
+                                }
                                 break;
                             case "W":
                                 curSelected = transform.Find("QuestInstructionItem1").GetComponent<Selectable>();
