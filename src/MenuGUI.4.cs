@@ -73,7 +73,7 @@ public partial class MenuGUI : MonoBehaviour {
     /// </summary>
     private System.Collections.IEnumerator SwitchMonitor(int resWidth, int resHeight) {
         yield return null;
-        SetResolution(resWidth, resHeight, FullScreenMode.Windowed);
+        SetResolution(resWidth, resHeight, gc.sessionDataBig.fullScreenMode);
     }
 
     /// <summary>
