@@ -87,17 +87,8 @@ public class NameDB : MonoBehaviour
 		{
 			// This can run before the coroutines started just above have filled fanInterface. A
 			// lookup that misses then returns "E_SpecialCharacterSizeFitting", which leaves the
-			// flag unset.
-			string sizeFitting = gc.nameDB.GetName("SpecialCharacterSizeFitting", "Interface");
-			if (sizeFitting == "True" || sizeFitting == "true" || sizeFitting == "TRUE")
-			{
-				gc.sessionDataBig.specialCharacterSizeFitting = true;
-			}
-			string polishCharacters = gc.nameDB.GetName("PolishCharacters", "Interface");
-			if (polishCharacters == "True" || polishCharacters == "true" || polishCharacters == "TRUE")
-			{
-				gc.sessionDataBig.usePolishCharacters = true;
-			}
+			// flag unset until GetCSV has loaded the Interface sheet and applies them again.
+			ApplyFanFontFlags();
 		}
 		else
 		{
@@ -214,6 +205,24 @@ public class NameDB : MonoBehaviour
 					dictRef.Add(entries[0], newVal);
 				}
 			}
+			if (dictRef == fanInterface && gc.sessionDataBig.fanTranslationsOn)
+			{
+				ApplyFanFontFlags();
+			}
+		}
+	}
+
+	private void ApplyFanFontFlags()
+	{
+		string sizeFitting = GetName("SpecialCharacterSizeFitting", "Interface");
+		if (sizeFitting == "True" || sizeFitting == "true" || sizeFitting == "TRUE")
+		{
+			gc.sessionDataBig.specialCharacterSizeFitting = true;
+		}
+		string polishCharacters = GetName("PolishCharacters", "Interface");
+		if (polishCharacters == "True" || polishCharacters == "true" || polishCharacters == "TRUE")
+		{
+			gc.sessionDataBig.usePolishCharacters = true;
 		}
 	}
 
