@@ -778,6 +778,13 @@ public class NetworkManagerUWP : NetworkManager
                 }
             }
 
+            // With no colour left for this connection it cannot be seated, so it is dropped.
+            if (playerNum2 == 0)
+            {
+                conn.Disconnect();
+                yield break;
+            }
+
             // An agent already in this slot means the client's object still exists on the server,
             // so it is refreshed by RPC below instead of being added for the connection again.
             bool destroyedObject = false;
