@@ -27,9 +27,9 @@ public partial class ObjectMult : ObjectMultPlayfield
         Debug.Log("CmdBulletHitAgentTickEnd " + bulletNetID.ToString() + " - " + bullet);
 
 
-        otherAgent.SetJustHitByAgent(agent);
-        otherAgent.justHitByAgent2 = agent;
-        otherAgent.lastHitByAgent = agent;
+        otherAgent.SetJustHitByAgent(myAgent);
+        otherAgent.justHitByAgent2 = myAgent;
+        otherAgent.lastHitByAgent = myAgent;
 
         otherAgent.tr.position = otherAgentPos;
         Vector2 scatterPos = knockToPosition - new Vector2(otherAgent.tr.position.x, otherAgent.tr.position.y);
@@ -39,7 +39,7 @@ public partial class ObjectMult : ObjectMultPlayfield
         
 
         otherAgent.tickEndDamageFromClient = false;
-        otherAgent.TickEndAftermath(otherAgent, tickEndDamage, agent, bullet, chosenAngle);
+        otherAgent.TickEndAftermath(otherAgent, tickEndDamage, myAgent, bullet, chosenAngle);
 
     }
 
