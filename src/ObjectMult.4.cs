@@ -210,8 +210,8 @@ public partial class ObjectMult : ObjectMultPlayfield
 				case "Enslave":
 					//start enslave
 
-					//if we're not already arresting someone and this agent has no slave owner yet
-					if (agent.arrestingAgent == null && myAgent.slaveOwners.Count == 0)
+					//if we're not already arresting someone
+					if (agent.arrestingAgent == null)
 					{
 						//if this agent already has a slave owner, or is being arrested, or being bitten
 						if (myAgent.slaveOwners.Count != 0 || myAgent.gettingArrestedByAgent != null || myAgent.objectMult.gettingBitByAgent != null)
