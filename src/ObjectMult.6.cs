@@ -386,7 +386,7 @@ public partial class ObjectMult : ObjectMultPlayfield
 	{
 		if (!gc.serverPlayer)
 		{
-			GameObject gameObject = NetworkServer.FindLocalObject(otherAgentID);
+			GameObject gameObject = ClientScene.FindLocalObject(otherAgentID);
 			if (gameObject != null)
 			{
 				Agent agent = gameObject.GetComponent<Agent>();
