@@ -77,10 +77,7 @@ public partial class ObjectMult : ObjectMultPlayfield
 			agent.melee.attackPositionList.Add(aimPosition[i]);
 			agent.gun.bulletNetIDList.Add(bulletNetID[i]);
 		}
-		if (!specialAbility)
-		{
-			agent.gun.Shoot(specialAbility, silenced, rubber);
-		}
+		agent.gun.Shoot(specialAbility, silenced, rubber);
 		agent.gun.bulletNetIDList.Clear();
 		agent.melee.attackPositionList.Clear();
 	}
