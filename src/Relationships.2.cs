@@ -166,7 +166,7 @@ public partial class Relationships : MonoBehaviour
                     // A witness counts only inside its sight range divided by the target's
                     // hardToSeeFromDistance, and only if the controller is not invisible. For
                     // example, range 10 and divisor 2 means closer than 5 units.
-                    if (Vector2.Distance(agent.tr.position, this.agent.tr.position) < agent.LOSRange / this.agent.hardToSeeFromDistance && agent != this.agent && agent != this.agent && !myPlayer.invisible)
+                    if (Vector2.Distance(agent.tr.position, this.agent.tr.position) < agent.LOSRange / this.agent.hardToSeeFromDistance && agent != this.agent && agent != myPlayer && !myPlayer.invisible)
                     {
                         Relationship relationship = agent.relationships.GetRelationship(this.agent);
                         // A witness must have line of sight to both the target and the controller,
