@@ -4050,6 +4050,7 @@ public class ScrollingMenu : MonoBehaviour
                                 if (this.gc.coopMode || this.gc.fourPlayerMode)
                                 {
                                     base.StartCoroutine(this.PersonalMenuDelay());
+                                    continue;
                                 }
                                 else if (this.gc.levelFeelingsScript.DoesNextLevelHaveFeeling(false))
                                 {
