@@ -41,7 +41,7 @@ public class SingletonMonoBehaviour<T> : MonoBehaviour where T : MonoBehaviour
 	/// </summary>
 	void Awake()
 	{
-		if (createInstanceOnAwake) 
+		if (createInstanceOnAwake && _instance != this) 
 		{
 			CreateInstance ();
 		}
