@@ -246,6 +246,7 @@ public class SpawnerFloor : Spawner
 						this.tileInfo.tileArray[tileX, tileY].water = true;
 						this.floorLayer = 0;
 						materialType = floorMaterialType.Canal;
+						waterTiles.Add(new Vector2((float)tileX, (float)tileY));
 					}
 					else
 					{
