@@ -91,7 +91,7 @@ public partial class SpawnerMain : MonoBehaviour
 
         // Pools serve only non-player agents. Players go through the else branch, which indexes
         // agentListSolid with playerColor - 1, so playerColor 0 reaches it only with pools off and
-        // then reads index -1.
+        // then skips that lookup.
         if (gc.agentPools == true && playerColor == 0)
         {
             newAgent = gc.poolsScene.SpawnAgent(agentType, agentPos2);
@@ -101,7 +101,7 @@ public partial class SpawnerMain : MonoBehaviour
             // A player agent already held by the network manager is reused rather than
             // instantiated. Its position is set before activation, and RecycleAwake and
             // RecycleStart run before the shared setup below.
-            if (gc.networkManagerB.agentListSolid[playerColor - 1] != null)
+            if (playerColor != 0 && gc.networkManagerB.agentListSolid[playerColor - 1] != null)
             {
                 newAgent = gc.networkManagerB.agentListSolid[playerColor - 1].gameObject;
 
