@@ -230,8 +230,15 @@ public class StateIndicator : MonoBehaviour
 		}
 
         // These are cleared before every state so a new state never inherits dizzy or
-        // electrocution handling. Star objects made earlier are not destroyed here, only
-        // references are replaced.
+        // electrocution handling. Star objects made earlier are destroyed here before any new
+        // ones are made.
+        if (dizzyStars1 != null)
+        {
+            Destroy(dizzyStars1);
+            Destroy(dizzyStars2);
+            dizzyStars1 = null;
+            dizzyStars2 = null;
+        }
         useDizzyStars = false;
         useElectrocuted = false;
         particleEffect = null;
