@@ -713,9 +713,9 @@ public partial class StatusEffects : MonoBehaviour
 	/// </summary>
 	public int GetStatusEffectTime(string statusEffectName)
 	{
-		// This is the fallback duration for names that leave the switch without setting num. The
-		// default case overrides it with 9999, so unlisted names are permanent.
-		int num = 30;
+		// A name that leaves the switch without setting num keeps this 0, which becomes 9999 at
+		// the end; the default case sets 9999 itself, so unlisted names are permanent too.
+		int num = 0;
 		bool flag = false;
 		if (this.hasTrait("Euphoric"))
 		{
