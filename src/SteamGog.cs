@@ -1060,8 +1060,13 @@ public class SteamGog : MonoBehaviour
                     ulong punSizeOnDisk;
                     string pchFolder;
                     uint punTimeStamp;
-                    SteamUGC.GetItemInstallInfo(curFile, out punSizeOnDisk, out pchFolder, 1024, out punTimeStamp);
+                    bool itemInstalled = SteamUGC.GetItemInstallInfo(curFile, out punSizeOnDisk, out pchFolder, 1024, out punTimeStamp);
                     Debug.Log("Workshop File Info 2: " + punSizeOnDisk.ToString() + " - " + pchFolder + " - " + punTimeStamp.ToString());
+
+                    if (!itemInstalled || string.IsNullOrEmpty(pchFolder))
+                    {
+                        continue;
+                    }
 
                     DirectoryInfo myDir = new DirectoryInfo(pchFolder);
 
