@@ -372,7 +372,7 @@ public class SpawnerWall : Spawner
 				{
 					holeCollider = CreateHole().GetComponent<BoxCollider2D>();
 				}
-				if (gc.holeLevel && wallEdges)
+				if (gc.holeLevel && wallEdges && holeCollider != null)
 				{
 					if (chunkE)
 					{
