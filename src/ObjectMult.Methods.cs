@@ -81,10 +81,7 @@ public partial class ObjectMult : ObjectMultPlayfield
 		agent.melee.attackObject = null;
 		agent.melee.attackPositionList.Add(aimPosition);
 		agent.gun.bulletNetIDList.Add(bulletNetID);
-		if (!specialAbility)
-		{
-			agent.gun.Shoot(specialAbility, silenced, rubber);
-		}
+		agent.gun.Shoot(specialAbility, silenced, rubber);
 		agent.gun.bulletNetIDList.Clear();
 		agent.melee.attackPositionList.Clear();
 	}
