@@ -199,14 +199,10 @@ public partial class LevelEditor
 		this.ShowDefaults();
 	}
 
-	// With nothing selected the fields show starting values. UpdateInterface reads the first
-	// selected tile on the Level tab once the level has chunks, so it is left alone there.
+	// With nothing selected the fields show starting values.
 	private void ShowDefaults()
 	{
-		if (this.currentInterface != "Level" || this.chunkDataLevelList.Count == 0 || this.selectedTiles.Count > 0)
-		{
-			this.UpdateInterface(true);
-		}
+		this.UpdateInterface(true);
 	}
 
 	/// <summary>
