@@ -232,7 +232,7 @@ public class EditorTests : GameTest
 	}
 
 	[Fact]
-	public void LevelSelect_CtrlClickSelectsEveryChunkOfThatNameAndDeleteRemovesThem()
+	public void LevelSelect_CtrlClickSelectsEveryChunkOfThatNameAndDeleteRemovesThem_ARightClickClearsTheRest()
 	{
 		NewChunk();
 		SaveStartChunk("Start");
@@ -258,6 +258,14 @@ public class EditorTests : GameTest
 		Assert.Empty(this.editor.selectedTiles);
 		Assert.Equal(new[] { "Other" }, this.editor.chunkTiles.Where(t => t.tileFilled).Select(t => t.tileName).ToArray());
 		Assert.Equal(new[] { "Other" }, this.editor.chunkDataLevelList.Select(c => c.chunkName).ToArray());
+
+		// A right click clears the selection and the Level tab shows its defaults.
+		Drag(0, 11.24f, 1f, 11.24f, 1f);
+		Assert.Single(this.editor.selectedTiles);
+		Drag(1, 11.24f, 1f, 11.24f, 1f);
+		Assert.Empty(this.editor.selectedTiles);
+		Assert.Equal("", this.editor.tileNameChunkSelect.text);
+		this.NoExceptions();
 	}
 
 	[Fact]
