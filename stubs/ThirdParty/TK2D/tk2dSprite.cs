@@ -12,7 +12,7 @@ public partial class tk2dSpriteCollectionData : MonoBehaviour
 	public tk2dSpriteDefinition[] spriteDefinitions = new tk2dSpriteDefinition[0];
 
 	// Id of the definition with that name. A name not in the collection gives 0 (the first sprite's id);
-	// callers such as LevelEditor.8.cs:154 read 0 as "no such sprite". Unknown names are not added.
+	// callers such as LevelEditor.Update.cs:154 read 0 as "no such sprite". Unknown names are not added.
 	public int GetSpriteIdByName(string name)
 	{
 		if (name == null || spriteDefinitions == null)

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 // Grid geometry of a tile map. The defaults are the game's wall and floor grid: 0.64-unit cells with tile
-// (0,0) centred on the map origin (LevelEditor.8.cs:303).
+// (0,0) centred on the map origin (LevelEditor.Update.cs:303).
 public partial class tk2dTileMapData
 {
 	public Vector3 tileSize = new Vector3(0.64f, 0.64f, 0f);
