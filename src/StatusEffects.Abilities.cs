@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The special abilities' own steps that the button handlers (StatusEffects.11) and the network
-/// dispatch (ObjectMult.4) start: recharging, telling jokes, tossing objects, possessing bodies,
+/// The special abilities' own steps that the button handlers (StatusEffects.PressedSpecialAbility.cs) and the network
+/// dispatch (ObjectMult.SpecialAbilitiesAndSlaves.cs) start: recharging, telling jokes, tossing objects, possessing bodies,
 /// and the werewolf, mech and supercop transformations. The "...Start" methods run the short
 /// change-over and then the change itself; the change methods also run alone on the other peers.
 /// </summary>
