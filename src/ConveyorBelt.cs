@@ -194,7 +194,7 @@ public class ConveyorBelt : PlayfieldObject
         else if (other.CompareTag("Agent"))
         {
             Agent agent = other.GetComponent<Agent>();
-            if (gc.multiplayerMode == true && agent.localPlayer == false && (gc.serverPlayer == false || agent.isPlayer != 0))
+            if (!MovedHere(agent))
             {
                 return;
             }
@@ -235,23 +235,32 @@ public class ConveyorBelt : PlayfieldObject
         else if (myObject.CompareTag("Agent"))
         {
             Agent agent = myObject.GetComponent<Agent>();
-            if (gc.multiplayerMode == true)
+            if (!MovedHere(agent))
             {
-                // The server skips remote players, and clients skip every agent that is not local,
-                // so each agent is moved only by the machine that owns it.
-                if (gc.serverPlayer == true && agent.isPlayer != 0 && agent.localPlayer == false)
-                {
-                    return;
-                }
-                if (gc.serverPlayer == false && agent.localPlayer == false)
-                {
-                    return;
-                }
+                return;
             }
 
             agent.SetOverHole(true);
             agentsOnBelt.Add(agent);
         }
+    }
+
+    // In multiplayer the server skips remote players, and clients skip every agent that is not
+    // local, so each agent is moved only by the machine that owns it.
+    private bool MovedHere(Agent agent)
+    {
+        if (gc.multiplayerMode == true)
+        {
+            if (gc.serverPlayer == true && agent.isPlayer != 0 && agent.localPlayer == false)
+            {
+                return false;
+            }
+            if (gc.serverPlayer == false && agent.localPlayer == false)
+            {
+                return false;
+            }
+        }
+        return true;
     }
 
     public void ExitRange(GameObject myObject)
