@@ -165,7 +165,7 @@ public partial class LevelEditor
 		}
 		this.mode = "Draw";
 		this.CreateTiles();
-		this.ShowDefaults();
+		this.UpdateInterface(true);
 	}
 
 	/// <summary>
@@ -180,7 +180,7 @@ public partial class LevelEditor
 		{
 			this.ShowOneLayer();
 		}
-		this.ShowDefaults();
+		this.UpdateInterface(true);
 	}
 
 	/// <summary>
@@ -196,12 +196,6 @@ public partial class LevelEditor
 		{
 			this.ShowOneLayer();
 		}
-		this.ShowDefaults();
-	}
-
-	// With nothing selected the fields show starting values.
-	private void ShowDefaults()
-	{
 		this.UpdateInterface(true);
 	}
 
@@ -933,7 +927,7 @@ public partial class LevelEditor
 		this.tilemapSelectionBox.Build();
 		if (updateInterface)
 		{
-			this.ShowDefaults();
+			this.UpdateInterface(true);
 		}
 	}
 
