@@ -571,7 +571,7 @@ public partial class CharacterCreation
 			try
 			{
 				fileStream = File.Open(filePath, FileMode.Open);
-				savedCharacters.Add((SaveCharacterData)new BinaryFormatter().Deserialize(fileStream));
+				savedCharacters.Add((SaveCharacterData)new BinaryFormatter { Binder = new SavedDataBinder() }.Deserialize(fileStream));
 			}
 			catch
 			{

@@ -37,7 +37,7 @@ public partial class LevelEditor
 		try
 		{
 			fileStream = File.Open(filePath, FileMode.Open);
-			data = new BinaryFormatter().Deserialize(fileStream);
+			data = new BinaryFormatter { Binder = new SavedDataBinder() }.Deserialize(fileStream);
 		}
 		catch
 		{

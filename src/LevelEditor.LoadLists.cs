@@ -118,7 +118,7 @@ public partial class LevelEditor : MonoBehaviour, IPointerDownHandler, IPointerU
             {
                 try
                 {
-                    BinaryFormatter bf = new BinaryFormatter();
+                    BinaryFormatter bf = new BinaryFormatter { Binder = new SavedDataBinder() };
                     FileStream file = File.Open(myPath + "/Chunks/" + name, FileMode.Open);
                     ChunkData data = (ChunkData)bf.Deserialize(file);
                     file.Close();
@@ -348,7 +348,7 @@ public partial class LevelEditor : MonoBehaviour, IPointerDownHandler, IPointerU
         {
             Directory.CreateDirectory(myPath + "/Levels/");
         }
-        BinaryFormatter bf3 = new BinaryFormatter();
+        BinaryFormatter bf3 = new BinaryFormatter { Binder = new SavedDataBinder() };
         FileStream file3 = File.Open(myPath + "/Levels/" + fileName + ".dat", FileMode.Open);
         LevelData data = (LevelData)bf3.Deserialize(file3);
         file3.Close();
@@ -1015,7 +1015,7 @@ public partial class LevelEditor : MonoBehaviour, IPointerDownHandler, IPointerU
         if (File.Exists(myPath + "/Chunks/" + myFileName + ".dat") == true)
         {
             ChunkData data = null;
-            BinaryFormatter bf = new BinaryFormatter();
+            BinaryFormatter bf = new BinaryFormatter { Binder = new SavedDataBinder() };
             FileStream file = File.Open(myPath + "/Chunks/" + myFileName + ".dat", FileMode.Open);
             data = (ChunkData)bf.Deserialize(file);
             file.Close();

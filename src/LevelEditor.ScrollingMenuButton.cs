@@ -606,7 +606,7 @@ public partial class LevelEditor : MonoBehaviour, IPointerDownHandler, IPointerU
 				if (File.Exists (path + "/Chunks/" + myButtonHelper.scrollingButtonType + ".dat")) {
 					ChunkData data = null;
 
-					BinaryFormatter bf = new BinaryFormatter ();
+					BinaryFormatter bf = new BinaryFormatter { Binder = new SavedDataBinder() };
 					FileStream file = File.Open (path + "/Chunks/" + myButtonHelper.scrollingButtonType + ".dat", FileMode.Open);
 					data = (ChunkData)bf.Deserialize (file);
 

@@ -24,7 +24,7 @@ public partial class LevelEditor
 			{
 				try
 				{
-					BinaryFormatter binaryFormatter = new BinaryFormatter();
+					BinaryFormatter binaryFormatter = new BinaryFormatter { Binder = new SavedDataBinder() };
 					FileStream fileStream = File.Open(persistentDataPath + "/Chunks/" + text, FileMode.Open);
 					list.Add((ChunkData)binaryFormatter.Deserialize(fileStream));
 					fileStream.Close();

@@ -328,7 +328,7 @@ public partial class MenuGUI : MonoBehaviour
 			Debug.LogError("Couldn't find campaign: " + path);
 			return null;
 		}
-		BinaryFormatter binaryFormatter = new BinaryFormatter();
+		BinaryFormatter binaryFormatter = new BinaryFormatter { Binder = new SavedDataBinder() };
 		FileStream fileStream = File.Open(path, FileMode.Open);
 		CampaignData campaignData = (CampaignData)binaryFormatter.Deserialize(fileStream);
 		fileStream.Close();
@@ -347,7 +347,7 @@ public partial class MenuGUI : MonoBehaviour
 			Debug.LogError("Couldn't find chunk pack: " + path);
 			return null;
 		}
-		BinaryFormatter binaryFormatter = new BinaryFormatter();
+		BinaryFormatter binaryFormatter = new BinaryFormatter { Binder = new SavedDataBinder() };
 		FileStream fileStream = File.Open(path, FileMode.Open);
 		ChunkPackData chunkPackData = (ChunkPackData)binaryFormatter.Deserialize(fileStream);
 		fileStream.Close();

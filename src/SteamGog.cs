@@ -1083,7 +1083,7 @@ public class SteamGog : MonoBehaviour
                             if (curFileInfo.Name.Contains(".dat"))
                             {
                                 saveGameName = curFileInfo.Name;
-                                BinaryFormatter bf = new BinaryFormatter();
+                                BinaryFormatter bf = new BinaryFormatter { Binder = new SavedDataBinder() };
                                 FileStream file = curFileInfo.OpenRead();
                                 try
                                 {
