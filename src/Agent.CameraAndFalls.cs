@@ -630,15 +630,15 @@ public partial class Agent : PlayfieldObject
 	}
 
 	/// <summary>
-	/// Widens traversal for 8 seconds. The flag is still true when SetTraversable reapplies the
-	/// mask, so clearing it afterwards leaves the wide mask in place until the next call.
+	/// Widens traversal for 8 seconds. The flag is cleared before SetTraversable reapplies the
+	/// mask, so the mask narrows again.
 	/// </summary>
 	public IEnumerator SetWalkingToPlayerFirstTime()
 	{
 		this.walkingToPlayerFirstTime = true;
 		yield return new WaitForSeconds(8f);
-		this.SetTraversable(this.curTraversable);
 		this.walkingToPlayerFirstTime = false;
+		this.SetTraversable(this.curTraversable);
 		yield break;
 	}
 

@@ -41,4 +41,19 @@ public class PathTests : GameTest
 		}
 		Assert.True(Vector2.Distance(npc.tr.position, npc.startingPosition) <= 0.64f);
 	}
+
+	[Fact]
+	public void SetTraversable_WalkingToPlayerFirstTimeWidensTheTagsForEightSecondsOnly()
+	{
+		StartQuickGame();
+		Agent npc = SpawnNear("SlumDweller", 1.92f);
+		npc.SetTraversable(npc.curTraversable);
+		int usual = npc.pathSeeker.traversableTags;
+
+		npc.StartCoroutine(npc.SetWalkingToPlayerFirstTime());
+		npc.SetTraversable(npc.curTraversable);
+		Assert.NotEqual(usual, npc.pathSeeker.traversableTags);
+		Steps("frames 500");
+		Assert.Equal(usual, npc.pathSeeker.traversableTags);
+	}
 }
