@@ -1296,9 +1296,9 @@ public class ScrollingMenu : MonoBehaviour
         this.usedCategory2 = "";
         this.usedCategory3 = "";
         this.usedAttribute = false;
-        // Twenty vote slots, five for each of up to four players. This matches the buttonNum +
-        // 5/10/15 offsets used in RefreshButtonText.
-        this.gc.twitchFunctions.voteCount = new int[20];
+        // Twenty-eight vote slots, seven (the most trait rows) for each of up to four players.
+        // This matches the buttonNum + 7/14/21 offsets used in RefreshButtonText.
+        this.gc.twitchFunctions.voteCount = new int[28];
         this.timeOnMenu = 0f;
         this.canPressButtons = true;
         // Only keyboard-and-mouse players take pointer input. Gamepad menus ignore raycasts so the
@@ -1719,10 +1719,10 @@ public class ScrollingMenu : MonoBehaviour
             {
                 for (int l = 0; l < this.smallTraitList.Count; l++)
                 {
-                    // Vote numbers are offset by five per player. Player 2's third choice, for
-                    // example, is #8 (3 + 1×5). Up to four players therefore share the numbers
-                    // 1–20 without overlap.
-                    myText = myText + "#" + (l + 1 + (this.agent.isPlayer - 1) * 5).ToString() + " - " + this.gc.nameDB.GetName(this.smallTraitList[l].unlockName, "StatusEffect");
+                    // Vote numbers are offset by seven per player. Player 2's third choice, for
+                    // example, is #10 (3 + 1×7). Up to four players therefore share the numbers
+                    // 1–28 without overlap.
+                    myText = myText + "#" + (l + 1 + (this.agent.isPlayer - 1) * 7).ToString() + " - " + this.gc.nameDB.GetName(this.smallTraitList[l].unlockName, "StatusEffect");
                     if (l != this.smallTraitList.Count - 1)
                     {
                         myText += " | ";
@@ -5588,25 +5588,25 @@ public class ScrollingMenu : MonoBehaviour
             }
             if ((this.gc.twitchMode || this.gc.sessionDataBig.twitchOn) && (this.gc.sessionDataBig.twitchTraits || this.gc.twitchMode))
             {
-                // Each player's trait votes sit in a block of five. Player 3's second row reads
-                // voteCount[1 + 10].
+                // Each player's trait votes sit in a block of seven. Player 3's second row reads
+                // voteCount[1 + 14].
                 int num = this.gc.twitchFunctions.voteCount[buttonNum];
                 if (this.agent.isPlayer == 2)
                 {
-                    num = this.gc.twitchFunctions.voteCount[buttonNum + 5];
+                    num = this.gc.twitchFunctions.voteCount[buttonNum + 7];
                 }
                 if (this.agent.isPlayer == 3)
                 {
-                    num = this.gc.twitchFunctions.voteCount[buttonNum + 10];
+                    num = this.gc.twitchFunctions.voteCount[buttonNum + 14];
                 }
                 if (this.agent.isPlayer == 4)
                 {
-                    num = this.gc.twitchFunctions.voteCount[buttonNum + 15];
+                    num = this.gc.twitchFunctions.voteCount[buttonNum + 21];
                 }
                 if (myButtonData != null)
                 {
                     ButtonData buttonData = myButtonData;
-                    buttonData.buttonText = buttonData.buttonText + " <color=yellow>#" + (buttonNum + 1 + (this.agent.isPlayer - 1) * 5).ToString() + "</color> <color=cyan>(" + num.ToString() + ")</color>";
+                    buttonData.buttonText = buttonData.buttonText + " <color=yellow>#" + (buttonNum + 1 + (this.agent.isPlayer - 1) * 7).ToString() + "</color> <color=cyan>(" + num.ToString() + ")</color>";
                     return;
                 }
             }

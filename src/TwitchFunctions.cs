@@ -13,8 +13,8 @@ public class TwitchFunctions : MonoBehaviour
 {
 	public GameController gc;
 
-	// Votes per vote number (index = number - 1). Player blocks of five for trait votes.
-	public int[] voteCount = new int[20];
+	// Votes per vote number (index = number - 1). Player blocks of seven for trait votes.
+	public int[] voteCount = new int[28];
 
 	public Text twitchVoteText;
 
@@ -76,7 +76,7 @@ public class TwitchFunctions : MonoBehaviour
 
 	public void NewVote(float numButtons)
 	{
-		voteCount = new int[20];
+		voteCount = new int[28];
 		votedUsers.Clear();
 		numVoteOptions = (int)numButtons;
 		if (twitchVote != null)
@@ -110,7 +110,7 @@ public class TwitchFunctions : MonoBehaviour
 	/// <summary>
 	/// A chat message from a viewer: "#3" or "3" is one vote for choice 3, once per viewer, when
 	/// the open list has that row (player 2 to 4's open trait lists number their rows in blocks of
-	/// five: #6 is player 2's first).
+	/// seven: #8 is player 2's first).
 	/// </summary>
 	public void ChatMessageReceived(string userName, string message)
 	{
@@ -120,7 +120,7 @@ public class TwitchFunctions : MonoBehaviour
 		}
 		string text = message.Trim().TrimStart('#');
 		int voteNum;
-		if (int.TryParse(text, out voteNum) && voteNum >= 1 && (voteNum <= numVoteOptions || ((voteNum - 1) % 5 < numVoteOptions && VoteMenus().Any(menu => menu.menuType == "Traits" && menu.agent.isPlayer == (voteNum - 1) / 5 + 1))))
+		if (int.TryParse(text, out voteNum) && voteNum >= 1 && (voteNum <= numVoteOptions || ((voteNum - 1) % 7 < numVoteOptions && VoteMenus().Any(menu => menu.menuType == "Traits" && menu.agent.isPlayer == (voteNum - 1) / 7 + 1))))
 		{
 			voteCount[voteNum - 1]++;
 			votedUsers.Add(userName);
@@ -152,8 +152,8 @@ public class TwitchFunctions : MonoBehaviour
 		int count = numVoteOptions;
 		if (isPlayer > 1)
 		{
-			offset = (isPlayer - 1) * 5;
-			count = 5;
+			offset = (isPlayer - 1) * 7;
+			count = 7;
 		}
 		int best = -1;
 		int bestVotes = 0;

@@ -477,8 +477,8 @@ public class MiscTests : GameTest
 		this.NoErrors();
 	}
 
-	// In co-op only a player's Traits list numbers its rows in blocks of five (#6 is player 2's
-	// first); LevelFeelings numbers them #1 to #n.
+	// In co-op only a player's Traits list numbers its rows in blocks of seven, the most rows (#8
+	// is player 2's first); LevelFeelings numbers them #1 to #n.
 	[Fact]
 	public void TwitchVote_ANumberPastTheRowsIsNotCounted_TheViewerStillVotes_SaveForAPlayersTraitBlock()
 	{
@@ -486,12 +486,13 @@ public class MiscTests : GameTest
 		this.StartQuickGame("TwoPlayerStartButton");
 		ScrollingMenu menu = this.Open("LevelFeelings");
 
-		Steps("twitch ann #" + (menu.buttonsData.Count + 1), "twitch ann #6", "twitch ann #1");
+		Steps("twitch ann #" + (menu.buttonsData.Count + 1), "twitch ann #8", "twitch ann #1");
 		Assert.Equal(1, this.gc.twitchFunctions.voteCount[0]);
 		Assert.Equal(1, this.gc.twitchFunctions.voteCount.Sum());
 		this.gc.mainGUI.HideScrollingMenu();
 
-		// Both players level up; player 1's list keeps the vote's time.
+		// Both players level up, player 1 with seven rows; player 1's list keeps the vote's time.
+		this.gc.playerAgent.statusEffects.AddTrait("MoreTraitChoices2");
 		foreach (Agent player in this.gc.playerAgentList)
 		{
 			player.skillPoints.levelsGained = 1;
@@ -500,7 +501,10 @@ public class MiscTests : GameTest
 		Agent player2 = this.gc.playerAgent2;
 		Steps("frames 2");
 		string first = player2.mainGUI.scrollingMenuPersonalScript.buttonsData[0].scrollingButtonType;
-		Steps("twitch ann #6", "frames 610");
+		Assert.Equal(7, this.gc.playerAgent.mainGUI.scrollingMenuPersonalScript.buttonsData.Count);
+		Steps("twitch ann #8");
+		Assert.EndsWith("#8</color> <color=cyan>(1)</color>", player2.mainGUI.scrollingMenuPersonalScript.buttonsData[0].buttonText);
+		Steps("frames 610");
 		Assert.True(player2.statusEffects.hasTrait(first));
 	}
 
