@@ -499,8 +499,8 @@ public partial class CharacterCreation : MonoBehaviour
                 else
                 {
                     detailsImageAbilities.gameObject.SetActive(true);
+                    detailsImageAbilities.sprite = gr.itemDic[myButton.scrollingButtonUnlock.unlockName];
                 }
-                detailsImageAbilities.sprite = gr.itemDic[myButton.scrollingButtonUnlock.unlockName];
             }
             if (agent.controllerType == "Gamepad" && !refreshing)
             {

@@ -617,7 +617,7 @@ public class LevelTransition : MonoBehaviour {
         foreach (KeyValuePair<int, PlayfieldObject> dicEntry in gc.playfieldObjectDic) {
             PlayfieldObject tempItem = dicEntry.Value;
             if (tempItem != null && tempItem.dontDestroyOnLevelEnd == false && tempItem.playfieldObjectType == "Agent" && !gc.agentPools) {
-                GameObject.Destroy(tempItem);
+                GameObject.Destroy(tempItem.gameObject);
             }
         }
         gc.playfieldObjectDic.Clear();

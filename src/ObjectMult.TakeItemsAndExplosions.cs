@@ -699,11 +699,11 @@ public partial class ObjectMult : ObjectMultPlayfield
                                         gc.playerAgent.objectMult.CallCmdSpawnFireSimple(thisObject.tr.position, myNetID);
                                     }
                                 }
+                            }
 
-                                if (!specialUsed)
-                                {
-                                    CallCmdSpawnFire(firePos, burningObjectID, noObject, myNetID, oilFire, neverGoOut);
-                                }
+                            if (!specialUsed)
+                            {
+                                CallCmdSpawnFire(firePos, burningObjectID, noObject, myNetID, oilFire, neverGoOut);
                             }
                         }
                     }
